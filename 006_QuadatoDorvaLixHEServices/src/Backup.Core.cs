@@ -1,4 +1,4 @@
-// The worker of Backup that no file holds: the projects are backed up by the host, each into an archive file in the
+// The worker of Backup: the projects are backed up by the host, each into an archive file in the
 // target path, named as the caller asks or after the project.
 using System.IO;
 

@@ -1,4 +1,4 @@
-// The workers of the drawing service that no file holds: they draw into the host's display (its window, viewport and
+// The workers of the drawing service: they draw into the host's display (its window, viewport and
 // display list), which the native-core stand-in does not hold; each is handed to the host as a job with what it was
 // asked.
 using System;

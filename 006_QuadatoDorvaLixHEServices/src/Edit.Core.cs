@@ -1,4 +1,4 @@
-// The workers of Edit and Edit3D that no file holds: the host opens a page, or an installation space, of an open
+// The workers of Edit and Edit3D: the host opens a page, or an installation space, of an open
 // project in its editor, found by its name or by the device it shows.
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.E3D;

@@ -1,4 +1,4 @@
-// The workers of Export that no file holds: the pages are exported by the host's (the native core's) graphic and
+// The workers of Export: the pages are exported by the host's (the native core's) graphic and
 // DXF/DWG exporter, which ends each export with its status; the names of the files it wrote are kept for the
 // GraphicPageEx overloads. An export in a language sets the project's displayed languages to it for the export and
 // puts them back afterwards. Graphic export schemes are the settings USER.GraphicExport.SCHEME (Directory, Format,

@@ -1,4 +1,4 @@
-// The workers of the services in HEServices.cs that no file holds: printing, renumbering, project inspection and
+// The workers of the services in HEServices.cs: printing, renumbering, project inspection and
 // publishing, and restore of projects. Each hands the job to the host (the native core) with the project's objects.
 using System.Collections;
 using System.Collections.Generic;

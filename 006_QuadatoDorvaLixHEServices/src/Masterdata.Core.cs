@@ -1,4 +1,4 @@
-// The worker of the master data service that no file holds: the host imports custom drilling patterns from files of a
+// The worker of the master data service: the host imports custom drilling patterns from files of a
 // format no file describes, which the native-core stand-in does not hold: it refuses.
 using System;
 using System.Collections.Specialized;

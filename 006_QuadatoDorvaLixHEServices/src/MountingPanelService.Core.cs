@@ -1,4 +1,4 @@
-// The workers of MountingPanelService that no file holds: an article placement of a part placed on a mounting panel,
+// The workers of MountingPanelService: an article placement of a part placed on a mounting panel,
 // and the legend numbers of the article placements on a panel renumbered by their place.
 using System.Collections.Generic;
 using Quadato.DorvaLix.Base;

@@ -1,4 +1,4 @@
-// The parts of the name service that no file holds: the page it is bound to (a native page handle of its own) and
+// The parts of the name service: the page it is bound to (a native page handle of its own) and
 // the naming workers. The workers are the host's naming engine, which the native-core stand-in refuses; the option
 // switches only set the options.
 using System.Collections.Generic;

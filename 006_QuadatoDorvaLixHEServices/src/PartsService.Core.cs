@@ -1,4 +1,4 @@
-// The workers of the parts service that no file holds: the export and import of the parts database of the open
+// The workers of the parts service: the export and import of the parts database of the open
 // system through the host's converters, each handed to the host as a job with what it was asked.
 using System.Runtime.InteropServices;
 

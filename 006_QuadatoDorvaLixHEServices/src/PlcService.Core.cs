@@ -1,4 +1,4 @@
-// The workers of the PLC service that no file holds: the export and import of PLC data and assignment lists through
+// The workers of the PLC service: the export and import of PLC data and assignment lists through
 // the host's PLC converters, each handed to the host as a job with what it was asked. Writing the designations back
 // needs the connected terminals, which the native-core stand-in does not hold: it refuses.
 using System;

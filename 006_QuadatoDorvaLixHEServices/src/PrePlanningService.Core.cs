@@ -1,4 +1,4 @@
-// The worker of the pre-planning service that no file holds: the import of planning data from a file into the planning
+// The worker of the pre-planning service: the import of planning data from a file into the planning
 // segment is the host's planning import, which the native-core stand-in does not hold: it refuses.
 using System;
 using Quadato.DorvaLix.DataModel;

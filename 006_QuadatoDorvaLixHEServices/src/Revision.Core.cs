@@ -1,4 +1,4 @@
-// The workers of Revision that no file holds: the host compares a project with its revision and marks what changed,
+// The workers of Revision: the host compares a project with its revision and marks what changed,
 // adds revision markers, and completes the revision of pages.
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Internal;

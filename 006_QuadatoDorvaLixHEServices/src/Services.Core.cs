@@ -1,4 +1,4 @@
-// The workers of the smaller services that no file holds: the search database and the selection of the host, and the
+// The workers of the smaller services: the search database and the selection of the host, and the
 // release of the name service's native tools.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The workers of the synchronization that no file holds: copying parts between the open project and the parts
+// The workers of the synchronization: copying parts between the open project and the parts
 // database of the system, each handed to the host as a job with the project and the store mode.
 using System.Collections;
 using Quadato.DorvaLix.DataModel;

@@ -1,4 +1,4 @@
-// The worker of the topology service that no file holds: collecting the project's routed connections over the
+// The worker of the topology service: collecting the project's routed connections over the
 // topology's routes and segments is done by the host, whose routing the native-core stand-in does not hold: it refuses.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The workers of Translate that no file holds: the displayed languages of a project are the host's (the native
+// The workers of Translate: the displayed languages of a project are the host's (the native
 // core's) to set and to take out.
 using System.Collections.Generic;
 using System.Collections.Specialized;

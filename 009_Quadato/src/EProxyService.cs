@@ -3,7 +3,7 @@ using System.Net;
 
 /// <summary>
 /// Managed proxy service of the native core's net module: the proxy a web request of the platform goes through.
-/// Written from its callers (EDownloadSession, Quadato.DorvaLix.Base.Internal.ProxyService); the native module's
+/// Used by EDownloadSession and Quadato.DorvaLix.Base.Internal.ProxyService; the native module's
 /// WinHTTP script evaluation has no counterpart under Mono.
 /// </summary>
 public class EProxyService

@@ -1,4 +1,4 @@
-// Declared by no file of this part: its copy of the native string layout (C++/CLI parts each hold their own copy),
+// This part's copy of the native string layout (C++/CLI parts each hold their own copy),
 // as ENetUtility hands it to the native core's string functions.
 using System;
 using System.Runtime.CompilerServices;

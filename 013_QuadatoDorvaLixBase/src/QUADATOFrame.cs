@@ -1,4 +1,4 @@
-// Declared by no file: the host program's main frame as the API sees it (Translate.cs asks it for the language of
+// The host program's main frame as the API sees it (Translate.cs asks it for the language of
 // its dialogs). The dialog language is the host's GUI language setting, as Languages.GuiLanguage reads it.
 namespace Quadato.DorvaLix.Base
 {

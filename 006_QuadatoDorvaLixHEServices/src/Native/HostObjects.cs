@@ -1,4 +1,4 @@
-// Declared by no file: the open projects and objects of the host, as the services hand them over to it and take new
+// The open projects and objects of the host, as the services hand them over to it and take new
 // ones from it.
 using System.Collections;
 using System.Collections.Generic;

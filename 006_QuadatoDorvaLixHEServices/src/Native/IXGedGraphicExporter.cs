@@ -1,4 +1,4 @@
-// Declared by no file: the graphical editor's exporter of pages (DXF/DWG and other graphic formats), as the export
+// The graphical editor's exporter of pages (DXF/DWG and other graphic formats), as the export
 // service sees it: the status it ends an export with.
 internal static class IXGedGraphicExporter
 {

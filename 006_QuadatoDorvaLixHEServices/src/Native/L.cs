@@ -1,4 +1,4 @@
-// Declared by no file: the texts of this assembly by number, in the host's language. The host holds them; a text it
+// The texts of this assembly by number, in the host's language. The host holds them; a text it
 // does not hold is given as its number in brackets.
 namespace schnittstelle_cpp_impl
 {

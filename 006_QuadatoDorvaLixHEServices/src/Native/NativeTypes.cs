@@ -1,4 +1,4 @@
-// The native types this assembly holds by pointer and no file declares: one block whose first slot holds a handle to
+// The native types this assembly holds by pointer: one block whose first slot holds a handle to
 // the state the native-core stand-in keeps for it.
 using System.Runtime.InteropServices;
 

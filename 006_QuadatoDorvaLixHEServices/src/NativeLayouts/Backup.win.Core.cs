@@ -1,4 +1,4 @@
-// The workers of the services in Backup.win.cs that no file holds: the checks run by the host over a project, its
+// The workers of the services in Backup.win.cs: the checks run by the host over a project, its
 // pages, installation spaces or parts-database items; devices interconnected; device list items created; terminal
 // strips corrected; the change-information operation mode restored.
 using System.Collections;

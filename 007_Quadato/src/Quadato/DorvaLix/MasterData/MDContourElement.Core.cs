@@ -1,4 +1,4 @@
-// The parts of MDContourElement and MDUserDefinedPropertyDefinition that no file holds: their release.
+// The parts of MDContourElement and MDUserDefinedPropertyDefinition: their release.
 namespace Quadato.DorvaLix.MasterData
 {
     public partial class MDContourElement

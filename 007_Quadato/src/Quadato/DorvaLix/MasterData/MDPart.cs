@@ -1,4 +1,4 @@
-// Declared by no file: a part of the parts database (an item of type component, assembly or module), named by its
+// A part of the parts database (an item of type component, assembly or module), named by its
 // part number.
 namespace Quadato.DorvaLix.MasterData
 {

@@ -1,4 +1,4 @@
-// The parts of MDPartsDatabase, its transactions and items that no file holds: the items of a database by type and
+// The parts of MDPartsDatabase, its transactions and items: the items of a database by type and
 // name, each wrapped in the class of its type; a transaction writes the changed values of the items it holds to the
 // database when committed, and takes the database back to its start when it ends without commit.
 using System;

@@ -1,4 +1,4 @@
-// The part of MDPartsManagement that no file holds: the items selected in the host's parts management, each wrapped
+// The part of MDPartsManagement: the items selected in the host's parts management, each wrapped
 // in the class of its type.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The part of MDSymbolLibrary that no file holds: opening a symbol library file.
+// The part of MDSymbolLibrary: opening a symbol library file.
 namespace Quadato.DorvaLix.MasterData
 {
     public partial class MDSymbolLibrary

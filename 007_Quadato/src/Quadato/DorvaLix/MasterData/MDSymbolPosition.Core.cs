@@ -1,4 +1,4 @@
-// The part of MDSymbolPosition that no file holds: its tokens, kept by the native core with the part's symbol
+// The part of MDSymbolPosition: its tokens, kept by the native core with the part's symbol
 // positions.
 namespace Quadato.DorvaLix.MasterData
 {

@@ -1,4 +1,4 @@
-// The parts of the position classes (an item's accessories, templates, drillings, panels ...) that no file holds:
+// The parts of the position classes (an item's accessories, templates, drillings, panels ...):
 // each wraps a native position record of its item, released with it. The safety-related values are read from and
 // written to that record by property id; a write marks the item as changed.
 using Quadato.DorvaLix.Base;

@@ -1,4 +1,4 @@
-// Declared by no file: the property ids of the master data's objects, one enum per object class, all in one id space
+// The property ids of the master data's objects, one enum per object class, all in one id space
 // (MDAnyPropertyId holds any of them). No file names a member, so none is listed; an id is given by its number.
 namespace Quadato.DorvaLix.MasterData
 {

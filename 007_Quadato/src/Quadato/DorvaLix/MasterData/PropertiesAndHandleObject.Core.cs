@@ -1,4 +1,4 @@
-// The core of PropertiesAndHandleObject that no file holds: the native handle it wraps (a copy, released with the
+// The core of PropertiesAndHandleObject: the native handle it wraps (a copy, released with the
 // object), the loading of the stored values into its property list, the writing of changed values and the parsing of
 // data-model identifiers.
 namespace Quadato.DorvaLix.MasterData

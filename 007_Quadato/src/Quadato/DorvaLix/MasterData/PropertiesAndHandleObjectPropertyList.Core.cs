@@ -1,4 +1,4 @@
-// The core of PropertiesAndHandleObjectPropertyList that no file holds: reading and writing values by property id.
+// The core of PropertiesAndHandleObjectPropertyList: reading and writing values by property id.
 // The list holds the values read from its object and the values changed since (written to the object when the
 // parts-database transaction commits); each write is announced to the object before and after.
 namespace Quadato.DorvaLix.MasterData

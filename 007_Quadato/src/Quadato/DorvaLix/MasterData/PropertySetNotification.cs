@@ -1,4 +1,4 @@
-// Declared by no file: the notification a property list sends its object before and after a property is set.
+// The notification a property list sends its object before and after a property is set.
 namespace Quadato.DorvaLix.MasterData
 {
     public delegate void PropertySetNotification();

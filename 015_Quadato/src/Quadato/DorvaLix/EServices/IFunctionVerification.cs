@@ -1,4 +1,4 @@
-// Declared by no file: a check of functions, whose categories it names.
+// A check of functions, whose categories it names.
 using Quadato.DorvaLix.DataModel;
 
 namespace Quadato.DorvaLix.EServices

@@ -1,4 +1,4 @@
-// Declared by no file: a check of interruption points.
+// A check of interruption points.
 namespace Quadato.DorvaLix.EServices
 {
     public interface IInterruptionPointVerification : IVerification

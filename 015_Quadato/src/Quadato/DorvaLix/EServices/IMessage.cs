@@ -1,4 +1,4 @@
-// Declared by no file: a message that an add-in registers with the host (its creator, group, number and kind).
+// A message that an add-in registers with the host (its creator, group, number and kind).
 namespace Quadato.DorvaLix.EServices
 {
     public interface IMessage

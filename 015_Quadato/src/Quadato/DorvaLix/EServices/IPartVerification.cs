@@ -1,4 +1,4 @@
-// Declared by no file: a check of parts-database items that reports one message.
+// A check of parts-database items that reports one message.
 using Quadato.DorvaLix.MasterData;
 
 namespace Quadato.DorvaLix.EServices

@@ -1,4 +1,4 @@
-// Declared by no file: a check of potential definitions.
+// A check of potential definitions.
 namespace Quadato.DorvaLix.EServices
 {
     public interface IPotentialVerification : IVerification

@@ -1,4 +1,4 @@
-// Declared by no file: a check of project objects (those its filter names) that reports one message.
+// A check of project objects (those its filter names) that reports one message.
 using System;
 using System.Collections.Generic;
 using Quadato.DorvaLix.DataModel;

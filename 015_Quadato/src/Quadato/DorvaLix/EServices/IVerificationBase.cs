@@ -1,4 +1,4 @@
-// Declared by no file: what every check registers with the host and how the host runs it in an inspection.
+// What every check registers with the host and how the host runs it in an inspection.
 namespace Quadato.DorvaLix.EServices
 {
     public interface IVerificationBase

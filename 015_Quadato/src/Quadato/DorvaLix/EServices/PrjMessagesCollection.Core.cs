@@ -1,4 +1,4 @@
-// The other half of PrjMessagesCollection that no file holds: the messages of the project as the core keeps them
+// The other half of PrjMessagesCollection: the messages of the project as the core keeps them
 // (count, adding, removing), and the enumerator's cursor over them.
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Internal;

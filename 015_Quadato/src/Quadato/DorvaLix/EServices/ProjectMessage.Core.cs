@@ -1,4 +1,4 @@
-// The other half of ProjectMessage that no file holds: a message of a project held by its native handle; what the
+// The other half of ProjectMessage: a message of a project held by its native handle; what the
 // message is about is read through the handle as well.
 using Quadato.DorvaLix.DataModel;
 

@@ -1,4 +1,4 @@
-// The other half of SubProjectsCollection and SubProject that no file holds: the sub-projects of the project as the
+// The other half of SubProjectsCollection and SubProject: the sub-projects of the project as the
 // core holds them (the path of each one's scheme and its number).
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The other half of Verification and PartVerification that no file holds: the settings path of a check's filter and
+// The other half of Verification and PartVerification: the settings path of a check's filter and
 // the messages a check reports, which go through its proxy in the host to the project the inspection goes over.
 using Quadato.DorvaLix.DataModel;
 using Quadato.DorvaLix.DataModel.Internal;

@@ -1,4 +1,4 @@
-// Declared by no file: the check's side of its proxy in the host (XEsVerification). The host registers a check object
+// The check's side of its proxy in the host (XEsVerification). The host registers a check object
 // through Register: the check tells its name, ordinal and message, keeps its proxy, and the host calls it through the
 // registration when it runs an inspection.
 using System;

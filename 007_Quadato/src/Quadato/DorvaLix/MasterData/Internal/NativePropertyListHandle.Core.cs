@@ -1,4 +1,4 @@
-// The core of NativePropertyListHandle that no file holds: it owns one native property list.
+// The core of NativePropertyListHandle: it owns one native property list.
 namespace Quadato.DorvaLix.MasterData.Internal
 {
     public partial class NativePropertyListHandle

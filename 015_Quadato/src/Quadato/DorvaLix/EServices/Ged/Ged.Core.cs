@@ -1,4 +1,4 @@
-// The parts of the graphical interactions that no file holds: what kind an interaction is, the objects an insert
+// The parts of the graphical interactions: what kind an interaction is, the objects an insert
 // interaction inserted (Insert) wrapped in their classes (Util), a position's native data and its text form, and the
 // native context of an interaction context.
 using System;
