@@ -303,26 +303,26 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static i.__l5.eg* AssignBackgroundWork(i.__l5.eg* e, i.__l5.eg* A_0)
+	internal unsafe static i.__l5.eg* AssignBackgroundWork(i.__l5.eg* e, i.__l5.eg* source)
 	{
-		Module1.AssignBackgroundProgressWorkDel((ef*)e, (ef*)A_0);
+		Module1.AssignBackgroundProgressWorkDel((ef*)e, (ef*)source);
 		return e;
 	}
 
 	[SpecialName]
-	internal unsafe static m.__l3.ei* AssignMainThreadWork(m.__l3.ei* e, m.__l3.ei* A_0)
+	internal unsafe static m.__l3.ei* AssignMainThreadWork(m.__l3.ei* e, m.__l3.ei* source)
 	{
-		Module1.AssignExecuteInMainThreadDel((eh*)e, (eh*)A_0);
+		Module1.AssignExecuteInMainThreadDel((eh*)e, (eh*)source);
 		return e;
 	}
 
-	internal unsafe static void* DeleteErObject(std.er* e, uint A_0)
+	internal unsafe static void* DeleteErObject(std.er* e, uint flags)
 	{
 		Module1.DestroyErObject(e);
-		// Bit 0 of A_0 selects whether the memory is released after destruction. When it is clear,
+		// Bit 0 of flags selects whether the memory is released after destruction. When it is clear,
 		// only the destructor runs and the storage stays with the caller.
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			// The size passed to delete must equal the object's allocation size, which is 32 bytes
 			// for this type.
@@ -331,33 +331,33 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static void* DeleteEsObject(std.es* e, uint A_0)
+	internal unsafe static void* DeleteEsObject(std.es* e, uint flags)
 	{
 		Module1.DestroyEsObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 24UL);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DeleteEtObject(std.et* e, uint A_0)
+	internal unsafe static void* DeleteEtObject(std.et* e, uint flags)
 	{
 		Module1.DestroyEtObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 16UL);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DeleteEuObject(std.eu* e, uint A_0)
+	internal unsafe static void* DeleteEuObject(std.eu* e, uint flags)
 	{
 		Module1.DestroyEuObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 16UL);
 		}
@@ -374,15 +374,15 @@ internal partial class Module1
 		Module1.FreeBackgroundProgressWorkDel((ef*)e);
 	}
 
-	internal unsafe static m.__l3.ei* CopyMainThreadWork(m.__l3.ei* e, m.__l3.ei* A_0)
+	internal unsafe static m.__l3.ei* CopyMainThreadWork(m.__l3.ei* e, m.__l3.ei* source)
 	{
-		Module1.AssignExecuteInMainThreadDel((eh*)e, (eh*)A_0);
+		Module1.AssignExecuteInMainThreadDel((eh*)e, (eh*)source);
 		return e;
 	}
 
-	internal unsafe static i.__l5.eg* CopyBackgroundWork(i.__l5.eg* e, i.__l5.eg* A_0)
+	internal unsafe static i.__l5.eg* CopyBackgroundWork(i.__l5.eg* e, i.__l5.eg* source)
 	{
-		Module1.AssignBackgroundProgressWorkDel((ef*)e, (ef*)A_0);
+		Module1.AssignBackgroundProgressWorkDel((ef*)e, (ef*)source);
 		return e;
 	}
 
@@ -432,11 +432,11 @@ internal partial class Module1
 		Module1.cyi((XEDownloadServiceImpl*)e);
 	}
 
-	internal unsafe static void* DeleteDownloadRegistrator(Record136A* e, uint A_0)
+	internal unsafe static void* DeleteDownloadRegistrator(Record136A* e, uint flags)
 	{
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			// Every interface registrator record here is released with a size of 136 bytes.
 			Module1.delete(e, 136UL);
@@ -449,33 +449,33 @@ internal partial class Module1
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
 	}
 
-	internal unsafe static void* DeleteZsObject(std.zs* e, uint A_0)
+	internal unsafe static void* DeleteZsObject(std.zs* e, uint flags)
 	{
 		Module1.DestroyZsObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 56UL);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DeleteZyObject(std.zy* e, uint A_0)
+	internal unsafe static void* DeleteZyObject(std.zy* e, uint flags)
 	{
 		Module1.DestroyZyObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 24UL);
 		}
 		return e;
 	}
 
-	internal unsafe static void* DeleteZzObject(std.zz* e, uint A_0)
+	internal unsafe static void* DeleteZzObject(std.zz* e, uint flags)
 	{
 		Module1.DestroyZzObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 112UL);
 		}
@@ -487,11 +487,11 @@ internal partial class Module1
 		Module1.czu((XEProxyServiceImpl*)e);
 	}
 
-	internal unsafe static void* DeleteProxyRegistrator(Record136B* e, uint A_0)
+	internal unsafe static void* DeleteProxyRegistrator(Record136B* e, uint flags)
 	{
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 136UL);
 		}
@@ -508,11 +508,11 @@ internal partial class Module1
 		Module1.ReleaseRefCount((std._Ref_count_base*)e);
 	}
 
-	internal unsafe static void* DeleteAbdObject(std.abd* e, uint A_0)
+	internal unsafe static void* DeleteAbdObject(std.abd* e, uint flags)
 	{
 		Module1.DestroyAbdObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 112UL);
 		}
@@ -539,11 +539,11 @@ internal partial class Module1
 		Module1.day((XEProxyServiceManagedImpl*)e);
 	}
 
-	internal unsafe static void* DeleteManagedProxyRegistrator(Record136C* e, uint A_0)
+	internal unsafe static void* DeleteManagedProxyRegistrator(Record136C* e, uint flags)
 	{
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 136UL);
 		}
@@ -555,11 +555,11 @@ internal partial class Module1
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
 	}
 
-	internal unsafe static void* DeleteAcaObject(std.aca* e, uint A_0)
+	internal unsafe static void* DeleteAcaObject(std.aca* e, uint flags)
 	{
 		Module1.DestroyAcaObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 112UL);
 		}
@@ -571,11 +571,11 @@ internal partial class Module1
 		Module1.dcb((XEUploadServiceImpl*)e);
 	}
 
-	internal unsafe static void* DeleteUploadRegistrator(Record136D* e, uint A_0)
+	internal unsafe static void* DeleteUploadRegistrator(Record136D* e, uint flags)
 	{
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 136UL);
 		}
@@ -587,11 +587,11 @@ internal partial class Module1
 		Module1.DestroyInterfaceRegistrator((AfInterfaceRegistrator*)e);
 	}
 
-	internal unsafe static void* DeleteAcxObject(std.acx* e, uint A_0)
+	internal unsafe static void* DeleteAcxObject(std.acx* e, uint flags)
 	{
 		Module1.DestroyAcxObject(e);
-		bool flag = (A_0 & 1U) != 0U;
-		if (flag)
+		bool freeMemory = (flags & 1U) != 0U;
+		if (freeMemory)
 		{
 			Module1.delete(e, 112UL);
 		}
@@ -752,18 +752,18 @@ internal partial class Module1
 	[SecurityCritical]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[PrePrepareMethod]
-	internal static void OnAppDomainUnload(object A_0, EventArgs A_1)
+	internal static void OnAppDomainUnload(object sender, EventArgs e)
 	{
 		// The Exchange makes the body run at most once per unload, even if the handler is raised
 		// several times. Nothing runs while initCount is zero.
-		bool flag = Module1.initCount != 0 && Interlocked.Exchange(ref Module1.unloadState, 1) == 0;
-		if (flag)
+		bool firstUnload = Module1.initCount != 0 && Interlocked.Exchange(ref Module1.unloadState, 1) == 0;
+		if (firstUnload)
 		{
 			// The decrement happens before the exit callbacks run. The final teardown (ddu) runs
 			// only for the caller that brings cka to zero.
-			bool flag2 = Interlocked.Decrement(ref Module1.cka) == 0;
+			bool lastReference = Interlocked.Decrement(ref Module1.cka) == 0;
 			Module1.RunAppExitCallback();
-			bool flag3 = flag2;
+			bool flag3 = lastReference;
 			if (flag3)
 			{
 				Module1.ddu();
@@ -780,9 +780,9 @@ internal partial class Module1
 		{
 			// This mirrors the unload path: take the count back first, run the exit callbacks, and
 			// tear down only when this was the last count.
-			bool flag = Interlocked.Decrement(ref Module1.cka) == 0;
+			bool lastReference = Interlocked.Decrement(ref Module1.cka) == 0;
 			Module1.RunAppExitCallback();
-			bool flag2 = flag;
+			bool flag2 = lastReference;
 			if (flag2)
 			{
 				Module1.ddu();

@@ -83,20 +83,20 @@ namespace Quadato.DorvaLix.Base
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool  MoveNext()
 		{
-			int num2;
+			int nextIndex;
 			int count=m_nCount;
 			int currentIndex=m_nCurrentIndex;
 			// The guard against count - 1 means an empty list (count 0) returns false at once,
 			// without touching the dictionary.
 			if (currentIndex < (count - 1))
 			{
-				num2=(currentIndex + 1);
-				m_nCurrentIndex=num2;
+				nextIndex=(currentIndex + 1);
+				m_nCurrentIndex=nextIndex;
 				// The index is incremented before it is read, so with count 3 the first call gives
 				// index 1 unless Reset or the constructor set a different start.
-				if ((num2 > -1) & (num2 < count))
+				if ((nextIndex > -1) & (nextIndex < count))
 				{
-					m_pCurrent=(BaseException)m_dicMessages[num2];
+					m_pCurrent=(BaseException)m_dicMessages[nextIndex];
 					return true;
 				}
 			}
