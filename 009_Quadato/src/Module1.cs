@@ -818,7 +818,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void LoadNativeModule(b.LanguageSupport* e)
 	{
-		bool flag = false;
+		bool countTaken = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -832,17 +832,17 @@ internal partial class Module1
 			}
 			finally
 			{
-				// The increment and the flag are set inside a finally of a constrained region, so
+				// The increment and countTaken are set inside a finally of a constrained region, so
 				// an asynchronous abort cannot land between them. The catch blocks then release
 				// the count only when it was actually taken.
 				Interlocked.Increment(ref Module1.cka);
-				flag = true;
+				countTaken = true;
 			}
 			Module1.ddr(e);
 		}
 		catch (Exception innerException)
 		{
-			if (flag)
+			if (countTaken)
 			{
 				Module1.ReleaseOnLoadFailure(e, innerException);
 			}
@@ -852,7 +852,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (countTaken)
 			{
 				Module1.ReleaseOnLoadFailure(e, null);
 			}

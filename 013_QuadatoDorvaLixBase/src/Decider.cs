@@ -36,62 +36,62 @@ namespace Quadato.DorvaLix.Base
 		// helper functions
 		internal static unsafe void MapDefaultDecision(EDecision type, EnumDecisionReturn* newtype)
 		{
-			int num = default(int);
-			*(int*)newtype = num;
+			int mapped = default(int);
+			*(int*)newtype = mapped;
 			// Values -2 to 8, 1000 and 1001 map to the same number; any other value keeps 0.
 			if ((int)type <= 1000)
 			{
 				if ((int)type == 1000)
 				{
-					num = 1000;
-					*(int*)newtype = num;
+					mapped = 1000;
+					*(int*)newtype = mapped;
 				}
 				else
 				{
 					switch ((int)type + 2)
 					{
 					case 0:
-						num = -2;
+						mapped = -2;
 						*(int*)newtype = -2;
 						break;
 					case 1:
-						num = -1;
+						mapped = -1;
 						*(int*)newtype = -1;
 						break;
 					case 2:
-						num = 0;
+						mapped = 0;
 						*(int*)newtype = 0;
 						break;
 					case 3:
-						num = 1;
+						mapped = 1;
 						*(int*)newtype = 1;
 						break;
 					case 4:
-						num = 2;
+						mapped = 2;
 						*(int*)newtype = 2;
 						break;
 					case 5:
-						num = 3;
+						mapped = 3;
 						*(int*)newtype = 3;
 						break;
 					case 6:
-						num = 4;
+						mapped = 4;
 						*(int*)newtype = 4;
 						break;
 					case 7:
-						num = 5;
+						mapped = 5;
 						*(int*)newtype = 5;
 						break;
 					case 8:
-						num = 6;
+						mapped = 6;
 						*(int*)newtype = 6;
 						break;
 					case 9:
-						num = 7;
+						mapped = 7;
 						*(int*)newtype = 7;
 						break;
 					case 10:
-						num = 8;
+						mapped = 8;
 						*(int*)newtype = 8;
 						break;
 					}
@@ -100,72 +100,72 @@ namespace Quadato.DorvaLix.Base
 			else if ((int)type != 1001)
 			{
 				// Reads back the 0 written at entry, so unknown values become 0.
-				num = (*(int*)newtype);
+				mapped = (*(int*)newtype);
 			}
 			else
 			{
-				num = 1001;
+				mapped = 1001;
 			}
-			*(int*)newtype = num;
+			*(int*)newtype = mapped;
 		}
 
 		internal static unsafe void MapDefaultDecision(EnumDecisionReturn type, EDecision* newType)
 		{
-			int num = default(int);
-			*(int*)newType = num;
+			int mapped = default(int);
+			*(int*)newType = mapped;
 			if ((int)type <= 1000)
 			{
 				if (type == EnumDecisionReturn.eYES_ALL)
 				{
-					num = 1000;
-					*(int*)newType = num;
+					mapped = 1000;
+					*(int*)newType = mapped;
 				}
 				else
 				{
 					switch ((int)type + 2)
 					{
 					case 0:
-						num = -2;
+						mapped = -2;
 						*(int*)newType = -2;
 						break;
 					case 1:
-						num = -1;
+						mapped = -1;
 						*(int*)newType = -1;
 						break;
 					case 2:
-						num = 0;
+						mapped = 0;
 						*(int*)newType = 0;
 						break;
 					case 3:
-						num = 1;
+						mapped = 1;
 						*(int*)newType = 1;
 						break;
 					case 4:
-						num = 2;
+						mapped = 2;
 						*(int*)newType = 2;
 						break;
 					case 5:
-						num = 3;
+						mapped = 3;
 						*(int*)newType = 3;
 						break;
 					case 6:
-						num = 4;
+						mapped = 4;
 						*(int*)newType = 4;
 						break;
 					case 7:
-						num = 5;
+						mapped = 5;
 						*(int*)newType = 5;
 						break;
 					case 8:
-						num = 6;
+						mapped = 6;
 						*(int*)newType = 6;
 						break;
 					case 9:
-						num = 7;
+						mapped = 7;
 						*(int*)newType = 7;
 						break;
 					case 10:
-						num = 8;
+						mapped = 8;
 						*(int*)newType = 8;
 						break;
 					}
@@ -173,39 +173,39 @@ namespace Quadato.DorvaLix.Base
 			}
 			else if (type != EnumDecisionReturn.eNO_ALL)
 			{
-				num = (*(int*)newType);
+				mapped = (*(int*)newType);
 			}
 			else
 			{
-				num = 1001;
+				mapped = 1001;
 			}
-			*(int*)newType = num;
+			*(int*)newType = mapped;
 		}
 		internal static unsafe void MapIcon(EnumDecisionIcon type, EDecisionIcon* newIcon)
 		{
 			// An unrecognized icon falls back to 48, the same value as the exclamation icon.
-			int num = 48;
-			*(int*)newIcon = num;
+			int icon = 48;
+			*(int*)newIcon = icon;
 			switch (type)
 			{
 			case EnumDecisionIcon.eFATALERROR:
-				num = 16;
+				icon = 16;
 				*(int*)newIcon = 16;
 				break;
 			case EnumDecisionIcon.eQUESTION:
-				num = 32;
+				icon = 32;
 				*(int*)newIcon = 32;
 				break;
 			case EnumDecisionIcon.eEXCLAMATION:
-				num = 48;
+				icon = 48;
 				*(int*)newIcon = 48;
 				break;
 			case EnumDecisionIcon.eINFORMATION:
-				num = 64;
+				icon = 64;
 				*(int*)newIcon = 64;
 				break;
 			}
-			*(int*)newIcon = num;
+			*(int*)newIcon = icon;
 		}
 
 		// Implementation of IDisposable

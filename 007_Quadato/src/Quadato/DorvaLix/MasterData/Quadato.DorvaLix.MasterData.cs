@@ -28,27 +28,27 @@ public sealed partial class MDPropertyValue : IDisposable
     // Allocates the 40 bytes for the native value first and constructs it in place afterwards, so
     // the raw block can be freed on its own if construction fails.
     EPropertyValue *pIPropertyValue = (EPropertyValue*)NativeMethods.@new(40ul);
-    bool flag = false;
+    bool constructed = false;
     EPropertyValue *pv;
     try
     {
       if (pIPropertyValue != null)
       {
         pv = NativeMethods.ConstructPropertyValue(pIPropertyValue);
-        flag = true;
+        constructed = true;
       }
       else
       {
         pv = null;
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      // flag stays false only when ConstructPropertyValue throws. The raw block is then freed and
+      // constructed stays false only when ConstructPropertyValue throws. The raw block is then freed and
       // the exception propagates. A null allocation is not an error: the wrapper is left holding a
       // null value.
-      if (!flag)
+      if (!constructed)
       {
         NativeMethods.delete((void*)pIPropertyValue, 40ul);
       }
@@ -429,19 +429,19 @@ public class MDPartsDatabaseItemChildData : IDisposable
   {
     m_bModified = true;
     MDPartsDatabaseTransaction CurrentTransaction;
-    bool flag = false;
+    bool ownTransaction = false;
     // With no transaction running, a transaction is created for this one change and committed
     // straight away. Inside a running transaction the parent is only added, and committing is left
     // to whoever owns that transaction.
     if (!MDPartsDatabaseTransactionManager.getInstance().IsTransactionRunning)
     {
       CurrentTransaction = m_Parent.Database.CreateTransaction();
-      flag = true;
+      ownTransaction = true;
     }
     else
       CurrentTransaction = MDPartsDatabaseTransactionManager.getInstance().CurrentTransaction;
     CurrentTransaction.Add(m_Parent);
-    if (flag)
+    if (ownTransaction)
       CurrentTransaction.Commit();
   }
 
