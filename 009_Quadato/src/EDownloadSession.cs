@@ -98,21 +98,20 @@ public class EDownloadSession : IDisposable
 
     public void webClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
     {
-        bool flag = true;
         // An error takes precedence over cancellation.
         if (e.Error != null)
         {
             this.m_bSuccess = false;
             this.m_strError = e.Error.Message;
         }
-        else if (e.Cancelled == flag)
+        else if (e.Cancelled)
         {
             this.m_bSuccess = false;
             this.m_strError = "Canceled";
         }
         else
         {
-            this.m_bSuccess = flag;
+            this.m_bSuccess = true;
         }
         // Marked finished before the event is set, so a waiter woken by it sees the final state.
         Interlocked.Exchange(ref this.m_nFinished, 1);

@@ -738,8 +738,7 @@ internal partial class Module1
 		// and in that case the native startup state is reset to uninitialized.
 		Module1._exit_callback();
 		Module1.cjz = false;
-		bool flag = Module1.ckc;
-		if (flag)
+		if (Module1.ckc)
 		{
 			Module1._cexit();
 			Module1.__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
@@ -763,8 +762,7 @@ internal partial class Module1
 			// only for the caller that brings cka to zero.
 			bool lastReference = Interlocked.Decrement(ref Module1.cka) == 0;
 			Module1.RunAppExitCallback();
-			bool flag3 = lastReference;
-			if (flag3)
+			if (lastReference)
 			{
 				Module1.ddu();
 			}
@@ -782,8 +780,7 @@ internal partial class Module1
 			// tear down only when this was the last count.
 			bool lastReference = Interlocked.Decrement(ref Module1.cka) == 0;
 			Module1.RunAppExitCallback();
-			bool flag2 = lastReference;
-			if (flag2)
+			if (lastReference)
 			{
 				Module1.ddu();
 			}
@@ -961,8 +958,7 @@ internal partial class Module1
 	{
 		// The first entry on a thread creates the per-thread object and restarts the count at 0,
 		// so the count is 1 after the first entry.
-		bool flag = !Module1.HasModuleValue();
-		if (flag)
+		if (!Module1.HasModuleValue())
 		{
 			Module1.SetModuleValue(new object());
 			Module1.tlsRefCount = 0;
@@ -977,8 +973,7 @@ internal partial class Module1
 		// When the count returns to zero, the per-thread value is released through dej. Entries
 		// and exits must therefore be balanced.
 		Module1.tlsRefCount--;
-		bool flag = Module1.tlsRefCount == 0;
-		if (flag)
+		if (Module1.tlsRefCount == 0)
 		{
 			Module1.dej();
 		}
@@ -1006,8 +1001,7 @@ internal partial class Module1
 	internal static bool TryEnterModuleLock()
 	{
 		bool result = false;
-		bool flag = Module1.HasModuleValue();
-		if (flag)
+		if (Module1.HasModuleValue())
 		{
 			Module1.EnterModuleLock();
 			result = true;
@@ -1021,8 +1015,7 @@ internal partial class Module1
 	internal static bool TryExitModuleLock()
 	{
 		bool result = false;
-		bool flag = Module1.HasModuleValue();
-		if (flag)
+		if (Module1.HasModuleValue())
 		{
 			Module1.ExitModuleLock();
 			result = true;
@@ -1050,12 +1043,10 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
 		// BeginModuleInit takes a reference and reports whether the per-thread value exists. The
 		// exit list is allocated only when it does.
-		bool flag2 = Module1.BeginModuleInit() == flag;
-		if (flag2)
+		if (Module1.BeginModuleInit())
 		{
 			// 256 bytes hold 32 eight-byte function-pointer slots, which matches the list size of
 			// 32 set below.
@@ -1063,10 +1054,9 @@ internal partial class Module1
 			// Begin and end get the same encoded pointer, so the exit list starts out empty.
 			// Entries are stored encoded and must be decoded before they are called.
 			long num = (long)(Module1.cmg = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer()));
-			long cmk = (long)num;
+			long cmk = num;
 			Module1.cmk = (delegate*<void>*)cmk;
-			ulong cmh = 32UL;
-			Module1.cmh = cmh;
+			Module1.cmh = 32UL;
 			result = 1;
 		}
 		return result;
@@ -1076,18 +1066,15 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		bool flag2 = Module1.BeginModuleInit() == flag;
-		if (flag2)
+		if (Module1.BeginModuleInit())
 		{
 			// 256 bytes hold 32 eight-byte slots, the same layout as the module-level exit list
 			// above. Begin and end start equal, so the list is empty.
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			long num = (long)(Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer()));
-			long appDomain = (long)num;
+			long appDomain = num;
 			Module1.__onexitend_app_domain = (delegate*<void>*)appDomain;
-			ulong exitListSizeAppDomain = 32UL;
-			Module1.__exit_list_size_app_domain = exitListSizeAppDomain;
+			Module1.__exit_list_size_app_domain = 32UL;
 		}
 		// This returns 1 even when BeginModuleInit fails and no list is allocated. _initatexit_m
 		// returns 0 in that case.

@@ -30,8 +30,7 @@ namespace Quadato.Net
             {
                 throw new Exception("MainThreadDispatcher");
             }
-            int num = EMainThreadDispatcher.m_mainThreadDispatcher.CheckAccess() ? 1 : 0;
-            return (num != 0);
+            return EMainThreadDispatcher.m_mainThreadDispatcher.CheckAccess();
         }
 
         public static object ExecuteInMainThreadSync(ExecuteInQuadatoMainThreadDel3 pExecuteDelegate, object x)
