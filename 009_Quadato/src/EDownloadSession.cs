@@ -178,7 +178,7 @@ public class EDownloadSession : IDisposable
         return this.m_nPercentReady;
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
     }
 

@@ -21,7 +21,7 @@ internal unsafe class ENetUtility : IDisposable
         }
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
     }
 

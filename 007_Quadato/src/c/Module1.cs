@@ -63,9 +63,9 @@ namespace c
 internal struct XINVContourElement
 {
     [SpecialName]
-    public unsafe static void AssignFrom(XINVContourElement* A_0, XINVContourElement* A_1)
+    public unsafe static void AssignFrom(XINVContourElement* destination, XINVContourElement* source)
     {
-        Module1.AssignContourElement(A_0, A_1);
+        Module1.AssignContourElement(destination, source);
     }
 
     private long _data;
@@ -81,15 +81,15 @@ internal struct XINVContourElement
 internal struct EFileName
 {
     [SpecialName]
-    public unsafe static void AssignFrom(EFileName* A_0, EFileName* A_1)
+    public unsafe static void AssignFrom(EFileName* destination, EFileName* source)
     {
-        Module1.AssignFileName(A_0, A_1);
+        Module1.AssignFileName(destination, source);
     }
 
     [SpecialName]
-    public unsafe static void Release(EFileName* A_0)
+    public unsafe static void Release(EFileName* value)
     {
-        Module1.DestroyFileName(A_0);
+        Module1.DestroyFileName(value);
     }
 
     private long _Bx;

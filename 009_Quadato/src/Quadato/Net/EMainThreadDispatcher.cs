@@ -51,7 +51,7 @@ namespace Quadato.Net
             return EMainThreadDispatcher.m_mainThreadDispatcher.Invoke(pExecuteDelegate, args);
         }
 
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
         }
 

@@ -24,11 +24,11 @@ namespace Quadato.DorvaLix.MasterData
         /// disposal even when Free throws.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Both branches call Free. The flag only changes which mode is passed on to the base
             // class.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

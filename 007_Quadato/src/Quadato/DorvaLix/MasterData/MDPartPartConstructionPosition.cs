@@ -24,9 +24,9 @@ namespace Quadato.DorvaLix.MasterData
         /// Frees the native construction record, then disposes the base class even on failure.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

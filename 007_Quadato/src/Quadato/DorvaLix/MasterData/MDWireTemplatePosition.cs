@@ -22,9 +22,9 @@ namespace Quadato.DorvaLix.MasterData
         /// The local methods are no-ops. The finally block hands cleanup to the base class.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

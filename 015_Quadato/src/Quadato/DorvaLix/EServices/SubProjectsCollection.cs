@@ -35,10 +35,10 @@ namespace Quadato.DorvaLix.EServices
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // The flag picks one cleanup path; both are currently empty.
-      if (A_0)
+      if (disposing)
         this.DisposeManaged();
       else
         this.DisposeUnmanaged();

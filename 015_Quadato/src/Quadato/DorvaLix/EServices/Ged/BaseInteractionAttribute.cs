@@ -23,10 +23,10 @@ namespace Quadato.DorvaLix.EServices.Ged
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Both disposal paths end in an empty DisposeUnmanaged, so there is nothing to release.
-      if (A_0)
+      if (disposing)
         this.DisposeManaged();
       else
         this.DisposeUnmanaged();

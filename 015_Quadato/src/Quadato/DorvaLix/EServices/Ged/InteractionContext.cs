@@ -23,11 +23,11 @@ namespace Quadato.DorvaLix.EServices.Ged
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // The base context is disposed even if local cleanup throws, with the same managed flag
       // passed on.
-      if (A_0)
+      if (disposing)
       {
         try
         {
