@@ -146,7 +146,7 @@ namespace Quadato.DorvaLix.Base
 		{
 			Dispose(true);
 			 // Dispose already released the native part, so the finalizer must not run again.
-			 GC.SuppressFinalize((object) this);
+			 GC.SuppressFinalize(this);
 		}
 
 		#endregion

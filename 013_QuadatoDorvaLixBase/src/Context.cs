@@ -89,7 +89,7 @@ namespace Quadato.DorvaLix.Base
 		public void Dispose()
 		{
 			Dispose(true);
-			 GC.SuppressFinalize((object) this);
+			 GC.SuppressFinalize(this);
 		}
 
 		#region Private/protected attributes

@@ -36,7 +36,7 @@ namespace Quadato.DorvaLix.Base
 		// helper functions
 		internal static unsafe void MapDefaultDecision(EDecision type, EnumDecisionReturn* newtype)
 		{
-			int mapped = default(int);
+			int mapped = 0;
 			*(int*)newtype = mapped;
 			// Values -2 to 8, 1000 and 1001 map to the same number; any other value keeps 0.
 			if ((int)type <= 1000)
@@ -111,7 +111,7 @@ namespace Quadato.DorvaLix.Base
 
 		internal static unsafe void MapDefaultDecision(EnumDecisionReturn type, EDecision* newType)
 		{
-			int mapped = default(int);
+			int mapped = 0;
 			*(int*)newType = mapped;
 			if ((int)type <= 1000)
 			{
@@ -230,7 +230,7 @@ namespace Quadato.DorvaLix.Base
 		public void Dispose()
 		{
 			Dispose(true);
-			 GC.SuppressFinalize((object) this);
+			 GC.SuppressFinalize(this);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Quadato.DorvaLix.Base
 		public void Dispose()
 		{
 			Dispose(true);
-			 GC.SuppressFinalize((object) this);
+			 GC.SuppressFinalize(this);
 		}
 
 		#region standard EDKApi interface

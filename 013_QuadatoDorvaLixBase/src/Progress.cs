@@ -179,7 +179,7 @@ namespace Quadato.DorvaLix.Base
 		public void Dispose()
 		{
 			Dispose(true);
-			 GC.SuppressFinalize((object) this);
+			 GC.SuppressFinalize(this);
 		}
 
 		#endregion

@@ -81,7 +81,7 @@ namespace Quadato.DorvaLix.MasterData
             this.Dispose(true);
             // Comes after the disposing pass, so the object is no longer queued for finalization
             // once it has been released.
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace Quadato.DorvaLix.EServices
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     private void DisposeManaged()

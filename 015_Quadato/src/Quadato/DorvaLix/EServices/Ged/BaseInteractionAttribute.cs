@@ -35,7 +35,7 @@ namespace Quadato.DorvaLix.EServices.Ged
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     private void DisposeManaged()

@@ -72,7 +72,7 @@ namespace Quadato.DorvaLix.EServices.Ged
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ namespace Quadato.DorvaLix.EServices.Ged
     public void Dispose()
     {
       this.Dispose(true);
-      System.GC.SuppressFinalize((object) this);
+      System.GC.SuppressFinalize(this);
     }
 
     internal unsafe XGedEvent* getNativeEvent()

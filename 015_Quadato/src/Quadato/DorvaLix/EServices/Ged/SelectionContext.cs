@@ -39,7 +39,7 @@ namespace Quadato.DorvaLix.EServices.Ged
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     internal unsafe XGedSelectionContext* getNativeContext()
