@@ -7,8 +7,7 @@ using QUADATO.Harness.ProjectCore;
 namespace QUADATO.Harness.Project.Controls
 {
     /// <summary>
-    /// The options page of DocProject (written for issue 20: DocProject creates it beside CtrlStructure, and no file of
-    /// the first commit holds it): the project's settings in a property grid. Like the navigators NvgPropertiesPrj and
+    /// The options page of DocProject (DocProject creates it beside CtrlStructure): the project's settings in a property grid. Like the navigators NvgPropertiesPrj and
     /// NvgGeneralInfoPrj it asks for the project lock (BeforeProjectLocked) before a change is kept: when the lock is
     /// not obtained the old value is put back; else the change marks the document modified.
     /// </summary>

@@ -1,5 +1,5 @@
-// Written for the build: NvgGeneralInfoPrj shows its library-connection editor through FlexToolContainer.ShowDialog,
-// which no file declared; worked out from that caller (a dialog around one editing control, OK keeps the edits).
+// NvgGeneralInfoPrj shows its library-connection editor through FlexToolContainer.ShowDialog
+// (a dialog around one editing control, OK keeps the edits).
 using System.Windows.Forms;
 
 namespace QUADATO.Harness.Project.Controls

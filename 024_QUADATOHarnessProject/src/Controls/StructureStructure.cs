@@ -1,8 +1,7 @@
 namespace QUADATO.Harness.Project.Controls
 {
     /// <summary>
-    /// Layout of CtrlStructure's tree grid (written for issue 20: CtrlStructure.Basic names it, and no file of the first
-    /// commit holds it). Root is the project's row under the one header row, and also the base of the tree levels the
+    /// Layout of CtrlStructure's tree grid (CtrlStructure.Basic names it). Root is the project's row under the one header row, and also the base of the tree levels the
     /// grid fills: variants at Root + 1, their document groups at Root + 2, documents at Root + 3 (CtrlStructure.GridLoadingAndExport writes
     /// the same levels as 2, 3 and 4).
     /// </summary>

@@ -12,8 +12,8 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 namespace QUADATO.Harness.Project.Controls
 {
     /// <summary>
-    /// Wizard that fills the inputs of a new 2D drawing (written for issue 20: CtrlStructure opens WizNewNailboard and
-    /// WizNewCableDrawing, and no file of the first commit holds them; built like 021's WizNewDesigner family). It asks
+    /// Wizard that fills the inputs of a new 2D drawing (CtrlStructure opens WizNewNailboard and
+    /// WizNewCableDrawing; built like 021's WizNewDesigner family). It asks
     /// for the drawing's name, the drawing sources it is derived from (harnesses or cable units of the variant), the
     /// electrical configuration, an optional template and whether to open the drawing. Opened from a designer, the
     /// sources of that designer are chosen at first; else all of them. OK writes the choice into the inputs and is

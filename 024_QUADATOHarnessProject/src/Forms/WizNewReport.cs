@@ -12,7 +12,7 @@ using QUADATO.Harness.ProjectCore;
 namespace QUADATO.Harness.Project.Controls
 {
     /// <summary>
-    /// Wizard of a new report (written for issue 20: CtrlStructure opens it, and no file of the first commit holds it;
+    /// Wizard of a new report (CtrlStructure opens it;
     /// built like 021's WizNewDesigner family). It asks for the report's name, the variant, the reporter (the exposed
     /// reporter types), the harnesses reported, an optional template and whether to open the report. The variant is
     /// the one handed in, else the first variant of the designer it is opened from, else the project's first; Variant

@@ -5,8 +5,7 @@ namespace QUADATO.Harness.Studio.Controls
 {
     /// <summary>
     /// What the 2D drawings' (nailboard, cable drawing) views share with the editors of their display
-    /// configurations. Written for issue 21: the display-configuration editor names it and no file of the first
-    /// commit holds the 2D drawings' control; the drawings show the program's one occurrence icon list (StudioApp
+    /// configurations. The display-configuration editor names it; the drawings show the program's one occurrence icon list (StudioApp
     /// registers the designer's <see cref="OccurrenceIconProvider"/> for every document), so a type's tree icon is
     /// the index that provider gives for it.
     /// </summary>

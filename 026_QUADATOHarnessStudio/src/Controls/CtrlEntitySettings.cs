@@ -5,7 +5,7 @@ using QUADATO.Harness.AppCore.UIProvider;
 namespace QUADATO.Harness.Studio.Controls
 {
     /// <summary>
-    /// The view of DocVariant (written for issue 21 with it): the variant's settings in a property grid; an edited
+    /// The view of DocVariant: the variant's settings in a property grid; an edited
     /// value marks the document modified. A read-only document shows them without letting them change.
     /// </summary>
     public class CtrlEntitySettings : BaseControl

@@ -11,7 +11,7 @@ using QUADATO.Harness.ProjectCore.IoC;
 namespace QUADATO.Harness.Studio.Controls
 {
     /// <summary>
-    /// The view of DocReport (written for issue 21 with it): the report in a grid, a column per column of its formatter
+    /// The view of DocReport: the report in a grid, a column per column of its formatter
     /// and a row per entry (each cell the entry's property shown with its unit), and an Update button that derives the
     /// report again from its sources (FlexReport.UpdateReport) and marks the document modified when that changed it.
     /// It is the program's ICtrlReport: the report export (017 CmdExportReports) resolves one, hands it the report and

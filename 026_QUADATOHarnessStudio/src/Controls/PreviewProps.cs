@@ -7,8 +7,8 @@ using QUADATO.Harness.ProjectCore;
 namespace QUADATO.Harness.Studio.Controls
 {
     /// <summary>
-    /// Preview of a project on the welcome page (written for issue 21: CtrlWelcome shows the selected history entry and
-    /// template in it, and no file of the first commit holds it): the preview image beside the project's name,
+    /// Preview of a project on the welcome page (CtrlWelcome shows the selected history entry and
+    /// template in it): the preview image beside the project's name,
     /// description, author and dates. SetPreview(null) empties it.
     /// </summary>
     public class PreviewProps : UserControl

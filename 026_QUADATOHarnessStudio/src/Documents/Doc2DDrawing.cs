@@ -26,8 +26,8 @@ using QUADATO.Harness.Studio;
 namespace QUADATO.Harness.Nailboard
 {
     /// <summary>
-    /// Document window of a 2D drawing (nailboard or cable drawing), written for issue 21 (StudioApp opens both kinds
-    /// and no file of the first commit holds their documents): a DocEntity over the drawing with one BaseStudioControl
+    /// Document window of a 2D drawing (nailboard or cable drawing; StudioApp opens both kinds):
+    /// a DocEntity over the drawing with one BaseStudioControl
     /// (the plug-in's 2D view, the occurrence tree and property grid); the drawing is written under a progress form.
     /// The drawings differ only in their settings type, which the subclasses give.
     /// </summary>

@@ -15,8 +15,8 @@ using QUADATO.Harness.Studio.Controls;
 namespace QUADATO.Harness.Studio
 {
     /// <summary>
-    /// Document of a project entity that has no drawing of its own (variant, report), written for issue 21 (StudioApp
-    /// opens both kinds and no file of the first commit holds their documents). Built like DocDesigner and DocProject:
+    /// Document of a project entity that has no drawing of its own (variant, report; StudioApp
+    /// opens both kinds). Built like DocDesigner and DocProject:
     /// one control over the entity, which the document writes when modified (a closed-entity backup follows a save that
     /// asked for one) and releases on dispose. 2D drawings (Doc2DDrawing) are built on it.
     /// </summary>

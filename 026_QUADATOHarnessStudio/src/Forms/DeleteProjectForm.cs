@@ -9,8 +9,8 @@ using QUADATO.Harness.Primitives.Forms;
 namespace QUADATO.Harness.Studio.Forms
 {
     /// <summary>
-    /// Asks whether a project is to be taken off the welcome page's history (written for issue 21: CtrlWelcome opens it
-    /// and no file of the first commit holds it). Yes hands the history index to the callback, which removes the entry;
+    /// Asks whether a project is to be taken off the welcome page's history (CtrlWelcome opens it).
+    /// Yes hands the history index to the callback, which removes the entry;
     /// No leaves the history as it is. The project's files stay on disk either way.
     /// </summary>
     public class DeleteProjectForm : FlexForm

@@ -9,8 +9,8 @@ using QUADATO.Harness.Primitives.Forms;
 namespace QUADATO.Harness.Studio.Forms
 {
     /// <summary>
-    /// The settings dialog of Tools | Settings (written for issue 21: StudioApp opens it, and no file of the first
-    /// commit holds it): 019's SettingsControl over a copy of the settings, so Cancel leaves them untouched. After OK
+    /// The settings dialog of Tools | Settings (StudioApp opens it):
+    /// 019's SettingsControl over a copy of the settings, so Cancel leaves them untouched. After OK
     /// SelectedObjects[0] holds the edited copy, which the caller takes over. A read-only dialog (the project could not
     /// be locked) shows the settings but only closes.
     /// </summary>

@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Studio.Forms
 			}
 		}
 
-		// Written for the build (registered in .2, deregistered in .4, declared nowhere): the data of
+		// Registered in CreateFirstDocument, deregistered in Dispose: the data of
 		// PropGrid_Update is the organizer whose objects changed and the name of the property to show
 		// again; the shown control of that organizer's document reloads its property grid.
 		private void OnPropertyChange(object sender, EPEventArg e)

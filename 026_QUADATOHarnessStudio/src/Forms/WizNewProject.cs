@@ -12,9 +12,8 @@ using QUADATO.Harness.Primitives.Forms;
 namespace QUADATO.Harness.Studio.Forms
 {
     /// <summary>
-    /// Asks for the name, folder, library connection and variants of a new project (written for issue 21: StudioApp
-    /// opens it for File | New Project and fills CreateNewProjectData from it, and no file of the first commit holds
-    /// it). The project's folder is ProjectLocation = parent folder\name; the parent is the default projects root at
+    /// Asks for the name, folder, library connection and variants of a new project (StudioApp
+    /// opens it for File | New Project and fills CreateNewProjectData from it). The project's folder is ProjectLocation = parent folder\name; the parent is the default projects root at
     /// first and the name one not yet used there. Variants are given one a line; a project made from a template takes
     /// the template's variants, so templateMode hides them. OK is refused while the name, the folder or (without a
     /// template) the variants are empty, or while the project folder exists already.

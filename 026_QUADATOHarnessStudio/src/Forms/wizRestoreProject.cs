@@ -8,8 +8,8 @@ using QUADATO.Harness.Primitives.Forms;
 namespace QUADATO.Harness.Studio.Forms
 {
     /// <summary>
-    /// Asks where a packed project backup is restored to (written for issue 21: CtrlWelcome opens it before
-    /// CmdUnpackProject runs, and no file of the first commit holds it). The project is unpacked into
+    /// Asks where a packed project backup is restored to (CtrlWelcome opens it before
+    /// CmdUnpackProject runs). The project is unpacked into
     /// ProjectDirPath\ProjectName; the proposal comes from the target folder handed in. OK is refused while the name
     /// or the folder is empty, or while that project folder exists and overwriting is not chosen.
     /// </summary>

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace QUADATO.Harness.AppCore.Interfaces
 {
     /// <summary>
-    /// Orders the rows of an accessory report (written for issue 21: StudioApp.ProjectAndPdmActions and 018's HelperFunctions register it
-    /// for IAccessoryReportComparer, and no file of the first commit holds it). A row whose part-of cell names another
+    /// Orders the rows of an accessory report (StudioApp.ProjectAndPdmActions and 018's HelperFunctions register it
+    /// for IAccessoryReportComparer). A row whose part-of cell names another
     /// row of the report is an accessory of that row: the other rows are sorted by the sort column and each is followed
     /// by its accessories, sorted the same way. Cells compare as text with numbers by value ("Wire2" before "Wire10").
     /// </summary>
