@@ -311,7 +311,7 @@ namespace QUADATO.Harness.Project.Controls
 			{
 				// Opening from the command line works through the grid selection, so the path must
 				// match a document already shown in the tree.
-				ScalneZowByDataEntity(_flexPrj.GetDocumentByPath(path));
+				SelectRowByDataEntity(_flexPrj.GetDocumentByPath(path));
 				return OpenSelectedHpDDocument();
 			}
 

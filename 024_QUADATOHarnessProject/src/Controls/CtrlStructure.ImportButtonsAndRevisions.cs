@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Project.Controls
 
             // Selection is attempted before the grid row exists, so it only takes effect if the
             // designer is already shown somewhere in the grid.
-            ScalneZowByDataEntity(designer);
+            SelectRowByDataEntity(designer);
 
             if (designer != null)
             {
@@ -496,7 +496,7 @@ namespace QUADATO.Harness.Project.Controls
             return -1;
         }
 
-        private void ScalneZowByDataEntity(ICommonDocProps flexDoc)
+        private void SelectRowByDataEntity(ICommonDocProps flexDoc)
         {
             int idx = GetRowIndexByDataEntity(flexDoc);
             // Skips the header row and any not-found (-1) result.
