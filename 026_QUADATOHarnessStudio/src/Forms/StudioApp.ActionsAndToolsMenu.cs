@@ -12,7 +12,7 @@ namespace QUADATO.Harness.Studio.Forms
 		/// Continues imlToolbar16 key names at index 186, so the list must already hold at least
 		/// 255 images.
 		/// </summary>
-		private void InitializeComponentPart2()
+		private void InitializeActionsAndToolsMenu()
 		{
 		    var resources = new System.ComponentModel.ComponentResourceManager(typeof(StudioApp));
 		    this.imlToolbar16.Images.SetKeyName(186, "16_WorkspaceDocument.ico");

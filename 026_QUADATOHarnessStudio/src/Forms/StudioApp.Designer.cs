@@ -803,13 +803,13 @@ namespace QUADATO.Harness.Studio.Forms
 			this.imlToolbar16.Images.SetKeyName(183, "16_RapidWire.ico");
 			this.imlToolbar16.Images.SetKeyName(184, "16_CopyDoc.ico");
 			this.imlToolbar16.Images.SetKeyName(185, "16_SelectAll.ico");
-			this.InitializeComponentPart2();
-			this.InitializeComponentPart3();
-			this.InitializeComponentPart4();
-			this.InitializeComponentPart5();
-			this.InitializeComponentPart6();
-			this.InitializeComponentPart7();
-			this.InitializeComponentPart8();
+			this.InitializeActionsAndToolsMenu();
+			this.InitializeViewAndFileMenus();
+			this.InitializeEditHelpAndInsertMenus();
+			this.InitializePlaceMenusAndButtons();
+			this.InitializeRouteDrawAndViewButtons();
+			this.InitializeRapidPrototypeAndPdmItems();
+			this.InitializeRibbonsAndStatusBar();
 		}
 	}
 }

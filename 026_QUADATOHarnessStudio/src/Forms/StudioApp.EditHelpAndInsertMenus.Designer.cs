@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace QUADATO.Harness.Studio.Forms{
 	public partial class StudioApp : BaseApp {
 
-		private void InitializeComponentPart4() {
+		private void InitializeEditHelpAndInsertMenus() {
             ((BaseItem)mnImportWires).Tag = (object)"@btnImportWires";
             ((BaseItem)mnImportWires).Text = "mnImportWires";
             alpFront.SetAction((IComponent)this.mnImportBundles, (QUADATO.Harness.Common.Actions.Action)null);

@@ -11,7 +11,7 @@ namespace QUADATO.Harness.Studio.Forms
 		/// <summary>
 		/// Sets up placement menu items and ribbon buttons; twins share tag and image index.
 		/// </summary>
-		private void InitializeComponentPart5()
+		private void InitializePlaceMenusAndButtons()
 		{
 
 

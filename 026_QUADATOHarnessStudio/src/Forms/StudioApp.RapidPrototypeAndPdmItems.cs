@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Studio.Forms
 		/// change both together; the PDM buttons and menu items instead share one action object
 		/// each.
 		/// </summary>
-		private void InitializeComponentPart7()
+		private void InitializeRapidPrototypeAndPdmItems()
 		{
 			btn3DImportImage.Name = "btn3DImportImage";
 			btn3DImportImage.Tag = "@ImportImage";

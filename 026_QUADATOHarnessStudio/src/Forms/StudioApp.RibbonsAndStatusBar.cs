@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Studio.Forms
 		/// <summary>
 		/// Fills the last toolbars, then ends every bar's initialization and resumes layout.
 		/// </summary>
-		private void InitializeComponentPart8()
+		private void InitializeRibbonsAndStatusBar()
 		{
 			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(StudioApp));
 			this.ribbNailMain.Items.AddRange(new BaseItem[]

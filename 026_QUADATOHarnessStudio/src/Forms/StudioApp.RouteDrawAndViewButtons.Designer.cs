@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Studio.Forms
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.
         /// </summary>
-        private void InitializeComponentPart6()
+        private void InitializeRouteDrawAndViewButtons()
         {
             // 
             // btnInsertInnerDimension

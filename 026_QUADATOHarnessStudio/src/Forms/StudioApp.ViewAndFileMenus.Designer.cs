@@ -10,7 +10,7 @@ namespace QUADATO.Harness.Studio.Forms
 {
   public partial class StudioApp : BaseApp
   {
-    private void InitializeComponentPart3()
+    private void InitializeViewAndFileMenus()
     {
       biProjStructure.Name = "biProjStructure";
       biProjStructure.Text = "Project Structure";
