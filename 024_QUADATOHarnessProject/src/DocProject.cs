@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Project
       get
       {
         if (this._flexProject != null)
-          return base.ReadOnly || ((FlexEntityBase<FlexProject>) this._flexProject).IsFilesystemReadOnly;
+          return base.ReadOnly || this._flexProject.IsFilesystemReadOnly;
         else
           return base.ReadOnly;
       }
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Project
     {
       // Nothing is written unless the document is modified, opened, and not opened read-only.
       // Every other case reports NoAction.
-      if (base.Modified && ((FlexEntityBase<FlexProject>) this._flexProject).IsOpened && !((FlexEntityBase<FlexProject>) this._flexProject).IsOpenAsReadOnly)
+      if (base.Modified && this._flexProject.IsOpened && !this._flexProject.IsOpenAsReadOnly)
       {
         if (!((FlexEntityBase<FlexProject>) this._flexProject).CanSaveInNonCommercial())
           return SaveResult.NoLicense;
@@ -115,23 +115,23 @@ namespace QUADATO.Harness.Project
         // either way.
         if (this._flexProject.ProjectRenamed)
         {
-          ok = ((FlexEntityBase<FlexProject>) this._flexProject).RenameAndWrite(((FlexEntityBase<FlexProject>) this._flexProject).Name);
+          ok = this._flexProject.RenameAndWrite(this._flexProject.Name);
           if (!ok)
           {
-            FlexMessageBox.Warning("Studio", "ProjectCannotBeRenamed", new object[1]{ (object) this._flexProject.OldProjectPath });
+            FlexMessageBox.Warning("Studio", "ProjectCannotBeRenamed", new object[1]{ this._flexProject.OldProjectPath });
             this._structure.SetProjectName(this._flexProject.OldProjectPath);
-            ok = ((FlexEntityBase<FlexProject>) this._flexProject).Write();
+            ok = this._flexProject.Write();
           }
           else
-            StudioSettings.Instance.UpdateProjectHistory(this._flexProject.OldProjectPath, ((FlexEntityBase<FlexProject>) this._flexProject).Path);
-          this._docName = ((FlexEntityBase<FlexProject>) this._flexProject).Name;
+            StudioSettings.Instance.UpdateProjectHistory(this._flexProject.OldProjectPath, this._flexProject.Path);
+          this._docName = this._flexProject.Name;
           this._flexProject.ProjectRenamed = false;
           this._flexProject.OldProjectPath = (string) null;
         }
         // This covers an unrenamed project and a failed fallback write after a rename. In the
         // second case Write is tried once more.
         if (!ok)
-          ok = ((FlexEntityBase<FlexProject>) this._flexProject).Write();
+          ok = this._flexProject.Write();
         this.Cursor = Cursors.Default;
         if (ok)
         {
@@ -142,15 +142,15 @@ namespace QUADATO.Harness.Project
           foreach (ICommonDocProps commonDocProps in this._flexProject.DeletedEntities)
             ((IProjectFilesAgent) commonDocProps).Delete();
           this._flexProject.DeletedEntities.Clear();
-          ((FlexEntityBase<FlexProject>) this._flexProject).Release();
+          this._flexProject.Release();
           base.Modified = false;
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectSaved, (object) this, new object[1]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.ProjectSaved, this, new object[1]
           {
-            (object) this._flexProject
+            this._flexProject
           });
           return SaveResult.Success;
         }
-        FlexMessageBox.Error("Studio", "ProjectCannotBeWritten", new object[1]{ (object) ((FlexEntityBase<FlexProject>) this._flexProject).Name });
+        FlexMessageBox.Error("Studio", "ProjectCannotBeWritten", new object[1]{ this._flexProject.Name });
         return SaveResult.Failure;
       }
       return SaveResult.NoAction;
@@ -248,7 +248,7 @@ namespace QUADATO.Harness.Project
         }
       }
       if (!StudioSettings.Instance.HideModifyDlg)
-        FlexMessageBox.Warning("Project", "ProjectOutsideModified", new object[1]{ (object) ((FlexEntityBase<FlexProject>) this._flexProject).Name });
+        FlexMessageBox.Warning("Project", "ProjectOutsideModified", new object[1]{ this._flexProject.Name });
       this.FindForm().Cursor = Cursors.WaitCursor;
       bool flag = this.ReloadProject(this._reloadPath);
       this.FindForm().Cursor = Cursors.Default;
@@ -270,17 +270,17 @@ namespace QUADATO.Harness.Project
       FlexProject flexProject1 = FlexProject.LoadProject(projectPath);
       if (flexProject1 == null)
         return false;
-      CommonDocProps commonDocProps = ((FlexEntityBase<FlexProject>) flexProject1).CommonProps.Clone();
+      CommonDocProps commonDocProps = flexProject1.CommonProps.Clone();
       FlexProject.FlexProjectData projectDataSnapshot = flexProject1.GetProjectDataSnapshot();
-      ((FlexEntityBase<FlexProject>) flexProject1).DisposeData();
+      flexProject1.DisposeData();
       ((SelfControler<FlexProject>) flexProject1).Dispose();
       flexProject1 = (FlexProject) null;
       FlexProject.AlternateProject(false);
       // Both the name comparison and the old path must be taken before CopyFrom overwrites the
       // current props. They decide whether the title and project history are updated below.
-      bool flag = ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.Name != commonDocProps.Name;
-      string oldPath = ((FlexEntityBase<FlexProject>) this._flexProject).Path;
-      ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.CopyFrom(commonDocProps);
+      bool flag = this._flexProject.CommonProps.Name != commonDocProps.Name;
+      string oldPath = this._flexProject.Path;
+      this._flexProject.CommonProps.CopyFrom(commonDocProps);
       this._flexProject.Settings = projectDataSnapshot.Settings;
       this._flexProject.RealoadDocuments(projectDataSnapshot);
       this._flexProject.ElOptions = projectDataSnapshot.ElOptions;
@@ -290,33 +290,33 @@ namespace QUADATO.Harness.Project
       {
         this._docName = commonDocProps.Name;
         this.OnDocumentNameChange();
-        StudioSettings.Instance.UpdateProjectHistory(oldPath, ((FlexEntityBase<FlexProject>) this._flexProject).Path);
+        StudioSettings.Instance.UpdateProjectHistory(oldPath, this._flexProject.Path);
       }
       return true;
     }
 
     private LockResult ValidateProjectWritable()
     {
-      if (((FlexEntityBase<FlexProject>) this._flexProject).IsOpenAsReadOnly || ((FlexEntityBase<FlexProject>) this._flexProject).IsFilesystemReadOnly)
+      if (this._flexProject.IsOpenAsReadOnly || this._flexProject.IsFilesystemReadOnly)
         return LockResult.FailedReadOnly;
       // While a rename is pending, the file on disk still sits at the old path, so that path is
       // the one checked.
-      if (((FlexEntityBase<FlexProject>) this._flexProject).IsOpened && !FlexIOBase.FileExists(this._flexProject.ProjectRenamed ? this._flexProject.OldProjectPath : ((FlexEntityBase<FlexProject>) this._flexProject).Path))
+      if (this._flexProject.IsOpened && !FlexIOBase.FileExists(this._flexProject.ProjectRenamed ? this._flexProject.OldProjectPath : this._flexProject.Path))
         return LockResult.FailedFileNotExist;
-      if (!((FlexEntityBase<FlexProject>) this._flexProject).IsOpened)
+      if (!this._flexProject.IsOpened)
       {
         try
         {
           // If the file changed on disk since it was loaded, the project is reloaded instead of
           // locked. The caller is told the lock failed.
-          if (FlexIOBase.GetFileTime(((FlexEntityBase<FlexProject>) this._flexProject).Path, FILE_TIME.LAST_MODIFIED).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
+          if (FlexIOBase.GetFileTime(this._flexProject.Path, FILE_TIME.LAST_MODIFIED).ToString() != this._flexProject.CommonProps.LastModified.ToString())
           {
             this.StartReloadProject();
             return LockResult.FailedFileNotExist;
           }
           // Lock returns null on success, or the holder otherwise. An empty holder or "???" means
           // the holder is unknown, so the generic lock error is shown.
-          string empty = ((FlexEntityBase<FlexProject>) this._flexProject).Lock();
+          string empty = this._flexProject.Lock();
           if (empty != null)
           {
             FlexMessageBox.Error("Studio", empty != "" && empty != "???" ? new MsgArgs("ProjectIsLocked", (object) empty) : new MsgArgs("ProjectLockErr", new object[0]), new MsgArgs("CannotBeModified", new object[0]));
@@ -342,7 +342,7 @@ namespace QUADATO.Harness.Project
         this._flexProject = value as FlexProject;
         if (this._flexProject == null)
           new Exception();
-        this._docName = ((FlexEntityBase<FlexProject>) this._flexProject).Name;
+        this._docName = this._flexProject.Name;
       }
     }
 
@@ -363,7 +363,7 @@ namespace QUADATO.Harness.Project
       // Only the first rename records the old path, so several renames before a save still refer
       // to the file on disk.
       if (this._flexProject.OldProjectPath == null)
-        this._flexProject.OldProjectPath = ((FlexEntityBase<FlexProject>) this._flexProject).Path;
+        this._flexProject.OldProjectPath = this._flexProject.Path;
       this._structure.SetProjectName(e.Object);
       this._flexProject.ProjectRenamed = true;
       this.OnDocumentNameChange();
@@ -420,9 +420,9 @@ namespace QUADATO.Harness.Project
       {
         if (((IProjectFilesAgent) flexStudioDocument).IsOpened && !((IProjectFilesAgent) flexStudioDocument).IsOpenAsReadOnly)
         {
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Backup, (object) this, ref result, new object[1]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Backup, this, ref result, new object[1]
           {
-            (object) flexStudioDocument
+            flexStudioDocument
           });
           // A handler answering Remove marks the document for backup; only opened, writable
           // documents are asked.
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.Project
           ProgressForm progressForm = new ProgressForm();
           progressForm.Run(Singleton<LRS>.Instance["Project", "AutoBackup", "AutoBackup"], new ProgressForm.ObjectDelegate(this.BackupOpenedEntities), this.ParentForm, new object[1]
           {
-            (object) toBackup
+            toBackup
           });
           try
           {
@@ -469,31 +469,31 @@ namespace QUADATO.Harness.Project
           projectFilesAgent.Backup(true);
           // Progress is the fraction done. For example, after the 3rd of 4 documents it reports
           // 0.75.
-          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
+          Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[2]
           {
-            (object) ((double) ++num / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
-            (object) Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
+            ((double) ++num / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
+            Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
           });
         }
       }
-      return (object) null;
+      return null;
     }
 
     private bool CheckSituationBeforeCacheCleanUp(bool acceptReadOnlyProject)
     {
       // set WaitCursor
       this.FindForm().Cursor = Cursors.WaitCursor;
-      if (!((FlexEntityBase<FlexProject>)_flexProject).IsOpened)
+      if (!_flexProject.IsOpened)
       {
         ReactOnFSWChanges();
-        string lockedBy = ((FlexEntityBase<FlexProject>)_flexProject).Lock();
+        string lockedBy = _flexProject.Lock();
         if (lockedBy != null)
         {
           // An unknown holder ("???") is accepted only for callers that allow read-only projects,
           // and then only if the file is read-only on disk.
           if ((lockedBy == "???") && acceptReadOnlyProject)
           {
-            if (!FlexIOBase.IsReadonly(((FlexEntityBase<FlexProject>)_flexProject).Path))
+            if (!FlexIOBase.IsReadonly(_flexProject.Path))
               return false;
           }
           else
@@ -501,18 +501,18 @@ namespace QUADATO.Harness.Project
             FlexMessageBox.Error("Studio",
               lockedBy != "" && lockedBy != "???" ? new MsgArgs("ProjectIsLocked", lockedBy) : new MsgArgs("ProjectLockErr"),
               new MsgArgs("CannotBeModified"));
-            ((FlexEntityBase<FlexProject>)_flexProject).Release();
+            _flexProject.Release();
             FindForm().Cursor = Cursors.Default;
             return false;
           }
         }
-        ((FlexEntityBase<FlexProject>)_flexProject).Release();
+        _flexProject.Release();
       }
       else if (Modified)
       {
         // A modified project is saved before cleanup only if it can be locked and the user agrees.
         // Declining or failing to lock cancels the operation.
-        if (((FlexEntityBase<FlexProject>)_flexProject).Lock() == null)
+        if (_flexProject.Lock() == null)
         {
           if (FlexMessageBox.Info(FlexMessageBox.Buttons.YES_NO, "Studio", "write_project_required") == DialogResult.Yes)
           {
@@ -541,7 +541,7 @@ namespace QUADATO.Harness.Project
             {
               Log.Error("No license to save project before cache clean up.");
             }
-            ((FlexEntityBase<FlexProject>)_flexProject).Release();
+            _flexProject.Release();
             Modified = false;
           }
           else
@@ -552,7 +552,7 @@ namespace QUADATO.Harness.Project
         }
         else
         {
-          ((FlexEntityBase<FlexProject>)_flexProject).Release();
+          _flexProject.Release();
           FindForm().Cursor = Cursors.Default;
           return false;
         }
@@ -565,30 +565,30 @@ namespace QUADATO.Harness.Project
       // A missing or non-project argument ends the cleanup without any work.
       FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : (FlexProject) null;
       if (flexProject == null)
-        return (object) null;
+        return null;
       // The progress total is workdesks plus workspaces plus nailboards plus files in the project
       // folder. For example, 2 + 1 + 3 + 10 gives a maximum of 16.
-      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) (flexProject.GetWorkdesks().Count + flexProject.GetWorkspaces().Count + flexProject.GetNailboards().Count + FlexIOBase.GetFiles(FlexIOBase.GetParentPath(((FlexEntityBase<FlexProject>) flexProject).Path)).Count), 0.0);
+      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) (flexProject.GetWorkdesks().Count + flexProject.GetWorkspaces().Count + flexProject.GetNailboards().Count + FlexIOBase.GetFiles(FlexIOBase.GetParentPath(flexProject.Path)).Count), 0.0);
       if (!this.CheckSituationBeforeCacheCleanUp(false))
-        return (object) null;
+        return null;
       GUIDVerList usedLibraryItems = flexProject.GetListOfUsedLibraryItems(pi, true);
       flexProject.LibraryPool.ClearFileCache(usedLibraryItems);
-      List<string> files = FlexIOBase.GetFiles(FlexIOBase.GetParentPath(((FlexEntityBase<FlexProject>) flexProject).Path));
+      List<string> files = FlexIOBase.GetFiles(FlexIOBase.GetParentPath(flexProject.Path));
       if (files.Count == 0)
-        return (object) null;
+        return null;
       // A failure on one file is swallowed so the rest are still processed.
       foreach (string path in files)
       {
         try
         {
           // The structured BOM EIS file is never healed and never advances progress.
-          if (path.ToLower() != FlexIOBase.BuildPath(FlexIOBase.GetParentPath(((FlexEntityBase<FlexProject>) flexProject).Path), StructuredBOMConfig.EISFileName).ToLower())
+          if (path.ToLower() != FlexIOBase.BuildPath(FlexIOBase.GetParentPath(flexProject.Path), StructuredBOMConfig.EISFileName).ToLower())
           {
             ++pi.ProgressVal;
-            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, (object) this, new object[2]
+            Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[2]
             {
-              (object) (pi.ProgressVal / pi.ProgressMax),
-              (object) Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
+              (pi.ProgressVal / pi.ProgressMax),
+              Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
             });
             FileManager.HealFile(path);
           }
@@ -598,7 +598,7 @@ namespace QUADATO.Harness.Project
         }
       }
       this.FindForm().Cursor = Cursors.Default;
-      return (object) null;
+      return null;
     }
     
     private void acCleanUpCache_Execute(object sender, EventArgs e)
@@ -650,7 +650,7 @@ namespace QUADATO.Harness.Project
         saveFileDialog.AddExtension = true;
         saveFileDialog.InitialDirectory = StudioSettings.Instance.Path_BackupProjectExport;
         saveFileDialog.Filter = Singleton<LRS>.Instance["HpDExt_ProjectBackup", "HpDExt_ProjectPacked (*.hxzproj)"] + "|*.hxzproj";
-        saveFileDialog.FileName = ((FlexEntityBase<FlexProject>)FlexProject.CurrentProject).Name;
+        saveFileDialog.FileName = FlexProject.CurrentProject.Name;
         if (saveFileDialog.ShowDialog() != DialogResult.OK)
         {
           this.FindForm().Cursor = Cursors.Default;
@@ -662,8 +662,8 @@ namespace QUADATO.Harness.Project
         ProgressForm progressForm = new ProgressForm();
         if ((bool)progressForm.Run(Singleton<LRS>.Instance["Studio", "backing_up_project", "Back up project in progress"], new ProgressForm.ObjectDelegate(this.BackupProject), this.ParentForm, new object[2]
         {
-          (object) this._flexProject,
-          (object) file
+          this._flexProject,
+          file
         }))
           FlexMessageBox.Info(FlexMessageBox.Buttons.OK, "Studio", "backup_project_finished");
         else
@@ -688,7 +688,7 @@ namespace QUADATO.Harness.Project
       if (flexProject == null)
       {
         RedPillMod.Assert(false, "dev.owner", "Backup project has no project", true, false, false);
-        return (object) null;
+        return null;
       }
       FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) flexProject.GetAllDocuments<IFlexStudioDocument>().Count, 0.0);
       CmdPackProject cmdPackProject = new CmdPackProject(FlexIOBase.GetParentPath(str), FlexIOBase.GetFileName(str), pi);
@@ -697,8 +697,8 @@ namespace QUADATO.Harness.Project
       // The progress form returns this value, and the caller reads it as a bool to choose the
       // finished or failed message.
       if (cmdPackProject.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
-        return (object) false;
-      return (object) true;
+        return false;
+      return true;
     }
     
     protected override void OnSettingsChanged(object sender, EPEventArg e)
@@ -732,7 +732,7 @@ namespace QUADATO.Harness.Project
         // The file's last write time is compared as text with the LastModified stored in the
         // loaded project. Only a different timestamp marks a reload; an event without a time
         // change is dropped.
-        if (FlexIOBase.GetFileTime(this._prereloadPath, FILE_TIME.LAST_MODIFIED).ToString() != ((FlexEntityBase<FlexProject>) this._flexProject).CommonProps.LastModified.ToString())
+        if (FlexIOBase.GetFileTime(this._prereloadPath, FILE_TIME.LAST_MODIFIED).ToString() != this._flexProject.CommonProps.LastModified.ToString())
         {
           this._reloadPath = this._prereloadPath;
           this._projectReloadedRequired = true;
@@ -772,42 +772,42 @@ namespace QUADATO.Harness.Project
       this.fswProject.BeginInit();
       this.SuspendLayout();
       this.acSave.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acSave, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.acSave, LRSOption.Translate);
       this._alp_Main.Actions.Add(this.acSaveAsPrjTempl);
       this._alp_Main.Actions.Add(this.acCleanUpCache);
       this._alp_Main.Actions.Add(this.acBackupProject);
       this.langRes1.ControlClass = "DocProject";
       this.langRes1.Namespace = "Studio";
       this.acSaveAsPrjTempl.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acSaveAsPrjTempl, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.acSaveAsPrjTempl, LRSOption.Translate);
       this.acSaveAsPrjTempl.Name = "acSaveAsPrjTempl";
       this.acSaveAsPrjTempl.Text = "SaveProjectTemplate";
       this.acSaveAsPrjTempl.ToolTipText = "SaveProjectTemplate";
       this.acSaveAsPrjTempl.Execute += new EventHandler(this.acSaveAsPrjTempl_Execute);
       this.acCleanUpCache.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acCleanUpCache, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.acCleanUpCache, LRSOption.Translate);
       this.acCleanUpCache.Name = "acCleanUpCache";
       this.acCleanUpCache.Text = "CleanUp cache";
       this.acCleanUpCache.ToolTipText = "CleanUp cache";
       this.acCleanUpCache.Execute += new EventHandler(this.acCleanUpCache_Execute);
       this.acBackupProject.CParent = this.components;
-      this.langRes1.SetLRSable((IComponent) this.acBackupProject, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.acBackupProject, LRSOption.Translate);
       this.acBackupProject.Name = "acBackupProject";
       this.acBackupProject.Text = "BackupProject";
       this.acBackupProject.ToolTipText = "BackupProjectTooltip";
       this.acBackupProject.Execute += new EventHandler(this.acBackupProject_Execute);
       this.fswProject.EnableRaisingEvents = true;
-      this.langRes1.SetLRSable((IComponent) this.fswProject, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.fswProject, LRSOption.Translate);
       this.fswProject.SynchronizingObject = (ISynchronizeInvoke) this;
       this.fswProject.Changed += new FileSystemEventHandler(this.fswProject_Changed);
       this.tmrProjectReload.Interval = 1000;
-      this.langRes1.SetLRSable((IComponent) this.tmrProjectReload, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.tmrProjectReload, LRSOption.Translate);
       this.tmrProjectReload.Tick += new EventHandler(this.tmrProjectReload_Tick);
       this.tmrAutoBackup.Interval = 600000;
-      this.langRes1.SetLRSable((IComponent) this.tmrAutoBackup, LRSOption.Translate);
+      this.langRes1.SetLRSable(this.tmrAutoBackup, LRSOption.Translate);
       this.tmrAutoBackup.Tick += new EventHandler(this.tmrAutoBackup_Tick);
       this.CanClose = false;
-      this.langRes1.SetLRSable((IComponent) this, LRSOption.Translate);
+      this.langRes1.SetLRSable(this, LRSOption.Translate);
       this.Name = "DocProject";
       this._alp_Main.EndInit();
       this.langRes1.EndInit();
