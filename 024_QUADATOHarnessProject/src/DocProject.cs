@@ -126,7 +126,7 @@ namespace QUADATO.Harness.Project
             StudioSettings.Instance.UpdateProjectHistory(this._flexProject.OldProjectPath, this._flexProject.Path);
           this._docName = this._flexProject.Name;
           this._flexProject.ProjectRenamed = false;
-          this._flexProject.OldProjectPath = (string) null;
+          this._flexProject.OldProjectPath = null;
         }
         // This covers an unrenamed project and a failed fallback write after a rename. In the
         // second case Write is tried once more.
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.Project
     public IFlexStudioDocument OpenEntityFromCMDLine(string path)
     {
       if (this._structure == null)
-        return (IFlexStudioDocument) null;
+        return null;
       else
         return this._structure.OpenEntityFromCMDLine(path);
     }
@@ -218,7 +218,7 @@ namespace QUADATO.Harness.Project
     public IFlexStudioDocument CreateEntityFromCMDLine(FlexDocType type, string name, string variantName)
     {
       if (this._structure == null)
-        return (IFlexStudioDocument) null;
+        return null;
       else
         return this._structure.CreateEntityFromCMDLine(type, name, variantName);
     }
@@ -273,8 +273,8 @@ namespace QUADATO.Harness.Project
       CommonDocProps commonDocProps = flexProject1.CommonProps.Clone();
       FlexProject.FlexProjectData projectDataSnapshot = flexProject1.GetProjectDataSnapshot();
       flexProject1.DisposeData();
-      ((SelfControler<FlexProject>) flexProject1).Dispose();
-      flexProject1 = (FlexProject) null;
+      flexProject1.Dispose();
+      flexProject1 = null;
       FlexProject.AlternateProject(false);
       // Both the name comparison and the old path must be taken before CopyFrom overwrites the
       // current props. They decide whether the title and project history are updated below.
@@ -563,7 +563,7 @@ namespace QUADATO.Harness.Project
     private object CleanUpCache(object[] objs)
     {
       // A missing or non-project argument ends the cleanup without any work.
-      FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : (FlexProject) null;
+      FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : null;
       if (flexProject == null)
         return null;
       // The progress total is workdesks plus workspaces plus nailboards plus files in the project
@@ -681,7 +681,7 @@ namespace QUADATO.Harness.Project
     
     private object BackupProject(object[] objs)
     {
-      FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : (FlexProject) null;
+      FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : null;
       // With no target path given, an empty string is used and the parent path and file name are
       // taken from it.
       string str = objs.Length > 1 ? objs[1] as string : string.Empty;
