@@ -250,9 +250,9 @@ namespace QUADATO.Harness.Project
       if (!StudioSettings.Instance.HideModifyDlg)
         FlexMessageBox.Warning("Project", "ProjectOutsideModified", new object[1]{ this._flexProject.Name });
       this.FindForm().Cursor = Cursors.WaitCursor;
-      bool flag = this.ReloadProject(this._reloadPath);
+      bool reloaded = this.ReloadProject(this._reloadPath);
       this.FindForm().Cursor = Cursors.Default;
-      if (!flag && !StudioSettings.Instance.HideModifyDlg)
+      if (!reloaded && !StudioSettings.Instance.HideModifyDlg)
         FlexMessageBox.Error("Project", "ErrReloadProject", new object[0]);
       // The flag is cleared even when the reload fails, so a failed reload is not attempted again
       // until the next file change.
@@ -267,18 +267,18 @@ namespace QUADATO.Harness.Project
       // common props and a data snapshot are copied out before it is disposed, and the switch is
       // turned off again.
       FlexProject.AlternateProject(true);
-      FlexProject flexProject1 = FlexProject.LoadProject(projectPath);
-      if (flexProject1 == null)
+      FlexProject loadedProject = FlexProject.LoadProject(projectPath);
+      if (loadedProject == null)
         return false;
-      CommonDocProps commonDocProps = flexProject1.CommonProps.Clone();
-      FlexProject.FlexProjectData projectDataSnapshot = flexProject1.GetProjectDataSnapshot();
-      flexProject1.DisposeData();
-      flexProject1.Dispose();
-      flexProject1 = null;
+      CommonDocProps commonDocProps = loadedProject.CommonProps.Clone();
+      FlexProject.FlexProjectData projectDataSnapshot = loadedProject.GetProjectDataSnapshot();
+      loadedProject.DisposeData();
+      loadedProject.Dispose();
+      loadedProject = null;
       FlexProject.AlternateProject(false);
       // Both the name comparison and the old path must be taken before CopyFrom overwrites the
       // current props. They decide whether the title and project history are updated below.
-      bool flag = this._flexProject.CommonProps.Name != commonDocProps.Name;
+      bool nameChanged = this._flexProject.CommonProps.Name != commonDocProps.Name;
       string oldPath = this._flexProject.Path;
       this._flexProject.CommonProps.CopyFrom(commonDocProps);
       this._flexProject.Settings = projectDataSnapshot.Settings;
@@ -286,7 +286,7 @@ namespace QUADATO.Harness.Project
       this._flexProject.ElOptions = projectDataSnapshot.ElOptions;
       this._structure.ReloadControl();
       this._options.ReloadControl();
-      if (flag)
+      if (nameChanged)
       {
         this._docName = commonDocProps.Name;
         this.OnDocumentNameChange();
@@ -316,10 +316,10 @@ namespace QUADATO.Harness.Project
           }
           // Lock returns null on success, or the holder otherwise. An empty holder or "???" means
           // the holder is unknown, so the generic lock error is shown.
-          string empty = this._flexProject.Lock();
-          if (empty != null)
+          string lockedBy = this._flexProject.Lock();
+          if (lockedBy != null)
           {
-            FlexMessageBox.Error("Studio", empty != "" && empty != "???" ? new MsgArgs("ProjectIsLocked", (object) empty) : new MsgArgs("ProjectLockErr", new object[0]), new MsgArgs("CannotBeModified", new object[0]));
+            FlexMessageBox.Error("Studio", lockedBy != "" && lockedBy != "???" ? new MsgArgs("ProjectIsLocked", (object) lockedBy) : new MsgArgs("ProjectLockErr", new object[0]), new MsgArgs("CannotBeModified", new object[0]));
             return LockResult.FailedFileLocked;
           }
         }
@@ -413,7 +413,7 @@ namespace QUADATO.Harness.Project
     {
       // The backup is skipped while suppressed, or when a handler answers Abort for any document.
       // A skipped run retries after 2.5 s instead of waiting a full period.
-      bool flag = !this._projectBackupSupressed;
+      bool runBackup = !this._projectBackupSupressed;
       List<IProjectFilesAgent> toBackup = new List<IProjectFilesAgent>();
       FlexEventResult result = new FlexEventResult();
       foreach (IFlexStudioDocument flexStudioDocument in this._flexProject.GetAllDocuments<IFlexStudioDocument>())
@@ -430,12 +430,12 @@ namespace QUADATO.Harness.Project
             toBackup.Add((IProjectFilesAgent) flexStudioDocument);
           if (result == FlexEventResult.ABORT)
           {
-            flag = false;
+            runBackup = false;
             break;
           }
         }
       }
-      if (flag)
+      if (runBackup)
       {
         if (toBackup.Count > 0)
         {
@@ -461,7 +461,7 @@ namespace QUADATO.Harness.Project
 
     private object BackupOpenedEntities(object[] objs)
     {
-      int num = 0;
+      int doneCount = 0;
       if (objs != null && objs.Length != 0 && objs[0] is List<IProjectFilesAgent>)
       {
         foreach (IProjectFilesAgent projectFilesAgent in (List<IProjectFilesAgent>) objs[0])
@@ -471,7 +471,7 @@ namespace QUADATO.Harness.Project
           // 0.75.
           Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, new object[2]
           {
-            ((double) ++num / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
+            ((double) ++doneCount / (double) ((List<IProjectFilesAgent>) objs[0]).Count),
             Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]
           });
         }
