@@ -684,14 +684,14 @@ namespace QUADATO.Harness.Project
       FlexProject flexProject = objs.Length != 0 ? objs[0] as FlexProject : null;
       // With no target path given, an empty string is used and the parent path and file name are
       // taken from it.
-      string str = objs.Length > 1 ? objs[1] as string : string.Empty;
+      string targetPath = objs.Length > 1 ? objs[1] as string : string.Empty;
       if (flexProject == null)
       {
         RedPillMod.Assert(false, "dev.owner", "Backup project has no project", true, false, false);
         return null;
       }
       FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) flexProject.GetAllDocuments<IFlexStudioDocument>().Count, 0.0);
-      CmdPackProject cmdPackProject = new CmdPackProject(FlexIOBase.GetParentPath(str), FlexIOBase.GetFileName(str), pi);
+      CmdPackProject cmdPackProject = new CmdPackProject(FlexIOBase.GetParentPath(targetPath), FlexIOBase.GetFileName(targetPath), pi);
       cmdPackProject.Execute();
       this.FindForm().Cursor = Cursors.Default;
       // The progress form returns this value, and the caller reads it as a bool to choose the

@@ -255,12 +255,12 @@ namespace QUADATO.Harness.Studio.Forms
 	        {
 	            // On failure the reason is read from the static LoadException; the known cases
 	            // clear it after showing it so a later open does not report a stale error.
-	            var e2 = FlexProject.LoadException as WrongVersionException;
-	            if (e2 != null)
+	            var wrongVersion = FlexProject.LoadException as WrongVersionException;
+	            if (wrongVersion != null)
 	            {
 	                FlexMessageBox.ShowText(FlexMessageBox.Type.INFO,
 	                    Singleton<LRS>.Instance["Studio", "ProjectCannotBeOpened-OldVersion", "ProjectCannotBeOpened-OldVersion"] +
-	                    " [" + e2.Version + "]");
+	                    " [" + wrongVersion.Version + "]");
 	                FlexProject.LoadException = null;
 	            }
             else if (FlexProject.LoadException is OpenErrorExceptionL)

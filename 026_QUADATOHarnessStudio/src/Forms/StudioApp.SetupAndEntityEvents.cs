@@ -418,8 +418,8 @@ namespace QUADATO.Harness.Studio.Forms
 				// Records whether the project was already open before locking, so that on cancel
 				// the lock is released only if this call was the one that took it.
 				projectWasLocked = FlexProject.CurrentProject.IsOpened;
-				string text = FlexProject.CurrentProject.Lock();
-				if (text == null)
+				string lockedBy = FlexProject.CurrentProject.Lock();
+				if (lockedBy == null)
 				{
 					QUADATO.Harness.Core.Settings.StudioSettings.Instance.Project = FlexProject.CurrentProject.Settings;
 				}
@@ -428,7 +428,7 @@ namespace QUADATO.Harness.Studio.Forms
 					// Lock returns null on success; any other text is the reason it failed. A
 					// non-empty text other than "???" is shown as the lock holder, while "" or
 					// "???" falls back to the generic lock error message.
-					QUADATO.Harness.Core.Controls.FlexMessageBox.Warning("Studio", new QUADATO.Harness.Core.Controls.MsgArgs[] { (text != "" && text != "???") ? new QUADATO.Harness.Core.Controls.MsgArgs("ProjectIsLocked", text) : new QUADATO.Harness.Core.Controls.MsgArgs("ProjectLockErr"), new QUADATO.Harness.Core.Controls.MsgArgs("ProjSettingNotAvailable") });
+					QUADATO.Harness.Core.Controls.FlexMessageBox.Warning("Studio", new QUADATO.Harness.Core.Controls.MsgArgs[] { (lockedBy != "" && lockedBy != "???") ? new QUADATO.Harness.Core.Controls.MsgArgs("ProjectIsLocked", lockedBy) : new QUADATO.Harness.Core.Controls.MsgArgs("ProjectLockErr"), new QUADATO.Harness.Core.Controls.MsgArgs("ProjSettingNotAvailable") });
 					readOnly = true;
 				}
 				foreach (System.Collections.Generic.KeyValuePair<IDocument, DevComponents.DotNetBar.TabItem> document in _documents)
