@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Project.Controls
                                 // disposing. The order matters because Release runs on the same
                                 // instance.
                                 deletedVariant.Release();
-                                ((SelfControler<FlexVariant>) deletedVariant).Dispose();
+                                deletedVariant.Dispose();
                             }
                         }
                         else
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Project.Controls
                             // No lock was obtained here, so there is nothing to release; the
                             // instance is only disposed.
                             FlexMessageBox.Error("Studio", GetLockMsgArgs(lockMsgId, deletedVariant), new MsgArgs("CloseRepeatRename"));
-                            ((SelfControler<FlexVariant>) deletedVariant).Dispose();
+                            deletedVariant.Dispose();
                         }
                     }
                     else
@@ -148,13 +148,13 @@ namespace QUADATO.Harness.Project.Controls
                                 // and dispose the copy.
                                 FlexMessageBox.Error("Studio", new MsgArgs(renameErr, deletedDesigner.Name, newName), new MsgArgs("ErrReadWrite"));
                                 deletedDesigner.Release();
-                                ((SelfControler<FlexBaseOrganizer>) deletedDesigner).Dispose();
+                                deletedDesigner.Dispose();
                             }
                         }
                         else
                         {
                             FlexMessageBox.Error("Studio", GetLockMsgArgs(lockMsgId, deletedDesigner), new MsgArgs("CloseRepeatRename"));
-                            ((SelfControler<FlexBaseOrganizer>) deletedDesigner).Dispose();
+                            deletedDesigner.Dispose();
                         }
                     }
                     else
@@ -231,13 +231,13 @@ namespace QUADATO.Harness.Project.Controls
                                 // Rename failed after the lock was taken, so release the lock
                                 // before disposing.
                                 deletedDrawing.Release();
-                                ((SelfControler<FlexBaseOrganizer>) deletedDrawing).Dispose();
+                                deletedDrawing.Dispose();
                             }
                         }
                         else
                         {
                             FlexMessageBox.Error("Studio", GetLockMsgArgs(lockMsgId, deletedDrawing), new MsgArgs("CloseRepeatRename"));
-                            ((SelfControler<FlexBaseOrganizer>) deletedDrawing).Dispose();
+                            deletedDrawing.Dispose();
                         }
                     }
                     else
@@ -279,13 +279,13 @@ namespace QUADATO.Harness.Project.Controls
                             {
                                 FlexMessageBox.Error("Studio", new MsgArgs("ReportCannotBeRenamed", deletedReport.Name, newName), new MsgArgs("ErrReadWrite"));
                                 deletedReport.Release();
-                                ((SelfControler<FlexReport>) deletedReport).Dispose();
+                                deletedReport.Dispose();
                             }
                         }
                         else
                         {
                             FlexMessageBox.Error("Studio", GetLockMsgArgs(lockMsgId, deletedReport), new MsgArgs("CloseRepeatRename"));
-                            ((SelfControler<FlexReport>) deletedReport).Dispose();
+                            deletedReport.Dispose();
                         }
                     }
                     else
@@ -328,13 +328,13 @@ namespace QUADATO.Harness.Project.Controls
                         {
                             FlexMessageBox.Error("Studio", new MsgArgs("AttachedDocCannotBeRenamed", deletedAttachedDoc.Name, newName), new MsgArgs("ErrReadWrite"));
                             deletedAttachedDoc.Release();
-                            ((SelfControler<FlexAttachedDoc>) deletedAttachedDoc).Dispose();
+                            deletedAttachedDoc.Dispose();
                         }
                     }
                     else
                     {
                         FlexMessageBox.Error("Studio", GetLockMsgArgs(lockMsgId, deletedAttachedDoc), new MsgArgs("CloseRepeatRename"));
-                        ((SelfControler<FlexAttachedDoc>) deletedAttachedDoc).Dispose();
+                        deletedAttachedDoc.Dispose();
                     }
                 }
             }
