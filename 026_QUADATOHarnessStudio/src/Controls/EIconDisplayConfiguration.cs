@@ -2,8 +2,8 @@ namespace QUADATO.Harness.Studio.Controls
 {
     /// <summary>
     /// Indices into the image list of the display-configuration tree (the cable drawing's
-    /// editor names the enum). Organizer is the surface-protection group
-    /// node, the index the nailboard's editor sets as a number (NailboardDisplayStyleCtrl: 24).
+    /// and the nailboard's editors name the enum). Organizer is the surface-protection group
+    /// node.
     /// </summary>
     public enum EIconDisplayConfiguration
     {

@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Studio.Controls
             surfaceProtectionNode.DataKey = displayConfiguration.SurfaceProtections;
             // Index into the tree's image list; changing the list order would change the icon
             // shown.
-            surfaceProtectionNode.ImageIndex = 24;
+            surfaceProtectionNode.ImageIndex = (int)EIconDisplayConfiguration.Organizer;
             itemsTreeView.Nodes.Add(surfaceProtectionNode);
 
             // дополнительные настройки поверхностной защиты
