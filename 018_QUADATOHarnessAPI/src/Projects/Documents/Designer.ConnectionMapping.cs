@@ -1,5 +1,5 @@
 // Written for the build (no first-commit file holds them): Designer's checks of the wire-to-connection
-// mapping that PlaceCable (Designer.3.cs) runs before anything is placed.
+// mapping that PlaceCable (Designer.AuxiliaryObjectsImportsAndCables.cs) runs before anything is placed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
