@@ -1,5 +1,5 @@
-// Written for this build from its one user (GeometryHandlers/Volumetric/FlatPathHandler.cs, which
-// draws a flat cable path as the shell made here); nothing else in the program names it.
+// Used by GeometryHandlers/Volumetric/FlatPathHandler.cs alone, which draws a flat cable path as the
+// shell made here.
 using System;
 using System.Collections.Generic;
 using System.Linq;

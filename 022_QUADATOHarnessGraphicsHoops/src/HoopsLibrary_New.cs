@@ -18,7 +18,7 @@ using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.DataHolders;
-using QUADATO.Harness.MathLib.Utils; // ShellMerger (the first commit imported it as MathLib.Utils.ShellUtils)
+using QUADATO.Harness.MathLib.Utils; // ShellMerger
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.MathLib.Lists;

@@ -9,8 +9,7 @@ namespace QUADATO.Harness.Graphics.Hoops
     /// <summary>
     /// Shells of the volumetric shapes the shell handlers draw (torus, tube, prism, protrusions),
     /// as point arrays and kernel face lists (each face: its point count, then its point indices).
-    /// Written for this build from its callers (the handlers in GeometryHandlers/Volumetric): round
-    /// shapes are built about the Z axis, heights run along Z.
+    /// Used by the handlers in GeometryHandlers/Volumetric: round shapes are built about the Z axis, heights run along Z.
     /// </summary>
     internal static class Primitives
     {

@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Actuator.Forms
                     case OCC_TYPE.nSPLICE:
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblSpliceList", "frmlblSpliceList"];
                         break;
-                    case OCC_TYPE.nLABEL: // the first commit's LABEL_FORMBOARD and LABELEND_FORMBOARD: one nailboard label type
+                    case OCC_TYPE.nLABEL: // start and end labels: one nailboard label type
                         lblPart.Text = LRS.Instance["Nailboard", "frmlblLabelList", "frmlblLabelList"];
                         break;
                     case OCC_TYPE.wTIE:

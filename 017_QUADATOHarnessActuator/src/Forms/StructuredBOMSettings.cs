@@ -8,11 +8,10 @@ using QUADATO.Harness.ProjectCore;
 namespace QUADATO.Harness.Actuator.Forms
 {
     /// <summary>
-    /// Settings of a structured BOM export (written for the build: CmdExportStructuredBomR and StudioApp open it before the export, and no file of
-    /// the first commit holds it): the config's criterion, sums, group output and names in a property grid (every group to the output when the config
+    /// Settings of a structured BOM export (CmdExportStructuredBomR and StudioApp open it before the export): the config's criterion, sums, group output and names in a property grid (every group to the output when the config
     /// sends all groups). The config
     /// is edited in place; Cancel puts back what it held before (StructuredBOMConfig.Restore). Config is the result.
-    /// The first commit holds the config twice (020 Core.EPIS.StructuredBOM for StudioApp, 025
+    /// The config exists twice (020 Core.EPIS.StructuredBOM for StudioApp, 025
     /// Report.StructuredBOM.Epis for CmdExportStructuredBomR); the form takes either, and Config hands back the
     /// caller's own type.
     /// </summary>

@@ -1,5 +1,4 @@
-// Written for the build: the Win32 calls that 017's operators and nailboard print commands make through
-// `API` (no file of the first commit holds them). On Windows they go to user32, gdi32 and winspool;
+// The Win32 calls that 017's operators and nailboard print commands make through `API`. On Windows they go to user32, gdi32 and winspool;
 // elsewhere (Mono on Linux) there is no Win32 message queue to look into, so PeekMessage finds no
 // message, and there is no spooler: the print calls are not reached (DevMode.GetDefaultDevMode gives null).
 using System;

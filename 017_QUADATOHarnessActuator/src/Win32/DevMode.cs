@@ -1,5 +1,5 @@
-// Written for the build: the Windows printer settings (DEVMODE) that 017's nailboard print commands
-// (CmdN2DPrint, CmdN2DPrintProperties) hand to the printer driver; no file of the first commit holds them.
+// The Windows printer settings (DEVMODE) that 017's nailboard print commands (CmdN2DPrint,
+// CmdN2DPrintProperties) hand to the printer driver.
 // The settings live in an unmanaged DEVMODEW buffer the driver fills (winspool DocumentProperties).
 // Where there is no Windows spooler (Mono on Linux) no printer has settings: GetDefaultDevMode gives null.
 using System;

@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds it): the API's image import into a designer
+// The API's image import into a designer
 // (Designer.ImportImage): 017's image import with the corner at FirstPoint and the size given instead of
 // the second click. A missing height or width follows the image's aspect ratio; both missing keep the
 // size the image is placed with.

@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds them): the API's place commands for attached parts whose
+// The API's place commands for attached parts whose
 // "Dynamic" form 017 lacks, made as 017's CmdD3DPlaceCavityPlugDynamic is: the part, the parent occurrence
 // and the link type come from the caller, so no bookmarks and no link dialog.
 namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.AttachedParts

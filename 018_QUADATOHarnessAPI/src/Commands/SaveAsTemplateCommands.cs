@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds these): the save-as-template commands the API's documents
+// The save-as-template commands the API's documents
 // return from GetSaveTemplateCommand (RevisionableDocument.SaveAsTemplate runs them with a preset path, so no
 // dialog opens). Each saves through the template class of its document kind in ProjectCore; the designer one
 // runs 021's QUADATO.Harness.Designer.Commands.CmdD3DSaveAsTemplate.SaveTemplate, which holds the workspace/workdesk

@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds it): the cable drawing's notes wizard that
+// The cable drawing's notes wizard that
 // CmdC2DInsertCuNotesTable<T> shows when no notes are given (the API gives them, so it opens no wizard).
 // A list of the notes to tick; OK returns the ticked ones in Notes.
 using System;

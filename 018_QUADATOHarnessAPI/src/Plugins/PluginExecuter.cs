@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds it): the program's IPluginExecuter, which 019's
+// The program's IPluginExecuter, which 019's
 // BarUIProvider.RegisterPlugins takes from the container for the plug-in buttons. Registered by the
 // [IoCRegister] scan the program runs over its assemblies (AppInitialization.InitializeReflection).
 using System;

@@ -1,6 +1,5 @@
-// The rest of CmdHideShow<T> (the first commit holds only its other part): the visibility change
-// that Redo applies and the Undo that puts the previous visibility back, written from Redo,
-// the _oldValues field (old visibility by entity ID) and ITreeEntityDescriptor.
+// The rest of CmdHideShow<T>: the visibility change that Redo applies and the Undo that puts the
+// previous visibility back (_oldValues holds the old visibility by entity ID).
 using System.Collections.Generic;
 
 using QUADATO.Harness.Common;

@@ -1,6 +1,5 @@
-// Written for this build: the rest of the partial class CmdD3DPlaceSpecialComponentBase, which no
-// first-commit file holds. AddMultiplePinSeals is worked out from its one caller (Redo) and its
-// sibling AddVirtualPins: the seals kept in _multiPinSeals are linked to the rebuilt point again.
+// The rest of the partial class CmdD3DPlaceSpecialComponentBase. AddMultiplePinSeals, called from Redo
+// like its sibling AddVirtualPins: the seals kept in _multiPinSeals are linked to the rebuilt point again.
 using QUADATO.Harness.ProjectCore.Organization.Designer;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

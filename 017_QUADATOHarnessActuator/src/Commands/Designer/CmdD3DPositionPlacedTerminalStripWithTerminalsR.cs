@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             base.Redo();
 
             // The constraint relation is added again only after the base redo has restored the
-            // position (no form takes the first commit's transparentPosition flag).
+            // position.
             if (_masterOccurrence != null && _constraint != null)
             {
                 RelationsContructor.AddConstraintRelation(_org, _constraint, _masterOccurrence, _terminalStrip);
@@ -167,7 +167,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         protected override IEnumerable<DataRequest> CreateDataRequests()
         {
             // The strip is dragged by its grip points (GetMatrix places them) through the snapped
-            // position request; no file holds the first commit's DrPositionOccGripPoints.
+            // position request.
             yield return new SnappedPositionRequest(this, "Position", SetFinalTransformation, GetBoundingBox,
                 GetGripPointTransformations, SetTransformation);
         }

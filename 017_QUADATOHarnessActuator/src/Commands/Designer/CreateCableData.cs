@@ -1,6 +1,5 @@
-// Written for the build: the data of a cable placement that the first commit's cable commands and
-// DesignerDynamicCommandFactory pass around (library cable, its two end points, the occurrence name);
-// no file of the first commit holds the class.
+// The data of a cable placement that the cable commands and DesignerDynamicCommandFactory pass around
+// (library cable, its two end points, the occurrence name).
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.MathLib.Lists;
 

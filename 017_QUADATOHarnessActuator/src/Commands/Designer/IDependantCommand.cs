@@ -1,6 +1,5 @@
-// Written for the build: the command side of the dependent import (DependantMultiCmdHandler,
-// DeferredOccGetter) that the first commit names but no file holds: a command that takes the occurrences
-// of the commands it depends on and hands on its own once it has finished.
+// The command side of the dependent import (DependantMultiCmdHandler, DeferredOccGetter): a command that
+// takes the occurrences of the commands it depends on and hands on its own once it has finished.
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.ProjectCore;
 

@@ -1,6 +1,5 @@
-// The rest of Derivator (the first commit's derivator.cs is one part of the partial class and lacks its
-// constructor): written from its caller Cmd2DSymbolDerivationR (`new Derivator(scene node)`) and the private
-// PreparePreviewData, which nothing else calls: the origin model is kept and the work copy and the empty 2D
+// The constructor of Derivator (derivator.cs holds the other part of the partial class), as its caller
+// Cmd2DSymbolDerivationR uses it (`new Derivator(scene node)`); it runs the private PreparePreviewData: the origin model is kept and the work copy and the empty 2D
 // symbol are prepared from it; the helper process starts later (StartComputationProcess, by the operators).
 using QUADATO.Harness.Graphics.Geometrics;
 

@@ -361,7 +361,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
         /// </summary>
         protected bool ExportDrawingToPdf(string outputPath, Flex2DDrawing drawing2D, FlexColor backgroundColor, SymbolOutputFormat outputFormat)
         {
-            if (drawing2D.ReaderStatus != DataReaderStatus.Full) // a loaded drawing with changes (the first commit's DATA_LOADED_DIRTY) is Full too
+            if (drawing2D.ReaderStatus != DataReaderStatus.Full) // a loaded drawing with changes is Full too
             {
                 string sRet = null;
                 sRet = drawing2D.Lock();

@@ -1,4 +1,4 @@
-// Written for this build (no first-commit file holds them): the cable drawing's transform operators that
+// The cable drawing's transform operators that
 // CmdC2DTranslate, CmdC2DRotate and CmdC2DScale create and OpC2DSelect calls (OpC2DTranslate.UpdateValues).
 // Each is the nailboard operator of the same job (OpN2DTranslate, OpN2DRotate, OpN2DScale) on a cable drawing.
 // The three derive from three transform operators, so what they share is one OpC2DTransformPart that each

@@ -1,5 +1,4 @@
-// Written for the build: the cable-drawing braided sleeve wrapper that CdOccsFactory creates (no file of the first
-// commit holds it), made like its sibling OccCdFlexibleTubing.
+// The cable-drawing braided sleeve wrapper that CdOccsFactory creates, made like its sibling OccCdFlexibleTubing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

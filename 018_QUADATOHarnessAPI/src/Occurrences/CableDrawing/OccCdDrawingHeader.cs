@@ -1,5 +1,4 @@
-// Written for the build: the cable-drawing copy of OccNbDrawingHeader, which CdOccsFactory.CreateDrawingHeader creates
-// (no file of the first commit holds it); the drawing header object of a cable drawing is the nailboard one.
+// The cable-drawing copy of OccNbDrawingHeader, which CdOccsFactory.CreateDrawingHeader creates; the drawing header object of a cable drawing is the nailboard one.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

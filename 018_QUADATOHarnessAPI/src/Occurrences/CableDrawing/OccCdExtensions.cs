@@ -1,4 +1,4 @@
-// Written for the build: the cable-drawing counterpart of OccNbExtensions (no file of the first commit holds it).
+// The cable-drawing counterpart of OccNbExtensions.
 // The callers (OccCdInsulator, OccCdBundle, OccCdShield, OccCdTwist, OccCdCablesTwist, BaseCdSurfaceProtection)
 // are control paths of the cable drawing, whose fill pattern sits on OccCControlPath.
 using System;

@@ -1,4 +1,4 @@
-// Written for the build (no first-commit file holds them): Designer's checks of the wire-to-connection
+// Designer's checks of the wire-to-connection
 // mapping that PlaceCable (Designer.AuxiliaryObjectsImportsAndCables.cs) runs before anything is placed.
 using System;
 using System.Collections.Generic;

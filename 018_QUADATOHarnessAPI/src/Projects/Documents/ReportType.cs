@@ -1,6 +1,6 @@
-// Written for the build: the API's report type (no file of the first commit holds it), from its callers
-// (Report.ReportType, Report.GetReportTypes, Variant/ReportCreator.GetReporterName): one reporter class of the
-// program, named by its class name, which ApiReportType's member names spell.
+// The API's report type, as its callers use it (Report.ReportType, Report.GetReportTypes,
+// Variant/ReportCreator.GetReporterName): one reporter class of the program, named by its class name,
+// which ApiReportType's member names spell.
 using System;
 
 namespace QUADATO.Harness.API.Projects.Documents

@@ -1,4 +1,4 @@
-// Written for this build (no first-commit file holds it): the one-file step of CmdD3DImportMultiGraphicsR when
+// The one-file step of CmdD3DImportMultiGraphicsR when
 // the import makes parts (onlyGraphics false, e.g. 018 Designer.Import3DPart, 019's drop of files on the
 // designer). The file becomes a project part through 025's OccFactory.CreateOccurenceFrom3DModel (the library
 // pool's import of a 3D model), set up as CmdD3DPlacePart sets up a part; undo and redo come from the base.

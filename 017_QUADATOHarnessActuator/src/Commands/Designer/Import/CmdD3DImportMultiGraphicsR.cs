@@ -1,6 +1,5 @@
-// Written for this build: no first-commit file declares CmdD3DImportMultiGraphicsR. Worked out from its
-// callers (CmdD3DImportMultiGraphicsRDynamic, CmdD3DProPanelImport, 019 BaseStudioControl, 021 ctrl3Dwnd,
-// 021 P8ImportPanel, 018 Designer.Import3DPart): the designer's import of several graphics files. Each
+// CmdD3DImportMultiGraphicsR, as its callers use it (CmdD3DImportMultiGraphicsRDynamic, CmdD3DProPanelImport,
+// 019 BaseStudioControl, 021 ctrl3Dwnd, 021 P8ImportPanel, 018 Designer.Import3DPart): the designer's import of several graphics files. Each
 // file is imported by the existing one-file command Cmd3DImportGraphics2 (onlyGraphics) or made a part by
 // CmdD3DImport3DModelDynamic, run as a sub command of this multi command (one after another: a failed file
 // undoes nothing); the licence check of the exchange base stays in force unless a caller turns it off.

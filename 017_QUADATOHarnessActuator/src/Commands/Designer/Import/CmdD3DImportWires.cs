@@ -1,6 +1,5 @@
-// Written for this build (no first-commit file holds it): the wire import as 021's ctrl3Dwnd starts it
-// (`new CmdD3DImportWires(designer, tasks)`, handed to 019's import wizard), the wrapper around the first
-// commit's worker Old/CmdD3DImportWires, built as its siblings CmdD3DImportConnNames and CmdD3DImportConnectors.
+// The wire import as 021's ctrl3Dwnd starts it (`new CmdD3DImportWires(designer, tasks)`, handed to 019's
+// import wizard), the wrapper around the worker Old/CmdD3DImportWires, built as its siblings CmdD3DImportConnNames and CmdD3DImportConnectors.
 using QUADATO.Harness.Core.Tasks;
 using QUADATO.Harness.Actuator.Commands.Designer.Import.ImportItems;
 using QUADATO.Harness.Actuator.Commands.Designer.Import.Old;

@@ -57,8 +57,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
                 cpoint.Highlightable = true;
                 cpoint.Selectable = true;
-                // Rendering is suppressed for each point (no form takes the first commit's
-                // broadcast/showDialog flags), so Finish completes the bundle only after all points
+                // Rendering is suppressed for each point, so Finish completes the bundle only after all points
                 // have been added.
                 AddControlPoint(cpoint, false, false);
 

@@ -66,8 +66,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         /// <returns>true if replacement allowed</returns>
         public override bool IsReplaceble(BaseOccurrence oldOccurrence, GUIDVer newPart)
         {
-            // A tie passes (the first commit's CONTROL_POINT: the factories give this command the
-            // ties, OccTie), and newPart is ignored. Library choice is limited only by the Tie category.
+            // A tie passes (the factories give this command the ties, OccTie), and newPart is
+            // ignored. Library choice is limited only by the Tie category.
             if (oldOccurrence.Type == OCC_TYPE.wTIE)
             {
                 return true;

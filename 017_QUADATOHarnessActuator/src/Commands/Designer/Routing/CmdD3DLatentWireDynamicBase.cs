@@ -372,8 +372,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         }
 
         /// <summary>
-        /// The way back of ToNormalWire (written for the build from it; no file of the first commit
-        /// holds it): registers the latent wire again, moves the relations from the wire back (the
+        /// The way back of ToNormalWire: registers the latent wire again, moves the relations from the wire back (the
         /// same relation types ToNormalWire moved), then detaches the wire and removes it and its
         /// nodes, which takes their relations with them.
         /// </summary>

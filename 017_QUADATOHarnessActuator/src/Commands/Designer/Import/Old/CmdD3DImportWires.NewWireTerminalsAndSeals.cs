@@ -1,6 +1,5 @@
-// The rest of CmdD3DImportWires (the first commit holds only the half in CmdD3DImportWires.cs): creating a new
-// wire from a row and putting its terminals and seals on. Written from the callers in CmdD3DImportWires.cs
-// (impWires, UpdateByName) and the fields they leave unused (_lrs_wireTerminal, _lrs_seal, _lrs_Pin).
+// The rest of CmdD3DImportWires (the other half is in CmdD3DImportWires.cs): creating a new wire from a row
+// and putting its terminals and seals on, for the callers in CmdD3DImportWires.cs (impWires, UpdateByName).
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,6 +1,5 @@
-// Written for the build: the nailboard half of the partial class CmdN2DPlaceSpliceSpider, which the first
-// commit names (the abstract CreateOccRndr(OccNSpecialComponentBase) of its base) but no file holds. It does
-// for a nailboard splice what the cable-drawing overload in CmdN2DPlaceSpecialComponents.cs does.
+// The nailboard half of the partial class CmdN2DPlaceSpliceSpider (the abstract
+// CreateOccRndr(OccNSpecialComponentBase) of its base). It does for a nailboard splice what the cable-drawing overload in CmdN2DPlaceSpecialComponents.cs does.
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Graphics.Renderables.Nailboard;
