@@ -138,26 +138,26 @@ public class CmdC2DSelect : Cmd2DSelect
 	/// </summary>
 	protected override void TestDeleteCutCopy(bool en)
 	{
-		bool flag = true;
+		bool deleteEnabled = true;
 		if (_cableDrawing.SelectSet != null)
 		{
 			en = _cableDrawing.SelectSet.Count > 0;
 			foreach (BaseOccurrence item in _cableDrawing.SelectSet)
 			{
-				bool flag2 = ((int)item.DisabledActions & 0x10) == 0;
+				bool itemDeletable = ((int)item.DisabledActions & 0x10) == 0;
 				// One blocked item disables delete for the whole selection, so the loop stops at
 				// the first false.
-				flag &= flag2 && !_blockDelete;
-				if (!flag)
+				deleteEnabled &= itemDeletable && !_blockDelete;
+				if (!deleteEnabled)
 				{
 					break;
 				}
 			}
 		}
-		flag &= en;
-		if (actDelete.Enabled != flag)
+		deleteEnabled &= en;
+		if (actDelete.Enabled != deleteEnabled)
 		{
-			actDelete.Enabled = flag;
+			actDelete.Enabled = deleteEnabled;
 		}
 		// From here en is reused to force cut and copy off. The Enabled setters only run on a
 		// change, which avoids extra UI updates.
@@ -245,8 +245,8 @@ public class CmdC2DSelect : Cmd2DSelect
 					foreach (IDrawingGraphicalOccurrence item in CableDrawingUtilities.CableUnitGetOccsForMovement(occCCableUnit, false, false))
 					{
 						Vector3 val = item.Translation + vector;
-						ChangedItem item2 = new ChangedItem(item, "Translation", _OpWorker.LastPoint.ToVector3(), val, false);
-						list.Add(item2);
+						ChangedItem changedItem = new ChangedItem(item, "Translation", _OpWorker.LastPoint.ToVector3(), val, false);
+						list.Add(changedItem);
 					}
 					CmdOccMultiCmdHandler cmdOccMultiCmdHandler = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
 					cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem>
@@ -259,10 +259,10 @@ public class CmdC2DSelect : Cmd2DSelect
 				else
 				{
 					Vector3 signalData = new Vector3(_OpWorker.LastPoint, _OpWorker.NewPoint);
-					CmdOccMultiCmdHandler cmdOccMultiCmdHandler2 = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
-					cmdOccMultiCmdHandler2.CreateCommandsFromRelActionItem(_cableDrawing.InvokeRelatedObjectsOcc(drawingGraphicalOccurrence, drawingGraphicalOccurrence.ID, RelationAction.Modify, drawingGraphicalOccurrence.GetModifySignalData(false, signalData), false));
-					cmdOccMultiCmdHandler2.Execute();
-					cmdOccMultiCmdHandler2.Dispose();
+					CmdOccMultiCmdHandler relatedHandler = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
+					relatedHandler.CreateCommandsFromRelActionItem(_cableDrawing.InvokeRelatedObjectsOcc(drawingGraphicalOccurrence, drawingGraphicalOccurrence.ID, RelationAction.Modify, drawingGraphicalOccurrence.GetModifySignalData(false, signalData), false));
+					relatedHandler.Execute();
+					relatedHandler.Dispose();
 				}
 			}
 			((OpC2DSelect)_OpWorker).RefreshLinkRelations();
@@ -336,10 +336,10 @@ public class CmdC2DSelect : Cmd2DSelect
 			}
 			cmdPropertyStorage.UndoDescription = text;
 			cmdPropertyStorage.AddChangedItems(e.ChangedObjects);
-			List<DynamicCommandItem> list2 = _cableDrawing.InvokeRelatedObjectsOcc(drawingGraphicalOccurrence, drawingGraphicalOccurrence.ID, RelationAction.Modify, drawingGraphicalOccurrence.GetModifySignalData(false, null), true);
-			CmdOccMultiCmdHandler cmdOccMultiCmdHandler2 = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
-			cmdOccMultiCmdHandler2.CreateCommandsFromRelActionItem(list2);
-			cmdPropertyStorage.SetMultiCommand(cmdOccMultiCmdHandler2);
+			List<DynamicCommandItem> relatedCommands = _cableDrawing.InvokeRelatedObjectsOcc(drawingGraphicalOccurrence, drawingGraphicalOccurrence.ID, RelationAction.Modify, drawingGraphicalOccurrence.GetModifySignalData(false, null), true);
+			CmdOccMultiCmdHandler relatedHandler = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
+			relatedHandler.CreateCommandsFromRelActionItem(relatedCommands);
+			cmdPropertyStorage.SetMultiCommand(relatedHandler);
 			if (_multiCommandAll == null)
 			{
 				_multiCommandAll = new CmdOccMultiCmdHandler(_cableDrawing, false, false, false);
