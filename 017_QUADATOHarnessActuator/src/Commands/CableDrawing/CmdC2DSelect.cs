@@ -144,7 +144,7 @@ public class CmdC2DSelect : Cmd2DSelect
 			en = _cableDrawing.SelectSet.Count > 0;
 			foreach (BaseOccurrence item in _cableDrawing.SelectSet)
 			{
-				bool itemDeletable = ((int)item.DisabledActions & 0x10) == 0;
+				bool itemDeletable = (item.DisabledActions & OccurrenceActionType.Delete) == 0;
 				// One blocked item disables delete for the whole selection, so the loop stops at
 				// the first false.
 				deleteEnabled &= itemDeletable && !_blockDelete;
