@@ -136,11 +136,11 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// Flag bit 1024 masks scaling from the camera and model transforms. Bits 32 and 64 set
 			// a negative or positive general displacement. When both are set, the later setting,
 			// +8, is written last.
-			if (((int)n.Flags & 1024) != 0)
+			if ((n.Flags & SceneNodeFlags.ScaleHolder) != 0)
 				this._nodeHandler.SetRenderingOptions("mask transform = (camera = scale, model = scale)");
-			if (((int)n.Flags & 32) != 0)
+			if ((n.Flags & SceneNodeFlags.DisplaceBack) != 0)
 				this._nodeHandler.SetRenderingOptions("general displacement=-8");
-			if (((int)n.Flags & 64) != 0)
+			if ((n.Flags & SceneNodeFlags.DisplaceFront) != 0)
 				this._nodeHandler.SetRenderingOptions("general displacement=8");
 			foreach (string renderingOption in this.GetHandlerValues<string>(n, (Func<IGeometryHandler, string>)(gh => gh.RenderingOptions)))
 				this._nodeHandler.SetRenderingOptions(renderingOption);
