@@ -141,24 +141,24 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     }
                     else
                     {
-                        CommandBase commandBase2 = new CmdSelectFileFromFolder(fileDropPath, ZipPrjFilter);
-                        commandBase2.Execute();
-                        if (commandBase2.IsCanceled)
+                        CommandBase selectFileCommand = new CmdSelectFileFromFolder(fileDropPath, ZipPrjFilter);
+                        selectFileCommand.Execute();
+                        if (selectFileCommand.IsCanceled)
                         {
                             Break();
                             return;
                         }
-                        sourceFileName = ((CmdSelectFileFromFolder)commandBase2).SelectedFileName;
+                        sourceFileName = ((CmdSelectFileFromFolder)selectFileCommand).SelectedFileName;
                     }
                 }
                 ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
                 string fileDropPath2 = EpisInfo.Config.Definition.TransferpathPdm2HpdProjects;
-                string text2 = EpisInfo.Config.Definition.LocalProjectsPath;
+                string localProjectsPath = EpisInfo.Config.Definition.LocalProjectsPath;
                 // When no local projects path is configured, the default projects root from studio
                 // settings is used.
-                if (text2.IsNullOrEmpty())
+                if (localProjectsPath.IsNullOrEmpty())
                 {
-                    text2 = StudioSettings.Instance.DeafultProjectsRoot;
+                    localProjectsPath = StudioSettings.Instance.DeafultProjectsRoot;
                 }
                 // Unpacking and opening happen only in the else branch, so if a project is still
                 // open here it is closed and the command saves without importing anything.
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     {
                         fileDropPath2,
                         sourceFileName
-                    }), text2, OverwriteMode.DoOverwriteReadOnly, true, false, false, null);
+                    }), localProjectsPath, OverwriteMode.DoOverwriteReadOnly, true, false, false, null);
                     cmdUnpackProject.OnProgressChanged += Unpack_OnProgressChanged;
                     cmdUnpackProject.Execute();
                     // The whole unpack counts as CmdUnpackProject.TotalStep steps, added after it
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         // The project file is expected at localRoot/name/name.hxproj, where name
                         // is the archive name without extension.
                         CommandBase commandBase6 = new CmdOpenProject(FlexIOBase.CombinePath(new[] {
-                            text2,
+                            localProjectsPath,
                             newProjectPath,
                             FlexIOBase.AddExtension(newProjectPath, "hxproj").ToString()
                          }));
