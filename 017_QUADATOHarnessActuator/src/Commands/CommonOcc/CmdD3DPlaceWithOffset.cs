@@ -250,34 +250,34 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 		/// </summary>
 		public void SetPosRot(Vector3? pos, Vector3? rot, LinkType? linked, bool? showLinkDialog)
 		{
-			Vector3 value;
-			Vector3 value2;
+			Vector3 position;
+			Vector3 rotation;
 			if (pos.HasValue)
 			{
 				Vector3? vector = pos;
-				value = vector.GetValueOrDefault();
+				position = vector.GetValueOrDefault();
 				if (rot.HasValue)
 				{
 					vector = rot;
-					value2 = vector.GetValueOrDefault();
+					rotation = vector.GetValueOrDefault();
 					_forcePosRot = true;
-					_forcedPos = value;
-					_forcedRot = value2;
+					_forcedPos = position;
+					_forcedRot = rotation;
 				}
 			}
 			if (linked.HasValue)
 			{
 				LinkType? linkType = linked;
-				LinkType value3 = linkType.GetValueOrDefault();
-				_forceLinked = value3;
+				LinkType forcedLink = linkType.GetValueOrDefault();
+				_forceLinked = forcedLink;
 			}
 			if (!showLinkDialog.HasValue)
 			{
 				return;
 			}
 			bool? flag = showLinkDialog;
-			bool value4 = flag.GetValueOrDefault();
-			_forceShowLinkDialog = value4;
+			bool showDialog = flag.GetValueOrDefault();
+			_forceShowLinkDialog = showDialog;
 		}
 	}
 }
