@@ -254,12 +254,10 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 			Vector3 rotation;
 			if (pos.HasValue)
 			{
-				Vector3? vector = pos;
-				position = vector.GetValueOrDefault();
+				position = pos.GetValueOrDefault();
 				if (rot.HasValue)
 				{
-					vector = rot;
-					rotation = vector.GetValueOrDefault();
+					rotation = rot.GetValueOrDefault();
 					_forcePosRot = true;
 					_forcedPos = position;
 					_forcedRot = rotation;
@@ -267,17 +265,13 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 			}
 			if (linked.HasValue)
 			{
-				LinkType? linkType = linked;
-				LinkType forcedLink = linkType.GetValueOrDefault();
-				_forceLinked = forcedLink;
+				_forceLinked = linked.GetValueOrDefault();
 			}
 			if (!showLinkDialog.HasValue)
 			{
 				return;
 			}
-			bool? flag = showLinkDialog;
-			bool showDialog = flag.GetValueOrDefault();
-			_forceShowLinkDialog = showDialog;
+			_forceShowLinkDialog = showLinkDialog.GetValueOrDefault();
 		}
 	}
 }
