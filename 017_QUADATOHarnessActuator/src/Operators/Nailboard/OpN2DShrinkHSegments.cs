@@ -242,29 +242,29 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				Point3 point = Math2D.GetRelativePoint(_centerAnchor, length, angle);
 				Point3 center = _occAnchor.Center;
 				Vector2 vector = new Vector2(_occAnchor.Translation, point);
-				float length2 = vector.Length;
-				foreach (OccBaseNailWorkBunch value3 in _occNearParts.Values)
+				float newAnchorToGripLength = vector.Length;
+				foreach (OccBaseNailWorkBunch nearPart in _occNearParts.Values)
 				{
 					// Points between anchor and grip keep their share of the anchor distance. For
 					// example, a ratio of 0.25 with a new anchor-to-grip length of 40 places the
 					// point 10 units from the anchor along the new direction. Every other part
 					// takes the grip position.
-					if (_initialRatios.TryGetValue(value3.ID, out var value))
+					if (_initialRatios.TryGetValue(nearPart.ID, out var ratio))
 					{
-						if (value3 is OccNControlPoint occNControlPoint)
+						if (nearPart is OccNControlPoint occNControlPoint)
 						{
-							float distanceFromAnchor = length2 * value;
+							float distanceFromAnchor = newAnchorToGripLength * ratio;
 							occNControlPoint.ShrinkByAnchor(center, vector, distanceFromAnchor);
 							continue;
 						}
 					}
-					value3.ShrinkByAnchor(point);
+					nearPart.ShrinkByAnchor(point);
 				}
 				_occAnchor.AdjustBendRadiusByHistory();
 				_occGrip.AdjustBendRadiusByHistory();
-				foreach (OccNControlPath value4 in _occNearPaths.Values)
+				foreach (OccNControlPath nearPath in _occNearPaths.Values)
 				{
-					value4.Update2DRenderable();
+					nearPath.Update2DRenderable();
 				}
 				if (_occShrink != null)
 				{
