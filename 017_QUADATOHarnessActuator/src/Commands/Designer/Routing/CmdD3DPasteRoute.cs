@@ -104,16 +104,16 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				// order.
 				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)e).ID);
 				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)d).ID);
-				foreach (OccControlPoint item2 in _oldpoints[num])
+				foreach (OccControlPoint oldPoint in _oldpoints[num])
 				{
 					// Only the intermediate points were removed from the organizer; the end points
 					// stayed, so only these are added back.
-					if (item2 is OccNonOrientedControlPoint)
+					if (oldPoint is OccNonOrientedControlPoint)
 					{
-						_organizer.AddOccurrence(item2);
-						((BaseOccurrence)item2).AttachGraphics(null);
+						_organizer.AddOccurrence(oldPoint);
+						((BaseOccurrence)oldPoint).AttachGraphics(null);
 					}
-					allCollectedOcc.AddControlPointAndRelations(item2, allCollectedOcc.GetPolycylinders().FirstOrDefault());
+					allCollectedOcc.AddControlPointAndRelations(oldPoint, allCollectedOcc.GetPolycylinders().FirstOrDefault());
 				}
 				num++;
 			}
@@ -142,15 +142,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)(object)item);
 					}
 				}
-				foreach (OccNonOrientedControlPoint item2 in _points[num])
+				foreach (OccNonOrientedControlPoint newPoint in _points[num])
 				{
-					_organizer.AddOccurrence((BaseOccurrence)item2);
-					((BaseOccurrence)(object)item2).AttachGraphics(null);
+					_organizer.AddOccurrence((BaseOccurrence)newPoint);
+					((BaseOccurrence)(object)newPoint).AttachGraphics(null);
 					// Inserting each point at index 1 in list order works because the list is kept
 					// from the start of the path; each insertion pushes the earlier ones toward
 					// the end.
-					allCollectedOcc.InsertControlPointAndRelations(1, item2, allCollectedOcc.GetPolycylinders().FirstOrDefault(), true);
-					item2.UpdateStyle();
+					allCollectedOcc.InsertControlPointAndRelations(1, newPoint, allCollectedOcc.GetPolycylinders().FirstOrDefault(), true);
+					newPoint.UpdateStyle();
 				}
 				num++;
 			}
@@ -162,10 +162,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			int num = 0;
 			foreach (OccControlPath allCollectedOcc in _occurrences)
 			{
-				List<OccNonOrientedControlPoint> list = new List<OccNonOrientedControlPoint>();
-				List<OccControlPoint> list2 = new List<OccControlPoint>();
-				_points.Add(list);
-				_oldpoints.Add(list2);
+				List<OccNonOrientedControlPoint> newPoints = new List<OccNonOrientedControlPoint>();
+				List<OccControlPoint> oldPoints = new List<OccControlPoint>();
+				_points.Add(newPoints);
+				_oldpoints.Add(oldPoints);
 				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
 				// The old active dimensions are recorded before any point changes so Undo can
 				// restore them.
@@ -175,7 +175,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				foreach (string allControlPoint in allCollectedOcc.GetAllControlPoints())
 				{
 					OccControlPoint occControlPoint = SelfControler<BaseOccurrence>.FindInstance(allControlPoint) as OccControlPoint;
-					list2.Add(occControlPoint);
+					oldPoints.Add(occControlPoint);
 					if (occControlPoint is OccNonOrientedControlPoint occNonOrientedControlPoint)
 					{
 						occNonOrientedControlPoint.UpdateCachedIRad();
@@ -210,12 +210,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 						// When inserting before the last point, each new point lands nearest the
 						// far end, so it goes to the front of the list to keep the list ordered
 						// from the start of the path.
-						list.Insert(0, occNonOrientedControlPoint2);
+						newPoints.Insert(0, occNonOrientedControlPoint2);
 					}
 					else
 					{
 						allCollectedOcc.InsertControlPointAndRelations(1, occNonOrientedControlPoint2, notHandled, true);
-						list.Add(occNonOrientedControlPoint2);
+						newPoints.Add(occNonOrientedControlPoint2);
 					}
 					allCollectedOcc.SetRadiusAtPoint(occNonOrientedControlPoint2);
 					occNonOrientedControlPoint2.UpdateStyle();
