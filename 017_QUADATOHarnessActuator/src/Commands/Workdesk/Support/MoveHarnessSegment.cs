@@ -214,13 +214,13 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 
 				public void Transform(Matrix4 transformation)
 				{
-					foreach (var item in _dict.Keys)
+					foreach (var occ in _dict.Keys)
 					{
-						foreach (var item2 in _dict[item].Keys.ToList())
+						foreach (var property in _dict[occ].Keys.ToList())
 						{
 							// The snapshot is the source, not _dict, so each drag step replaces
 							// the previous one instead of stacking onto it.
-							_dict[item][item2] = Transform(_snapShot[item][item2], transformation);
+							_dict[occ][property] = Transform(_snapShot[occ][property], transformation);
 						}
 					}
 
@@ -231,22 +231,22 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 				}
 				public void UpdateChangedItems()
 				{
-					foreach (var item in _dict.Keys)
+					foreach (var occ in _dict.Keys)
 					{
-						if (!_dictChi.ContainsKey(item))
-							_dictChi.Add(item, new Dictionary<TP, ChangedItem>());
-						foreach (var item2 in _dict[item].Keys)
+						if (!_dictChi.ContainsKey(occ))
+							_dictChi.Add(occ, new Dictionary<TP, ChangedItem>());
+						foreach (var property in _dict[occ].Keys)
 						{
-							if (_dictChi[item].ContainsKey(item2))
+							if (_dictChi[occ].ContainsKey(property))
 							{
 								// An existing ChangedItem keeps its old value from the first
 								// update and only gets a new NewValue. That way each command spans
 								// from the start of the drag to the current position.
-								_dictChi[item][item2].NewValue = _dict[item][item2];
+								_dictChi[occ][property].NewValue = _dict[occ][property];
 							}
 							else
 							{
-								_dictChi[item].Add(item2, CreateChangedItem(item, item2, _dict[item][item2]));
+								_dictChi[occ].Add(property, CreateChangedItem(occ, property, _dict[occ][property]));
 							}
 						}
 					}
