@@ -168,12 +168,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				    OccNFlatLabelPoint label = HpdAccessBegin(ApiDataReaderRequest.Common);
 				    // The old value is captured before the change so the storage command can
 				    // record both the old and the new state.
-				    bool flag = label.Selectable;
-				    bool flag2 = (bool)value.Value;
+				    bool oldValue = label.Selectable;
+				    bool newValue = (bool)value.Value;
 				    // The value is set by reflection so the same PropertyInfo supplies both the
 				    // name and the EditorAttribute lookup for the storage command.
 				    PropertyInfo property = label.GetType().GetProperty("Selectable");
-				    property.SetValue(label, flag2);
+				    property.SetValue(label, newValue);
 				    object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 				    string editor = property.Name;
 				    // The editor name is passed only when the property carries an EditorAttribute.
@@ -182,7 +182,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				    {
 					    editor = string.Empty;
 				    }
-				    base.InvokePropertyStorageCommand(label, property.Name, flag, flag2, editor);
+				    base.InvokePropertyStorageCommand(label, property.Name, oldValue, newValue, editor);
 				    HpdAccessEnd(label);
 			    }
 			    catch (Exception ex)
@@ -229,17 +229,17 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				    OccNFlatLabelPoint label = HpdAccessBegin(ApiDataReaderRequest.Common);
 				    // Same sequence as Selectable: capture the old value, set it by reflection,
 				    // then record the change through the storage command.
-				    bool flag = label.ShowLabels;
-				    bool flag2 = (bool)value.Value;
+				    bool oldValue = label.ShowLabels;
+				    bool newValue = (bool)value.Value;
 				    PropertyInfo property = label.GetType().GetProperty("ShowLabels");
-				    property.SetValue(label, flag2);
+				    property.SetValue(label, newValue);
 				    object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 				    string editor = property.Name;
 				    if (customAttributes == null || customAttributes.Length == 0)
 				    {
 					    editor = string.Empty;
 				    }
-				    base.InvokePropertyStorageCommand(label, property.Name, flag, flag2, editor);
+				    base.InvokePropertyStorageCommand(label, property.Name, oldValue, newValue, editor);
 				    HpdAccessEnd(label);
 			    }
 			    catch (Exception ex)
