@@ -214,11 +214,11 @@ namespace QUADATO.Harness.API.Common
                 }
                 string preferedPlating = occVirtualPin.PreferedPlating;
                 // A null Value passes through the cast and is stored as null.
-                string value2 = (string)value.Value;
+                string newPlating = (string)value.Value;
                 // The reflected name must stay PreferedPlating, with that spelling, to resolve.
                 PropertyInfo property = occVirtualPin.GetType().GetProperty("PreferedPlating");
-                property.SetValue(occVirtualPin, value2);
-                baseOccurrence.InvokePropertyStorageCommand(occVirtualPin, property.Name, preferedPlating, value2);
+                property.SetValue(occVirtualPin, newPlating);
+                baseOccurrence.InvokePropertyStorageCommand(occVirtualPin, property.Name, preferedPlating, newPlating);
                 baseOccurrence.HpdAccessEnd(occVirtualPin);
             }
             catch (Exception ex)
@@ -339,12 +339,12 @@ namespace QUADATO.Harness.API.Common
                     throw new PropertyDoesNotExistException("This property is supported only for pins of ContactCoilPin pin type.");
                 }
                 string contactCoilIndex = occPinDesignation.ContactCoilIndex;
-                string value2 = (string)value.Value;
+                string newIndex = (string)value.Value;
                 PropertyInfo property = occPinDesignation.GetType().GetProperty("ContactCoilIndex");
-                property.SetValue(occPinDesignation, value2);
+                property.SetValue(occPinDesignation, newIndex);
                 // An `as` cast that fails yields null here, so the designation must also be a
                 // BaseOccurrence.
-                baseOccurrence.InvokePropertyStorageCommand(occPinDesignation as ProjectCore.Occurrences.BaseOccurrence, property.Name, contactCoilIndex, value2);
+                baseOccurrence.InvokePropertyStorageCommand(occPinDesignation as ProjectCore.Occurrences.BaseOccurrence, property.Name, contactCoilIndex, newIndex);
                 baseOccurrence.HpdAccessEnd(occPinDesignation as ProjectCore.Occurrences.BaseOccurrence);
             }
             catch (Exception ex)
