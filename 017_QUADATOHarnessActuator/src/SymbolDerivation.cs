@@ -63,12 +63,12 @@ namespace QUADATO.Harness.Actuator
             if (!existed)
             {
                 //including potential subnodes
-                foreach (var item2 in node.AllSubNodesWithThis())
+                foreach (var subNode in node.AllSubNodesWithThis())
                 {
                     for (int nidx = 0;nidx <  _nodes.Count;nidx++)
                     {
                         //test if there are some subnodes in stored list
-                        if (item2.ID == _nodes[nidx].ID)
+                        if (subNode.ID == _nodes[nidx].ID)
                         {
                             _nodes.RemoveAt(nidx);
                             break;

@@ -623,13 +623,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       // Both recursive ends go in front of the collected terminations, and every pin is widened to
       // itself, its MetaPin and its ConnectionPin; nulls and repeats are dropped. A pin counts as
       // an existing end if it, its MetaPin or its ConnectionPin is in this list.
-      List<IOccPin> list1 = EnumerableExtension.Prepend<IOccPin>((IEnumerable<IOccPin>) source, termination1, termination2).SelectMany<IOccPin, IOccPin>((Func<IOccPin, IEnumerable<IOccPin>>) (iop => iop == null ? (IEnumerable<IOccPin>) new IOccPin[0] : ((IEnumerable<IOccPin>) new IOccPin[3]{ iop, iop.MetaPin, iop.ConnectionPin }))).WhereNotNull<IOccPin>().Distinct<IOccPin>().ToList<IOccPin>();
+      List<IOccPin> existingEnds = EnumerableExtension.Prepend<IOccPin>((IEnumerable<IOccPin>) source, termination1, termination2).SelectMany<IOccPin, IOccPin>((Func<IOccPin, IEnumerable<IOccPin>>) (iop => iop == null ? (IEnumerable<IOccPin>) new IOccPin[0] : ((IEnumerable<IOccPin>) new IOccPin[3]{ iop, iop.MetaPin, iop.ConnectionPin }))).WhereNotNull<IOccPin>().Distinct<IOccPin>().ToList<IOccPin>();
       IOccPin metaPin = pin.MetaPin;
       IOccPin connectionPin = pin.ConnectionPin;
-      if (!list1.Contains(pin))
+      if (!existingEnds.Contains(pin))
       {
-        if (metaPin == null || !list1.Contains(metaPin))
-          return connectionPin != null && list1.Contains(connectionPin);
+        if (metaPin == null || !existingEnds.Contains(metaPin))
+          return connectionPin != null && existingEnds.Contains(connectionPin);
       }
       return true;
     }
