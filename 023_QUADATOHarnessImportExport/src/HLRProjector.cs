@@ -379,33 +379,33 @@ namespace QUADATO.Harness.ImportExport
             R2DGroup r2DGroup = new R2DGroup();
             foreach (LineSegment lineSegment in this._lineSegments)
             {
-                bool flag = lineSegment.visible;
-                FlexColor lineColor = settings.GetLineColor(flag);
-                r2DGroup.Add(new R2DLine(lineSegment.firstPoint, lineSegment.secondPoint, settings.GetLineWidth(flag), settings.GetLinePattern(flag), lineColor, false));
+                bool visible = lineSegment.visible;
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DLine(lineSegment.firstPoint, lineSegment.secondPoint, settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             foreach (Circle _circle in this._circles)
             {
                 bool visible = _circle.visible;
-                FlexColor flexColor = settings.GetLineColor(visible);
-                r2DGroup.Add(new R2DCircle(_circle.center, Convert.ToSingle(_circle.radius), settings.GetLineWidth(visible), settings.GetLinePattern(visible), flexColor, false));
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DCircle(_circle.center, Convert.ToSingle(_circle.radius), settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             foreach (CircularArc _circularArc in this._circularArcs)
             {
-                bool flag1 = _circularArc.visible;
-                FlexColor lineColor1 = settings.GetLineColor(flag1);
-                r2DGroup.Add(new R2DCircularArc(_circularArc.firstPoint, _circularArc.middlePoint, _circularArc.lastPoint, settings.GetLineWidth(flag1), settings.GetLinePattern(flag1), lineColor1, false));
+                bool visible = _circularArc.visible;
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DCircularArc(_circularArc.firstPoint, _circularArc.middlePoint, _circularArc.lastPoint, settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             foreach (Ellipse _ellipse in this._ellipses)
             {
-                bool visible1 = _ellipse.visible;
-                FlexColor lineColor2 = settings.GetLineColor(visible1);
-                r2DGroup.Add(new R2DEllipse(_ellipse.center, _ellipse.majorOnEllipse, _ellipse.minorOnEllipse, settings.GetLineWidth(visible1), settings.GetLinePattern(visible1), lineColor2, false));
+                bool visible = _ellipse.visible;
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DEllipse(_ellipse.center, _ellipse.majorOnEllipse, _ellipse.minorOnEllipse, settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             foreach (EllipticalArc _ellipticalArc in this._ellipticalArcs)
             {
-                bool flag2 = _ellipticalArc.visible;
-                FlexColor lineColor3 = settings.GetLineColor(flag2);
-                r2DGroup.Add(new R2DEllipticalArc(_ellipticalArc.center, _ellipticalArc.majorOnEllipse, _ellipticalArc.minorOnEllipse, Convert.ToSingle(_ellipticalArc.first), Convert.ToSingle(_ellipticalArc.last), settings.GetLineWidth(flag2), settings.GetLinePattern(flag2), lineColor3, false));
+                bool visible = _ellipticalArc.visible;
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DEllipticalArc(_ellipticalArc.center, _ellipticalArc.majorOnEllipse, _ellipticalArc.minorOnEllipse, Convert.ToSingle(_ellipticalArc.first), Convert.ToSingle(_ellipticalArc.last), settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             foreach (Nurbs _nurbsCurve in this._nurbsCurves)
             {
@@ -414,9 +414,9 @@ namespace QUADATO.Harness.ImportExport
                 // Rounding guards against a stored degree like 2.9999 truncating to 2.
                 int num = (int)Math.Round(_nurbsCurve.degree);
                 NurbsCurveHoops nurbsCurveHoop = new NurbsCurveHoops(_nurbsCurve.controlPoints, _nurbsCurve.weights, _nurbsCurve.knots, num, single, single1);
-                bool visible2 = _nurbsCurve.visible;
-                FlexColor lineColor4 = settings.GetLineColor(visible2);
-                r2DGroup.Add(new R2DNurbs(nurbsCurveHoop, settings.GetLineWidth(visible2), settings.GetLinePattern(visible2), lineColor4, false));
+                bool visible = _nurbsCurve.visible;
+                FlexColor lineColor = settings.GetLineColor(visible);
+                r2DGroup.Add(new R2DNurbs(nurbsCurveHoop, settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
             }
             // Clearing here means calling this twice in a row returns an empty group the second
             // time.
