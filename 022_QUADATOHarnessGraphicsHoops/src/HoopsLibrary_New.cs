@@ -200,10 +200,10 @@ namespace QUADATO.Harness.Graphics.Hoops
           // The printer subscreen is given in normalized device coordinates from -1 to 1, so each
           // margin is converted as a fraction of twice the paper size. Example: a 10 unit left
           // margin on 200 unit wide paper gives -1 + 20/200 = -0.9.
-          float num5 = -1f + 2f * margins.Left / paperSize.Width;
-          float num6 = 1f - 2f * margins.Right / paperSize.Width;
-          float num7 = 1f - 2f * margins.Top / paperSize.Height;
-          float num8 = -1f + 2f * margins.Bottom / paperSize.Height;
+          float subscreenLeft = -1f + 2f * margins.Left / paperSize.Width;
+          float subscreenRight = 1f - 2f * margins.Right / paperSize.Width;
+          float subscreenTop = 1f - 2f * margins.Top / paperSize.Height;
+          float subscreenBottom = -1f + 2f * margins.Bottom / paperSize.Height;
           QUADATO.Harness.Hoops.Segment segment1 = new QUADATO.Harness.Hoops.Segment("?driver/msw/print");
           segment1.DriverOptions = "disable input=all, double-buffering, fixed colors=216, no gamma correction, selection proximity=0.1, isolated, no subscreen, no border, no control area, marker drawing=fastest";
           // The desktop window and the printer device context are passed to the print driver as
@@ -212,7 +212,7 @@ namespace QUADATO.Harness.Graphics.Hoops
           segment1.DriverOptions = string.Format("isolated, use window id = 0x{0:X}, use window id2 = 0x{1:X}, output format = 0x{1:X}, debug = {2}", (object) HoopsLibrary_New.GetDesktopWindow().ToString("X"), (object) hdc.ToString("X"), (object) flags);
           // Invariant culture keeps the decimal point a dot, so the option string parses on
           // locales that use a comma separator.
-          segment1.DriverOptions = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "subscreen = ({0}, {1}, {2}, {3})", (object) num5, (object) num6, (object) num8, (object) num7);
+          segment1.DriverOptions = string.Format((IFormatProvider) CultureInfo.InvariantCulture, "subscreen = ({0}, {1}, {2}, {3})", (object) subscreenLeft, (object) subscreenRight, (object) subscreenBottom, (object) subscreenTop);
           segment1.Visibility = "on";
           if (print3d)
           {
