@@ -119,17 +119,17 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       foreach(GroupItem item in items)
       {
         BeforeRemoveFromGroup(itr,item);
-        IRenderable item1 = item.ItemRndr;
+        IRenderable itemRndr = item.ItemRndr;
         IRenderable rnd = null;
         if(parent == null)
         {
-          if(item1.Tag == null)
+          if(itemRndr.Tag == null)
           {
             rnd = _graphicsControl.Scene;  
           }
           else
           {
-            rnd = RenderableConfig.Find(item1.Tag.ToString());
+            rnd = RenderableConfig.Find(itemRndr.Tag.ToString());
             if(rnd == null)
             {
               rnd = _graphicsControl.Scene;
@@ -142,8 +142,8 @@ namespace QUADATO.Harness.Actuator.Commands.Common
           rnd = parent;
         }
 
-        itr.MoveRenderable(rnd,item1);
-        item1.TransferSelection = parent is IRenderableGroup; 
+        itr.MoveRenderable(rnd,itemRndr);
+        itemRndr.TransferSelection = parent is IRenderableGroup; 
         AfterRemoveFromGroup(itr,item);
       }
 
@@ -191,14 +191,14 @@ namespace QUADATO.Harness.Actuator.Commands.Common
     foreach(GroupItem item in items)
     {
       BeforeRemoveFromGroup(itr,item);
-      IRenderable item1 = item.ItemRndr;
+      IRenderable itemRndr = item.ItemRndr;
       
-      itr.MoveRenderable(parent,item1);
-      item1.TransferSelection = parent is IRenderableGroup; 
+      itr.MoveRenderable(parent,itemRndr);
+      itemRndr.TransferSelection = parent is IRenderableGroup; 
 
-      if(item1 is ITransformRenderable)
+      if(itemRndr is ITransformRenderable)
       {
-        (item1 as ITransformRenderable).Transform = item.Mtx;
+        (itemRndr as ITransformRenderable).Transform = item.Mtx;
       }
 
       AfterRemoveFromGroup(itr,item);
