@@ -65,8 +65,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// </summary>
         protected override IEnumerable<BaseOccCommand<BaseOccurrence>> CreateSubCommands(OccVirtualWire occ)
         {
-            yield return new CmdD3DCreateStartNode((FlexDesigner)(object)_organizer, occ);
-            yield return new CmdD3DCreateEndNode((FlexDesigner)(object)_organizer, occ);
+            yield return new CmdD3DCreateStartNode((FlexDesigner)_organizer, occ);
+            yield return new CmdD3DCreateEndNode((FlexDesigner)_organizer, occ);
         }
     }
 }

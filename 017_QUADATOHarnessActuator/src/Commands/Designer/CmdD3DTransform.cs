@@ -427,17 +427,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
     protected override void acCopy_Execute(object sender, EventArgs e)
     {
-      _invoker.ExecuteCommand(new CmdD3DComplexEntityCopy((FlexDesigner)(object)_organizer, _organizer.SelectSet));
+      _invoker.ExecuteCommand(new CmdD3DComplexEntityCopy((FlexDesigner)_organizer, _organizer.SelectSet));
     }
 
     protected override void acPaste_Execute(object sender, EventArgs e)
     {
-      _invoker.ExecuteCommand(new CmdD3DComplexEntityPaste((FlexDesigner)(object)_organizer));
+      _invoker.ExecuteCommand(new CmdD3DComplexEntityPaste((FlexDesigner)_organizer));
     }
 
     protected override bool CompareDataCompatibility()
     {
-      return CmdD3DComplexEntityClipboard.CanPaste((FlexDesigner)(object)_organizer);
+      return CmdD3DComplexEntityClipboard.CanPaste((FlexDesigner)_organizer);
     }
 
     #region Methods
@@ -767,7 +767,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     public override object Clone()
     {
       // A clone always starts as an interactive command with the same type, grid and environment.
-      CmdD3DTransform clone = new CmdD3DTransform((FlexDesigner)(object)_organizer, _transformType, _propertyGrid, RuntimeEnvironment);
+      CmdD3DTransform clone = new CmdD3DTransform((FlexDesigner)_organizer, _transformType, _propertyGrid, RuntimeEnvironment);
 
       return clone;
     }

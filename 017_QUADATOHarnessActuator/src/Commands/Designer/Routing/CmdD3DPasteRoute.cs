@@ -94,7 +94,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				foreach (OccNonOrientedControlPoint item in _points[num])
 				{
 					((OccControlPoint)item).UpdateCachedIRad();
-					((BaseOccurrence)(object)item).DetachGraphics();
+					((BaseOccurrence)item).DetachGraphics();
 					allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
 					_organizer.RemoveOccurrence(item);
 				}
@@ -139,13 +139,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					{
 						((BaseOccurrence)item).DetachGraphics();
 						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
-						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)(object)item);
+						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)item);
 					}
 				}
 				foreach (OccNonOrientedControlPoint newPoint in _points[num])
 				{
 					_organizer.AddOccurrence((BaseOccurrence)newPoint);
-					((BaseOccurrence)(object)newPoint).AttachGraphics(null);
+					((BaseOccurrence)newPoint).AttachGraphics(null);
 					// Inserting each point at index 1 in list order works because the list is kept
 					// from the start of the path; each insertion pushes the earlier ones toward
 					// the end.
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					if (occControlPoint is OccNonOrientedControlPoint occNonOrientedControlPoint)
 					{
 						occNonOrientedControlPoint.UpdateCachedIRad();
-						((BaseOccurrence)(object)occControlPoint).DetachGraphics();
+						((BaseOccurrence)occControlPoint).DetachGraphics();
 						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)occControlPoint).ID);
 						_organizer.RemoveOccurrence(occControlPoint);
 					}
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					// is placed relative to that end, not to its copied location.
 					_organizer.AddOccurrence(occNonOrientedControlPoint2);
 					((BaseGraphOcc)occNonOrientedControlPoint2).AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView as IRenderableParams), _organizer.CurrentView.Scene);
-					((BaseOccurrence)(object)occNonOrientedControlPoint2).AttachGraphics(null);
+					((BaseOccurrence)occNonOrientedControlPoint2).AttachGraphics(null);
 					if (flag)
 					{
 						allCollectedOcc.InsertControlPointAndRelations(allCollectedOcc.CPCount - 1, occNonOrientedControlPoint2, notHandled, true);
