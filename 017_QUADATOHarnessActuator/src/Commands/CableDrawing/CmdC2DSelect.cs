@@ -305,20 +305,20 @@ public class CmdC2DSelect : Cmd2DSelect
 			}
 			if (drawingGraphicalOccurrence is IClippableObject clippableObject)
 			{
-				int num = clippableObject.ClippableGripIndex(e.Grip.Options);
+				int gripIndex = clippableObject.ClippableGripIndex(e.Grip.Options);
 				// A negative index means the dragged grip is not a clip grip, so a plain property
 				// storage is used. Without a clip target, the link stays null and the index stays
 				// -1.
-				if (num >= 0)
+				if (gripIndex >= 0)
 				{
 					int index = -1;
-					IDrawingGraphicalOccurrence drawingGraphicalOccurrence2 = null;
+					IDrawingGraphicalOccurrence clipTarget = null;
 					if (e.Clip != null && e.Clip.RndrLink != null)
 					{
-						drawingGraphicalOccurrence2 = _cableDrawing.GetOccurrenceByRndr(e.Clip.RndrLink) as IDrawingGraphicalOccurrence;
+						clipTarget = _cableDrawing.GetOccurrenceByRndr(e.Clip.RndrLink) as IDrawingGraphicalOccurrence;
 						index = e.Clip.Index;
 					}
-					cmdPropertyStorage = new CmdN2DClipOccurrence(_cableDrawing, drawingGraphicalOccurrence2, clippableObject, index, num);
+					cmdPropertyStorage = new CmdN2DClipOccurrence(_cableDrawing, clipTarget, clippableObject, index, gripIndex);
 					cmdPropertyStorage.UndoName = "Modification_Mouse+Clipping";
 				}
 			}
