@@ -131,11 +131,11 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			}
 			((R2DTable)_CreatedEntity).FitTable();
 			_occ.AddRenderable(_CreatedEntity, _parentNode);
-			OccNHarness occHar2 = occ.GetHarness();
-			if (occHar2 != null)
+			OccNHarness harness = occ.GetHarness();
+			if (harness != null)
 			{
 				// The scale value is set only when the occurrence belongs to a harness.
-				OccAsBaseNailboard.Scale_VH = new ValueHolder(occHar2.HarnessScale.GetScaleRate());
+				OccAsBaseNailboard.Scale_VH = new ValueHolder(harness.HarnessScale.GetScaleRate());
 			}
 			return (BaseTransform2DVHSyncRenderable)_CreatedEntity;
 		}
@@ -194,17 +194,17 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			{
 				return false;
 			}
-			HandleSelectedNBasePoint(out var houchO, out var o4houchO, out var houchOhO);
+			HandleSelectedNBasePoint(out var occsList, out var occLib2DViews, out var id);
 			OccBaseNailboard occBaseNailboard = null;
 			// Candidates from the second list take priority over the first. With neither,
 			// placement fails.
-			if (o4houchO.Any())
+			if (occLib2DViews.Any())
 			{
-				occBaseNailboard = (OccBaseNailboard)o4houchO.First();
+				occBaseNailboard = (OccBaseNailboard)occLib2DViews.First();
 			}
-			else if (houchO.Any())
+			else if (occsList.Any())
 			{
-				occBaseNailboard = houchO.First();
+				occBaseNailboard = occsList.First();
 			}
 			else
 			{
@@ -217,9 +217,9 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			FlexEventResult ree = default;
 			// The view update fires only when a non-empty name comes back from
 			// HandleSelectedNBasePoint.
-			if (houchOhO != string.Empty)
+			if (id != string.Empty)
 			{
-				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, this, ref ree, houchOhO);
+				Singleton<EventProvider>.Instance.Invoke(NamedEvents.Views_Changed, this, ref ree, id);
 			}
 			if (occRndr != null)
 			{
@@ -240,15 +240,15 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 				}
 				// The table is moved to _position and the view is rendered again.
 				SetTablePosition();
-				OccNHarness occHar2 = _occParentPt.GetHarness();
+				OccNHarness harness = _occParentPt.GetHarness();
 				// Only a point that belongs to a harness completes placement. Otherwise false is
 				// returned, although the occurrence and its renderable were already created.
-				if (occHar2 != null)
+				if (harness != null)
 				{
 					Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.OccContainsOcc, 0, Nailboard.GetRelActs(RelationType.OccContainsOcc), true);
 					// The derivation root links the harness, the table and the point so that the
 					// table stays related when the drawing changes.
-					Nailboard.AddDrawingDerivationRootRelation(occHar2, OccAsBaseNailboard, _occParentPt, false);
+					Nailboard.AddDrawingDerivationRootRelation(harness, OccAsBaseNailboard, _occParentPt, false);
 					OccAsBaseNailboard.AssignLayer();
 					Finish();
 					return true;
@@ -268,17 +268,17 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			{
 				return false;
 			}
-			HandleSelectedCPoint(out var houchO, out var o4houchO);
+			HandleSelectedCPoint(out var occsList, out var occLib2DViews);
 			BaseOccurrence baseOccurrence = null;
 			// As in the nailboard path, the second list takes priority and empty lists end
 			// placement.
-			if (o4houchO.Any())
+			if (occLib2DViews.Any())
 			{
-				baseOccurrence = (BaseOccurrence)o4houchO.First();
+				baseOccurrence = (BaseOccurrence)occLib2DViews.First();
 			}
-			else if (houchO.Any())
+			else if (occsList.Any())
 			{
-				baseOccurrence = houchO.First();
+				baseOccurrence = occsList.First();
 			}
 			else
 			{
