@@ -114,12 +114,12 @@ namespace QUADATO.Harness.Actuator.Bindings
       }
 
       // Reassigning DataSource rebuilds the grid, which loses the selection and disabled styling,
-      // so the range is captured first and restored by ScalneZows.
+      // so the range is captured first and restored by SelectRows.
       CellRange toToBeSelected = _grid.Selection;
 
       DataSource = list;
 
-      ScalneZows(toToBeSelected);
+      SelectRows(toToBeSelected);
     }
 
     public virtual void UncheckSelected()
@@ -141,7 +141,7 @@ namespace QUADATO.Harness.Actuator.Bindings
 
       this.DataSource = list;
 
-      ScalneZows(toToBeSelected);
+      SelectRows(toToBeSelected);
     }
 
     public virtual void DisableRow(OutputDocumentTypes type, bool add = true)
@@ -471,7 +471,7 @@ namespace QUADATO.Harness.Actuator.Bindings
       return false;
     }
 
-    private void ScalneZows(CellRange toBeSelected)
+    private void SelectRows(CellRange toBeSelected)
     {
       _grid.Select(toBeSelected);
 
