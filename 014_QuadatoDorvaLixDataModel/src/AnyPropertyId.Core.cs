@@ -1,4 +1,4 @@
-// The core of AnyPropertyId that no file holds: the id it carries, its native descriptor and the conversions the
+// The core of AnyPropertyId: the id it carries, its native descriptor and the conversions the
 // property lists use (a number, written as a cast or as a plain constant).
 using System;
 

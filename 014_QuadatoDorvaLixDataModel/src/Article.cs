@@ -1,4 +1,4 @@
-// Members of Article that the files call and no file holds: its creation and its modules (accessories).
+// Members of Article: its creation and its modules (accessories).
 using System.Collections.Generic;
 using Quadato.DorvaLix.DataModel.Internal;
 

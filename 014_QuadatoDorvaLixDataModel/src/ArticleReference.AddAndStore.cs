@@ -1,4 +1,4 @@
-// Members of the article reference that the files call and no file holds: adding a reference to an object (a
+// Members of the article reference: adding a reference to an object (a
 // function, a project) and storing a reference's values into a native object.
 namespace Quadato.DorvaLix.DataModel
 {

@@ -1,4 +1,4 @@
-// Virtual members of the data-model base classes that the derived classes override and no file holds. Each reads
+// Virtual members of the data-model base classes that the derived classes override. Each reads
 // or writes what the native object holds (its properties, its place in the project, its location).
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel.Graphics;

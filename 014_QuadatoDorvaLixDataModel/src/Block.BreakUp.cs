@@ -1,4 +1,4 @@
-// Members of Block that the files call and no file holds: breaking a block up into the placements it holds.
+// Members of Block: breaking a block up into the placements it holds.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class Block

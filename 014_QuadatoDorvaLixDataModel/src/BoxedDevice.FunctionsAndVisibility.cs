@@ -1,4 +1,4 @@
-// Members of BoxedDevice (and the page's functions it looks through) that the files call and no file holds.
+// Members of BoxedDevice (and the page's functions it looks through).
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel.Internal;
 

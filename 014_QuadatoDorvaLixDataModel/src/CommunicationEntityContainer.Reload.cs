@@ -1,4 +1,4 @@
-// Members of the (deprecated) communication entity container that the files call and no file holds: the native
+// Members of the (deprecated) communication entity container: the native
 // container is a view over the PLC function whose communication entities it holds.
 namespace Quadato.DorvaLix.DataModel
 {

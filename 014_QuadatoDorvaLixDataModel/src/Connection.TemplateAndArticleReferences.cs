@@ -1,4 +1,4 @@
-// Members of Connection that the files call and no file holds, and the native template placements.
+// Members of Connection, and the native template placements.
 namespace Quadato.DorvaLix.DataModel
 {
     /// <summary>The native template placements (a placement of a macro or a function definition).</summary>

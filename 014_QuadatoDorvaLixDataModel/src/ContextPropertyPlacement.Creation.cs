@@ -1,4 +1,4 @@
-// Members of ContextPropertyPlacement that the files call and no file holds: placing a property of the project or of
+// Members of ContextPropertyPlacement: placing a property of the project or of
 // the page on a page.
 using Quadato.DorvaLix.Base;
 

@@ -1,4 +1,4 @@
-// Members of the property, piping and connection definitions that the files call and no file holds.
+// Members of the property, piping and connection definitions.
 namespace Quadato.DorvaLix.DataModel
 {
     internal static unsafe partial class Module1

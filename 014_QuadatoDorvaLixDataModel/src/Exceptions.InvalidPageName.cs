@@ -1,4 +1,4 @@
-// Members of the exceptions that the files call and no file holds.
+// Members of the exceptions.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class InvalidPageNameException

@@ -1,4 +1,4 @@
-// Members of the object filters that the files call and no file holds.
+// Members of the object filters.
 namespace Quadato.DorvaLix.DataModel
 {
     public abstract partial class AbstractDMObjectFilter

@@ -1,4 +1,4 @@
-// Members of Function that the files call and no file holds (its name, articles, connection point positions,
+// Members of Function (its name, articles, connection point positions,
 // template state), and the native functions behind them. Each reads or writes what the native object holds through
 // the native-core stand-in.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Interfaces that the data-model classes declare and no file holds. Nothing calls a member through them, so they
+// Interfaces that the data-model classes declare. Nothing calls a member through them, so they
 // hold none.
 namespace Quadato.DorvaLix.DataModel
 {

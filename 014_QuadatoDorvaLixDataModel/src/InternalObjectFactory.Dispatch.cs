@@ -1,4 +1,4 @@
-// The dispatch of InternalObjectFactory that no file holds: the managed class of a native type id. The object is made
+// The dispatch of InternalObjectFactory: the managed class of a native type id. The object is made
 // with its parameterless constructor and then wraps the handle (setHandle), as the classes' own Create methods do.
 using Quadato.DorvaLix.DataModel.Internal;
 

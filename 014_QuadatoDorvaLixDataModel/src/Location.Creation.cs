@@ -1,4 +1,4 @@
-// Members of Location that the files call and no file holds.
+// Members of Location.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class Location

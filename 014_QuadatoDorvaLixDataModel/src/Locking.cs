@@ -1,5 +1,5 @@
-// The native locking functions that LockingVector, LockingStep and DisableConnectionUpdateStep call and no file
-// holds, forwarding to the native-core stand-in's locking vector; and the proxy that hands a locking vector to the
+// The native locking functions that LockingVector, LockingStep and DisableConnectionUpdateStep call,
+// forwarding to the native-core stand-in's locking vector; and the proxy that hands a locking vector to the
 // application framework.
 using Quadato.DorvaLix.ApplicationFramework;
 

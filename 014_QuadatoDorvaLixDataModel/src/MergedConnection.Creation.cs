@@ -1,4 +1,4 @@
-// Members of MergedConnection that the files call and no file holds.
+// Members of MergedConnection.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class MergedConnection

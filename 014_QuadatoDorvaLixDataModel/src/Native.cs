@@ -1,4 +1,4 @@
-// Native functions and resources of the data model that the files call and no file holds, forwarding to the
+// Native functions and resources of the data model, forwarding to the
 // native-core stand-in. The message texts stay with the resources (not written out here).
 namespace Quadato.DorvaLix.DataModel
 {

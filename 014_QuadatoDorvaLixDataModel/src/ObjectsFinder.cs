@@ -1,4 +1,4 @@
-// The object finder that the files call and no file holds: the objects of a project that a filter lets through,
+// The object finder: the objects of a project that a filter lets through,
 // found among the objects the native-core stand-in holds for the project.
 using System.Collections.Generic;
 using Quadato.DorvaLix.DataModel.Internal;

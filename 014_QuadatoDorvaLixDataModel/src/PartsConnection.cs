@@ -1,5 +1,5 @@
-// Members of the filter expressions (a condition joined with another by AND/OR) that the files call and no file
-// holds, and the native functions they release their result sets with.
+// Members of the filter expressions (a condition joined with another by AND/OR),
+// and the native functions they release their result sets with.
 namespace Quadato.DorvaLix.DataModel
 {
     internal static unsafe partial class Module

@@ -1,4 +1,4 @@
-// Members of the pins (connection points) that the files call and no file holds, and the native point functions.
+// Members of the pins (connection points), and the native point functions.
 // A pin's values are held by the object it belongs to, by the pin's number.
 using Quadato.DorvaLix.Base;
 

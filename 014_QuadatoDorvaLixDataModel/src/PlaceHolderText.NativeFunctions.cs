@@ -1,4 +1,4 @@
-// The native functions of placeholder texts that the files call and no file holds, forwarding to the native-core
+// The native functions of placeholder texts, forwarding to the native-core
 // stand-in.
 using Quadato.DorvaLix.DataModel.Internal;
 

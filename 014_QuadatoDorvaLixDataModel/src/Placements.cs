@@ -1,4 +1,4 @@
-// Members of the 2D placements (placement, group, line, text) that the files call and no file holds. Each reads or
+// Members of the 2D placements (placement, group, line, text). Each reads or
 // writes what the native object holds through the native-core stand-in.
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel.Internal;

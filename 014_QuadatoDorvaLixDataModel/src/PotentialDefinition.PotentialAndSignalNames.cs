@@ -1,4 +1,4 @@
-// Members of PotentialDefinition that the files call and no file holds.
+// Members of PotentialDefinition.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class PotentialDefinition

@@ -1,4 +1,4 @@
-// Members of the project, its manager and settings, and of the page, that the files call and no file holds. The
+// Members of the project, its manager and settings, and of the page. The
 // project lives in the native-core stand-in; its settings are values the project object holds by path.
 using System.Collections;
 using System.Collections.Generic;

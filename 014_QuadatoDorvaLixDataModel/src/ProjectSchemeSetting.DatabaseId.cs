@@ -1,4 +1,4 @@
-// The rest of ProjectSchemeSetting (DataModel.cs) that no file holds: the database id of the project whose scheme
+// The rest of ProjectSchemeSetting (DataModel.cs): the database id of the project whose scheme
 // it reads, and the native function that gives it.
 namespace Quadato.DorvaLix.DataModel
 {

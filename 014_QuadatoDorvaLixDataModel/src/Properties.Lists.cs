@@ -1,4 +1,4 @@
-// The nested enums of Properties that the AnyPropertyId conversions name and no file holds: each lists the
+// The nested enums of Properties that the AnyPropertyId conversions name: each lists the
 // properties of its object kind as its XPropertyList writes them, with the id the list writes next to the name.
 namespace Quadato.DorvaLix.DataModel
 {

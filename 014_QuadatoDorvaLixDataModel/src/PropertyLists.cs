@@ -1,4 +1,4 @@
-// The dispose steps of the property lists that the files call and no file holds: the lists keep nothing of their
+// The dispose steps of the property lists: the lists keep nothing of their
 // own beyond what the base list releases, so the steps have nothing to release.
 namespace Quadato.DorvaLix.DataModel
 {

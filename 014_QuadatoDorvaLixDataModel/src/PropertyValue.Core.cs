@@ -1,4 +1,4 @@
-// The core of PropertyValue that no file holds: a value keeps its entries by index in its native value (index 0
+// The core of PropertyValue: a value keeps its entries by index in its native value (index 0
 // holds a plain value, 1..n the values of a property that holds several), and converts from and to the plain types.
 using System;
 using Quadato.DorvaLix.Base;

@@ -1,5 +1,4 @@
-// Members of the relation, merged function, net definition point and property configuration that the files call and
-// no file holds.
+// Members of the relation, merged function, net definition point and property configuration.
 using Quadato.DorvaLix.DataModel.E3D;
 
 namespace Quadato.DorvaLix.DataModel

@@ -1,4 +1,4 @@
-// Single members that the files call and no file holds: the count of a native result set, the function a merged
+// Single members: the count of a native result set, the function a merged
 // function was made from, the parent function of a contact image and the creation of a dimension.
 using Quadato.DorvaLix.Base;
 

@@ -1,4 +1,4 @@
-// The core of StorableObject that no file holds: the native handle it wraps (a copy, released with the object),
+// The core of StorableObject: the native handle it wraps (a copy, released with the object),
 // identity by native object, and the write lock.
 namespace Quadato.DorvaLix.DataModel
 {

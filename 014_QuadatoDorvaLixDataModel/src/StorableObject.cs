@@ -1,4 +1,4 @@
-// Members of StorableObject that the files call and no file holds: the object of a string identifier.
+// Members of StorableObject: the object of a string identifier.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class StorableObject

@@ -1,4 +1,4 @@
-// Members of the symbol reference's lists that the files call and no file holds.
+// Members of the symbol reference's lists.
 namespace Quadato.DorvaLix.DataModel
 {
     public partial class SymbolReference

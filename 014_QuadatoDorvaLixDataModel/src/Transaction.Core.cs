@@ -1,4 +1,4 @@
-// The parts of Transaction, TransactionManager and UndoStep that no file holds: they open a recording in the native
+// The parts of Transaction, TransactionManager and UndoStep: they open a recording in the native
 // core; a transaction disposed without Commit takes its writes back, an undo step takes them back on DoUndo.
 using Quadato.DorvaLix.DataModel.Implementation;
 

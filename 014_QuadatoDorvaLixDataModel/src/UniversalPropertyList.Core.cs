@@ -1,4 +1,4 @@
-// The core of UniversalPropertyList that no file holds: binding to the object's native user handle, and the writes
+// The core of UniversalPropertyList: binding to the object's native user handle, and the writes
 // (setProp) and reads (get_Property) that every XPropertyList goes through. A list bound to an object reads and
 // writes the object's stored properties; a list made without an object keeps its values in a list of its own.
 using System;

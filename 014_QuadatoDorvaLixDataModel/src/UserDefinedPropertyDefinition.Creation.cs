@@ -1,4 +1,4 @@
-// Members of UserDefinedPropertyDefinition that the files call and no file holds: the creation of a user-defined
+// Members of UserDefinedPropertyDefinition: the creation of a user-defined
 // property in a project. The project keeps its definitions (name, data objects, type) with it.
 using System.Collections.Generic;
 

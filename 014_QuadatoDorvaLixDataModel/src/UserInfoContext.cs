@@ -1,4 +1,4 @@
-// Members of UserInfo and StorableObjectContext that the files call and no file holds: the mode the user has the
+// Members of UserInfo and StorableObjectContext: the mode the user has the
 // project open in (the native user handle holds it), and the object an action's calling context hands over.
 namespace Quadato.DorvaLix.DataModel
 {

@@ -1,4 +1,4 @@
-// Members of Mate that the files call and no file holds: the mate's transformation and matching names, held by the
+// Members of Mate: the mate's transformation and matching names, held by the
 // placement the mate belongs to.
 using System.Windows.Media.Media3D;
 

@@ -1,4 +1,4 @@
-// Members of Placement3D that the files call and no file holds: its box and transformation, and the function it
+// Members of Placement3D: its box and transformation, and the function it
 // shows (the members of a function forward to it).
 using System.Windows.Media.Media3D;
 

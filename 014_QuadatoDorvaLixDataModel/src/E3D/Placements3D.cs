@@ -1,4 +1,4 @@
-// Members of the 3D placements that the files call and no file holds: the creation of cabinets, mounting panels,
+// Members of the 3D placements: the creation of cabinets, mounting panels,
 // areas, installation spaces and 3D connections (a new native object in the project, or a transient one in none,
 // holding the values it was made from), the mates' names and snapping, and the native mesh.
 using System.Collections.Generic;

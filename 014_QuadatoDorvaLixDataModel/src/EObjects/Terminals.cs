@@ -1,4 +1,4 @@
-// Members of the terminals, terminal strips, cables and function definitions that the files call and no file holds.
+// Members of the terminals, terminal strips, cables and function definitions.
 // A bridge is a connection between two terminals that carries a bridge kind (the connection's "BridgeKind", with its
 // "BridgeType"); the terminals of a strip are the functions named after the strip (strip name, ':', terminal).
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Members of the filter conditions on page names and on types that the files call and no file holds: releasing
+// Members of the filter conditions on page names and on types: releasing
 // the native result set and query they keep.
 namespace Quadato.DorvaLix.DataModel.Filters
 {

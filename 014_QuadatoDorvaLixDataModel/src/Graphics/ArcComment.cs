@@ -1,4 +1,4 @@
-// The native graphic functions of arcs and comments, and the arc's ellipse, that the files call and no file holds.
+// The native graphic functions of arcs and comments, and the arc's ellipse.
 using Quadato.DorvaLix.Base;
 using Quadato.DorvaLix.DataModel.Internal;
 

@@ -1,4 +1,4 @@
-// Members of the graphical layer, the layer table and the pen that the files call and no file holds. A layer and a
+// Members of the graphical layer, the layer table and the pen. A layer and a
 // pen keep their values in the object; the layer table is the project's.
 using Quadato.DorvaLix.Base;
 

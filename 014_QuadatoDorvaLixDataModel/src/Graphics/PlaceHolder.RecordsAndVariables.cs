@@ -1,4 +1,4 @@
-// Members of the place holder that the files call and no file holds: its records (value sets), its variables and
+// Members of the place holder: its records (value sets), its variables and
 // the value of each variable in each record. The native object keeps them (the native-core stand-in's attributes).
 using System.Collections.Generic;
 using Quadato.DorvaLix.Base;

@@ -1,4 +1,4 @@
-// Members of the function definition library and its enumerator that the files call and no file holds: a project has
+// Members of the function definition library and its enumerator: a project has
 // one library (made on first use); it holds the project's function definitions.
 using Quadato.DorvaLix.DataModel.Internal;
 

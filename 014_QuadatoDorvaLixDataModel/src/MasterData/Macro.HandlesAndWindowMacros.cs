@@ -1,4 +1,4 @@
-// Members of the macros that the files call and no file holds: the macro a wrapper holds, its release, and the
+// Members of the macros: the macro a wrapper holds, its release, and the
 // saving and opening of window macros through the native-core stand-in (which keeps saved macros for the run).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Members of the symbol library, symbol and symbol variant that the files call and no file holds: opening and
+// Members of the symbol library, symbol and symbol variant: opening and
 // creating them in the project.
 namespace Quadato.DorvaLix.DataModel.MasterData
 {

@@ -1,4 +1,4 @@
-// Members of the planning object's macro placeholder value sets that the files call and no file holds. The planning
+// Members of the planning object's macro placeholder value sets. The planning
 // object keeps its value sets (records of values by variable, in the order the macro's placeholders give them); the
 // native vectors hand out one record block per value set, each holding the record.
 using System;

@@ -1,4 +1,4 @@
-// Members of the planning segment and its PLC addresses that the files call and no file holds.
+// Members of the planning segment and its PLC addresses.
 using System.Collections.Generic;
 using Quadato.DorvaLix.DataModel.Internal;
 

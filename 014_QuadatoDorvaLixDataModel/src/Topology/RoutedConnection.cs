@@ -1,4 +1,4 @@
-// The routed connection that the files call and no file holds (006's topology service hands them out): a connection
+// The routed connection (006's topology service hands them out): a connection
 // of its own type id (RoutedConnection), read and written through its property list.
 using Quadato.DorvaLix.DataModel.Internal;
 
