@@ -37,7 +37,7 @@ namespace Quadato.DorvaLix.DataModel
                 this.m_pPosition = pPosition;
             }
 
-            private unsafe void zos()
+            private unsafe void ReleaseArticleHandle()
             {
                 if (this.m_pArticleHandle != null)
                 {

@@ -4,7 +4,7 @@ namespace Quadato.DorvaLix.DataModel
     internal static unsafe partial class Module1
     {
         /// <summary>Copies the native property definition.</summary>
-        internal static void yos(EPropertyDef* to, EPropertyDef* from)
+        internal static void CopyPropertyDefinition(EPropertyDef* to, EPropertyDef* from)
         {
             if (from != null)
             {
@@ -15,7 +15,7 @@ namespace Quadato.DorvaLix.DataModel
 
     public partial class PropertyDefinition
     {
-        private unsafe void zyu()
+        private unsafe void ReleaseDefinition()
         {
             if (this.m_pDefinition != null)
             {

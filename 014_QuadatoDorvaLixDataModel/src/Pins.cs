@@ -72,7 +72,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <summary>The connections at the pin.</summary>
         public Connection[] Connections => this.pinValue("Connections", new Connection[0]);
 
-        private unsafe void zpc()
+        private unsafe void ReleaseNative()
         {
             if (this.m_pConnPt != null)
             {

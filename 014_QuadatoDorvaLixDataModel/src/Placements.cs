@@ -139,7 +139,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
     {
         public partial class FontInfo
         {
-            private unsafe void zza()
+            private unsafe void ReleaseFont()
             {
                 if (this.internal_font != null)
                 {

@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.DataModel
 
         public partial class DatabaseVersion
         {
-            private unsafe void zpp()
+            private unsafe void ReleaseVersion()
             {
                 if (this.version != null)
                 {
@@ -111,7 +111,7 @@ namespace Quadato.DorvaLix.DataModel
 
         public void SetStringSetting(string strPath, string strValue, int nIndex) => this.values()[strPath + "#" + nIndex] = strValue ?? string.Empty;
 
-        private unsafe void zqa()
+        private unsafe void ReleaseNode()
         {
             if (this.m_phNode != null)
             {

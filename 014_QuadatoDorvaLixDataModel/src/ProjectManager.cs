@@ -97,13 +97,13 @@ namespace Quadato.DorvaLix.DataModel
         public partial class DatabaseVersion : IDisposable
         {
             /// <summary>
-            /// Native version pointer; released through zpp on both dispose paths.
+            /// Native version pointer; released through ReleaseVersion on both dispose paths.
             /// </summary>
             internal unsafe DbPtVersion* version;
 
             private void DisposeManaged()
             {
-                this.zpp();
+                this.ReleaseVersion();
             }
 
             /// <summary>
@@ -118,7 +118,7 @@ namespace Quadato.DorvaLix.DataModel
             [HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                // Both branches end in zpp, so the native version is released whether disposal is
+                // Both branches end in ReleaseVersion, so the native version is released whether disposal is
                 // explicit or comes from the finalizer path.
                 if (disposing)
                 {
@@ -126,7 +126,7 @@ namespace Quadato.DorvaLix.DataModel
                 }
                 else
                 {
-                    this.zpp();
+                    this.ReleaseVersion();
                 }
             }
 

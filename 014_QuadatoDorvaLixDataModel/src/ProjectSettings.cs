@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.DataModel
     public partial class ProjectSettings : ISettings, IDisposable
     {
         /// <summary>
-        /// Native node pointer; zqa runs on both dispose paths.
+        /// Native node pointer; ReleaseNode runs on both dispose paths.
         /// </summary>
         private unsafe DMSSettingNode* m_phNode;
 
@@ -23,7 +23,7 @@ namespace Quadato.DorvaLix.DataModel
             }
             else
             {
-                this.zqa();
+                this.ReleaseNode();
             }
         }
 
@@ -36,7 +36,7 @@ namespace Quadato.DorvaLix.DataModel
 
         private void DisposeManaged()
         {
-            this.zqa();
+            this.ReleaseNode();
         }
     }
 }

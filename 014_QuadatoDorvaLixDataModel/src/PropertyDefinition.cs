@@ -39,7 +39,7 @@ namespace Quadato.DorvaLix.DataModel
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// Both the managed and the finalizer path end in zyu, so the native definition is
+			// Both the managed and the finalizer path end in ReleaseDefinition, so the native definition is
 			// released either way.
 			if (disposing)
 			{
@@ -47,7 +47,7 @@ namespace Quadato.DorvaLix.DataModel
 			}
 			else
 			{
-				zyu();
+				ReleaseDefinition();
 			}
 		}
 
@@ -61,12 +61,12 @@ namespace Quadato.DorvaLix.DataModel
 
 		private void disposeManaged()
 		{
-			zyu();
+			ReleaseDefinition();
 		}
 
 		private protected unsafe void getPropertyDef(EPropertyDef* definition)
 		{
-			Module1.yos(definition, m_pDefinition);
+			Module1.CopyPropertyDefinition(definition, m_pDefinition);
 		}
 	}
 }

@@ -148,7 +148,7 @@ namespace Quadato.DorvaLix.DataModel
             return this.m_pPropValue;
         }
 
-        private unsafe void zyw()
+        private unsafe void ReleasePropertyValue()
         {
             if (this.m_pPropValue != null)
             {

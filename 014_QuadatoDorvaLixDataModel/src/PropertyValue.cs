@@ -80,7 +80,7 @@ namespace Quadato.DorvaLix.DataModel
 			}
 			else
 			{
-				zyw();
+				ReleasePropertyValue();
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Quadato.DorvaLix.DataModel
 
 		private void disposeManaged()
 		{
-			zyw();
+			ReleasePropertyValue();
 		}
 
 		public string ToString(Language language)

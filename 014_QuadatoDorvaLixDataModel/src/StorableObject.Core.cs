@@ -40,7 +40,7 @@ namespace Quadato.DorvaLix.DataModel
 
         private unsafe void setHandleInternal(BaseHandle* handle)
         {
-            this.zol();
+            this.ReleaseObjectHandle();
             if (handle != null)
             {
                 this.m_phObject = Module1.CopyHandle(handle);
@@ -62,7 +62,7 @@ namespace Quadato.DorvaLix.DataModel
             }
         }
 
-        private unsafe void zol()
+        private unsafe void ReleaseObjectHandle()
         {
             if (this.m_phObject != null)
             {

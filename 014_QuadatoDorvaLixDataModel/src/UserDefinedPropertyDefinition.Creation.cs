@@ -49,7 +49,7 @@ namespace Quadato.DorvaLix.DataModel
         /// <summary>Makes the object stand for the native definition that holds the state.</summary>
         private protected unsafe void setDefinition(object state)
         {
-            this.zyu();
+            this.ReleaseDefinition();
             this.m_pDefinition = (EPropertyDef*)Module1.@new((ulong)sizeof(EPropertyDef));
             NativeHandle.Attach(this.m_pDefinition, state);
         }

@@ -60,14 +60,14 @@ namespace Quadato.DorvaLix.DataModel
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Explicit disposal and finalization take different release paths, zpr and zps.
+            // Explicit disposal and finalization take different release paths, ReleaseOnDispose and ReleaseUserHandle.
             if (disposing)
             {
-                this.zpr();
+                this.ReleaseOnDispose();
             }
             else
             {
-                this.zps();
+                this.ReleaseUserHandle();
             }
         }
 

@@ -20,13 +20,13 @@ namespace Quadato.DorvaLix.DataModel
 
     public partial class UserInfo
     {
-        private unsafe void zpr()
+        private unsafe void ReleaseOnDispose()
         {
-            this.zps();
+            this.ReleaseUserHandle();
         }
 
         /// <summary>Releases the native user handle.</summary>
-        private unsafe void zps()
+        private unsafe void ReleaseUserHandle()
         {
             if (this.m_userHandle != null)
             {

@@ -178,12 +178,12 @@ namespace Quadato.DorvaLix.DataModel
             private unsafe Quadato.DorvaLix.DataModel.ArticleHandle* m_pArticleHandle;
             private Quadato.DorvaLix.DataModel.Internal.ArrayPositionHandle m_pPosition;
             /// <summary>
-            /// zos is called on both dispose paths, so the module is released whether it is
+            /// ReleaseArticleHandle is called on both dispose paths, so the module is released whether it is
             /// disposed or finalized.
             /// </summary>
             private void disposeManaged()
             {
-                this.zos();
+                this.ReleaseArticleHandle();
             }
             /// <summary>
             /// Obtains the current index of <c>this</c> <c>Module</c>.
@@ -210,7 +210,7 @@ namespace Quadato.DorvaLix.DataModel
                 }
                 else
                 {
-                    this.zos();
+                    this.ReleaseArticleHandle();
                 }
             }
             public void Dispose()

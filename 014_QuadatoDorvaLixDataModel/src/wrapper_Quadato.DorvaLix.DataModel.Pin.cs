@@ -21,7 +21,7 @@ namespace Quadato.DorvaLix.DataModel
         private unsafe Quadato.DorvaLix.DataModel.FunctionDefinitionHandle* m_phFctDefFromLib;
         private void disposeManaged()
         {
-            this.zpc();
+            this.ReleaseNative();
         }
         /// <summary>
         /// Defines valid port types.
@@ -286,11 +286,11 @@ namespace Quadato.DorvaLix.DataModel
             }
             else
             {
-                // On the finalizer path zpc is called directly, because disposeManaged only
+                // On the finalizer path ReleaseNative is called directly, because disposeManaged only
                 // forwards to it.
                 try
                 {
-                    this.zpc();
+                    this.ReleaseNative();
                 }
                 finally
                 {

@@ -22,7 +22,7 @@ namespace Quadato.DorvaLix.DataModel
     {
         /// <summary>
         /// Disposes the cached property list first, while this object's handle is still valid, and
-        /// only then releases the handle through zol.
+        /// only then releases the handle through ReleaseObjectHandle.
         /// </summary>
         private void disposeManaged()
         {
@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 wrapper.Dispose();
             }
-            this.zol();
+            this.ReleaseObjectHandle();
         }
         public static bool operator !=(Quadato.DorvaLix.DataModel.StorableObject left, Quadato.DorvaLix.DataModel.StorableObject right)
         {
@@ -378,7 +378,7 @@ namespace Quadato.DorvaLix.DataModel
             }
             else
             {
-                this.zol();
+                this.ReleaseObjectHandle();
             }
         }
         public void Dispose()

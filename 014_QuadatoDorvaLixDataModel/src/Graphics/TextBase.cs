@@ -13,7 +13,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 
 			private void disposeManaged()
 			{
-				zza();
+				ReleaseFont();
 			}
 
 			public unsafe int Index => Module1.wqe(internal_font);
@@ -64,7 +64,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				else
 				{
-					zza();
+					ReleaseFont();
 				}
 			}
 
