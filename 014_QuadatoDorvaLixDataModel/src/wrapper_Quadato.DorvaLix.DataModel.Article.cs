@@ -196,8 +196,7 @@ namespace Quadato.DorvaLix.DataModel
                 {
                     // The index is read from the position handle on every access, so it reflects
                     // the current position and is not a value cached at creation.
-                    var retVal = this.m_pPosition.Index;
-                    return retVal;
+                    return this.m_pPosition.Index;
                 }
                 /* No setter */
             }
@@ -294,8 +293,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_strPartNr;
-                    return retVal;
+                    return this.m_strPartNr;
                 }
                 /* No setter */
             }
@@ -303,8 +301,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_strVariantNr;
-                    return retVal;
+                    return this.m_strVariantNr;
                 }
                 /* No setter */
             }
@@ -312,8 +309,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_iCount;
-                    return retVal;
+                    return this.m_iCount;
                 }
                 /* No setter */
             }
@@ -383,8 +379,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_strPartNr;
-                    return retVal;
+                    return this.m_strPartNr;
                 }
                 set
                 {
@@ -398,8 +393,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_strVariantNr;
-                    return retVal;
+                    return this.m_strVariantNr;
                 }
                 set
                 {
@@ -413,8 +407,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_nCount;
-                    return retVal;
+                    return this.m_nCount;
                 }
                 set
                 {

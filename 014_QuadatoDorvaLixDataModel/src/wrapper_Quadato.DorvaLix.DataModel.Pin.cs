@@ -122,8 +122,7 @@ namespace Quadato.DorvaLix.DataModel
             get
             {
                 // Returns null when the parent is not a Function or there is no parent.
-                var retVal = (this.m_pParent as Quadato.DorvaLix.DataModel.Function);
-                return retVal;
+                return this.m_pParent as Quadato.DorvaLix.DataModel.Function;
             }
             /* No setter */
         }
@@ -134,8 +133,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                var retVal = this.m_pFunctionDefinition;
-                return retVal;
+                return this.m_pFunctionDefinition;
             }
             /* No setter */
         }

@@ -43,8 +43,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                var retVal = this.m_pParent;
-                return retVal;
+                return this.m_pParent;
             }
             /* No setter */
         }
@@ -57,8 +56,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                var retVal = this.m_idx;
-                return retVal;
+                return this.m_idx;
             }
             /* No setter */
         }
@@ -69,8 +67,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                var retVal = this.m_dir;
-                return retVal;
+                return this.m_dir;
             }
             /* No setter */
         }
@@ -82,8 +79,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                var retVal = this.m_pos;
-                return retVal;
+                return this.m_pos;
             }
             /* No setter */
         }

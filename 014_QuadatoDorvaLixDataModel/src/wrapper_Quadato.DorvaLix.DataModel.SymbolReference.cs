@@ -162,8 +162,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_sName;
-                    return retVal;
+                    return this.m_sName;
                 }
                 /* No setter */
             }
@@ -174,8 +173,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_nID;
-                    return retVal;
+                    return this.m_nID;
                 }
                 /* No setter */
             }
@@ -186,8 +184,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this.m_bIsCustom;
-                    return retVal;
+                    return this.m_bIsCustom;
                 }
                 /* No setter */
             }
@@ -211,8 +208,7 @@ namespace Quadato.DorvaLix.DataModel
             public Quadato.DorvaLix.DataModel.SymbolReference.PropertyPlacementsSchema Add(string sConfigurationName)
             {
                 // false is passed as the second argument of addInternal.
-                var retVal = this.addInternal(sConfigurationName, false);
-                return retVal;
+                return this.addInternal(sConfigurationName, false);
             }
             internal PropertyPlacementsSchemasList(Quadato.DorvaLix.DataModel.SymbolReference symbRef)
             {
@@ -236,8 +232,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this._symbStart;
-                    return retVal;
+                    return this._symbStart;
                 }
                 /* No setter */
             }
@@ -245,8 +240,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = this._symbEnd;
-                    return retVal;
+                    return this._symbEnd;
                 }
                 /* No setter */
             }
@@ -256,8 +250,7 @@ namespace Quadato.DorvaLix.DataModel
                 {
                     // A new PinBase is built on each read, so instances are not identical; compare
                     // them with == or Equals.
-                    var retVal = new Quadato.DorvaLix.DataModel.PinBase(this._symbStart, this._nStartIdx);
-                    return retVal;
+                    return new Quadato.DorvaLix.DataModel.PinBase(this._symbStart, this._nStartIdx);
                 }
                 /* No setter */
             }
@@ -265,8 +258,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var retVal = new Quadato.DorvaLix.DataModel.PinBase(this._symbEnd, this._nEndIdx);
-                    return retVal;
+                    return new Quadato.DorvaLix.DataModel.PinBase(this._symbEnd, this._nEndIdx);
                 }
                 /* No setter */
             }
@@ -318,8 +310,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var P = new Quadato.DorvaLix.Base.PointD(this.m_X1, this.m_Y1);
-                    return P;
+                    return new Quadato.DorvaLix.Base.PointD(this.m_X1, this.m_Y1);
                 }
                 /* No setter */
             }
@@ -327,8 +318,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 get
                 {
-                    var P = new Quadato.DorvaLix.Base.PointD(this.m_X2, this.m_Y2);
-                    return P;
+                    return new Quadato.DorvaLix.Base.PointD(this.m_X2, this.m_Y2);
                 }
                 /* No setter */
             }
