@@ -6,20 +6,20 @@ namespace Quadato.DorvaLix.DataModel
     {
         /// <summary>
         /// If the handle's category is not one of the boxed categories, testCategory throws; the
-        /// flag stays false and finally disposes the half-built wrapper so the handle does not
+        /// succeeded stays false and finally disposes the half-built wrapper so the handle does not
         /// leak, and the exception still reaches the caller.
         /// </summary>
         internal unsafe BoxedDevice(DMFunctionHandle* handle) : base(handle)
         {
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 base.testCategory(handle, NativeMethods.getBoxedFunctionCategories(), 130);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                 {
                     base.Dispose(true);
                 }

@@ -656,21 +656,21 @@ namespace Quadato.DorvaLix.DataModel
 	public partial class ProjectSchemeSetting : Quadato.DorvaLix.Base.SchemeSetting
 	{
 		/// <summary>
-		/// If Set throws, flag stays false and the finally disposes the partly built object so its
+		/// If Set throws, succeeded stays false and the finally disposes the partly built object so its
 		/// base resources are not left for the finalizer.
 		/// </summary>
 		internal ProjectSchemeSetting(ushort dbID)
 		{
 			this.m_DbID = dbID;
-			bool flag = false;
+			bool succeeded = false;
 			try
 			{
 				this.Set();
-				flag = true;
+				succeeded = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!succeeded)
 				{
 					base.Dispose(true);
 				}
@@ -682,15 +682,15 @@ namespace Quadato.DorvaLix.DataModel
 			// ushort.MaxValue marks that no project database id is bound yet; Init(string,
 			// Project) later replaces it with the project's id.
 			this.m_DbID = ushort.MaxValue;
-			bool flag = false;
+			bool succeeded = false;
 			try
 			{
 				this.Set();
-				flag = true;
+				succeeded = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!succeeded)
 				{
 					base.Dispose(true);
 				}

@@ -35,7 +35,7 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
       this.m_bCheckIfThisIsTemplate = false;
       // Stays false until Create returns, so the finally block below can tell a completed
       // construction from a thrown one.
-      bool flag = false;
+      bool succeeded = false;
       try
       {
         if (page == null)
@@ -45,13 +45,13 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
         // Both arguments are checked for null before this call, so Create never sees a null page
         // or definition.
         this.Create(page, functionDefinition);
-        flag = true;
+        succeeded = true;
       }
       finally
       {
         // Any failure in the argument checks or in Create releases the base state here before the
         // exception leaves the constructor.
-        if (!flag)
+        if (!succeeded)
           base.Dispose(true);
       }
     }

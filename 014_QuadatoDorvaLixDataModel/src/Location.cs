@@ -33,15 +33,15 @@ namespace Quadato.DorvaLix.DataModel
         {
             // Tracks success so that a failed Create disposes the partly built base before the
             // exception propagates.
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 this.Create(oProject, eHierarchy, strProps, eSort);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }

@@ -26,19 +26,19 @@ namespace Quadato.DorvaLix.DataModel
     public unsafe MergedConnection(Connection connection)
       : base(null)
     {
-      // The flag becomes true only after Create succeeds. On failure the finally block disposes
+      // succeeded becomes true only after Create succeeds. On failure the finally block disposes
       // the half-built base state before the exception propagates.
-      bool flag = false;
+      bool succeeded = false;
       try
       {
         this.Create(connection);
-        flag = true;
+        succeeded = true;
       }
       finally
       {
         // Only the base Dispose is called here, because this class's own cleanup has nothing to
         // release yet.
-        if (!flag)
+        if (!succeeded)
           base.Dispose(true);
       }
     }

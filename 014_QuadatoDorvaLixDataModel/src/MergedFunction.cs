@@ -27,17 +27,17 @@ namespace Quadato.DorvaLix.DataModel
     public unsafe MergedFunction(Function3D function)
       : base(null)
     {
-      // The flag becomes true only after Create succeeds. On failure the finally block disposes
+      // succeeded becomes true only after Create succeeds. On failure the finally block disposes
       // the base state before the exception propagates.
-      bool flag = false;
+      bool succeeded = false;
       try
       {
         this.Create(function);
-        flag = true;
+        succeeded = true;
       }
       finally
       {
-        if (!flag)
+        if (!succeeded)
           base.Dispose(true);
       }
     }
@@ -54,15 +54,15 @@ namespace Quadato.DorvaLix.DataModel
     {
       // This constructor uses the same guard as the Function3D overload: the base state is
       // released if Create throws.
-      bool flag = false;
+      bool succeeded = false;
       try
       {
         this.Create(function);
-        flag = true;
+        succeeded = true;
       }
       finally
       {
-        if (!flag)
+        if (!succeeded)
           base.Dispose(true);
       }
     }

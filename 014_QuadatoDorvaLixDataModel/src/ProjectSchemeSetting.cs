@@ -17,15 +17,15 @@ namespace Quadato.DorvaLix.DataModel
         internal ProjectSchemeSetting(ushort dbID)
         {
             this.m_DbID = dbID;
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 this.Set();
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }
@@ -38,15 +38,15 @@ namespace Quadato.DorvaLix.DataModel
         {
             // ushort.MaxValue marks "no database"; Init with a project replaces it.
             this.m_DbID = ushort.MaxValue;
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 this.Set();
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }

@@ -36,27 +36,27 @@ namespace Quadato.DorvaLix.DataModel
 			// Allocates 40 bytes of native memory for the value; delete below must use the same
 			// size.
 			EPropertyValue* ptr = (EPropertyValue*)Module1.@new(40uL);
-			bool flag = false;
+			bool succeeded = false;
 			try
 			{
 				EPropertyValue* pvRef;
 				if (ptr != null)
 				{
 					pvRef = Module1.ruo(ptr);
-					flag = true;
+					succeeded = true;
 				}
 				else
 				{
 					pvRef = null;
-					flag = true;
+					succeeded = true;
 				}
 				m_pPropValue = pvRef;
 			}
 			finally
 			{
-				// If the native initialisation throws before flag is set, the raw allocation is
+				// If the native initialisation throws before succeeded is set, the raw allocation is
 				// freed so it does not leak.
-				if (!flag)
+				if (!succeeded)
 				{
 					Module1.delete(ptr, 40uL);
 				}

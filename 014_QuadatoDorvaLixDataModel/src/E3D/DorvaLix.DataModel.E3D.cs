@@ -620,19 +620,19 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         }
 
         /// <summary>
-        /// If testCategory throws, flag stays false and the finally block disposes the base handle
+        /// If testCategory throws, succeeded stays false and the finally block disposes the base handle
         /// wrapper before the exception propagates. A half-built object therefore never keeps the
         /// handle.
         /// </summary>
         public unsafe Cable(DMFunctionHandle* handle)
           : base(handle) {
-            bool flag = false;
+            bool succeeded = false;
             try {
                 testCategory(handle, (short)400, 127U);
-                flag = true;
+                succeeded = true;
             }
             finally {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }
@@ -751,13 +751,13 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
           : base(handle) {
             // This is the same guarded pattern as Cable: the base is disposed when the category
             // test fails, and the exception still reaches the caller.
-            bool flag = false;
+            bool succeeded = false;
             try {
                 testCategory(handle, (short)22, 329U);
-                flag = true;
+                succeeded = true;
             }
             finally {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }
@@ -917,13 +917,13 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
           : base(handle) {
             // Wrapping a handle of the wrong category disposes the base and rethrows, so no Plug
             // is left around an unchecked handle.
-            bool flag = false;
+            bool succeeded = false;
             try {
                 testCategory(handle, (short)101, 125U);
-                flag = true;
+                succeeded = true;
             }
             finally {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }
@@ -994,13 +994,13 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
           : base(handle) {
             // This is the guarded category check for strips. The base is disposed only when
             // testCategory did not complete.
-            bool flag = false;
+            bool succeeded = false;
             try {
                 testCategory(handle, (short)103, 124U);
-                flag = true;
+                succeeded = true;
             }
             finally {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }
@@ -1097,13 +1097,13 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
           : base(handle) {
             // The category test works the same way as for Cable. A failed test leaves no live
             // Shield.
-            bool flag = false;
+            bool succeeded = false;
             try {
                 testCategory(handle, (short)401, 127U);
-                flag = true;
+                succeeded = true;
             }
             finally {
-                if (!flag)
+                if (!succeeded)
                     base.Dispose(true);
             }
         }

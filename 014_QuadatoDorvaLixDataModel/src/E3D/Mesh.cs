@@ -14,7 +14,7 @@ public class Mesh
       // Allocates 24 bytes for the native object before construction; the size must match the
       // native mesh object.
       MeshHandle* objectHeader = (MeshHandle*) Module.operator_new(24UL);
-      bool flag = false;
+      bool succeeded = false;
       MeshHandle* meshPtr;
       try
       {
@@ -23,18 +23,18 @@ public class Mesh
         if ((IntPtr) objectHeader != IntPtr.Zero)
         {
           meshPtr = Module.Mesh_new(objectHeader, hPtr);
-          flag = true;
+          succeeded = true;
         }
         else
         {
           meshPtr = null;
-          flag = true;
+          succeeded = true;
         }
       }
       finally
       {
         // Frees the raw block only when Mesh_new threw, so a constructed mesh keeps its memory.
-        if (!flag)
+        if (!succeeded)
           Module.operator_delete((void*) objectHeader, 24UL);
       }
       this.m_pMesh = meshPtr;

@@ -33,17 +33,17 @@ namespace Quadato.DorvaLix.DataModel.MasterData
         internal unsafe PlotFrame(FrameHandle* handle, Page pPage)
             : this(handle)
         {
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 m_pParentPage = pPage;
-                flag = true;
+                succeeded = true;
             }
             finally
             {
                 // If storing the page fails, the half-built object releases its handle at once
                 // instead of waiting for finalization.
-                if (!flag)
+                if (!succeeded)
                 {
                     Dispose();
                 }

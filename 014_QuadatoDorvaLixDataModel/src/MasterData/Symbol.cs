@@ -94,17 +94,17 @@ namespace Quadato.DorvaLix.DataModel.MasterData
         public unsafe Symbol(SymbolLibrary symbolLib, int symbolNumber)
             : base((BaseHandle*)null)
         {
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 Initialize(symbolLib, symbolNumber);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
                 // If Initialize throws, the base is disposed at once so no partly created native
                 // object remains.
-                if (!flag)
+                if (!succeeded)
                 {
                     base.Dispose(true);
                 }
@@ -118,15 +118,15 @@ namespace Quadato.DorvaLix.DataModel.MasterData
         public unsafe Symbol(SymbolLibrary symbolLib, string symbolName)
             : base((BaseHandle*)null)
         {
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 Initialize(symbolLib, symbolName);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
-                if (!flag)
+                if (!succeeded)
                 {
                     base.Dispose(true);
                 }

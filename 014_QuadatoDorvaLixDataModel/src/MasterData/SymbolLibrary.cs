@@ -32,16 +32,16 @@ namespace Quadato.DorvaLix.DataModel.MasterData
             : base((BaseHandle*)null)
         {
             m_pProject = proj;
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 Initialize(proj, libraryName);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
                 // Disposes the base after a failed Initialize so no native handle leaks.
-                if (!flag)
+                if (!succeeded)
                 {
                     base.Dispose(true);
                 }

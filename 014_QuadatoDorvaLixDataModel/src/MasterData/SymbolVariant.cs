@@ -23,7 +23,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
         public unsafe SymbolVariant(Symbol symbol, int variantNr)
             : base((DmgGroupHandle*)null)
         {
-            bool flag = false;
+            bool succeeded = false;
             try
             {
                 // The null check sits inside the try so the finally block still disposes the base
@@ -33,13 +33,13 @@ namespace Quadato.DorvaLix.DataModel.MasterData
                     throw new global::System.ArgumentNullException("symbol", string.Format(Resource1.GetString(112u), "symbol"));
                 }
                 createInternal(symbol, variantNr);
-                flag = true;
+                succeeded = true;
             }
             finally
             {
                 // Runs after the null argument exception or after a failure in createInternal,
                 // releasing the group handle.
-                if (!flag)
+                if (!succeeded)
                 {
                     base.Dispose(true);
                 }
