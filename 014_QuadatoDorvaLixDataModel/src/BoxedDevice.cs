@@ -92,14 +92,14 @@ namespace Quadato.DorvaLix.DataModel
         {
             get
             {
-                int num;
+                int index;
                 Function[] functions = this.Page.Functions;
                 ArrayList list = new ArrayList();
-                for (num = 0; num < functions.Length; num++)
+                for (index = 0; index < functions.Length; index++)
                 {
-                    if (this.IsFunctionInside(functions[num]))
+                    if (this.IsFunctionInside(functions[index]))
                     {
-                        list.Add(functions[num]);
+                        list.Add(functions[index]);
                     }
                 }
                 return (Function[])list.ToArray(typeof(Function));

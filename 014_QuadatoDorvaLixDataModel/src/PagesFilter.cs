@@ -34,8 +34,8 @@ namespace Quadato.DorvaLix.DataModel
       : base((AbstractDMObjectFilter)rOther)
     {
       m_type = rOther.m_type;
-      string text = ((rOther.m_pName != null) ? (rOther.m_pName.Clone() as string) : null);
-      m_pName = text;
+      string name = ((rOther.m_pName != null) ? (rOther.m_pName.Clone() as string) : null);
+      m_pName = name;
       m_docType = rOther.m_docType;
       m_bExactMatching = rOther.m_bExactMatching;
     }

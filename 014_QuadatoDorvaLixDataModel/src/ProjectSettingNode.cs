@@ -69,9 +69,9 @@ namespace Quadato.DorvaLix.DataModel
             // without a dot gives "".
             if (strPath != null)
             {
-                int num = strPath.IndexOf('.');
-                if (num >= 0)
-                    return strPath.Substring(num + 1);
+                int dotIndex = strPath.IndexOf('.');
+                if (dotIndex >= 0)
+                    return strPath.Substring(dotIndex + 1);
             }
             return "";
         }

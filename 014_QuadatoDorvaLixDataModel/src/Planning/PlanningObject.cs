@@ -32,17 +32,17 @@ namespace Quadato.DorvaLix.DataModel.Planning
             /// </summary>
             private int findPos(string variableName)
             {
-                int num = 0;
+                int index = 0;
                 int result = -1;
                 string[] names = VariableNames;
-                foreach (string text in names)
+                foreach (string name in names)
                 {
-                    if (text == variableName)
+                    if (name == variableName)
                     {
-                        result = num;
+                        result = index;
                         break;
                     }
-                    num++;
+                    index++;
                 }
                 return result;
             }
@@ -77,9 +77,9 @@ namespace Quadato.DorvaLix.DataModel.Planning
                 {
                     // Advances only while a next index exists below Count. With Count 3 the
                     // positions are 0, 1, 2, and the fourth call returns false.
-                    int num = _records.Count - 1;
+                    int lastIndex = _records.Count - 1;
                     int position = _position;
-                    if (position < num)
+                    if (position < lastIndex)
                     {
                         _position = position + 1;
                         return true;
