@@ -36,14 +36,14 @@ public class AuxiliaryLine : Placement3D
     {
         get
         {
-            AuxiliaryLinePropertyList obj = (AuxiliaryLinePropertyList)(object)properties;
-            if (obj == null)
+            AuxiliaryLinePropertyList propertyList = (AuxiliaryLinePropertyList)(object)properties;
+            if (propertyList == null)
             {
                 // createPropertyList stores the new list in properties, so later calls reuse it.
-                obj = (AuxiliaryLinePropertyList)(object)createPropertyList();
+                propertyList = (AuxiliaryLinePropertyList)(object)createPropertyList();
             }
 
-            return obj;
+            return propertyList;
         }
     }
 

@@ -45,13 +45,13 @@ public partial class Cabinet : Function3D
     {
         get
         {
-            CabinetPropertyList obj = (CabinetPropertyList)(object)properties;
-            if (obj == null)
+            CabinetPropertyList propertyList = (CabinetPropertyList)(object)properties;
+            if (propertyList == null)
             {
-                obj = (CabinetPropertyList)(object)createPropertyList();
+                propertyList = (CabinetPropertyList)(object)createPropertyList();
             }
 
-            return obj;
+            return propertyList;
         }
     }
 

@@ -44,13 +44,13 @@ public class Component : Function3D
     {
         get
         {
-            ComponentPropertyList obj = (ComponentPropertyList)(object)properties;
-            if (obj == null)
+            ComponentPropertyList propertyList = (ComponentPropertyList)(object)properties;
+            if (propertyList == null)
             {
-                obj = (ComponentPropertyList)(object)createPropertyList();
+                propertyList = (ComponentPropertyList)(object)createPropertyList();
             }
 
-            return obj;
+            return propertyList;
         }
     }
 
