@@ -1,4 +1,4 @@
-// New file (not in the first commit): which end of an occurrence relation the slave stands at; 025's cable
+// Which end of an occurrence relation the slave stands at; 025's cable
 // drawing adapters pass it to FlexBaseOrganizer.AddOccOccRelation.
 namespace QUADATO.Harness.Core
 {

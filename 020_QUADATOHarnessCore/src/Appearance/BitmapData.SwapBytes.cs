@@ -1,5 +1,5 @@
-// New file (not in the first commit): the rest of the partial class BitmapData, the SwapBytes routine its
-// constructor and SwapMyBytes call but no file held. Written from those callers: per 4-byte pixel it
+// The rest of the partial class BitmapData, the SwapBytes routine its
+// constructor and SwapMyBytes call. Per 4-byte pixel it
 // exchanges the first and third byte (BGRA <-> RGBA), and works in place when source and target are one.
 namespace QUADATO.Harness.Core.Appearance
 {

@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.BitmapObjectParser, the serializer parser that
-// AppInitialization registers for System.Drawing.Bitmap; no file declared it. A bitmap is written as the
+// QUADATO.Harness.Core.BitmapObjectParser, the serializer parser that
+// AppInitialization registers for System.Drawing.Bitmap. A bitmap is written as the
 // Base64 text of its PNG image and read back from it.
 using System;
 using System.Drawing;

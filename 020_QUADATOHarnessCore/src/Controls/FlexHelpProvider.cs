@@ -4,8 +4,8 @@ namespace QUADATO.Harness.Core
 {
     /// <summary>
     /// The help provider the program's forms put on the designer surface: a HelpProvider whose topics
-    /// (SetHelpKeyword) name pages of the program's help file (HelpNamespace). The first commit holds no
-    /// help file, so with none set F1 shows the help string.
+    /// (SetHelpKeyword) name pages of the program's help file (HelpNamespace). With no
+    /// help file set, F1 shows the help string.
     /// </summary>
     public class FlexHelpProvider : HelpProvider
     {

@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.EPIS.DrawingId, the key of the drawing sources
-// that the EPIS document export uses but no file declared. Written from its callers: an id with its
+// QUADATO.Harness.Core.EPIS.DrawingId, the key of the drawing sources
+// that the EPIS document export uses. An id with its
 // drawing source type, equal when both are equal (it keys a dictionary).
 using System;
 

@@ -1,5 +1,5 @@
-// New file (not in the first commit): the EPIS contracts that 020's EPIS classes implement and the parts
-// call (namespace as the callers' usings name it). No file declared them; each holds the members its
+// The EPIS contracts that 020's EPIS classes implement and the parts
+// call (namespace as the callers' usings name it). Each holds the members its
 // callers reach through it, with the signatures of the 020 class that implements it.
 namespace QUADATO.Harness.Common.Interfaces
 {

@@ -1,5 +1,5 @@
-// New file (not in the first commit): the file formats of the program's exchange (import and export), which the
-// commands, the API and the project model ask for; no file declared them.
+// The file formats of the program's exchange (import and export), which the
+// commands, the API and the project model ask for.
 using System;
 using System.Linq;
 using QUADATO.Harness.Common;

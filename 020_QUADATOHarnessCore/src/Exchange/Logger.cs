@@ -1,4 +1,4 @@
-// New file (not in the first commit): the exchange log that 017 writes through (body by helper G, in 020 since its callers import only Core.Exchange).
+// The exchange log that 017 writes through (in 020 since its callers import only Core.Exchange).
 using System;
 using System.IO;
 

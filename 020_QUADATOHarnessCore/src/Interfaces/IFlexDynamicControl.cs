@@ -1,5 +1,5 @@
-// New file (not in the first commit): two interfaces that 020's Interfaces.cs / IfrmSelectEntity.cs and the
-// parts above name but no file declared. 020 calls no member through them; the parts that implement or
+// Two interfaces that 020's Interfaces.cs / IfrmSelectEntity.cs and the
+// parts above name. 020 calls no member through them; the parts that implement or
 // use them (017, 019, 021, 025) add what they call.
 namespace QUADATO.Harness.Core.Interfaces
 {

@@ -1,4 +1,4 @@
-// New file (not in the first commit): the pin ids of a pin designation, which 017 and 025 ask of their pin
+// The pin ids of a pin designation, which 017 and 025 ask of their pin
 // occurrences (IPinDesignation); built as PinInfo.GetPinIDs builds them from a library pin. Also its platform-like
 // full pin name (017 P8 export, PinConverter.GetPinFullName): the plug designation and the pin designation joined
 // by the given separator, as PinInfo.ComposePlatformLikePinName joins them (the connection point designations

@@ -1,5 +1,5 @@
-// New file (not in the first commit): the marker interface that ValueHolderSupportExtension extends; no
-// file declared it and nothing implements it yet.
+// The marker interface that ValueHolderSupportExtension extends;
+// nothing implements it yet.
 namespace QUADATO.Harness.Core.Props
 {
     public interface IValueHolderSupport

@@ -1,5 +1,5 @@
-// New file (not in the first commit): the attribute that marks which FLEX_PROPERTY a library entity member
-// holds ([PropAttribute(FLEX_PROPERTY.X)] in LibEntities); no file declared it.
+// The attribute that marks which FLEX_PROPERTY a library entity member
+// holds ([PropAttribute(FLEX_PROPERTY.X)] in LibEntities).
 using System;
 
 namespace QUADATO.Harness.Core.Props

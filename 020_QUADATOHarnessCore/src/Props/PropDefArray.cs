@@ -75,7 +75,7 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Last_modified", "Last_modified"], "82ddef", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Created", "Created"], "480e29", UNIT_CLASS.DATETIME, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Description", "Description"], "af5e68", UNIT_CLASS.STRING, PROP_TYPE.DATA),
-			// The first commit's VERSION class is a number shown by its own text (no unit): NUMBER; EXTENSION lets the
+			// The VERSION class is a number shown by its own text (no unit): NUMBER; EXTENSION lets the
 			// registered VersionPropGenerator set a new version up (1.00), as PropGeneratorManager intends.
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Version", "Version"], "c512d5", UNIT_CLASS.NUMBER, PROP_TYPE.DATA | PROP_TYPE.STRING | PROP_TYPE.EXTENSION),
 			new PropDefNamed(Singleton<LRS>.Instance["Core", "Status", "Status"], "6ca211", UNIT_CLASS.STRING, PROP_TYPE.DATA),
@@ -130,7 +130,7 @@ namespace QUADATO.Harness.Core.Props
 			new PropDefNamed(Singleton<LRS>.Instance["ManufacturerCompany", "ManufacturerCompany"], "aaaaaa", UNIT_CLASS.STRING, PROP_TYPE.DATA_LIST),
 			new PropDefNamed(Singleton<LRS>.Instance["PartVariant", "PartVariant"], "c39f56", UNIT_CLASS.STRING, PROP_TYPE.DATA_LIST),
 			new PropDefNamed(Singleton<LRS>.Instance["FixedLength", "Fixed length"], "c39f57", UNIT_CLASS.LENGTH, PROP_TYPE.DATA),
-			// GEN_DATA and PART_TYPE_DATA_ID (019 PropsUpgrade) were not in the first commit's table; their stored
+			// GEN_DATA and PART_TYPE_DATA_ID (019 PropsUpgrade): their stored
 			// names continue the series above.
 			new PropDefNamed(Singleton<LRS>.Instance["GenData", "Generated data"], "c39f58", UNIT_CLASS.STRING, PROP_TYPE.DATA),
 			new PropDefNamed(Singleton<LRS>.Instance["PartTypeDataId", "Part type data id"], "c39f59", UNIT_CLASS.STRING, PROP_TYPE.DATA),

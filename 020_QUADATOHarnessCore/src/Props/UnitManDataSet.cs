@@ -1,5 +1,5 @@
-// New file (not in the first commit): the typed DataSet that UnitClassHolder.Load reads the unit table
-// into (the designer-generated class and its data were missing). Only the tables, columns and row
+// The typed DataSet that UnitClassHolder.Load reads the unit table
+// into. Only the tables, columns and row
 // accessors Load uses: UnitClasses(iUnitClass, nDataType, strUnitClass) and
 // Units(iUnit, iUnitClass, dblRatio, strUnit). The data is the embedded Props/UnitManData.xml.
 using System;

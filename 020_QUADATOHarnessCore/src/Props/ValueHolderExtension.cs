@@ -1,4 +1,4 @@
-// New file (not in the first commit): a plain number as a value holder, which 025's cable drawing writes as
+// A plain number as a value holder, which 025's cable drawing writes as
 // `length.ToValueHolder(unit)`.
 using QUADATO.Harness.Common;
 

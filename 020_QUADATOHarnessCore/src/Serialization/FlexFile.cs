@@ -1,5 +1,5 @@
-// New file (not in the first commit): FlexFile, the chunked container file that FileManager, FlexContainer and
-// StreamReaderFlexFile use but no file declared; written for real from those callers (by issue 12's developer).
+// FlexFile, the chunked container file that FileManager, FlexContainer and
+// StreamReaderFlexFile use.
 using System;
 using System.Collections.Generic;
 using System.IO;

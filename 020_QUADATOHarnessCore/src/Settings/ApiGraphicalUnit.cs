@@ -1,5 +1,5 @@
-// New file (not in the first commit): the import-unit codes that Settings.GetImportScale switches on
-// (CommonSettings.ImportUnit is an int); no file declared them. The numbers are those of the API's
+// The import-unit codes that Settings.GetImportScale switches on
+// (CommonSettings.ImportUnit is an int). The numbers are those of the API's
 // ApiImportUnit (018 casts ImportUnit to it): Meter 1, Millimeter 2, Inch 3, Foot 4, Centimeter 5.
 // NANOMETER has no API counterpart: 0, a code that no settings editor or API call gives.
 namespace QUADATO.Harness.Core.Settings

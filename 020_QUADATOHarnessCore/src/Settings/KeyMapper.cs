@@ -1,6 +1,6 @@
-// New file (not in the first commit): QUADATO.Harness.Core.KeyMapper, the keyboard shortcut table that the
-// settings (KeyMap, GetKeys) and the shortcut editor use but no file declared. Written from those callers:
-// one Keys value per MappableAction, stored as KeyMapItem entries, with defaults for actions that have none.
+// QUADATO.Harness.Core.KeyMapper, the keyboard shortcut table that the
+// settings (KeyMap, GetKeys) and the shortcut editor use.
+// One Keys value per MappableAction, stored as KeyMapItem entries, with defaults for actions that have none.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

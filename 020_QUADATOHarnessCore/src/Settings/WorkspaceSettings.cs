@@ -46,8 +46,8 @@ namespace QUADATO.Harness.Core.Settings
 		public override ValueHolder DefaultTwistDiameter {get;set;}
 
         /// <summary>
-        /// Uses the same unit control as the diameters but with the factor class (the first commit
-        /// spells it UCL_PERCENT): the value is a plain factor (default 1.2), not a length.
+        /// Uses the same unit control as the diameters but with the factor class:
+        /// the value is a plain factor (default 1.2), not a length.
         /// </summary>
         [Settings(Name = "pgnDefaultTwistFactor",Category = "pgcWorkspace\\Organizers",Editor = "QUADATO.Harness.AppCore.Settings.ValHolderUnitCtr", UnitClass = QUADATO.Harness.Common.UNIT_CLASS.RATIO)]
 		[Serialized("deftwistfactor")]

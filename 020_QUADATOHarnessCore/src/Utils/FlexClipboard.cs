@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.Utils.FlexClipboard, which IClipBoard and the
-// copy/paste commands use but no file declared. Written from those callers: a copy writes the objects into
+// QUADATO.Harness.Core.Utils.FlexClipboard, which IClipBoard and the
+// copy/paste commands use. A copy writes the objects into
 // a file (LibraryFileName / ComplexEntityFileName) and puts the file path with its clipboard type on the
 // system clipboard; a paste asks whether compatible data is there and where its file is.
 using System;

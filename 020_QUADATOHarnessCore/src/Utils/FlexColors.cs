@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.Utils.FlexColors, the named color palette that
-// the property parser, materials and reports use but no file declared. Written from its callers: the
+// QUADATO.Harness.Core.Utils.FlexColors, the named color palette that
+// the property parser, materials and reports use. The
 // names are those of FlexColor's named colors.
 using System.Collections.Generic;
 using System.Drawing;

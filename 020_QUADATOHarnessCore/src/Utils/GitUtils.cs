@@ -1,6 +1,6 @@
-// New file (not in the first commit): QUADATO.Harness.Core.Utils.GitUtils, which 026's welcome page
-// (CtrlWelcome.SetLicInfos) calls to add the build's source revision to the version text in developer mode;
-// no file declared it. Written from that caller: the revision is what the build stamps into the assembly's
+// QUADATO.Harness.Core.Utils.GitUtils, which 026's welcome page
+// (CtrlWelcome.SetLicInfos) calls to add the build's source revision to the version text in developer mode.
+// The revision is what the build stamps into the assembly's
 // informational version; a build that stamps none gives an empty text.
 using System.Reflection;
 

@@ -1,4 +1,4 @@
-// New file (not in the first commit): column operations on table content given as rows of cells
+// Column operations on table content given as rows of cells
 // (List<string[]>), which 025's report tables (OccNAssemblyTable, OccNAccessoryListTable) call.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// New file (not in the first commit): the class QUADATO.Harness.Core.Utils.Utils, which the parts call
-// but no file declared. Members and behaviour are worked out from the callers.
+// The class QUADATO.Harness.Core.Utils.Utils, which the parts call.
 using System;
 using System.Collections.Generic;
 using System.Configuration;

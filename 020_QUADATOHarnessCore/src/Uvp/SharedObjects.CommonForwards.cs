@@ -1,4 +1,4 @@
-// New file (not in the first commit): the rest of 020's SharedObjects. The Uvp files call, through this
+// The rest of 020's SharedObjects. The Uvp files call, through this
 // class, the shared types and instances that QUADATO.Harness.Common.Uvp.SharedObjects holds (020's
 // DataCollectorPathItemInfo names that class directly); these members pass them on.
 using System;

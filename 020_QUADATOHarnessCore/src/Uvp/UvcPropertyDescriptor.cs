@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.Uvp.UvcPropertyDescriptor, which UvcManager and
-// the property grid use but no file declared. Written from those callers: one property that carries a
+// QUADATO.Harness.Core.Uvp.UvcPropertyDescriptor, which UvcManager and
+// the property grid use. One property that carries a
 // UvcProperty attribute, with the formula (UVP text) assigned to it, if any.
 using System;
 

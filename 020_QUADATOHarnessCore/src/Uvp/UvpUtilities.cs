@@ -1,5 +1,5 @@
-// New file (not in the first commit): QUADATO.Harness.Core.Uvp.UvpUtilities, which Uvp, UvProcessor and the
-// UV processors of 019/025 call but no file declared. Written from those callers.
+// QUADATO.Harness.Core.Uvp.UvpUtilities, which Uvp, UvProcessor and the
+// UV processors of 019/025 call.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,4 +1,4 @@
-// New file (not in the first commit): what 025's cable drawing asks of library objects in general - the LRS
+// What 025's cable drawing asks of library objects in general - the LRS
 // namespace the library's texts (e.g. enum names of library values) stand in; the parts use "Library" for it.
 namespace QUADATO.Harness.Core.LibEntities.Entities
 {

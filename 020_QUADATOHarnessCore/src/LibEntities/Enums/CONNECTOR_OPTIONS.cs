@@ -1,4 +1,4 @@
-// New file (not in the first commit): the option bits a connector stores in the numeric value of its
+// The option bits a connector stores in the numeric value of its
 // FLEX_PROPERTY.CONNECTOR_OPTIONS property (025 OccConnector tests the seal bit).
 using System;
 

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Core.Library.Interfaces
 
 		/// <summary>
 		/// Whether a part may take the name (with the variant, in the category); guidVer is the part that
-		/// would carry it (default for a new part). Called by PartNameHelperMethods; no file declared it.
+		/// would carry it (default for a new part). Called by PartNameHelperMethods.
 		/// </summary>
 		PartNameCheckResult CanUsePartName(string partName, string variant, GUIDVer guidVer, CategoryType categoryType);
 

@@ -1,4 +1,4 @@
-// New file (not in the first commit): naming of parts that 019's library part import asks of a provider.
+// Naming of parts that 019's library part import asks of a provider.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// New file (not in the first commit): the answer of ILibraryProvider.CanUsePartName, which
-// PartNameHelperMethods compares with Valid; no file declared it.
+// The answer of ILibraryProvider.CanUsePartName, which
+// PartNameHelperMethods compares with Valid.
 namespace QUADATO.Harness.Core.Library.Interfaces
 {
     public enum PartNameCheckResult

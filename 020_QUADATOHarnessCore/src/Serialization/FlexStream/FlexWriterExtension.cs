@@ -1,6 +1,6 @@
-// New file (not in the first commit): the typed chunk write that 017's clipboard copy (CmdCutCopyObjectIncl,
-// `flexWriter.Write<string>("NEW_SER_FLAG", ..., true)`) calls on a flex writer; no file declared it. Written
-// from that caller and the reader side: a text value is stored as its ASCII bytes, as the Graphics scene
+// The typed chunk write that 017's clipboard copy (CmdCutCopyObjectIncl,
+// `flexWriter.Write<string>("NEW_SER_FLAG", ..., true)`) calls on a flex writer.
+// A text value is stored as its ASCII bytes, as the Graphics scene
 // writer stores the same chunk (ControlSceneManager), and read back with ReadChunk.
 using System;
 using System.Text;

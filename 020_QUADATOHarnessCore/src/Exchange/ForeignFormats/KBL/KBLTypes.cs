@@ -1,5 +1,5 @@
-// New file (not in the first commit): the KBL 2.3 schema types that Excahnge.KBL.cs names but no file
-// declared. Only the type names are used by the code, so each is an empty class of the schema's namespace.
+// The KBL 2.3 schema types that Excahnge.KBL.cs names.
+// Only the type names are used by the code, so each is an empty class of the schema's namespace.
 namespace QUADATO.Harness.Core.Exchange.ForeignFormats.KBL {
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.prostep.org/Car_electric_container/KBL2.3/KBLSchema")]
