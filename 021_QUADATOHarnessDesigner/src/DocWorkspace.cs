@@ -13,8 +13,8 @@ using Action = QUADATO.Harness.Common.Actions.Action;
 namespace QUADATO.Harness.Designer
 {
     /// <summary>
-    /// Document for a workspace (written for issue 21: StudioApp opens workspaces in it, and no file of the first
-    /// commit holds it). Built like its sibling DocWorkdesk: the designer document with ctrl3Dwnd (over the plug-in's
+    /// Document for a workspace (StudioApp opens workspaces in it).
+    /// Built like its sibling DocWorkdesk: the designer document with ctrl3Dwnd (over the plug-in's
     /// workspace view) as its 3D view and save-as and save-as-template commands in the File menu.
     /// </summary>
     public class DocWorkspace : DocDesigner

@@ -5,8 +5,8 @@ using C1.Win.C1FlexGrid;
 namespace QUADATO.Harness.Designer.Controls
 {
     /// <summary>
-    /// Compares two grid rows by the Tag of the image in one column (written for issue 20: FlexBookmarkBinder sorts its
-    /// type column with it, and no file of the first commit holds it). FlexBookmarkBinder puts the category text in the
+    /// Compares two grid rows by the Tag of the image in one column (FlexBookmarkBinder sorts its
+    /// type column with it). FlexBookmarkBinder puts the category text in the
     /// Tag of each type icon; rows compare by that text, a row without an image or tag counting as empty text.
     /// </summary>
     public class ImageTagComparer : IComparer

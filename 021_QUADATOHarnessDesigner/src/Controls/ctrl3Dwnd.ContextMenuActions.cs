@@ -199,9 +199,6 @@ namespace QUADATO.Harness.Designer.Controls
 
 			// Replace also needs a library provider; without one it stays off even for a
 			// replaceable type.
-			// The first commit also listed SHELL, ADAPTER, TYPICAL_CONNECTOR, BUND_CONNECTOR,
-			// WIRETIP_CONNECTOR, JUMPER, STRAIN_RELIEF, TUBE, TAPE, FIXING and OVERMOLDING here: OCC_TYPE
-			// has no such members, so no occurrence carries them and the terms are left out.
 			acReplace.Enabled = (occType == OCC_TYPE.wCONNECTOR
 				|| occType == OCC_TYPE.wPIN
 				|| occType == OCC_TYPE.wPART

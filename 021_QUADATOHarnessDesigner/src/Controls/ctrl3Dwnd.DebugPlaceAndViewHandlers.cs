@@ -196,8 +196,8 @@ namespace QUADATO.Harness.Designer.Controls
 
         /// <summary>
         /// Lists the ending infos of the selected control paths (each end point with its type and ID) in a modal
-        /// window, like the renderable cache list above. Written for issue 20: the designer file wires the action to
-        /// this handler and no file of the first commit holds it.
+        /// window, like the renderable cache list above. The designer file wires the action to
+        /// this handler.
         /// </summary>
         private void acDBGEndingInfo_Execute(object sender, EventArgs e)
         {

@@ -392,10 +392,6 @@ namespace QUADATO.Harness.Designer.Controls
                     RunCommand(new CmdD3DReplaceFlatCable(_organizer as FlexDesigner, _bookmarks.ItemList));
                     break;
 
-                // The first commit also listed here, as not supported yet, the start and end markers and title
-                // plates of wraps, tubings and looms, heat shields, multiple-pin seal inserts, second housings,
-                // third connectors, wire seals, distribution parts, second part numbers and backshells,
-                // auxiliary points, API objects and joints: OCC_TYPE has no members for them.
                 case OCC_TYPE.wCONSTRAINT:
                     //Not suported yet.
                     break;

@@ -11,8 +11,8 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 namespace QUADATO.Harness.Designer.Forms
 {
     /// <summary>
-    /// The dialog the designer's control factory gives for UIObject.frm_Designer_AssemblyReplace (written for issue 20:
-    /// ctrl3Dwnd's factory creates it and no file of the first commit holds it): it lists the pins of the assembly
+    /// The dialog the designer's control factory gives for UIObject.frm_Designer_AssemblyReplace (ctrl3Dwnd's
+    /// factory creates it): it lists the pins of the assembly
     /// being replaced and closes with OK or Cancel. No command of the program asks the factory for it, so it carries
     /// only what its one caller uses: the constructor over the assembly.
     /// </summary>

@@ -10,8 +10,8 @@ using QUADATO.Harness.Primitives.Forms;
 namespace QUADATO.Harness
 {
     /// <summary>
-    /// Asks for the file name of a project document (written for issues 20/21: DocDesigner's save-as and 024
-    /// CtrlStructure's renames open it, and no file of the first commit holds it). It starts with the name of the
+    /// Asks for the file name of a project document (DocDesigner's save-as and 024
+    /// CtrlStructure's renames open it). It starts with the name of the
     /// given path, without folder and extension; OK keeps the entered name when it is a valid file name (else the
     /// error cannotKey with the old and the entered name, as 024 CtrlStructure gives it, or ErrInvalidName; "Studio"
     /// messages) and no other file of that name and extension lies in the path's folder (else the error

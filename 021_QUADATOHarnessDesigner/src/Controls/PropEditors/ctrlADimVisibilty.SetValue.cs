@@ -4,8 +4,8 @@ using DevComponents.DotNetBar.Controls;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
 {
-    // The rest of ctrlADimVisibilty (written for issue 20): the first commit's file implements IPropertyBarControl but
-    // holds no SetValue and no PrepareValueForSetToObj. The boxes stand for the ADimVisibility flags: wires -> Wires,
+    // The rest of ctrlADimVisibilty: the SetValue and PrepareValueForSetToObj of IPropertyBarControl.
+    // The boxes stand for the ADimVisibility flags: wires -> Wires,
     // cables -> CablesRounded, flat cables -> CablesFlat, bundles -> Bundle.
     public partial class ctrlADimVisibilty
     {

@@ -6,8 +6,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
 {
-    // The rest of ctrlColorSlider (written for issue 20): the first commit's file implements IPropertyBarControlCMD
-    // but holds no PrepareCommand.
+    // The rest of ctrlColorSlider: the PrepareCommand of IPropertyBarControlCMD.
     public partial class ctrlColorSlider
     {
         /// <summary>

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 
         /// <summary>
         /// Whether the library holds a part of this accessory's part number (and variant) in one of the given
-        /// categories. Written for issue 20: no file of the first commit holds it.
+        /// categories.
         /// </summary>
         private bool IsAccessoryInCategories(CategoryType[] categories)
         {

@@ -457,7 +457,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 
         /// <summary>
         /// Raises the change of each named property, for the panel that redraws a row (its expander, style and
-        /// icon). Written for issue 20: no file of the first commit holds it.
+        /// icon).
         /// </summary>
         public void RaisePropertiesChanged(string[] propertyNames)
         {
