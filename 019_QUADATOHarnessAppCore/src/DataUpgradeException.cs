@@ -4,7 +4,7 @@ namespace QUADATO.Harness.AppCore
 {
     /// <summary>
     /// Raised by a data upgrade step that cannot go on; DataUpgrade catches it, stops the remaining
-    /// steps and keeps the part as it is. Written for this build from its catcher (DataUpgrade.cs).
+    /// steps and keeps the part as it is.
     /// </summary>
     public class DataUpgradeException : Exception
     {

@@ -13,7 +13,7 @@ namespace QUADATO.Harness.AppCore.Appearance
     /// <summary>
     /// The button that shows an appearance (material or pattern) with its preview and name, and on
     /// a click drops a list of the appearances of its <see cref="DataContext"/> to pick from.
-    /// Written for this build from the property-grid pickers built on it (PIAppearanceSelector and
+    /// The property-grid pickers build on it (PIAppearanceSelector and
     /// its material/pattern, library/studio kinds): with <see cref="ColorPicker"/> the list also
     /// offers a plain colour (a new material of that diffuse colour, counted as an edit of the
     /// selection); "none" (with <see cref="CanUnset"/>) clears the selection through <see cref="UnsetAppearance"/>. Picking from

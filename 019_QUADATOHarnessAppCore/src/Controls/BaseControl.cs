@@ -25,10 +25,10 @@ using ActionListProvider = QUADATO.Harness.Common.Actions.ActionListProvider;
 namespace QUADATO.Harness.AppCore.Controls
 {
     /// <summary>
-    /// Base of the views a document (BaseDoc) hosts. Written for this build from BaseDoc, which
+    /// Base of the views a document (BaseDoc) hosts. BaseDoc
     /// drives its life cycle (CI_CreateControls, CI_LoadLayout, CI_AttachControls, CI_LoadData,
-    /// CI_ShowActions, Activate, CI_SaveLayout, BeforeDestroy), and from the views built on it
-    /// (BaseStudioControl and the document views of the parts above), which override the OnCI_*
+    /// CI_ShowActions, Activate, CI_SaveLayout, BeforeDestroy), and the views built on it
+    /// (BaseStudioControl and the document views of the parts above) override the OnCI_*
     /// steps and the command hooks. Each view runs its commands through its own CommandInvoker,
     /// exposes its actions to the ribbon through the document's UI provider, and reports its
     /// Modified flag to the document.

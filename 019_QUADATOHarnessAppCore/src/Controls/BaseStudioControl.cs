@@ -1252,7 +1252,7 @@ namespace QUADATO.Harness.AppCore.Controls
         }
 
         /// <summary>
-        /// Written for the build (017's symbol derivation calls it on the first 3D view): attaches the
+        /// 017's symbol derivation calls it on the first 3D view: it attaches the
         /// view and loads its data now if it was never shown, as the document does on its first showing.
         /// </summary>
         public void EnsureLoaded()
@@ -1611,7 +1611,7 @@ namespace QUADATO.Harness.AppCore.Controls
         }
 
         /// <summary>
-        /// Written for the build (021 ctrl3Dwnd calls it while it updates its actions): re-invoking the last
+        /// 021 ctrl3Dwnd calls it while it updates its actions: re-invoking the last
         /// command is offered only while the invoker's last command is repeatable, which is what
         /// <see cref="acReInvoke_Execute"/> needs to run it again.
         /// </summary>
@@ -1738,7 +1738,7 @@ namespace QUADATO.Harness.AppCore.Controls
             _lastHovered = hltn;
         }
 
-        /// <summary>A press in the view stops the hover tooltip until the button is released (written for this build from the designer view, which subscribes it).</summary>
+        /// <summary>A press in the view stops the hover tooltip until the button is released (the designer view subscribes it).</summary>
         protected EventResult GraphicsControlOnMouseDown(object sender, Graphics.Operators.FMouseEventArgs e)
         {
             _handleHover = false;

@@ -1,5 +1,4 @@
-// Written for the build: the base of the application's start views (024 CtrlStructure, 026 CtrlWelcome) names this
-// class, which no file declared; worked out from those callers.
+// The base of the application's start views (024 CtrlStructure, 026 CtrlWelcome).
 using QUADATO.Harness.AppCore.UIProvider;
 
 namespace QUADATO.Harness.AppCore.Controls

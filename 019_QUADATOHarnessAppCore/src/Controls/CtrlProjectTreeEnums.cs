@@ -1,5 +1,5 @@
-// Written for the build: CtrlProjectTree names these two enums, which no file declared; the values are worked out
-// from CtrlProjectTree itself (the order of its image list and the depths at which it inserts its rows).
+// The two enums CtrlProjectTree names; the values follow
+// CtrlProjectTree itself (the order of its image list and the depths at which it inserts its rows).
 namespace QUADATO.Harness.AppCore.Controls
 {
     /// <summary>

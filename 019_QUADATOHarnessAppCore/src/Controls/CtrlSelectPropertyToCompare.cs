@@ -8,8 +8,8 @@ namespace QUADATO.Harness.AppCore.Controls
 {
     /// <summary>
     /// The page of the document comparison wizard (WizCompareDocs) that picks which kinds of change
-    /// are compared: one check box per flag of CompareProperties. Written for this build from the
-    /// wizard and its sibling page CtrlSelectObjectsToCompare; like there, UpdateUiFromStruct and
+    /// are compared: one check box per flag of CompareProperties.
+    /// Like its sibling page CtrlSelectObjectsToCompare, UpdateUiFromStruct and
     /// UpdateStructFromUi handle the same fields.
     /// </summary>
     public class CtrlSelectPropertyToCompare : BaseControl

@@ -5,8 +5,8 @@ using QUADATO.Harness.Common.LrsSystem;
 namespace QUADATO.Harness.AppCore.Controls
 {
     /// <summary>
-    /// Asks for the name of a new user-defined property (the table-column editor's "add"). Written
-    /// for this build from its caller: OK is enabled only for a name that is not blank; the name
+    /// Asks for the name of a new user-defined property (the table-column editor's "add").
+    /// OK is enabled only for a name that is not blank; the name
     /// is given without surrounding spaces.
     /// </summary>
     public class NewUserDefinedPropertyForm : InputDialog

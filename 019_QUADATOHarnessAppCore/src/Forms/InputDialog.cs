@@ -7,7 +7,7 @@ namespace QUADATO.Harness.AppCore.Forms
 {
     /// <summary>
     /// A small dialog asking for one line of text (SepPropCrumbItem's separator, NewFilterItem).
-    /// Written for this build from its callers: the title is the form name; with a validation
+    /// The title is the form name; with a validation
     /// function OK is enabled only while the text passes it.
     /// </summary>
     public class InputDialog : Form

@@ -11,8 +11,8 @@ namespace QUADATO.Harness.AppCore.Forms
     /// <summary>
     /// Dialog for writing or editing one UV property path (a Uvp) over a UvpComplexEditorControl:
     /// the classes it may start from, the type the value must have and the name of the edited
-    /// property are given to ShowDialog; EditedUvp holds the result after OK. Written for this
-    /// build from its callers (PropGrid.HandleUvpEditedItem, SepPropCrumbItem). OK is enabled
+    /// property are given to ShowDialog; EditedUvp holds the result after OK. Its
+    /// callers: PropGrid.HandleUvpEditedItem, SepPropCrumbItem. OK is enabled
     /// while the editor reports a finished path.
     /// </summary>
     public class UvpDialog : Form

@@ -13,8 +13,8 @@ namespace QUADATO.Harness.AppCore.Import
     /// <summary>
     /// The result list of a wizard or an import (WizardBaseForm, frmImportWizard,
     /// CtrlProgressReport): one row per task of the run, its type image in the first data column
-    /// and its message in the second (the callers save or copy that column). Written for this
-    /// build from its callers; rows follow the task list as tasks are added and removed.
+    /// and its message in the second (the callers save or copy that column).
+    /// Rows follow the task list as tasks are added and removed.
     /// </summary>
     public class TaskItemView : UserControl
     {

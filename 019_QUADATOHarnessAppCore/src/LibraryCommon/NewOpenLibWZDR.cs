@@ -14,8 +14,8 @@ using QUADATO.Harness.Core.Library.Interfaces;
 namespace QUADATO.Harness.AppCore.LibraryCommon
 {
     /// <summary>
-    /// The dialog that makes a new library profile (OpenLibrary's "create"). Written for this build
-    /// from its caller: the user picks a library provider, fills in the provider's own settings
+    /// The dialog that makes a new library profile (OpenLibrary's "create").
+    /// The user picks a library provider, fills in the provider's own settings
     /// panel (ILibraryProviderRead.GetSystemSettings, as OpenLibrary shows it read-only), and on OK
     /// the panel's checked data becomes <see cref="Connection"/>, which the caller saves.
     /// The providers offered are the plug-in classes of the standard providers' assembly next to

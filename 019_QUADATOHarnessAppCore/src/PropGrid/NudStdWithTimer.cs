@@ -6,8 +6,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
     /// A numeric spinner of the property grid that raises ValueChanged only once the value has
-    /// stayed still for the given delay, so a run of spinner clicks gives one change. Written for
-    /// this build from its caller (021 PatternIntEditor): while _initialInit is set (the editor
+    /// stayed still for the given delay, so a run of spinner clicks gives one change. Its
+    /// caller is 021 PatternIntEditor: while _initialInit is set (the editor
     /// loads a stored value) no change is raised.
     /// </summary>
     public class NudStdWithTimer : NudStd

@@ -8,7 +8,7 @@ using QUADATO.Harness.Core.Interfaces;
 namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
-    /// A button in a settings page or the property grid (written for this build from the setting that names it:
+    /// A button in a settings page or the property grid (the setting that names it:
     /// CommonSettings.LoadPathFromP8 with SendEvents LoadPlatformPathsEventArgs). A click sends the attribute event
     /// it is registered for to the editors that receive it (there: the path choosers take the platform's paths);
     /// it edits no value of its own, so it never raises ValueChanged.

@@ -10,8 +10,8 @@ using QUADATO.Harness.MathLib.Styling;
 namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
-    /// Colour editor of the renderables' colour property (RendColor). Written for this build from
-    /// its callers (ControlFactory, PropGridControlCache) after its sibling RendWidthEditor: it
+    /// Colour editor of the renderables' colour property (RendColor), for
+    /// its callers (ControlFactory, PropGridControlCache), like its sibling RendWidthEditor: it
     /// shows the colour of the given renderables and turns the picked colour into one command
     /// that sets it on all of them.
     /// </summary>

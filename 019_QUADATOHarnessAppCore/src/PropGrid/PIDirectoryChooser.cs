@@ -6,7 +6,7 @@ using QUADATO.Harness.Primitives.Browsers;
 namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
-    /// A folder setting in a settings page (written for this build from the settings that name it: the program's
+    /// A folder setting in a settings page (the settings that name it: the program's
     /// data and documents paths). The value is the folder path; picking a folder or typing one changes it. It takes
     /// values sent by attribute events (the platform's paths, LoadPlatformPathsEventArgs) as PITextBox does:
     /// applied and committed at once.

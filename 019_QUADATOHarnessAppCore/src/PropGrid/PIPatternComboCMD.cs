@@ -12,8 +12,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
     /// Line pattern editor of the renderables' pattern property (RendPattern): a list of the
-    /// members of the given enum (LPattern). Written for this build from its callers
-    /// (ControlFactory, PropGridControlCache) after its sibling RendWidthEditor: it shows the
+    /// members of the given enum (LPattern), for its callers
+    /// (ControlFactory, PropGridControlCache), like its sibling RendWidthEditor: it shows the
     /// pattern of the given renderables and turns the chosen pattern into one command that sets
     /// it on all of them.
     /// </summary>

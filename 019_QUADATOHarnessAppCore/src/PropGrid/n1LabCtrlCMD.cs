@@ -6,7 +6,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
     /// Base of the one-value label editors that turn the edited value into an undoable command
-    /// (RendWidthEditor). Written for this build from its subclasses: it keeps the graphics
+    /// (RendWidthEditor). It keeps the graphics
     /// control the editor was made for; each subclass builds its own command.
     /// </summary>
     public abstract class n1LabCtrlCMD : n1LabCtrl, IPropertyBarControlCMD

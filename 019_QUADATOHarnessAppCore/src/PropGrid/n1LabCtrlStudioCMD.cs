@@ -7,8 +7,8 @@ namespace QUADATO.Harness.AppCore.PropGrid
 {
     /// <summary>
     /// Base of the one-value label editors of a studio document that turn the edited value into an
-    /// undoable command (wdskActiveDimensionLengthEditor). Written for this build from its
-    /// subclasses: it keeps the designer the editor was made for (null from the parameterless
+    /// undoable command (wdskActiveDimensionLengthEditor).
+    /// It keeps the designer the editor was made for (null from the parameterless
     /// constructors); each subclass builds its own command.
     /// </summary>
     public abstract class n1LabCtrlStudioCMD : n1LabCtrl, IPropertyBarControlCMD

@@ -11,8 +11,8 @@ namespace QUADATO.Harness.AppCore.Settings
 {
     /// <summary>
     /// Settings editor that picks the unit of a unit class (named by the settings' Editor strings,
-    /// e.g. UnitSettings.Length, CommonSettings.ImportUnit: int fields holding a unit ID). Written
-    /// for this build from its callers: the settings screen sets the unit class first, which fills
+    /// e.g. UnitSettings.Length, CommonSettings.ImportUnit: int fields holding a unit ID).
+    /// The settings screen sets the unit class first, which fills
     /// the list with that class's units; the value is the chosen unit's ID.
     /// </summary>
     public class UnitSettingsCtrl : ComboBoxStd, IPropertyBarControl, IPropertyBarControlUnitClass

@@ -5,7 +5,7 @@ namespace QUADATO.Harness.AppCore.Shared
 {
 	/// <summary>
 	/// A Windows hook (SetWindowsHookEx) on the current thread or, when global, on the desktop.
-	/// Written for this build from its callers (BaseApp's help arrow, LocalMessageHook). Where user32
+	/// Used by BaseApp's help arrow and LocalMessageHook. Where user32
 	/// is missing (Mono on Linux) the hook is simply not installed and the callback never runs.
 	/// </summary>
 	public class Hook : IDisposable

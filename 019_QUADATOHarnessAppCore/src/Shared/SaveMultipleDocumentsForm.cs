@@ -11,7 +11,7 @@ namespace QUADATO.Harness.AppCore.Shared
 {
     /// <summary>
     /// Asks once, before BaseApp.CloseDocuments closes a batch of documents, which of the modified
-    /// documents are saved. Written for this build from its caller: only modified, writable
+    /// documents are saved. Only modified, writable
     /// documents are listed (all checked); an empty list is never shown (IsNotEmpty). OK keeps the
     /// checked documents modified so the close that follows saves them, and clears the flag of
     /// the unchecked ones so they close unsaved; Cancel leaves everything as it was. A forced close

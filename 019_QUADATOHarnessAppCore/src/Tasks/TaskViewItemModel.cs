@@ -10,8 +10,8 @@ namespace QUADATO.Harness.AppCore.Tasks
 {
     /// <summary>
     /// One row of the task view (TaskView over FlexBinding): the task's type image, entity, a
-    /// resolve button for resolvable tasks and the message, which the user may edit. Written for
-    /// this build from TaskView and TaskViewController: the controller sets IsResolved, Message,
+    /// resolve button for resolvable tasks and the message, which the user may edit.
+    /// The controller (TaskViewController) sets IsResolved, Message,
     /// Entity and IsVisible while it processes the tasks; resolved rows take TaskView's
     /// strike-out style.
     /// </summary>
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.AppCore.Tasks
 
     /// <summary>
     /// The models of a task list, one per task in the list's order, kept in step with the list
-    /// (TaskAdded, TaskRemoved). Written for this build from TaskViewController.
+    /// (TaskAdded, TaskRemoved).
     /// </summary>
     public class TaskViewItemModelCollection<T> : ObservableCollection<T> where T : TaskViewItemModel
     {

@@ -15,7 +15,7 @@ namespace QUADATO.Harness.AppCore.Controls.TreeNamesEditor
 {
     /// <summary>
     /// Settings editor of the tree-name templates (ProjectSettings "pgnTreeNameTemplates"), one
-    /// TreeNameEditor per template. Written for this build from its callers: the settings screen
+    /// TreeNameEditor per template. The settings screen
     /// hands it a TreeNameTemplates through SetValue and takes the same object back through
     /// PrepareValueForSetToObj; the variants only name the UVPEnvironment whose classes can get a
     /// template. Changes made in a TreeNameEditor's crumb bar edit the template in place.

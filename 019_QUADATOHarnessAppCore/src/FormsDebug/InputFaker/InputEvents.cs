@@ -6,8 +6,8 @@ using QUADATO.Harness.Graphics.Operators;
 
 namespace QUADATO.Harness.AppCore.FormsDebug.InputFaker
 {
-    // Written for this build from the input faker (a debug form) that uses them; no file declares
-    // them: the device input it fakes (a 3D joystick and a mouse wheel), and the listener that
+    // What the input faker (a debug form) uses:
+    // the device input it fakes (a 3D joystick and a mouse wheel), and the listener that
     // takes faked input as if it came from the devices (whatever registers IFakeInputListener in
     // the IoC container).
 

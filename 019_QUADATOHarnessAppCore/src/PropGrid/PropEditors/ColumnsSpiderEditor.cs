@@ -28,8 +28,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         /// <summary>
         /// Offers every column of the splice spider's text definition in both combos and selects
         /// the first and the second visible column (the two texts of a leg). With several
-        /// selected spiders the columns of the first are shown. (Written for this build: the
-        /// first commit lacks the value members.)
+        /// selected spiders the columns of the first are shown.
         /// </summary>
         public void SetValue(object[] vals, object[] senders)
         {

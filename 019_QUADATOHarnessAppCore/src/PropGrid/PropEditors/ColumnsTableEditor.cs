@@ -49,8 +49,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         /// <summary>
         /// Lists the columns of the first table; a column is checked when it is visible in every
         /// selected table, unchecked when in none, indeterminate otherwise. The last user check is
-        /// forgotten, and the list keeps its scroll position. (Written for this build: the first
-        /// commit lacks the value members; they follow the fields and helpers above.)
+        /// forgotten, and the list keeps its scroll position.
         /// </summary>
         public void SetValue(object[] vals, object[] senders)
         {

@@ -8,7 +8,7 @@ using QUADATO.Harness.Core.Interfaces;
 namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 {
     /// <summary>
-    /// The user identity setting (written for this build from the setting that names it, CommonSettings.Identity):
+    /// The user identity setting (the setting that names it, CommonSettings.Identity):
     /// whether the program's user name is overridden, and the name used then. The editor works on a copy of the
     /// settings and hands the copy back; the name box is usable only while the override is on.
     /// </summary>

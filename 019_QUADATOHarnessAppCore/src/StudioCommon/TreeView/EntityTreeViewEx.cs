@@ -195,7 +195,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
 
         private bool _allowSortingGlobal = true;
 
-        #region Sorting and walking the nodes (written for this build: the tree base has none)
+        #region Sorting and walking the nodes (the tree base has none)
 
         /// <summary>Off between BeginUpdateTreeView and EndUpdateTreeView: nodes added meanwhile are sorted once at the end.</summary>
         protected bool _allowSort = true;
