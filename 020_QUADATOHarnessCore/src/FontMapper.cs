@@ -86,15 +86,15 @@ namespace QUADATO.Harness.Core
 
             static ScriptProperties()
             {
-                int num;
+                int scriptCount;
                 IntPtr ptr1;
-                Uniscribe.ScriptGetProperties(out ptr1, out num);
-                m_scriptProperties = new ScriptProperties[num];
+                Uniscribe.ScriptGetProperties(out ptr1, out scriptCount);
+                m_scriptProperties = new ScriptProperties[scriptCount];
 
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < scriptCount; i++)
                 {
-                    long num3 = Marshal.ReadInt64(Marshal.ReadIntPtr(ptr1, i * IntPtr.Size));
-                    m_scriptProperties[i] = new ScriptProperties(num3);
+                    long packedProperties = Marshal.ReadInt64(Marshal.ReadIntPtr(ptr1, i * IntPtr.Size));
+                    m_scriptProperties[i] = new ScriptProperties(packedProperties);
                 }
             }
 

@@ -212,10 +212,10 @@ namespace QUADATO.Harness.Core.LibEntities
 		/// </summary>
 		public float ComputeOutsideDiameter(float? childOutsideDiam)
 		{
-			float num = ((!childOutsideDiam.HasValue) ? ComputeOutsideDiameter() : childOutsideDiam.GetValueOrDefault());
-			double num2 = 3.1415926535897931 * (double)num * (double)num / 4.0;
-			num2 += CoreSize_VH.NumVal;
-			return MathUtils.Sqrt((float)(4.0 * num2 / Math.PI));
+			float innerDiameter = ((!childOutsideDiam.HasValue) ? ComputeOutsideDiameter() : childOutsideDiam.GetValueOrDefault());
+			double area = 3.1415926535897931 * (double)innerDiameter * (double)innerDiameter / 4.0;
+			area += CoreSize_VH.NumVal;
+			return MathUtils.Sqrt((float)(4.0 * area / Math.PI));
 		}
 
 		public virtual bool ShowProperty(string name)

@@ -281,20 +281,20 @@ namespace QUADATO.Harness.Core.LibEntities
 		public static List<FLEX_PROPERTY> GetSupportedPropTypes(CategoryType typ)
 		{
 			LibEntity libEntity = LibEntityFactory.CreateInstance(typ);
-			List<FLEX_PROPERTY> list2 = new List<FLEX_PROPERTY>();
-			libEntity.FillNeededProperties(list2);
-			List<FLEX_PROPERTY> list3 = new List<FLEX_PROPERTY>();
-			libEntity.FillSupportedProperties(list3);
-			foreach (FLEX_PROPERTY flex_PROPERTY in list3)
+			List<FLEX_PROPERTY> properties = new List<FLEX_PROPERTY>();
+			libEntity.FillNeededProperties(properties);
+			List<FLEX_PROPERTY> supportedProperties = new List<FLEX_PROPERTY>();
+			libEntity.FillSupportedProperties(supportedProperties);
+			foreach (FLEX_PROPERTY supportedProperty in supportedProperties)
 			{
 				// The forbidden check applies only to supported properties, so a needed property
 				// is always kept even if it is forbidden for the category.
-				if (!list2.Contains(flex_PROPERTY) && !IsPropertyForbiddenForCategory(flex_PROPERTY, typ))
+				if (!properties.Contains(supportedProperty) && !IsPropertyForbiddenForCategory(supportedProperty, typ))
 				{
-					list2.Add(flex_PROPERTY);
+					properties.Add(supportedProperty);
 				}
 			}
-			return list2;
+			return properties;
 		}
 
 		/// <summary>
