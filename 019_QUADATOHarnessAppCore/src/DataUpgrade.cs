@@ -105,37 +105,37 @@ namespace QUADATO.Harness.AppCore
           list = provider.GetAllPartNames();
           func = (PartNameGuidVerCat param) => provider.GetPart(new GUIDVer(param.Guid, param.Version));
         }
-        List<GenericPart> list2 = new List<GenericPart>();
-        foreach (PartNameGuidVerCat item2 in list)
+        List<GenericPart> cableParts = new List<GenericPart>();
+        foreach (PartNameGuidVerCat partDescription in list)
         {
-          if (item2.CategoryType != CategoryType.Cable)
+          if (partDescription.CategoryType != CategoryType.Cable)
             continue;
-          GenericPart genericPart = func(item2);
+          GenericPart genericPart = func(partDescription);
           if (genericPart != null)
-            list2.Add(genericPart);
+            cableParts.Add(genericPart);
         }
-        foreach (PartNameGuidVerCat item3 in list)
+        foreach (PartNameGuidVerCat partDescription in list)
         {
-          PartVersion partVersion = PartVersion.FromInt(item3.Version);
-          PartNameMinorMajorVer item4 = new PartNameMinorMajorVer(item3.PartName, partVersion.Minor, partVersion.Major);
-          _originalPartNameMinorMajorVers.Add(item4);
-          if (item3.CategoryType == CategoryType.Cable)
+          PartVersion partVersion = PartVersion.FromInt(partDescription.Version);
+          PartNameMinorMajorVer originalName = new PartNameMinorMajorVer(partDescription.PartName, partVersion.Minor, partVersion.Major);
+          _originalPartNameMinorMajorVers.Add(originalName);
+          if (partDescription.CategoryType == CategoryType.Cable)
           {
-            GenericPart genericPart2;
-            if ((genericPart2 = func(item3)) != null)
+            GenericPart cablePart;
+            if ((cablePart = func(partDescription)) != null)
             {
               // A cable already indexed as a variant of an earlier cable is skipped, so each
               // variant group is built once.
-              if (hashSet.Contains(genericPart2.GuidVer))
+              if (hashSet.Contains(cablePart.GuidVer))
                 continue;
-              HashSet<GenericPart> collection = AddPartAndVariants(provider, genericPart2, list2);
+              HashSet<GenericPart> collection = AddPartAndVariants(provider, cablePart, cableParts);
               hashSet.AddRange(collection.WhereNotNull().Select((GenericPart item) => item.GuidVer));
               continue;
             }
           }
           // Non-cables and cables that cannot be resolved still reserve their names, so new split
           // names never collide with them.
-          AddOriginalName(item3);
+          AddOriginalName(partDescription);
         }
       }
 
@@ -224,16 +224,16 @@ namespace QUADATO.Harness.AppCore
           ValueHolder = fixedLength
         };
         property.SetUpStrVal();
-        string text = property.ValueString();
-        string name = oldName + " " + text;
-        if (_variants.TryGetValue(guid, out var value) && value.ContainsLength(text))
-          return value.GetName(text);
+        string lengthText = property.ValueString();
+        string name = oldName + " " + lengthText;
+        if (_variants.TryGetValue(guid, out var value) && value.ContainsLength(lengthText))
+          return value.GetName(lengthText);
         if (!CanUseName(name))
         {
           string uniquePartName = Core.Library.PartNameHelperMethods.GetUniquePartName(new PartNameMinorMajorVer(name, partVersion.Minor, partVersion.Major), _originalPartNameMinorMajorVers, 255, UniquePartNameMethod.AppendIndex);
           // Indexing here assumes the guid was registered as part of a variant group; a guid
           // unknown to the cache would throw.
-          _variants[guid].SetName(text, uniquePartName);
+          _variants[guid].SetName(lengthText, uniquePartName);
           return uniquePartName;
         }
         return name;
@@ -359,13 +359,13 @@ namespace QUADATO.Harness.AppCore
           {
             return;
           }
-          int num = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
-          if (num < 0)
+          int handle = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
+          if (handle < 0)
           {
             throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
           }
-          leadingPart.Load(num, provider.StorageRead);
-          bool flag = false;
+          leadingPart.Load(handle, provider.StorageRead);
+          bool saved = false;
           // Leading-path infos are rebuilt only when missing, by loading the 3D graphics into an
           // empty renderable and reading the paths back from it.
           if (leadingPart.VirtualPathInfos.IsNullOrEmpty())
@@ -374,22 +374,22 @@ namespace QUADATO.Harness.AppCore
             {
               LoadingContext = ctxLoad
             });
-            LibPartLoader.LoadEntityGraphics3D(null, ctxLoad, num, provider.StorageRead, emptyRenderable, false, out Dictionary<string, string> _, part.GuidVer, true, SerializerLifetime.TEMPORARY, true);
+            LibPartLoader.LoadEntityGraphics3D(null, ctxLoad, handle, provider.StorageRead, emptyRenderable, false, out Dictionary<string, string> _, part.GuidVer, true, SerializerLifetime.TEMPORARY, true);
             leadingPart.VirtualPathInfos.Clear();
             leadingPart.VirtualPathInfos.AddRange(LibPartLoader.GetLeadingPathInfos(emptyRenderable));
             emptyRenderable.Dispose();
             // The read handle is closed before a write handle is opened for the same part. The
             // final close then acts on the write handle with save set.
-            provider.StorageRead?.StorageClose(num, false);
-            num = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
-            if (num < 0)
+            provider.StorageRead?.StorageClose(handle, false);
+            handle = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
+            if (handle < 0)
             {
               throw new Exception("Failed to get database write access");
             }
-            leadingPart.Save(num, provider.GetStorageReadWrite());
-            flag = true;
+            leadingPart.Save(handle, provider.GetStorageReadWrite());
+            saved = true;
           }
-          provider.StorageRead?.StorageClose(num, flag);
+          provider.StorageRead?.StorageClose(handle, saved);
         }
       }
       part.DataVersion = 6000;
@@ -403,12 +403,12 @@ namespace QUADATO.Harness.AppCore
         {
           return;
         }
-        int num = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
-        if (num < 0)
+        int handle = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
+        if (handle < 0)
         {
           throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
         }
-        cable.Load(num, provider.StorageRead);
+        cable.Load(handle, provider.StorageRead);
         UNIT uNIT = UNIT.NONE;
         Core.Props.UnitClass unitType = UNIT_CLASS.AREA.ToUnitClass();
         UNIT uNIT2 = Core.Settings.Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
@@ -437,14 +437,14 @@ namespace QUADATO.Harness.AppCore
             item.CoreSize.ValueHolder.UNIT = (int)uNIT2;
           }
         }
-        provider.StorageRead?.StorageClose(num, false);
-        num = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
-        if (num < 0)
+        provider.StorageRead?.StorageClose(handle, false);
+        handle = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
+        if (handle < 0)
         {
           throw new Exception("Failed to get database write access");
         }
-        cable.Save(num, provider.GetStorageReadWrite());
-        provider.StorageRead?.StorageClose(num, true);
+        cable.Save(handle, provider.GetStorageReadWrite());
+        provider.StorageRead?.StorageClose(handle, true);
       }
       part.DataVersion = 9000;
     }
@@ -461,8 +461,8 @@ namespace QUADATO.Harness.AppCore
       {
         return;
       }
-      int num = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
-      if (num < 0)
+      int handle = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
+      if (handle < 0)
       {
         throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
       }
@@ -473,19 +473,19 @@ namespace QUADATO.Harness.AppCore
         // pin state. They are then reloaded normally, and the stored state is used as the
         // reference when renaming.
         StorageLogicForConnector.DoNotSynchronizeWithCpm = true;
-        pinEnt.Load(num, provider.StorageRead);
+        pinEnt.Load(handle, provider.StorageRead);
         StorageLogicForConnector.DoNotSynchronizeWithCpm = false;
         enumerable = pinEnt.GetPinInfoList();
         pinEnt.Loaded = false;
       }
-      pinEnt.Load(num, provider.StorageRead);
+      pinEnt.Load(handle, provider.StorageRead);
       IEnumerable<PinInfo> pinInfoList = pinEnt.GetPinInfoList();
-      provider.StorageRead?.StorageClose(num, false);
+      provider.StorageRead?.StorageClose(handle, false);
       if (pinInfoList.IsNullOrEmpty())
       {
         return;
       }
-      string text = Core.Settings.Settings.Common.FullPinNameSeparator ?? ":";
+      string separator = Core.Settings.Settings.Common.FullPinNameSeparator ?? ":";
       using IEnumerator<PinInfo> enumerator = pinInfoList.GetEnumerator();
       while (enumerator.MoveNext())
       {
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.AppCore
         // "X1:3".
         if (pinInfo.PlugDesignation != "" && !PinInfo.IsPropertySupportedWithPinType(pinType, PinProperty.PlugDesignation))
         {
-          pinInfo.Name = (pinInfo.Name.IsNotNullOrEmpty() ? string.Join(text, pinInfo.PlugDesignation, pinInfo.Name) : pinInfo.PlugDesignation);
+          pinInfo.Name = (pinInfo.Name.IsNotNullOrEmpty() ? string.Join(separator, pinInfo.PlugDesignation, pinInfo.Name) : pinInfo.PlugDesignation);
         }
         else
         {
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.AppCore
           {
             for (int i = 0; i < pin.ConnectionPointDesignations.Count; i++)
             {
-              pin.ConnectionPointDesignations[i] = string.Join(text, connectionPointDesignationString, pin.ConnectionPointDesignations[i]);
+              pin.ConnectionPointDesignations[i] = string.Join(separator, connectionPointDesignationString, pin.ConnectionPointDesignations[i]);
             }
           }
         }
@@ -544,32 +544,32 @@ namespace QUADATO.Harness.AppCore
       {
         // Pins that share an HpdLink copy plug designation, name and level from the first enabled
         // pin of the group. Groups without any enabled pin are left as they are.
-        foreach (IGrouping<int, PinInfo> item in from p in pinInfoList
+        foreach (IGrouping<int, PinInfo> pinGroup in from p in pinInfoList
                                                  group p by p.HpdLink)
         {
-          PinInfo pinInfo2 = item.FirstOrDefault((PinInfo p) => p.Enabled);
-          if (pinInfo2 == null)
+          PinInfo firstEnabledPin = pinGroup.FirstOrDefault((PinInfo p) => p.Enabled);
+          if (firstEnabledPin == null)
           {
             continue;
           }
-          foreach (PinInfo item2 in item)
+          foreach (PinInfo groupPin in pinGroup)
           {
-            if (item2 != pinInfo2)
+            if (groupPin != firstEnabledPin)
             {
-              item2.PlugDesignation = pinInfo2.PlugDesignation;
-              item2.Name = pinInfo2.Name;
-              item2.Level = pinInfo2.Level;
+              groupPin.PlugDesignation = firstEnabledPin.PlugDesignation;
+              groupPin.Name = firstEnabledPin.Name;
+              groupPin.Level = firstEnabledPin.Level;
             }
           }
         }
       }
-      num = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
-      if (num < 0)
+      handle = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
+      if (handle < 0)
       {
         throw new Exception("Failed to get database write access");
       }
-      pinEnt.Save(num, provider.GetStorageReadWrite());
-      provider.StorageRead?.StorageClose(num, true);
+      pinEnt.Save(handle, provider.GetStorageReadWrite());
+      provider.StorageRead?.StorageClose(handle, true);
       // Saving can create a new part version, so the part record takes the saved entity's version.
       part.Version = pinEnt.GuidVer.Version;
     }
@@ -581,32 +581,32 @@ namespace QUADATO.Harness.AppCore
       {
         return;
       }
-      int num = masterDataProxyStorage.StorageOpenRead(part.GuidVer);
-      int num2 = masterDataProxyStorage.StorageOpenWrite(part.GuidVer);
-      if (num < 0)
+      int readHandle = masterDataProxyStorage.StorageOpenRead(part.GuidVer);
+      int writeHandle = masterDataProxyStorage.StorageOpenWrite(part.GuidVer);
+      if (readHandle < 0)
       {
         throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
       }
-      if (num2 < 0)
+      if (writeHandle < 0)
       {
         throw new Exception("Failed to get database write access");
       }
       LibEntity libEntity = new LibEntity(part);
-      libEntity.LoadAttachedDocs(num, masterDataProxyStorage, throwExc: true);
+      libEntity.LoadAttachedDocs(readHandle, masterDataProxyStorage, throwExc: true);
       // Linked documents with the same absolute URL and description are reduced to the first one.
       // Unlinked documents are all kept and follow after the linked ones.
-      IEnumerable<AttachedDocInfo> enumerable = from doc in libEntity.AttachedDocuments
+      IEnumerable<AttachedDocInfo> linkedDocs = from doc in libEntity.AttachedDocuments
                                                 where doc.IsLinked
                                                 select doc into x
                                                 group x by x.UrlAbsolute + "\n" + x.Description into x
                                                 select x.First();
-      IEnumerable<AttachedDocInfo> enumerable2 = from doc in libEntity.AttachedDocuments
+      IEnumerable<AttachedDocInfo> unlinkedDocs = from doc in libEntity.AttachedDocuments
                                                  where !doc.IsLinked
                                                  select doc;
-      libEntity.AttachedDocuments = new AttachedDocInfoList(enumerable.Concat(enumerable2));
-      masterDataProxyStorage.StorageClose(num, false);
-      libEntity.SaveAttachedDocs(num2, masterDataProxyStorage, throwExc: true);
-      masterDataProxyStorage.StorageClose(num2, true);
+      libEntity.AttachedDocuments = new AttachedDocInfoList(linkedDocs.Concat(unlinkedDocs));
+      masterDataProxyStorage.StorageClose(readHandle, false);
+      libEntity.SaveAttachedDocs(writeHandle, masterDataProxyStorage, throwExc: true);
+      masterDataProxyStorage.StorageClose(writeHandle, true);
     }
 
     private void UpgradeVersion_9002To9003(GenericPart part, ILibraryProvider _)
@@ -625,14 +625,14 @@ namespace QUADATO.Harness.AppCore
       {
         return;
       }
-      int num = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
-      if (num < 0)
+      int handle = provider.StorageRead?.StorageOpenRead(part.GuidVer) ?? (-1);
+      if (handle < 0)
       {
         throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
       }
-      pinBaseEnt.Load(num, provider.StorageRead);
+      pinBaseEnt.Load(handle, provider.StorageRead);
       List<PinInfo> list = pinBaseEnt.GetPinInfoList().ToList();
-      provider.StorageRead?.StorageClose(num, false);
+      provider.StorageRead?.StorageClose(handle, false);
       if (list.IsNullOrEmpty())
       {
         return;
@@ -651,13 +651,13 @@ namespace QUADATO.Harness.AppCore
         bool enabled = functionDefinition == null || functionDefinition.IsVariable || (item.FunctionDefinitionPinOrder < functionDefinition.ConnectionPoints.Length && functionDefinition.ConnectionPoints[item.FunctionDefinitionPinOrder].Type == QUADATO.Harness.PlatformCore.FunctionDefinitions.Generated.Pin.ConnPointType.Connector);
         item.Enabled = enabled;
       }
-      num = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
-      if (num < 0)
+      handle = provider.GetStorageReadWrite()?.StorageOpenWrite(part.GuidVer) ?? (-1);
+      if (handle < 0)
       {
         throw new Exception("Failed to get database write access");
       }
-      pinBaseEnt.Save(num, provider.GetStorageReadWrite());
-      provider.StorageRead?.StorageClose(num, true);
+      pinBaseEnt.Save(handle, provider.GetStorageReadWrite());
+      provider.StorageRead?.StorageClose(handle, true);
       part.Version = pinBaseEnt.GuidVer.Version;
     }
 
@@ -672,14 +672,14 @@ namespace QUADATO.Harness.AppCore
       {
         return;
       }
-      int num = provider.StorageRead?.StorageOpenRead(terminal.GuidVer) ?? (-1);
-      if (num < 0)
+      int handle = provider.StorageRead?.StorageOpenRead(terminal.GuidVer) ?? (-1);
+      if (handle < 0)
       {
         throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
       }
-      terminal.Load(num, provider.StorageRead);
+      terminal.Load(handle, provider.StorageRead);
       List<PinInfo> list = terminal.GetPinInfoList().ToList();
-      provider.StorageRead?.StorageClose(num, false);
+      provider.StorageRead?.StorageClose(handle, false);
       if (list.IsNullOrEmpty())
       {
         return;
@@ -711,16 +711,16 @@ namespace QUADATO.Harness.AppCore
         {
           return;
         }
-        int num = -1;
+        int handle = -1;
         bool closeWithSave = false;
         try
         {
-          num = storage.StorageOpenWrite(entity.GuidVer);
+          handle = storage.StorageOpenWrite(entity.GuidVer);
           // Only handles above zero are treated as open here, unlike the other steps, which reject
           // only negative handles.
-          if (num > 0)
+          if (handle > 0)
           {
-            storage.StorageSaveImmediately(num, "cable_lengths", null, true);
+            storage.StorageSaveImmediately(handle, "cable_lengths", null, true);
             closeWithSave = true;
           }
         }
@@ -729,9 +729,9 @@ namespace QUADATO.Harness.AppCore
         }
         finally
         {
-          if (num > 0)
+          if (handle > 0)
           {
-            storage.StorageClose(num, closeWithSave);
+            storage.StorageClose(handle, closeWithSave);
           }
         }
       }
@@ -752,7 +752,7 @@ namespace QUADATO.Harness.AppCore
       GenericPart part = partUpgradeData.Part;
       // The original part is always first in the result and is marked 9006 even when it is not a
       // cable.
-      bool flag = provider is MasterDataProvider;
+      bool isMasterData = provider is MasterDataProvider;
       ValueHolderList partsFixedLengths = null;
       List<GenericPart> list = new List<GenericPart>(128);
       part.DataVersion = 9006;
@@ -781,7 +781,7 @@ namespace QUADATO.Harness.AppCore
             LibEntity OutNewPart = null;
             GenericPart oldPart = null;
             GenericPart newPart = null;
-            if (flag)
+            if (isMasterData)
             {
               // If a non-device cable part with the new name already exists in master data, a new
               // version is created under that name. Otherwise the cable is copied as a variant.

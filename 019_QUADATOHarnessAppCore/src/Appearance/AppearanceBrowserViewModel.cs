@@ -181,7 +181,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 		{
 			// The file is saved only if every appearance exported. On any exception it is
 			// discarded and the exception propagates.
-			bool flag = false;
+			bool allExported = false;
 			LibraryPartExporter libraryPartExporter = new LibraryPartExporter(_libraryProvider, path);
 			try
 			{
@@ -190,11 +190,11 @@ namespace QUADATO.Harness.AppCore.Appearance
 				{
 					libraryPartExporter.Export(apb);
 				}
-				flag = true;
+				allExported = true;
 			}
 			finally
 			{
-				if (flag)
+				if (allExported)
 				{
 					libraryPartExporter.SaveAndClose();
 				}

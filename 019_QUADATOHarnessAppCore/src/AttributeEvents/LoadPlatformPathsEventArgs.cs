@@ -23,23 +23,23 @@ namespace QUADATO.Harness.AppCore.AttributeEvents
 			}
 			if (sender.Name == "Path_QuadatoData")
 			{
-				string text = _pathMap.TryGet("pathData");
-				if (text.IsNotNullOrEmpty())
+				string dataPath = _pathMap.TryGet("pathData");
+				if (dataPath.IsNotNullOrEmpty())
 				{
 					return new object[1]
 					{
-						text
+						dataPath
 					};
 				}
 			}
 			else if (sender.Name == "Path_QuadatoDocuments")
 			{
-				string text2 = _pathMap.TryGet("pathDocuments");
-				if (text2.IsNotNullOrEmpty())
+				string documentsPath = _pathMap.TryGet("pathDocuments");
+				if (documentsPath.IsNotNullOrEmpty())
 				{
 					return new object[1]
 					{
-						text2
+						documentsPath
 					};
 				}
 			}

@@ -37,20 +37,20 @@ namespace QUADATO.Harness.AppCore.Bindings
 			string text = _control.Text;
 			float val = 0f;
 			int valueInfo = 0;
-			bool flag = false;
+			bool parsed = false;
 			UNIT_CLASS unitClass = _unitClass;
 			switch (unitClass)
 			{
 			case UNIT_CLASS.ANGLE:
-				flag = ConvertProp.TryParseAngle(text, out val, out valueInfo);
+				parsed = ConvertProp.TryParseAngle(text, out val, out valueInfo);
 				break;
 			case UNIT_CLASS.LENGTH:
-				flag = ConvertProp.TryParseLength(text, out val, out valueInfo);
+				parsed = ConvertProp.TryParseLength(text, out val, out valueInfo);
 				break;
 			}
 			// Text that doesn't parse leaves the model unchanged. The ModelToControl call after it
 			// then puts back the previous text.
-			if (flag)
+			if (parsed)
 			{
 				ValueHolderLight valueHolderLight = new ValueHolderLight(val, valueInfo);
 				_setter(valueHolderLight);

@@ -138,16 +138,16 @@ namespace QUADATO.Harness.AppCore.Import
 			}
 			string extension = FlexIOBase.GetExtension(fchSourceFile.Path);
 			string tempDir = FlexIOBase.GetTempDir();
-			string text = FlexIOBase.BuildPath(tempDir, "bndls.import." + extension);
-			string text2 = FlexIOBase.BuildPath(tempDir, "cpoints.import." + extension);
+			string bundlesFile = FlexIOBase.BuildPath(tempDir, "bndls.import." + extension);
+			string pointsFile = FlexIOBase.BuildPath(tempDir, "cpoints.import." + extension);
 			// The points part goes to cpoints.import.<ext> and the bundles part to
 			// bndls.import.<ext> in the temp folder. Both names are fixed, so each run overwrites
 			// the previous split.
-			if (SplitImportedFile(fchSourceFile.Path, text, text2))
+			if (SplitImportedFile(fchSourceFile.Path, bundlesFile, pointsFile))
 			{
 				// Navigation is cancelled when either part's validation returns true. The points
 				// part is checked first and the bundles part only if that one passes.
-				e.Cancel = iftDataSelection.ValidateSourceFile(text2) || iftDataSelectionBndl.ValidateSourceFile(text);
+				e.Cancel = iftDataSelection.ValidateSourceFile(pointsFile) || iftDataSelectionBndl.ValidateSourceFile(bundlesFile);
 			}
 			else
 			{
