@@ -57,8 +57,8 @@ namespace QUADATO.Harness.Core.LibEntities
 		{
 			get
 			{
-				float num = (float)CoreSize_VH.NumVal;
-				return 2f * MathUtils.Sqrt(num / (float)Math.PI);
+				float coreArea = (float)CoreSize_VH.NumVal;
+				return 2f * MathUtils.Sqrt(coreArea / (float)Math.PI);
 			}
 		}
 

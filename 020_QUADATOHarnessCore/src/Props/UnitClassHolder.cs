@@ -731,14 +731,14 @@ namespace QUADATO.Harness.Core.Props
             }
             int i = 0;
             // First tries multiples of 1/192; e.g. 0.375 matches 72/192, which reduces to 3/8.
-            int num = 192;
-            for (i = 0; i <= num; i++)
+            int denominator = 192;
+            for (i = 0; i <= denominator; i++)
             {
-                double t = Convert.ToInt32(((double)i / num) * 100000);
+                double t = Convert.ToInt32(((double)i / denominator) * 100000);
                 if (t == r)
                 {
-                    ShortenFraction(ref i, ref num);
-                    return x + Convert.ToString(i) + "/" + Convert.ToString(num);
+                    ShortenFraction(ref i, ref denominator);
+                    return x + Convert.ToString(i) + "/" + Convert.ToString(denominator);
                 }
             }
 
@@ -753,9 +753,9 @@ namespace QUADATO.Harness.Core.Props
                 if (Math.Abs(p - pr) < 1 / Math.Pow(10, 5))
                 {
                     i = Convert.ToInt32(pr);
-                    num = Convert.ToInt32(numPow - 1);
-                    ShortenFraction(ref i, ref num);
-                    return x + Convert.ToString(i) + "/" + Convert.ToString(num);
+                    denominator = Convert.ToInt32(numPow - 1);
+                    ShortenFraction(ref i, ref denominator);
+                    return x + Convert.ToString(i) + "/" + Convert.ToString(denominator);
                 }
             }
             // If no fraction is found, the original value is returned as a plain number string.

@@ -26,10 +26,10 @@ namespace QUADATO.Harness.Core.Commands.Recordable
         public void AddLast(Input input)
         {
             LinkedList<Input> inputByNameList;
-            string text = input.RequestName ?? string.Empty;
-            if (!TryGetValue(text, out inputByNameList))
+            string requestName = input.RequestName ?? string.Empty;
+            if (!TryGetValue(requestName, out inputByNameList))
             {
-                Add(text, inputByNameList = new LinkedList<Input>());
+                Add(requestName, inputByNameList = new LinkedList<Input>());
             }
             inputByNameList.AddLast(input);
         }
@@ -41,10 +41,10 @@ namespace QUADATO.Harness.Core.Commands.Recordable
         public void AddFirst(Input input)
         {
             LinkedList<Input> inputByNameList;
-            string text = input.RequestName ?? string.Empty;
-            if (!TryGetValue(text, out inputByNameList))
+            string requestName = input.RequestName ?? string.Empty;
+            if (!TryGetValue(requestName, out inputByNameList))
             {
-                Add(text, inputByNameList = new LinkedList<Input>());
+                Add(requestName, inputByNameList = new LinkedList<Input>());
             }
             inputByNameList.AddFirst(input);
         }
