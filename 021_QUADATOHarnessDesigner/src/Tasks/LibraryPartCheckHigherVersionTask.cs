@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Designer.Tasks
       // A single part whose version is not above the current one needs no loop.
       if (partList.Count == 1 && VersionPropGenerator.IsVersionsGreaterOrEqual(currentVersion, partList[0].Version))
         return true;
-      bool flag = false;
+      bool foundHigher = false;
       int highestVersion = currentVersion;
       foreach (GenericPart genericPart in partList)
       {
@@ -64,12 +64,12 @@ namespace QUADATO.Harness.Designer.Tasks
         {
           newPartGuidVer = new GUIDVerClass(genericPart.ID, genericPart.Version);
           highestVersion = genericPart.Version;
-          flag = true;
+          foundHigher = true;
         }
       }
       // newPartGuidVer is left unchanged when nothing newer is found, so it may still hold the
       // result of an earlier call.
-      return !flag;
+      return !foundHigher;
     }
 
     public override bool Execute(CommandInvoker ci)
