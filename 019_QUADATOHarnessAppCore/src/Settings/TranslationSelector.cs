@@ -65,8 +65,7 @@ namespace QUADATO.Harness.AppCore.Settings
         {
             // When the dictionary file is missing the combo is empty, and the language name passed
             // here is null.
-            TransDictinarySetting ret = new TransDictinarySetting(this.chTransActivated.Checked, (string)this.cmbSelectedLanguage.SelectedItem, Singleton<UserTranslation>.Instance.GetLanguageIDByLanguageName((string)this.cmbSelectedLanguage.SelectedItem));
-            return ret;
+            return new TransDictinarySetting(this.chTransActivated.Checked, (string)this.cmbSelectedLanguage.SelectedItem, Singleton<UserTranslation>.Instance.GetLanguageIDByLanguageName((string)this.cmbSelectedLanguage.SelectedItem));
         }
 
         public event EventHandler ValueChanged;

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
                 // the field as mixed. PrepareValueForSetToObj skips these fields, so with sizes 10
                 // and 12 the box shows 0 and each object keeps its own size.
                 cbfFontName.FontFamilyName = sameName ? v0.FamilyName : "";
-                udsFontSize.FontSize = sameSize ? v0.Size : (float) 0f;
+                udsFontSize.FontSize = sameSize ? v0.Size : 0f;
                 chkBold.CheckState = sameBold ? ToCheckState( v0.Bold ) : System.Windows.Forms.CheckState.Indeterminate;
                 chkItalic.CheckState = sameItalic ? ToCheckState( v0.Italic ) : System.Windows.Forms.CheckState.Indeterminate;
                 chkUnderlined.CheckState = sameUnderlined ? ToCheckState( v0.Underlined ) : System.Windows.Forms.CheckState.Indeterminate;
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors {
                 return null;
             if ( cbfFontName.FontFamilyName != string.Empty )
                 font.FamilyName = cbfFontName.FontFamilyName;
-            if ( udsFontSize.FontSize != (float)0f )
+            if ( udsFontSize.FontSize != 0f )
                 font.Size = udsFontSize.FontSize;
             if ( chkBold.CheckState != CheckState.Indeterminate )
                 font.Bold = chkBold.Checked;
