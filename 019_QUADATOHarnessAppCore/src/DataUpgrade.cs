@@ -409,32 +409,32 @@ namespace QUADATO.Harness.AppCore
           throw new PartNotFoundException("Failed to get database read access, part " + part.Name + " seems to be invalid.");
         }
         cable.Load(handle, provider.StorageRead);
-        UNIT uNIT = UNIT.NONE;
+        UNIT referenceUnit = UNIT.NONE;
         Core.Props.UnitClass unitType = UNIT_CLASS.AREA.ToUnitClass();
-        UNIT uNIT2 = Core.Settings.Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
+        UNIT defaultUnit = Core.Settings.Settings.GetUnits().GetDefaultUnit(unitType).UnitID;
         // The platform default cross-section unit is used unless the platform cannot handle it, in
         // which case square millimetres is used.
         int _;
-        if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(uNIT2, out _))
+        if (!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(defaultUnit, out _))
         {
-          uNIT2 = UNIT.MILLIMETER;
+          defaultUnit = UNIT.MILLIMETER;
         }
-        foreach (CableEntWireBase item in cable.ChildrenWiresFlattened())
+        foreach (CableEntWireBase wire in cable.ChildrenWiresFlattened())
         {
-          if (item is not CableEntWire && (!(item is CableEntShield cableEntShield) || !cableEntShield.ActAsWire))
+          if (wire is not CableEntWire && (!(wire is CableEntShield cableEntShield) || !cableEntShield.ActAsWire))
           {
             continue;
           }
-          UNIT uNIT3 = (UNIT)item.CoreSize.ValueHolder.UNIT;
+          UNIT wireUnit = (UNIT)wire.CoreSize.ValueHolder.UNIT;
           // The first conducting wire sets the reference unit. Later wires whose unit differs from
           // it are moved to the default unit; only the unit tag changes, not the numeric value.
-          if (uNIT == UNIT.NONE)
+          if (referenceUnit == UNIT.NONE)
           {
-            uNIT = ((!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(uNIT3, out _)) ? uNIT2 : uNIT3);
+            referenceUnit = ((!FuncTemplateWireDimensionSolver.IsCrossSectionUnitSupportedInPlatform(wireUnit, out _)) ? defaultUnit : wireUnit);
           }
-          if (uNIT3 != uNIT)
+          if (wireUnit != referenceUnit)
           {
-            item.CoreSize.ValueHolder.UNIT = (int)uNIT2;
+            wire.CoreSize.ValueHolder.UNIT = (int)defaultUnit;
           }
         }
         provider.StorageRead?.StorageClose(handle, false);

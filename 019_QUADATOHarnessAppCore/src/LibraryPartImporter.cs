@@ -90,14 +90,14 @@ namespace QUADATO.Harness.AppCore
                 FlexMessageBox.Error("Library", "import_min_version_fail");
                 return;
             }
-            var version2 = Convert.ToInt32(Encoding.UTF8.GetString(version));
-            if (version2 < 4001)
+            var libraryVersion = Convert.ToInt32(Encoding.UTF8.GetString(version));
+            if (libraryVersion < 4001)
             {
                 FlexMessageBox.Error("Library", "import_min_version_fail");
                 return;
             }
 
-            if (version2 > Convert.ToInt32(Encoding.UTF8.GetString(ApplicationInfo.CompatibilityRndrVersion)))
+            if (libraryVersion > Convert.ToInt32(Encoding.UTF8.GetString(ApplicationInfo.CompatibilityRndrVersion)))
             {
                 FlexMessageBox.Error("Library", "import_version_fail");
                 return;

@@ -136,7 +136,7 @@ public class PECustomPCtrl : CustomPCtrl, IPropertyBarControl, IPropertyBarContr
 			// A target without a property list gets a copy of the whole grid list.
 			return PropList.Clone();
 		}
-		PropertyList propertyList2 = propertyList.Clone();
+		PropertyList targetProperties = propertyList.Clone();
 		List<PropID> propIDsToMove = new List<PropID>();
 		// Edited differing values become shared, so they are written to every object.
 		foreach (KeyValuePair<PropID, Property> entry in _propertiesOfDifferentValues)
@@ -155,7 +155,7 @@ public class PECustomPCtrl : CustomPCtrl, IPropertyBarControl, IPropertyBarContr
 		// A differing property whose row was deleted from the grid is removed from the object.
 		foreach (KeyValuePair<PropID, Property> kv in _propertiesOfDifferentValues.Where((KeyValuePair<PropID, Property> kvp) => PropList[kvp.Key] == null))
 		{
-			propertyList2.RemoveAll((Property prop) => kv.Key.Equals(prop.PropDef));
+			targetProperties.RemoveAll((Property prop) => kv.Key.Equals(prop.PropDef));
 		}
 		// Rows added in the grid count as shared values.
 		PropList.Where((Property prop) => !_propertiesOfDifferentValues.ContainsKey(prop.PropDef) && !_propertiesOfSameValues.ContainsKey(prop.PropDef)).ForEach(delegate(Property prop)
@@ -166,13 +166,13 @@ public class PECustomPCtrl : CustomPCtrl, IPropertyBarControl, IPropertyBarContr
 		// removed. Unedited differing values keep each object's own value.
 		foreach (KeyValuePair<PropID, Property> kv in _propertiesOfSameValues)
 		{
-			propertyList2.RemoveAll((Property prop) => kv.Key.Equals(prop.PropDef));
+			targetProperties.RemoveAll((Property prop) => kv.Key.Equals(prop.PropDef));
 			Property property = PropList.Find((Property prop) => kv.Key.Equals(prop.PropDef));
 			if (property != null)
 			{
-				propertyList2.Add(property);
+				targetProperties.Add(property);
 			}
 		}
-		return propertyList2;
+		return targetProperties;
 	}
 }

@@ -230,46 +230,46 @@ namespace QUADATO.Harness.AppCore.Import
 			}
 			FileStream fileStream = null;
 			TextReader textReader = null;
-			TextWriter textWriter = null;
-			TextWriter textWriter2 = null;
+			TextWriter bundleWriter = null;
+			TextWriter pointWriter = null;
 			try
 			{
-				textWriter = new StreamWriter(new FlexIOBase.EditFileStream(bundleFile, FileMode.Create));
-				textWriter2 = new StreamWriter(new FlexIOBase.EditFileStream(pointFile, FileMode.Create));
+				bundleWriter = new StreamWriter(new FlexIOBase.EditFileStream(bundleFile, FileMode.Create));
+				pointWriter = new StreamWriter(new FlexIOBase.EditFileStream(pointFile, FileMode.Create));
 				fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				textReader = new StreamReader(fileStream);
-				string text;
+				string line;
 				// Skips everything up to the first line starting with "[Control Points]" or
 				// "[ControlPoints]", case-insensitive. Lines before that header are dropped, and
 				// if the header is missing the whole file is consumed, so both temp files come out
 				// empty while the method still returns true.
-				while (!((text = textReader.ReadLine()) == null) && !text.StartsWith("[Control Points]", StringComparison.InvariantCultureIgnoreCase) && !text.StartsWith("[ControlPoints]", StringComparison.InvariantCultureIgnoreCase))
+				while (!((line = textReader.ReadLine()) == null) && !line.StartsWith("[Control Points]", StringComparison.InvariantCultureIgnoreCase) && !line.StartsWith("[ControlPoints]", StringComparison.InvariantCultureIgnoreCase))
 				{
 				}
 				// Lines after the points header up to the "[Bundles]" header go to the points
 				// file. The "[Bundles]" header line itself is consumed here and written to neither
 				// file.
-				while ((text = textReader.ReadLine()) != null && !text.StartsWith("[Bundles]", StringComparison.InvariantCultureIgnoreCase))
+				while ((line = textReader.ReadLine()) != null && !line.StartsWith("[Bundles]", StringComparison.InvariantCultureIgnoreCase))
 				{
-					textWriter2.WriteLine(text);
+					pointWriter.WriteLine(line);
 				}
 				// Everything after "[Bundles]" goes to the bundles file. A second points section
 				// placed after it would end up in the bundles data.
-				while ((text = textReader.ReadLine()) != null)
+				while ((line = textReader.ReadLine()) != null)
 				{
-					textWriter.WriteLine(text);
+					bundleWriter.WriteLine(line);
 				}
-				if (textWriter2 != null)
+				if (pointWriter != null)
 				{
-					textWriter2.Flush();
-					textWriter2.Close();
-					textWriter2 = null;
+					pointWriter.Flush();
+					pointWriter.Close();
+					pointWriter = null;
 				}
-				if (textWriter != null)
+				if (bundleWriter != null)
 				{
-					textWriter.Flush();
-					textWriter.Close();
-					textWriter = null;
+					bundleWriter.Flush();
+					bundleWriter.Close();
+					bundleWriter = null;
 				}
 				if (textReader != null)
 				{
@@ -285,8 +285,8 @@ namespace QUADATO.Harness.AppCore.Import
 			}
 			finally
 			{
-				textWriter2?.Close();
-				textWriter?.Close();
+				pointWriter?.Close();
+				bundleWriter?.Close();
 				fileStream?.Close();
 				textReader?.Close();
 			}
