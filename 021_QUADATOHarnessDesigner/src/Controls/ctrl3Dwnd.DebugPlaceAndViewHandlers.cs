@@ -94,11 +94,11 @@ namespace QUADATO.Harness.Designer.Controls
         /// </summary>
         private void acDBGBoundingBox_Execute(object sender, EventArgs e)
         {
-            GraphicsControl_New gc3 = this.GraphicsControl as GraphicsControl_New;
+            GraphicsControl_New graphicsControl = this.GraphicsControl as GraphicsControl_New;
 
             _boundingBoxVisualizers.ForEach(bb =>
             {
-                gc3.EnvironmentObjects.Remove(bb);
+                graphicsControl.EnvironmentObjects.Remove(bb);
                 bb.Dispose();
             });
             _boundingBoxVisualizers.Clear();
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.Designer.Controls
 
             // The scene is brought up to date before the boxes are computed, so they match the
             // current transforms rather than the previous frame.
-            gc3.UpdateScene(true);
+            graphicsControl.UpdateScene(true);
 
             foreach (BaseRenderable_New br in sr.OfType<BaseRenderable_New>())
             {
@@ -123,11 +123,11 @@ namespace QUADATO.Harness.Designer.Controls
                 // (4,6,8) that is min (1,2,3) and size (3,4,5).
                 R3DBox renderableBox = new R3DBox(box.min, whd, Vector3.Zero, _organizer.CurrentView as IRenderableParams);
                 renderableBox.Style = new Style("bestStyle") { Color = FlexColor.DarkRed, Alpha = 0.3f };
-                gc3.EnvironmentObjects.Add(renderableBox);
+                graphicsControl.EnvironmentObjects.Add(renderableBox);
                 _boundingBoxVisualizers.Add(renderableBox);
             }
 
-            gc3.Render();
+            graphicsControl.Render();
         }
 
         private void acDBGBundleDiam_Execute(object sender, EventArgs e)
