@@ -127,7 +127,7 @@ namespace QUADATO.Harness.Core
         ReplaceConnector, // 41
 
         // The commands below are the names the Harness parts ask for (42 on, in order); spellings of the members
-        // above are pointed at them (/work/notes/core-enum-spellings.txt).
+        // above are pointed at them.
         Addition,
         AddPointToEdit,
         AssignControlPointConstruct,
@@ -448,8 +448,8 @@ namespace QUADATO.Harness.Core
         Library = Library2D | Library3D,
 
         // Modes a command runs in, one flag each (the names the Harness parts test with IsInEnvironment and
-        // pass to commands); environment spellings are pointed at the members above
-        // (/work/notes/core-enum-spellings.txt). long, because they do not fit beside the environments in 32 bits.
+        // pass to commands); environment spellings are pointed at the members above. long, because they do not
+        // fit beside the environments in 32 bits.
         ActionMapping = 1L << 7,
         ActionMappingInv = 1L << 8,
         Actuator = 1L << 9,

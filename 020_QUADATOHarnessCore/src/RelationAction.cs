@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Core
         Translation_CableDrawing = 16,
 
         // The actions below are the names the Harness parts send and handle (senders and receivers name
-        // them alike). Spellings of the members above are pointed at them (/work/notes/core-enum-spellings.txt).
+        // them alike). Spellings of the members above are pointed at them.
         // Values from 101, clear of All (100).
         Activation = 101,
         Add = 102,

@@ -213,7 +213,7 @@ namespace QUADATO.Harness.Core.LibEntities
 		public float ComputeOutsideDiameter(float? childOutsideDiam)
 		{
 			float innerDiameter = ((!childOutsideDiam.HasValue) ? ComputeOutsideDiameter() : childOutsideDiam.GetValueOrDefault());
-			double area = 3.1415926535897931 * (double)innerDiameter * (double)innerDiameter / 4.0;
+			double area = Math.PI * (double)innerDiameter * (double)innerDiameter / 4.0;
 			area += CoreSize_VH.NumVal;
 			return MathUtils.Sqrt((float)(4.0 * area / Math.PI));
 		}
