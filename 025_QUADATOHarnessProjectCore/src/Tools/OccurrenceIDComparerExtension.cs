@@ -1,6 +1,6 @@
 // New file (not in the first commit): ToHashSet over the ID comparer keeps the element type of the
 // source (HashSet<OccCControlPath> from control paths) - System.Linq's ToHashSet would infer
-// BaseOccurrence from the comparer. Callers: CuLayoutGraph, CableDrawingUtilities.3/.5, FanSupport, ...
+// BaseOccurrence from the comparer. Callers: CuLayoutGraph, CableDrawingUtilities.ControlPathsAndPoints/.LengthsAndOuterDimensions, FanSupport, ...
 using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Tools;
