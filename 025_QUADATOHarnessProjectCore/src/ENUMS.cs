@@ -330,7 +330,7 @@ namespace QUADATO.Harness.ProjectCore
         CoatingLengthWithMaterial = 3,
         /// <summary>Get wire name.</summary>
         WireName = 4,
-        // Appended for 019's fan-out editors, which name them:
+        // 019's fan-out editors name these:
         /// <summary>No inner note.</summary>
         None = 5,
         /// <summary>Get the wire's signal type.</summary>
@@ -358,7 +358,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>Unknown fanout type.</summary>
         [EnumDisplay(false)]
         Unknown = 6,
-        // Appended for 019's fan-out editors, which name it:
+        // 019's fan-out editors name this one:
         /// <summary>Signal type and wire name note.</summary>
         SignalTypeAndWireName = 7
     }

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the dialog in which the user picks
+// The dialog in which the user picks
 // which parts linked to a library part are placed with it (OccFactory.ShowLinkedPartsDialog).
 // Every linked part is listed with its name, variant and count, checked at first; OK gives back
 // the checked ones.

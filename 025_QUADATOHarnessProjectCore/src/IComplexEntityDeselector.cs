@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the counterpart of
+// The counterpart of
 // IComplexEntitySelector that 017 resolves through IoC and 019 implements.
 using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSupport;
 

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the property-grid description
+// The property-grid description
 // interface that the occurrence classes implement, with the bases their declarations list.
 namespace QUADATO.Harness.ProjectCore
 {

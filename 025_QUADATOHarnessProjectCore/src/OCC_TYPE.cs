@@ -484,7 +484,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary> PATTERN </summary>
         sPATTERN = 450,
 
-        // Appended (free codes) for 021, which names them and no member means them:
+        // Free codes that 021 names and no member above means:
         /// <summary> Pseudo type of the designer's global search: a connector with no connectable object type (a "ghost"); no occurrence is typed so </summary>
         GHOST = 1200,
         /// <summary> A platform component: the target of a platform accessory line on which surface protections, leading parts and generic accessories are placed graphically </summary>

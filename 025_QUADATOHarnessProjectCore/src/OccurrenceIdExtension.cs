@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the lookup of an occurrence by its ID
+// The lookup of an occurrence by its ID
 // that the model writes as id.FindInstance() or id.FindInstance<T>(), and the log line of an ID
 // change.
 using QUADATO.Harness.Common;

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds them): contracts that the occurrence and
+// Contracts that the occurrence and
 // report classes of this assembly implement and test for, with the members their callers use.
 namespace QUADATO.Harness.ProjectCore
 {

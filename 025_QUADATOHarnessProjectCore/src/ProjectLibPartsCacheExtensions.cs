@@ -1,4 +1,4 @@
-// Added for the build: the project's parts cache is the standard providers' (QUADATO.Harness.StdProviders
+// The project's parts cache is the standard providers' (QUADATO.Harness.StdProviders
 // ProjectLibPartsCacheProvider / FlexContainerProvider, which keep the parts and their data in the
 // project's data folder or a container); the pool (LibPoolBase) looks its materials and patterns up by
 // GUIDVer, which the provider keys by Guid: these two lookups bridge that.

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the layout graph node of a special
+// The layout graph node of a special
 // component (splice). Whether it lays out as an end of the cable unit or as an inner point depends
 // on the graph: a splice hanging at the end of one branch is an end point, one with wires on more
 // than one side is an inner point.

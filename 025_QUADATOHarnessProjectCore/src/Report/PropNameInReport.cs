@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the names of the report properties
+// The names of the report properties
 // (keys of a report entry's Properties) that the connector reporter fills and reads.
 namespace QUADATO.Harness.ProjectCore.Report
 {

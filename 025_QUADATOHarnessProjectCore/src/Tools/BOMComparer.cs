@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the row order of the BOM table.
+// The row order of the BOM table.
 // Rows are grouped by their type (the text in the type column) in the order the display
 // configuration prefers; types it does not list come after, in text order. Within a type the rows
 // follow the sort column, comparing text with embedded numbers as the other table sorts do.

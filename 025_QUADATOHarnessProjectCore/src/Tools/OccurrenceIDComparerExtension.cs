@@ -1,4 +1,4 @@
-// New file (not in the first commit): ToHashSet over the ID comparer keeps the element type of the
+// ToHashSet over the ID comparer keeps the element type of the
 // source (HashSet<OccCControlPath> from control paths) - System.Linq's ToHashSet would infer
 // BaseOccurrence from the comparer. Callers: CuLayoutGraph, CableDrawingUtilities.ControlPathsAndPoints/.LengthsAndOuterDimensions, FanSupport, ...
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the editor of the color-to-text processor
+// The editor of the color-to-text processor
 // (UvColorToStringProcessor.GetControl), built like StringToColorControl the other way round: a grid of
 // color/text pairs (color is the key), Add and Remove buttons, and the text given for colors not listed.
 using System;

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the LRS keys shared by the value-processor
+// The LRS keys shared by the value-processor
 // editors (column headers and the add row of ColorStringListView, the name/description columns of the
 // complex editor). Each key is looked up as its own section; LRS gives the key itself when a language lacks it.
 // It depends on nothing, so it is built now (019 asked for it); its users in 025 are still out.

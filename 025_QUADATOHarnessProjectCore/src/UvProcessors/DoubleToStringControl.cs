@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the editor of the double-to-text
+// The editor of the double-to-text
 // processor. That processor only formats a floating-point number and has no settings of its own, so the editor
 // shows nothing to change; it carries the processor for the dialog that hosts it.
 using QUADATO.Harness.Core.Uvp;

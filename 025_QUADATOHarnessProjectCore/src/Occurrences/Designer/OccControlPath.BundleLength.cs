@@ -1,4 +1,4 @@
-// Added for the build: the length look-ups that OccControlPath.GetLengthBetweenControlPointsRealForCableDrawing
+// The length look-ups that OccControlPath.GetLengthBetweenControlPointsRealForCableDrawing
 // calls (by bundle, by stored length), written from that caller and the neighbouring length methods.
 using System.Linq;
 

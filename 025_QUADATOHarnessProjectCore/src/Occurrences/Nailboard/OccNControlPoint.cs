@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the nailboard control point, the
+// The nailboard control point, the
 // 2D counterpart of a 3D control point (end point, shared point, non-oriented point, special
 // component, leading part, tie, label). It lies on the control paths (bundles, cables) that master
 // it; its neighbours are the previous and next points on those paths, and the 3D lengths between

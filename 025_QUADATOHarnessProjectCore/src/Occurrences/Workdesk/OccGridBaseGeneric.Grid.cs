@@ -1,5 +1,4 @@
-// New file (not in the first commit): the part of the partial OccGridBaseGeneric<T> that the first
-// commit lacks - the grid renderable the other parts read through GetGridRnd() and Grid
+// The part of the partial OccGridBaseGeneric<T> that holds the grid renderable the other parts read through GetGridRnd() and Grid
 // (OccGridBase.cs, OccGridRadial.cs; OccGridGlobal reads it as GetRenderable() as R3DGridGlobal).
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 

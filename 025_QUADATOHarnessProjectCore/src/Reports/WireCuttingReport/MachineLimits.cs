@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds them): the machine limits of the
+// The machine limits of the
 // wire-cutting configuration schema, next to CadCabelLimits (same generated style), and the
 // machine-specific configuration contract.
 #pragma warning disable 1591

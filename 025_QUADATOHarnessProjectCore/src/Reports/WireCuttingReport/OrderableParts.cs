@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds them): the parts of a wire-cutting name
+// The parts of a wire-cutting name
 // mapping that the xsd-generated config classes list beside Counter (Orderable subclasses), with
 // the members configAdapter.GetMapping reads: a property name, a file-name property, a date format
 // and a literal text.

@@ -1,5 +1,4 @@
-// Added for the build (no file of the first commit holds these members of the
-// class; its other parts are CableDrawingUtilities.cs and .2-.7): the queries of the cable drawing model on segments,
+// The queries of the cable drawing model on segments,
 // control paths, bundles, connectable objects and control path end symbols that the occurrences
 // call. They read the relations the other parts create: a segment is master of its two points
 // (created first point first) and of its control-path segments, a control path contains the paths

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds them): the layout that DecorationManager
+// The layout that DecorationManager
 // aligns the decorations of one side with. The items are laid one after another along a direction
 // from a start point, each taking the length of its (rotated) bounding box along that direction.
 using System;

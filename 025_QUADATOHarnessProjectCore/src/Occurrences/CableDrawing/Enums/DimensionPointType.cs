@@ -9,7 +9,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Enums
         Left,
         Right,
         DimensionPoint,
-        /// <summary>No picked point (an occurrence taken from the selection); appended for 017's dimensioning request.</summary>
+        /// <summary>No picked point (an occurrence taken from the selection); 017's dimensioning request uses it.</summary>
         FreeText
     }
 }

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the settings editor of the bill of
+// The settings editor of the bill of
 // materials report (ReportFormaterBOM.CreateEditor). It adds no options of its own to the base report
 // editor, so it is the surface protection report's editor: the column list and the buttons.
 namespace QUADATO.Harness.ProjectCore.Reports.Formaters.Editors

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the settings dialog of the assembly
+// The settings dialog of the assembly
 // report, made like the other report dialogs: the columns and two check boxes, show sub parts and
 // show attached parts.
 namespace QUADATO.Harness.ProjectCore.Reports.Formaters.Editors

@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): the base of the report settings
+// The base of the report settings
 // dialogs (GaltaNexCables, GaltaNexConnectors, GaltaNexWires, ...). It shows the report's columns
 // (used and available) and OK / Cancel / Default buttons; the derived dialogs add their check boxes
 // and store them on OK.

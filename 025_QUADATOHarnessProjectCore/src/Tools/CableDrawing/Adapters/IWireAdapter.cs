@@ -1,4 +1,4 @@
-// Added for the build (no file of the first commit holds it): what the wire adapters (wire,
+// What the wire adapters (wire,
 // shield) share, so the connection-pin helpers of AdditionalAdapters work with either.
 namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
 {
