@@ -106,49 +106,49 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				return;
 			}
-			IEnumerable<T> enumerable = (from o in src
+			IEnumerable<T> srcItems = (from o in src
 				where o is T
 				select o).OfType<T>();
-			IEnumerable<T> enumerable2 = (from o in trgt
+			IEnumerable<T> trgtItems = (from o in trgt
 				where o is T
 				select o).OfType<T>();
 			// Source occurrences without a namesake in the target are reported as added.
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				T val = FindOccInList<T>(enumerable2, item);
-				if (val == null)
+				T trgtMatch = FindOccInList<T>(trgtItems, srcItem);
+				if (trgtMatch == null)
 				{
-					result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Added, string.Empty, string.Empty, item.GetFullElementName()));
+					result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Added, string.Empty, string.Empty, srcItem.GetFullElementName()));
 				}
 			}
 			// Target occurrences without a namesake in the source are reported as removed.
-			foreach (T item2 in enumerable2)
+			foreach (T trgtItem in trgtItems)
 			{
-				T val2 = FindOccInList<T>(enumerable, item2);
-				if (val2 == null)
+				T srcMatch = FindOccInList<T>(srcItems, trgtItem);
+				if (srcMatch == null)
 				{
-					result.Add(new CompareResultRow(item2.ID, item2.Name, item2.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Removed, string.Empty, string.Empty, item2.GetFullElementName()));
+					result.Add(new CompareResultRow(trgtItem.ID, trgtItem.Name, trgtItem.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Removed, string.Empty, string.Empty, trgtItem.GetFullElementName()));
 				}
 			}
 			// Matching here ignores the library entity on purpose, so the same element with a
 			// different part can be reported as replaced. If either side has no library entity, no
 			// row is written.
-			foreach (T item3 in enumerable2)
+			foreach (T trgtCandidate in trgtItems)
 			{
-				T val3 = FindOccInList<T>(enumerable, item3, compareLibEntity: false);
-				if (val3 == null)
+				T srcCandidate = FindOccInList<T>(srcItems, trgtCandidate, compareLibEntity: false);
+				if (srcCandidate == null)
 				{
 					continue;
 				}
-				LibEntity libEntity = item3.GetLibEntity();
-				LibEntity libEntity2 = val3.GetLibEntity();
-				if (!(libEntity == null) && !(libEntity2 == null) && !libEntity.GuidVer.Equals(libEntity2.GuidVer))
+				LibEntity trgtLibEntity = trgtCandidate.GetLibEntity();
+				LibEntity srcLibEntity = srcCandidate.GetLibEntity();
+				if (!(trgtLibEntity == null) && !(srcLibEntity == null) && !trgtLibEntity.GuidVer.Equals(srcLibEntity.GuidVer))
 				{
-					string text = libEntity2.PartNumber;
-					string text2 = libEntity.PartNumber;
+					string srcPartNumber = srcLibEntity.PartNumber;
+					string trgtPartNumber = trgtLibEntity.PartNumber;
 					// The old value is the target's part number and the new value is the source's,
 					// in the same order as the other rows.
-					result.Add(new CompareResultRow(val3.ID, val3.Name, val3.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Replaced, text2, text, item3.GetFullElementName()));
+					result.Add(new CompareResultRow(srcCandidate.ID, srcCandidate.Name, srcCandidate.Type, ChangeCategoryEnum.PresenceChanged, ChangeTypeEnum.Replaced, trgtPartNumber, srcPartNumber, trgtCandidate.GetFullElementName()));
 				}
 			}
 		}
@@ -163,14 +163,14 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				return;
 			}
-			IEnumerable<T> enumerable = src.ExactType<T>();
+			IEnumerable<T> srcItems = src.ExactType<T>();
 			IEnumerable<T> trgtList = trgt.ExactType<T>();
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				T val = FindOccInList<T>(trgtList, item);
-				if (val != null)
+				T trgtMatch = FindOccInList<T>(trgtList, srcItem);
+				if (trgtMatch != null)
 				{
-					CompareProperties(item, val, result);
+					CompareProperties(srcItem, trgtMatch, result);
 				}
 			}
 		}
@@ -277,9 +277,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		{
 			if (!srcOcc.TwistFactor_VH.NumVal.EqualsWithEps(trgtOcc.TwistFactor_VH.NumVal))
 			{
-				string val = srcOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
-				string val2 = trgtOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
-				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nTWISTAH, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.TwistFactor, val2, val, srcOcc.GetFullElementName()));
+				string srcTwistFactor = srcOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
+				string trgtTwistFactor = trgtOcc.TwistFactor_VH.ConvertToStrVal(UNIT_CLASS.LENGTH);
+				result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, OCC_TYPE.nTWISTAH, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.TwistFactor, trgtTwistFactor, srcTwistFactor, srcOcc.GetFullElementName()));
 			}
 			CompareChannels(srcOcc, trgtOcc, result, OCC_TYPE.nTWISTAH);
 		}
@@ -311,14 +311,14 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareCableForkElements(OccNCableForkElement srcOcc, OccNCableForkElement trgtOcc, CompareResult result)
 		{
-			string text = string.Empty;
+			string cableForkName = string.Empty;
 			// Looked up only on the source board. The target's fork name never affects the label.
-			OccNCableFork occNCableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(srcOcc) as OccNCableFork;
-			if (occNCableFork != null)
+			OccNCableFork cableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(srcOcc) as OccNCableFork;
+			if (cableFork != null)
 			{
-				text = occNCableFork.Name;
+				cableForkName = cableFork.Name;
 			}
-			string sourceName = (text.IsNullOrEmpty() ? srcOcc.Name : $"{text}/{srcOcc.Name}");
+			string sourceName = (cableForkName.IsNullOrEmpty() ? srcOcc.Name : $"{cableForkName}/{srcOcc.Name}");
 			// Lengths use a 1 % relative tolerance, while diameters use EqualsWithEps.
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
@@ -353,13 +353,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareWires(OccNWireBase srcOcc, OccNWireBase trgtOcc, CompareResult result)
 		{
-			string text = string.Empty;
-			OccNCableFork occNCableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(srcOcc) as OccNCableFork;
-			if (occNCableFork != null)
+			string cableForkName = string.Empty;
+			OccNCableFork cableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(srcOcc) as OccNCableFork;
+			if (cableFork != null)
 			{
-				text = occNCableFork.Name;
+				cableForkName = cableFork.Name;
 			}
-			string sourceName = (text.IsNullOrEmpty() ? srcOcc.Name : $"{text}/{srcOcc.Name}");
+			string sourceName = (cableForkName.IsNullOrEmpty() ? srcOcc.Name : $"{cableForkName}/{srcOcc.Name}");
 			if (!LenghtsEqual(srcOcc.Length_VH.NumVal, trgtOcc.Length_VH.NumVal))
 			{
 				result.Add(new CompareResultRow(srcOcc.ID, sourceName, OCC_TYPE.nWIRE, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, trgtOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.Length_VH.ConvertToStrVal(UNIT_CLASS.LENGTH), srcOcc.GetFullElementName()));
@@ -469,54 +469,54 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareChannels(OccNChannel srcOcc, OccNChannel trgtOcc, CompareResult result, OCC_TYPE occTypeName)
 		{
-			// num/num2 hold the total length, num3/num4 the largest diameter and num5/num6 the
+			// srcLength/trgtLength hold the total length, srcMaxDiameter/trgtMaxDiameter the largest diameter and srcMinDiameter/trgtMinDiameter the
 			// smallest diameter, for source and target. A minimum of zero means "not set yet".
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3 = 0.0;
-			double num4 = 0.0;
-			double num5 = 0.0;
-			double num6 = 0.0;
+			double srcLength = 0.0;
+			double trgtLength = 0.0;
+			double srcMaxDiameter = 0.0;
+			double trgtMaxDiameter = 0.0;
+			double srcMinDiameter = 0.0;
+			double trgtMinDiameter = 0.0;
 			string eBII = string.Empty;
 			// Grouping applies only when both sides are bundle protections. A mismatch falls back
 			// to the single-occurrence values.
 			if (srcOcc is OccNBundleProtection && trgtOcc is OccNBundleProtection)
 			{
-				OccNBundleProtection occNBundleProtection = srcOcc as OccNBundleProtection;
-				OccNBundleProtection occNBundleProtection2 = trgtOcc as OccNBundleProtection;
-				eBII = occNBundleProtection.IDWBP;
-				IEnumerable<OccNBundleProtection> enumerable = this.srcOcc.OfType<OccNBundleProtection>();
-				IEnumerable<OccNBundleProtection> enumerable2 = this.trgtOcc.OfType<OccNBundleProtection>();
+				OccNBundleProtection srcProtection = srcOcc as OccNBundleProtection;
+				OccNBundleProtection trgtProtection = trgtOcc as OccNBundleProtection;
+				eBII = srcProtection.IDWBP;
+				IEnumerable<OccNBundleProtection> srcProtections = this.srcOcc.OfType<OccNBundleProtection>();
+				IEnumerable<OccNBundleProtection> trgtProtections = this.trgtOcc.OfType<OccNBundleProtection>();
 				// Segments of lengths 40 and 60 with diameters 8 and 10 give a length of 100, a
 				// maximum of 10 and a minimum of 8. A segment with a diameter of zero leaves the
 				// minimum in its "unset" state, so the next segment replaces it.
-				foreach (OccNBundleProtection item in enumerable)
+				foreach (OccNBundleProtection srcSegment in srcProtections)
 				{
-					if (item.IDWBP == occNBundleProtection.IDWBP)
+					if (srcSegment.IDWBP == srcProtection.IDWBP)
 					{
-						num += item.Length_VH.NumVal;
-						if (num3 < item.OutsideDiameter_VH.NumVal)
+						srcLength += srcSegment.Length_VH.NumVal;
+						if (srcMaxDiameter < srcSegment.OutsideDiameter_VH.NumVal)
 						{
-							num3 = item.OutsideDiameter_VH.NumVal;
+							srcMaxDiameter = srcSegment.OutsideDiameter_VH.NumVal;
 						}
-						if (num5.IsCloseToZero(1E-12) || num5 > item.OutsideDiameter_VH.NumVal)
+						if (srcMinDiameter.IsCloseToZero(1E-12) || srcMinDiameter > srcSegment.OutsideDiameter_VH.NumVal)
 						{
-							num5 = item.OutsideDiameter_VH.NumVal;
+							srcMinDiameter = srcSegment.OutsideDiameter_VH.NumVal;
 						}
 					}
 				}
-				foreach (OccNBundleProtection item2 in enumerable2)
+				foreach (OccNBundleProtection trgtSegment in trgtProtections)
 				{
-					if (item2.IDWBP == occNBundleProtection2.IDWBP)
+					if (trgtSegment.IDWBP == trgtProtection.IDWBP)
 					{
-						num2 += item2.Length_VH.NumVal;
-						if (num4 < item2.OutsideDiameter_VH.NumVal)
+						trgtLength += trgtSegment.Length_VH.NumVal;
+						if (trgtMaxDiameter < trgtSegment.OutsideDiameter_VH.NumVal)
 						{
-							num4 = item2.OutsideDiameter_VH.NumVal;
+							trgtMaxDiameter = trgtSegment.OutsideDiameter_VH.NumVal;
 						}
-						if (num6.IsCloseToZero(1E-12) || num6 > item2.OutsideDiameter_VH.NumVal)
+						if (trgtMinDiameter.IsCloseToZero(1E-12) || trgtMinDiameter > trgtSegment.OutsideDiameter_VH.NumVal)
 						{
-							num6 = item2.OutsideDiameter_VH.NumVal;
+							trgtMinDiameter = trgtSegment.OutsideDiameter_VH.NumVal;
 						}
 					}
 				}
@@ -525,31 +525,31 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				// The minimums stay at zero on both sides here, so only the maximum diameter is
 				// compared.
-				num = srcOcc.Length_VH.NumVal;
-				num2 = trgtOcc.Length_VH.NumVal;
-				num3 = srcOcc.OutsideDiameter_VH.NumVal;
-				num4 = trgtOcc.OutsideDiameter_VH.NumVal;
+				srcLength = srcOcc.Length_VH.NumVal;
+				trgtLength = trgtOcc.Length_VH.NumVal;
+				srcMaxDiameter = srcOcc.OutsideDiameter_VH.NumVal;
+				trgtMaxDiameter = trgtOcc.OutsideDiameter_VH.NumVal;
 			}
 			// The value is cast to float for formatting, using each side's own display unit.
-			if (!LenghtsEqual(num, num2))
+			if (!LenghtsEqual(srcLength, trgtLength))
 			{
-				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, ConvertProp.ValueToString((float)num2, UNIT_CLASS.LENGTH, trgtOcc.Length_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)num, UNIT_CLASS.LENGTH, srcOcc.Length_VH.UNIT, int.MaxValue, true)));
+				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.Length, ConvertProp.ValueToString((float)trgtLength, UNIT_CLASS.LENGTH, trgtOcc.Length_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)srcLength, UNIT_CLASS.LENGTH, srcOcc.Length_VH.UNIT, int.MaxValue, true)));
 			}
 			// One diameter row at most. When both the maximum and the minimum differ, the minimum
 			// pair is the one shown, because it is assigned last.
-			if (!num3.EqualsWithEps(num4) || !num5.EqualsWithEps(num6))
+			if (!srcMaxDiameter.EqualsWithEps(trgtMaxDiameter) || !srcMinDiameter.EqualsWithEps(trgtMinDiameter))
 			{
 				double sourceValue = 0.0;
 				double targetValue = 0.0;
-				if (!num3.EqualsWithEps(num4))
+				if (!srcMaxDiameter.EqualsWithEps(trgtMaxDiameter))
 				{
-					sourceValue = num3;
-					targetValue = num4;
+					sourceValue = srcMaxDiameter;
+					targetValue = trgtMaxDiameter;
 				}
-				if (!num5.EqualsWithEps(num6))
+				if (!srcMinDiameter.EqualsWithEps(trgtMinDiameter))
 				{
-					sourceValue = num5;
-					targetValue = num6;
+					sourceValue = srcMinDiameter;
+					targetValue = trgtMinDiameter;
 				}
 				result.Add(new CompareResultRow(srcOcc.ID, eBII, srcOcc.Name, occTypeName, ChangeCategoryEnum.PropertiesChanged, ChangeTypeEnum.OutsideDiameter, ConvertProp.ValueToString((float)targetValue, UNIT_CLASS.LENGTH, trgtOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true), ConvertProp.ValueToString((float)sourceValue, UNIT_CLASS.LENGTH, srcOcc.OutsideDiameter_VH.UNIT, int.MaxValue, true)));
 			}
@@ -573,18 +573,18 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				return;
 			}
-			IEnumerable<T> enumerable = (from o in src
+			IEnumerable<T> srcItems = (from o in src
 				where o is T
 				select o).OfType<T>();
-			IEnumerable<T> source = (from o in trgt
+			IEnumerable<T> trgtItems = (from o in trgt
 				where o is T
 				select o).OfType<T>();
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				T val = FindOccInList<T>(source, item);
-				if (val != null && item.FullDt != val.FullDt)
+				T trgtMatch = FindOccInList<T>(trgtItems, srcItem);
+				if (trgtMatch != null && srcItem.FullDt != trgtMatch.FullDt)
 				{
-					result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.P8IdChanged, ChangeTypeEnum.P8Change, val.FullDt, item.FullDt, item.GetFullElementName()));
+					result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.P8IdChanged, ChangeTypeEnum.P8Change, trgtMatch.FullDt, srcItem.FullDt, srcItem.GetFullElementName()));
 				}
 			}
 		}
@@ -595,18 +595,18 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				return;
 			}
-			IEnumerable<T> enumerable = (from o in src
+			IEnumerable<T> srcItems = (from o in src
 				where o is T
 				select o).OfType<T>();
-			IEnumerable<T> enumerable2 = (from o in trgt
+			IEnumerable<T> trgtItems = (from o in trgt
 				where o is T
 				select o).OfType<T>();
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				T val = FindOccInList<T>(enumerable2, item);
-				if (val != null)
+				T trgtMatch = FindOccInList<T>(trgtItems, srcItem);
+				if (trgtMatch != null)
 				{
-					CompareCustomPropertie(item, val, result);
+					CompareCustomPropertie(srcItem, trgtMatch, result);
 				}
 			}
 		}
@@ -617,47 +617,47 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareCustomPropertie(OccBaseNailWork srcOcc, OccBaseNailWork trgtOcc, CompareResult result)
 		{
-			foreach (Property property in srcOcc.Properties)
+			foreach (Property srcProperty in srcOcc.Properties)
 			{
-				Property property2 = null;
-				foreach (Property property3 in trgtOcc.Properties)
+				Property trgtMatch = null;
+				foreach (Property trgtProperty in trgtOcc.Properties)
 				{
-					if (property.PropDef.Name == property3.PropDef.Name)
+					if (srcProperty.PropDef.Name == trgtProperty.PropDef.Name)
 					{
-						property2 = property3;
+						trgtMatch = trgtProperty;
 					}
 				}
 				// A property only on the source is reported with an empty old value.
-				if (property2 == null)
+				if (trgtMatch == null)
 				{
-					result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, property.PropDef.Name, string.Empty, property.ValueString(), srcOcc.GetFullElementName()));
+					result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, srcProperty.PropDef.Name, string.Empty, srcProperty.ValueString(), srcOcc.GetFullElementName()));
 				}
 			}
-			foreach (Property property4 in trgtOcc.Properties)
+			foreach (Property trgtProperty in trgtOcc.Properties)
 			{
-				Property property5 = null;
-				foreach (Property property6 in srcOcc.Properties)
+				Property srcMatch = null;
+				foreach (Property srcProperty in srcOcc.Properties)
 				{
-					if (property6.PropDef.Name == property4.PropDef.Name)
+					if (srcProperty.PropDef.Name == trgtProperty.PropDef.Name)
 					{
-						property5 = property4;
+						srcMatch = trgtProperty;
 					}
 				}
 				// A property only on the target is reported with an empty new value.
-				if (property5 == null)
+				if (srcMatch == null)
 				{
-					result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, property4.PropDef.Name, property4.ValueString(), string.Empty, srcOcc.GetFullElementName()));
+					result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, trgtProperty.PropDef.Name, trgtProperty.ValueString(), string.Empty, srcOcc.GetFullElementName()));
 				}
 			}
 			// Every pair with the same name and different text gives a row. Duplicate names can
 			// therefore give several rows.
-			foreach (Property property7 in srcOcc.Properties)
+			foreach (Property srcProperty in srcOcc.Properties)
 			{
-				foreach (Property property8 in trgtOcc.Properties)
+				foreach (Property trgtProperty in trgtOcc.Properties)
 				{
-					if (property7.PropDef.Name == property8.PropDef.Name && property7.ValueString() != property8.ValueString())
+					if (srcProperty.PropDef.Name == trgtProperty.PropDef.Name && srcProperty.ValueString() != trgtProperty.ValueString())
 					{
-						result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, property8.PropDef.Name, property8.ValueString(), property7.ValueString(), srcOcc.GetFullElementName()));
+						result.Add(new CompareResultRow(srcOcc.ID, srcOcc.Name, srcOcc.Type, ChangeCategoryEnum.CustomPropertiesChanged, trgtProperty.PropDef.Name, trgtProperty.ValueString(), srcProperty.ValueString(), srcOcc.GetFullElementName()));
 					}
 				}
 			}
@@ -677,37 +677,37 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareParentChange<T>(IEnumerable<OccBaseNailWork> src, IEnumerable<OccBaseNailWork> trgt, CompareResult result, ChangeTypeEnum change) where T : OccBaseNailWork
 		{
-			IEnumerable<T> enumerable = (from o in src
+			IEnumerable<T> srcItems = (from o in src
 				where o is T
 				select o).ExactType<T>();
-			IEnumerable<T> enumerable2 = (from o in trgt
+			IEnumerable<T> trgtItems = (from o in trgt
 				where o is T
 				select o).ExactType<T>();
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				T val = FindOccInList<T>(enumerable2, item);
-				if (val != null)
+				T trgtMatch = FindOccInList<T>(trgtItems, srcItem);
+				if (trgtMatch != null)
 				{
-					List<OccBaseNailWork> list = new List<OccBaseNailWork>();
-					List<OccBaseNailWork> list2 = new List<OccBaseNailWork>();
-					CompareIE(FilterOccs(item.Parents), FilterOccs(val.Parents), list, list2);
+					List<OccBaseNailWork> addedParents = new List<OccBaseNailWork>();
+					List<OccBaseNailWork> removedParents = new List<OccBaseNailWork>();
+					CompareIE(FilterOccs(srcItem.Parents), FilterOccs(trgtMatch.Parents), addedParents, removedParents);
 					// A new parent is reported only if an element of that name also exists on the
 					// target board. This keeps newly added parts, already reported as added, out
 					// of the routing rows.
-					foreach (OccBaseNailWork item2 in list)
+					foreach (OccBaseNailWork addedParent in addedParents)
 					{
-						if (trgt.Any((OccBaseNailWork o) => o.GetFullElementName() == item2.GetFullElementName()))
+						if (trgt.Any((OccBaseNailWork o) => o.GetFullElementName() == addedParent.GetFullElementName()))
 						{
-							result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.RoutingChanged, change, string.Empty, item2.Name, item.GetFullElementName()));
+							result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.RoutingChanged, change, string.Empty, addedParent.Name, srcItem.GetFullElementName()));
 						}
 					}
-					foreach (OccBaseNailWork item3 in list2)
+					foreach (OccBaseNailWork removedParent in removedParents)
 					{
 						// A dropped parent is reported only if it still exists on the source
 						// board, by the same reasoning.
-						if (src.Any((OccBaseNailWork o) => o.GetFullElementName() == item3.GetFullElementName()))
+						if (src.Any((OccBaseNailWork o) => o.GetFullElementName() == removedParent.GetFullElementName()))
 						{
-							result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.RoutingChanged, change, item3.Name, string.Empty, item.GetFullElementName()));
+							result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.RoutingChanged, change, removedParent.Name, string.Empty, srcItem.GetFullElementName()));
 						}
 					}
 				}
@@ -727,32 +727,32 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareChildChange<T>(IEnumerable<OccBaseNailWork> src, IEnumerable<OccBaseNailWork> trgt, CompareResult result, ChangeTypeEnum change) where T : OccBaseNailWork
 		{
-			IEnumerable<T> enumerable = (from o in src
+			IEnumerable<T> srcItems = (from o in src
 				where o is T
 				select o).ExactType<T>();
-			IEnumerable<T> enumerable2 = (from o in trgt
+			IEnumerable<T> trgtItems = (from o in trgt
 				where o is T
 				select o).ExactType<T>();
-			foreach (T item in enumerable)
+			foreach (T srcItem in srcItems)
 			{
-				OccBaseNailWork val = FindOccInList<OccBaseNailWork>(enumerable2, item);
-				if (val != null)
+				OccBaseNailWork trgtMatch = FindOccInList<OccBaseNailWork>(trgtItems, srcItem);
+				if (trgtMatch != null)
 				{
-					List<OccBaseNailWork> list = new List<OccBaseNailWork>();
-					List<OccBaseNailWork> list2 = new List<OccBaseNailWork>();
-					CompareIE(FilterOccs(item.Children), FilterOccs(val.Children), list, list2);
-					foreach (OccBaseNailWork item2 in list)
+					List<OccBaseNailWork> addedChildren = new List<OccBaseNailWork>();
+					List<OccBaseNailWork> removedChildren = new List<OccBaseNailWork>();
+					CompareIE(FilterOccs(srcItem.Children), FilterOccs(trgtMatch.Children), addedChildren, removedChildren);
+					foreach (OccBaseNailWork addedChild in addedChildren)
 					{
-						if (trgt.Any((OccBaseNailWork o) => o.GetFullElementName() == item2.GetFullElementName()))
+						if (trgt.Any((OccBaseNailWork o) => o.GetFullElementName() == addedChild.GetFullElementName()))
 						{
-							result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.RoutingChanged, change, string.Empty, item2.Name, item.GetFullElementName()));
+							result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.RoutingChanged, change, string.Empty, addedChild.Name, srcItem.GetFullElementName()));
 						}
 					}
-					foreach (OccBaseNailWork item3 in list2)
+					foreach (OccBaseNailWork removedChild in removedChildren)
 					{
-						if (src.Any((OccBaseNailWork o) => o.GetFullElementName() == item3.GetFullElementName()))
+						if (src.Any((OccBaseNailWork o) => o.GetFullElementName() == removedChild.GetFullElementName()))
 						{
-							result.Add(new CompareResultRow(item.ID, item.Name, item.Type, ChangeCategoryEnum.RoutingChanged, change, item3.Name, string.Empty, item.GetFullElementName()));
+							result.Add(new CompareResultRow(srcItem.ID, srcItem.Name, srcItem.Type, ChangeCategoryEnum.RoutingChanged, change, removedChild.Name, string.Empty, srcItem.GetFullElementName()));
 						}
 					}
 				}
@@ -765,23 +765,23 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareWireConnection(IEnumerable<OccNWireBase> src, IEnumerable<OccNWireBase> trgt, CompareResult result, OCC_TYPE occTypeName)
 		{
-			IEnumerable<OccNWireBase> enumerable = src.OfType<OccNWireBase>();
+			IEnumerable<OccNWireBase> srcWires = src.OfType<OccNWireBase>();
 			IEnumerable<OccNWireBase> trgtList = trgt.OfType<OccNWireBase>();
-			foreach (OccNWireBase item in enumerable)
+			foreach (OccNWireBase srcWire in srcWires)
 			{
-				OccNWireBase val = FindOccInList<OccNWireBase>(trgtList, item);
-				if (val != null)
+				OccNWireBase trgtWire = FindOccInList<OccNWireBase>(trgtList, srcWire);
+				if (trgtWire != null)
 				{
-					string text = string.Empty;
-					OccNCableFork occNCableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(item) as OccNCableFork;
-					if (occNCableFork != null)
+					string cableForkName = string.Empty;
+					OccNCableFork cableFork = sourceDoc.GetMasterOccsFirstIs<OccNCableFork>(srcWire) as OccNCableFork;
+					if (cableFork != null)
 					{
-						text = occNCableFork.Name;
+						cableForkName = cableFork.Name;
 					}
-					string sourceName = (text.IsNullOrEmpty() ? item.Name : $"{text}/{item.Name}");
-					if (item.ConnectedPinsUI != val.ConnectedPinsUI)
+					string sourceName = (cableForkName.IsNullOrEmpty() ? srcWire.Name : $"{cableForkName}/{srcWire.Name}");
+					if (srcWire.ConnectedPinsUI != trgtWire.ConnectedPinsUI)
 					{
-						result.Add(new CompareResultRow(item.ID, sourceName, occTypeName, ChangeCategoryEnum.RoutingChanged, ChangeTypeEnum.ConnectionChange, val.ConnectedPinsUI, item.ConnectedPinsUI, item.GetFullElementName()));
+						result.Add(new CompareResultRow(srcWire.ID, sourceName, occTypeName, ChangeCategoryEnum.RoutingChanged, ChangeTypeEnum.ConnectionChange, trgtWire.ConnectedPinsUI, srcWire.ConnectedPinsUI, srcWire.GetFullElementName()));
 					}
 				}
 			}
@@ -800,10 +800,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			{
 				return true;
 			}
-			double num = Math.Abs(l1 - l2);
-			float num2 = MathUtils.Max((float)l1, (float)l2);
-			double num3 = num / (double)(num2 / 100f);
-			return num3 < 1.0;
+			double difference = Math.Abs(l1 - l2);
+			float larger = MathUtils.Max((float)l1, (float)l2);
+			double differencePercent = difference / (double)(larger / 100f);
+			return differencePercent < 1.0;
 		}
 
 		/// <summary>
@@ -812,20 +812,20 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private void CompareIE(IEnumerable<BaseOccurrence> srcList, IEnumerable<BaseOccurrence> trgtList, List<OccBaseNailWork> added, List<OccBaseNailWork> removed)
 		{
-			List<OccBaseNailWork> list = FilterOccs(srcList);
-			List<OccBaseNailWork> list2 = FilterOccs(trgtList);
-			foreach (OccBaseNailWork item in srcList)
+			List<OccBaseNailWork> filteredSrc = FilterOccs(srcList);
+			List<OccBaseNailWork> filteredTrgt = FilterOccs(trgtList);
+			foreach (OccBaseNailWork srcItem in srcList)
 			{
-				if (FindOccInList<OccBaseNailWork>(list2, item) == null)
+				if (FindOccInList<OccBaseNailWork>(filteredTrgt, srcItem) == null)
 				{
-					added.Add(item);
+					added.Add(srcItem);
 				}
 			}
-			foreach (OccBaseNailWork item2 in trgtList)
+			foreach (OccBaseNailWork trgtItem in trgtList)
 			{
-				if (FindOccInList<OccBaseNailWork>(list, item2) == null)
+				if (FindOccInList<OccBaseNailWork>(filteredSrc, trgtItem) == null)
 				{
-					removed.Add(item2);
+					removed.Add(trgtItem);
 				}
 			}
 		}
@@ -846,25 +846,25 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 			T result = null;
 			foreach (OccBaseNailWork item in list)
 			{
-				T val = (T)item;
-				if (val.GetFullElementName() != occ.GetFullElementName())
+				T candidate = (T)item;
+				if (candidate.GetFullElementName() != occ.GetFullElementName())
 				{
 					continue;
 				}
 				if (compareLibEntity)
 				{
-					LibEntity libEntity = val.GetLibEntity();
-					LibEntity libEntity2 = occ.GetLibEntity();
-					if (libEntity == null || libEntity2 == null)
+					LibEntity candidateLibEntity = candidate.GetLibEntity();
+					LibEntity occLibEntity = occ.GetLibEntity();
+					if (candidateLibEntity == null || occLibEntity == null)
 					{
 						continue;
 					}
-					if (!libEntity.GuidVer.Equals(libEntity2.GuidVer))
+					if (!candidateLibEntity.GuidVer.Equals(occLibEntity.GuidVer))
 					{
 						continue;
 					}
 				}
-				result = val;
+				result = candidate;
 				break;
 			}
 			return result;
@@ -876,21 +876,21 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private FlexBaseOrganizer GetNailboardDesigner(string name, FlexProject project, out bool closeDoc)
 		{
-			FlexBaseOrganizer flexBaseOrganizer = project.GetNailboards().Cast<FlexBaseOrganizer>().Where((FlexBaseOrganizer org) => org.Name == name)
+			FlexBaseOrganizer nailboard = project.GetNailboards().Cast<FlexBaseOrganizer>().Where((FlexBaseOrganizer org) => org.Name == name)
 				.SingleOrDefault();
 			closeDoc = false;
-			if (flexBaseOrganizer.IsOpened)
+			if (nailboard.IsOpened)
 			{
-				return flexBaseOrganizer;
+				return nailboard;
 			}
 			// A board already read in full or in metadata state is not read again. It is still
 			// marked for disposal because it was not open.
-			if (flexBaseOrganizer.ReaderStatus != DataReaderStatus.Metadata && flexBaseOrganizer.ReaderStatus != DataReaderStatus.Full)
+			if (nailboard.ReaderStatus != DataReaderStatus.Metadata && nailboard.ReaderStatus != DataReaderStatus.Full)
 			{
-				flexBaseOrganizer.Read(DataReaderRequest.Full);
+				nailboard.Read(DataReaderRequest.Full);
 			}
 			closeDoc = true;
-			return flexBaseOrganizer;
+			return nailboard;
 		}
 
 		/// <summary>
@@ -900,111 +900,111 @@ namespace QUADATO.Harness.ProjectCore.Tools.DocComparer
 		/// </summary>
 		private List<OccBaseNailWork> FilterOccs(IEnumerable<BaseOccurrence> occList)
 		{
-			List<OccBaseNailWork> list = new List<OccBaseNailWork>();
+			List<OccBaseNailWork> filtered = new List<OccBaseNailWork>();
 			foreach (BaseOccurrence occ in occList)
 			{
 				if (occ.IsTypeof<OccNHarness>() && Settings.ObjectToCompare.Harness)
 				{
-					list.Add(occ as OccNHarness);
+					filtered.Add(occ as OccNHarness);
 				}
 				if (occ.IsTypeof<OccNSubHarness>() && Settings.ObjectToCompare.Harness)
 				{
-					list.Add(occ as OccNSubHarness);
+					filtered.Add(occ as OccNSubHarness);
 				}
 				if (occ.ObjectIs<OccNWireBase>() && Settings.ObjectToCompare.Wire)
 				{
-					list.Add(occ as OccNWireBase);
+					filtered.Add(occ as OccNWireBase);
 				}
 				if (occ.IsTypeof<OccNConnector>() && Settings.ObjectToCompare.Connector)
 				{
-					list.Add(occ as OccNConnector);
+					filtered.Add(occ as OccNConnector);
 				}
 				if (occ.IsTypeof<OccNSplicePoint>() && Settings.ObjectToCompare.SpecialComponentBase)
 				{
-					list.Add(occ as OccNSplicePoint);
+					filtered.Add(occ as OccNSplicePoint);
 				}
 				if (occ.IsTypeof<OccNCable>() && Settings.ObjectToCompare.Cable)
 				{
-					list.Add(occ as OccNCable);
+					filtered.Add(occ as OccNCable);
 				}
 				if (occ.IsTypeof<OccNFlatCable>() && Settings.ObjectToCompare.FlatCable)
 				{
-					list.Add(occ as OccNFlatCable);
+					filtered.Add(occ as OccNFlatCable);
 				}
 				if (occ.IsTypeof<OccNBundle>() && Settings.ObjectToCompare.Bundle)
 				{
-					list.Add(occ as OccNBundle);
+					filtered.Add(occ as OccNBundle);
 				}
 				if (occ.IsTypeof<OccNTwist>() && Settings.ObjectToCompare.Twist)
 				{
-					list.Add(occ as OccNTwist);
+					filtered.Add(occ as OccNTwist);
 				}
 				if (occ.IsTypeof<OccNLoom>() && Settings.ObjectToCompare.Loom)
 				{
-					list.Add(occ as OccNLoom);
+					filtered.Add(occ as OccNLoom);
 				}
 				if (occ.IsTypeof<OccNWrapTape>() && Settings.ObjectToCompare.WrapTape)
 				{
-					list.Add(occ as OccNWrapTape);
+					filtered.Add(occ as OccNWrapTape);
 				}
 				if (occ.IsTypeof<OccNBraidedSleeve>() && Settings.ObjectToCompare.BraidedSleeve)
 				{
-					list.Add(occ as OccNBraidedSleeve);
+					filtered.Add(occ as OccNBraidedSleeve);
 				}
 				if (occ.IsTypeof<OccNFlexTubing>() && Settings.ObjectToCompare.FlexTubing)
 				{
-					list.Add(occ as OccNFlexTubing);
+					filtered.Add(occ as OccNFlexTubing);
 				}
 				if (occ.IsTypeof<OccNSurfaceProtection>() && Settings.ObjectToCompare.SurfaceProtection)
 				{
-					list.Add(occ as OccNSurfaceProtection);
+					filtered.Add(occ as OccNSurfaceProtection);
 				}
 				if (occ.IsTypeof<OccNShrinkTubing>() && Settings.ObjectToCompare.ShrinkTubing)
 				{
-					list.Add(occ as OccNShrinkTubing);
+					filtered.Add(occ as OccNShrinkTubing);
 				}
 				if (occ.IsTypeof<OccNLeadingPart>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNLeadingPart);
+					filtered.Add(occ as OccNLeadingPart);
 				}
 				if (occ.IsTypeof<OccNLeadingGrommet>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNLeadingGrommet);
+					filtered.Add(occ as OccNLeadingGrommet);
 				}
 				if (occ.IsTypeof<OccNLeadingClip>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNLeadingClip);
+					filtered.Add(occ as OccNLeadingClip);
 				}
 				if (occ.IsTypeof<OccNTiePoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNTiePoint);
+					filtered.Add(occ as OccNTiePoint);
 				}
 				if (occ.IsTypeof<OccNFlatTiePoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNFlatTiePoint);
+					filtered.Add(occ as OccNFlatTiePoint);
 				}
 				if (occ.IsTypeof<OccNLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNLabelPoint);
+					filtered.Add(occ as OccNLabelPoint);
 				}
 				if (occ.IsTypeof<OccNFlatLabelPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNFlatLabelPoint);
+					filtered.Add(occ as OccNFlatLabelPoint);
 				}
 				if (occ.IsTypeof<OccNCustomPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNCustomPoint);
+					filtered.Add(occ as OccNCustomPoint);
 				}
 				if (occ.IsTypeof<OccNFlatPoint>() && Settings.ObjectToCompare.LeadingPart)
 				{
-					list.Add(occ as OccNFlatPoint);
+					filtered.Add(occ as OccNFlatPoint);
 				}
 				if (occ.IsTypeof<OccNLoop>() && Settings.ObjectToCompare.Loop)
 				{
-					list.Add(occ as OccNLoop);
+					filtered.Add(occ as OccNLoop);
 				}
 			}
-			return list;
+			return filtered;
 		}
 	}
 }
