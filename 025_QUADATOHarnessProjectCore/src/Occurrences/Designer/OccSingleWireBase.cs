@@ -71,20 +71,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       if (n1 == null || n2 == null)
         return string.Empty;
-      string str = string.Empty;
+      string pinsInfo = string.Empty;
       string pinInfo1 = OccSingleWireBase.GetConnectedPinInfo(wire, n1);
       string pinInfo2 = OccSingleWireBase.GetConnectedPinInfo(wire, n2);
       // An arrow points toward the side that has a pin. Example: "> X1:2" when only the second end
       // is connected, "A <> B" when both are.
       if (pinInfo1 == string.Empty && pinInfo2 == string.Empty)
-        str = string.Empty;
+        pinsInfo = string.Empty;
       else if (pinInfo1 == string.Empty && pinInfo2 != string.Empty)
-        str = "> " + pinInfo2;
+        pinsInfo = "> " + pinInfo2;
       else if (pinInfo1 != string.Empty && pinInfo2 == string.Empty)
-        str = pinInfo1 + " <";
+        pinsInfo = pinInfo1 + " <";
       else
-        str = pinInfo1 + " <> " + pinInfo2;
-      return str;
+        pinsInfo = pinInfo1 + " <> " + pinInfo2;
+      return pinsInfo;
     }
 
     public static OccNode GetOppositeNode(IOccWire wire, OccNode nodeOn)
@@ -113,10 +113,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       IOccPin connectedPin = nodeOn?.GetConnectedPin(false);
       if (connectedPin == null)
         return string.Empty;
-      string str1 = ((IOccurrence) connectedPin).ParentOrganizer.GetMasterOccsFirst(connectedPin as BaseOccurrence)?.Name ?? string.Empty;
+      string deviceName = ((IOccurrence) connectedPin).ParentOrganizer.GetMasterOccsFirst(connectedPin as BaseOccurrence)?.Name ?? string.Empty;
       // A dummy virtual pin is shown as a localized "Not connected" text instead of its name.
-      string str2 = connectedPin is OccDummyPinVirtual ? LRS.Instance["NotConnected", "Not connected"] : connectedPin.Name;
-      return string.Join(Settings.Common.SeparatorBetweenDeviceAndPin, str1, str2);
+      string pinName = connectedPin is OccDummyPinVirtual ? LRS.Instance["NotConnected", "Not connected"] : connectedPin.Name;
+      return string.Join(Settings.Common.SeparatorBetweenDeviceAndPin, deviceName, pinName);
     }
 
     internal static IEnumerable<ControlPathEndingInfo> GetEndingInfos<T>(
@@ -297,37 +297,37 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        float num;
+        float wireLength;
         if (this.Independent)
         {
-          num = this.ComputeFullLength();
-          // Defaults leave the length unchanged: (num - 0) * 1 + 0 = num when there is no twisted
+          wireLength = this.ComputeFullLength();
+          // Defaults leave the length unchanged: (wireLength - 0) * 1 + 0 = wireLength when there is no twisted
           // parent cable.
-          float val1 = 0.0f;
-          float val2 = 1f;
+          float unscaledLength = 0.0f;
+          float twistFactor = 1f;
           if (this._organizer.GetMasterOccsFirstIs<OccCableAH>((BaseOccurrence) this) is OccCableAH masterOccsFirstIs && masterOccsFirstIs.IsTwisted)
           {
-            val1 = (float) ((double) num - (double) masterOccsFirstIs.GetInsulationLength().NumVal);
-            val2 = masterOccsFirstIs.TwistFactor;
+            unscaledLength = (float) ((double) wireLength - (double) masterOccsFirstIs.GetInsulationLength().NumVal);
+            twistFactor = masterOccsFirstIs.TwistFactor;
           }
           // For a twisted cable only the part beyond the insulation length is scaled by the twist
           // factor. Example: full length 1000, insulation length 800, factor 1.05 gives
           // (1000-800)*1.05+800 = 1010, then the add-on length is added.
-          num = (float) (((double) num - (double) val1) * (double) val2 + (double) val1) + this.GetAddOnLength();
+          wireLength = (float) (((double) wireLength - (double) unscaledLength) * (double) twistFactor + (double) unscaledLength) + this.GetAddOnLength();
         }
         else
         {
           // A wire inside a cable takes its length from the cable graph, and the add-on length is
           // added separately for each outer point.
-          num = OccCablesSubpartGraph.RecurseLength((IOccCablesSubpart) this);
-          num += this.GetAddonLengthOnPoint(this.OuterPoint1);
-          num += this.GetAddonLengthOnPoint(this.OuterPoint2);
+          wireLength = OccCablesSubpartGraph.RecurseLength((IOccCablesSubpart) this);
+          wireLength += this.GetAddonLengthOnPoint(this.OuterPoint1);
+          wireLength += this.GetAddonLengthOnPoint(this.OuterPoint2);
         }
         // Connection lengths at both outer points are added in both branches, after the twist
         // scaling, so they are never scaled by the twist factor.
-        num += this.GetConnectionLengthOnPoint(this.OuterPoint1);
-        num += this.GetConnectionLengthOnPoint(this.OuterPoint2);
-        return new ValueHolder((double) num, Settings.GetUnits().GetDefaultUnit((UNIT_CLASS) 7));
+        wireLength += this.GetConnectionLengthOnPoint(this.OuterPoint1);
+        wireLength += this.GetConnectionLengthOnPoint(this.OuterPoint2);
+        return new ValueHolder((double) wireLength, Settings.GetUnits().GetDefaultUnit((UNIT_CLASS) 7));
       }
     }
 
@@ -918,18 +918,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         RedPillMod.Assert(cp1ID != null && cp2ID != null, "rroe", "One of control points is not defined");
         return 0.0f;
       }
-      OccControlPoint instance1 = SelfControler<BaseOccurrence>.FindInstance(cp1ID) as OccControlPoint;
-      OccControlPoint instance2 = SelfControler<BaseOccurrence>.FindInstance(cp2ID) as OccControlPoint;
-      float num1 = 0.0f;
-      double num2 = 0.0;
-      double num3 = 0.0;
+      OccControlPoint point1 = SelfControler<BaseOccurrence>.FindInstance(cp1ID) as OccControlPoint;
+      OccControlPoint point2 = SelfControler<BaseOccurrence>.FindInstance(cp2ID) as OccControlPoint;
+      float endLengths = 0.0f;
+      double cylindersLength = 0.0;
+      double bundlesLength = 0.0;
       string key1 = OccControlPath.GetFirstPair(this.Indexer.GetCylsOfPoint(cp1ID, true)).Key;
       string key2 = OccControlPath.GetFirstPair(this.Indexer.GetCylsOfPoint(cp2ID, true)).Key;
       // Both points on the same cylinder: the raw distance between them is used. Otherwise the
       // cylinder lengths and the foreign bundle lengths along the route are summed separately.
       if (!string.IsNullOrEmpty(key1) && key1 == key2)
       {
-        num2 = this.GetLengthBetweenControlPointsRaw(instance1, instance2);
+        cylindersLength = this.GetLengthBetweenControlPointsRaw(point1, point2);
       }
       else
       {
@@ -941,35 +941,35 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             if (this.HasCylinder(routeSegment.SegmentID))
             {
               R3DPolycylinderBendChecking polycylinderBendChecking = QUADATO.Harness.Graphics.Renderables.Common.RenderableConfig.Find(routeSegment.SegmentID) as R3DPolycylinderBendChecking;
-              num2 += (double) polycylinderBendChecking.Length;
+              cylindersLength += (double) polycylinderBendChecking.Length;
             }
             else
             {
-              IOccBundle instance3 = RouteManager.RouteChannel.FromRouteSegment(routeSegment).Channel as IOccBundle;
+              IOccBundle channelBundle = RouteManager.RouteChannel.FromRouteSegment(routeSegment).Channel as IOccBundle;
               // Bundles that are cable subparts are skipped here.
-              if (!instance3.ObjectIs<IOccCablesSubpart>())
-                num3 += (double) instance3.ComputeFullLength();
+              if (!channelBundle.ObjectIs<IOccCablesSubpart>())
+                bundlesLength += (double) channelBundle.ComputeFullLength();
             }
           }
         }
       }
-      if (instance1 is IOccPin pin1 && this.GetNode(pin1) is OccNode node1)
+      if (point1 is IOccPin pin1 && this.GetNode(pin1) is OccNode node1)
       {
-        num1 += node1.GetAddOnLength();
-        num1 += node1.GetConnectionLength();
+        endLengths += node1.GetAddOnLength();
+        endLengths += node1.GetConnectionLength();
       }
       // When both IDs resolve to the same instance, the end lengths are added only once.
-      if (instance2 is IOccPin pin2 && this.GetNode(pin2) is OccNode node2 && (object) instance1 != (object) instance2)
+      if (point2 is IOccPin pin2 && this.GetNode(pin2) is OccNode node2 && (object) point1 != (object) point2)
       {
-        num1 += node2.GetAddOnLength();
-        num1 += node2.GetConnectionLength();
+        endLengths += node2.GetAddOnLength();
+        endLengths += node2.GetConnectionLength();
       }
       // Only the cylinder part goes through the global add-on recomputation. End lengths and
       // foreign bundle lengths are added afterwards, unscaled.
       if (this.Designer != null)
-        num2 = (double) this.ComputeGlobalAddonLength((float) num2);
-      double num4 = num2 + (double) num1;
-      return (float) (num4 + num3);
+        cylindersLength = (double) this.ComputeGlobalAddonLength((float) cylindersLength);
+      double num4 = cylindersLength + (double) endLengths;
+      return (float) (num4 + bundlesLength);
     }
 
     public override float ComputeGlobalAddonLength(float computedPartialLen)
@@ -1376,50 +1376,50 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     public ValueHolder GetUntwistedLength(IOccPin pin)
     {
-      float num1 = 0.0f;
-      List<string> list = this.GetAllControlPoints().ToList<string>();
-      OccControlPoint occurrence1 = SelfControler<BaseOccurrence>.FindInstance(list[0]) as OccControlPoint;
-      OccControlPoint occurrence2 = SelfControler<BaseOccurrence>.FindInstance(list[list.Count - 1]) as OccControlPoint;
+      float untwistedLength = 0.0f;
+      List<string> pointIDs = this.GetAllControlPoints().ToList<string>();
+      OccControlPoint firstPoint = SelfControler<BaseOccurrence>.FindInstance(pointIDs[0]) as OccControlPoint;
+      OccControlPoint lastPoint = SelfControler<BaseOccurrence>.FindInstance(pointIDs[pointIDs.Count - 1]) as OccControlPoint;
       if (pin.SpecialComponent != null)
         pin = pin.SpecialComponent;
       if (pin.SuperPin != null)
         pin = (IOccPin) pin.SuperPin;
-      // Walking always starts at the pin's end, so the list is reversed when the pin is the last
+      // Walking always starts at the pin's end, so the pointIDs is reversed when the pin is the last
       // point.
-      if (occurrence2.Equals((object) pin))
-        list.Reverse();
-      else if (!occurrence1.Equals((object) pin))
-        return new ValueHolder((double) num1, Settings.GetUnits().Length);
+      if (lastPoint.Equals((object) pin))
+        pointIDs.Reverse();
+      else if (!firstPoint.Equals((object) pin))
+        return new ValueHolder((double) untwistedLength, Settings.GetUnits().Length);
       // The bound Count - 2 leaves out the last pair of points.
-      for (int index = 0; index < list.Count - 2; ++index)
+      for (int index = 0; index < pointIDs.Count - 2; ++index)
       {
         // A zero raw distance means the step leaves this wire's own geometry. The designer's path
         // is then followed segment by segment until a twist stops the sum.
-        if (!MathUtils.IsZero((double) this.GetLengthBetweenControlPointsRaw(list[index], list[index + 1])))
+        if (!MathUtils.IsZero((double) this.GetLengthBetweenControlPointsRaw(pointIDs[index], pointIDs[index + 1])))
         {
-          num1 += this.GetLengthBetweenControlPointsReal(list[index], list[index + 1]);
+          untwistedLength += this.GetLengthBetweenControlPointsReal(pointIDs[index], pointIDs[index + 1]);
         }
         else
         {
-          OccControlPoint first = SelfControler<BaseOccurrence>.FindInstance(list[index]) as OccControlPoint;
-          OccControlPoint occurrence3 = SelfControler<BaseOccurrence>.FindInstance(list[index + 1]) as OccControlPoint;
-          List<OccControlPoint> list1 = this.Designer.FindPath((OccControlPath) this, first, Enumerable.Empty<OccControlPoint>(), new List<OccControlPoint>()
+          OccControlPoint first = SelfControler<BaseOccurrence>.FindInstance(pointIDs[index]) as OccControlPoint;
+          OccControlPoint target = SelfControler<BaseOccurrence>.FindInstance(pointIDs[index + 1]) as OccControlPoint;
+          List<OccControlPoint> pathPoints = this.Designer.FindPath((OccControlPath) this, first, Enumerable.Empty<OccControlPoint>(), new List<OccControlPoint>()
           {
-            occurrence3
+            target
           }).ToList<OccControlPoint>();
-          for (int index1 = 0; index1 < list1.Count - 2; ++index1)
+          for (int pathIndex = 0; pathIndex < pathPoints.Count - 2; ++pathIndex)
           {
-            IControlPath pathOfSegment = this.FindSegmentPath(list1[index1], list1[index1 + 1]);
+            IControlPath pathOfSegment = this.FindSegmentPath(pathPoints[pathIndex], pathPoints[pathIndex + 1]);
             switch (pathOfSegment)
             {
               case OccTwist _:
               case OccCablesTwistGraph _:
-                return new ValueHolder((double) num1, Settings.GetUnits().Length);
+                return new ValueHolder((double) untwistedLength, Settings.GetUnits().Length);
               case OccBundle occBundle:
-                num1 += occBundle.GetLengthBetweenControlPointsReal(list1[index1].ID, list1[index1 + 1].ID);
+                untwistedLength += occBundle.GetLengthBetweenControlPointsReal(pathPoints[pathIndex].ID, pathPoints[pathIndex + 1].ID);
                 continue;
               case OccVirtualLeadingPath occVirtualLeadingPath:
-                num1 += (float) occVirtualLeadingPath.Length_VH.NumVal;
+                untwistedLength += (float) occVirtualLeadingPath.Length_VH.NumVal;
                 continue;
               default:
                 continue;
@@ -1427,7 +1427,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           }
         }
       }
-      return new ValueHolder((double) num1, Settings.GetUnits().Length);
+      return new ValueHolder((double) untwistedLength, Settings.GetUnits().Length);
     }
 
     private IControlPath FindSegmentPath(
@@ -1478,11 +1478,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // part.
       this.ClearCachedItems();
       Style style = this.Style;
-      float num = this.Radius;
+      float radius = this.Radius;
       foreach (R3DPolycylinderBendChecking polycylinder in this.GetPolycylinders())
       {
         ((BaseRenderable_New) polycylinder).Style = style;
-        ((R3DPolycylinderInterpolated) polycylinder).Radius = num;
+        ((R3DPolycylinderInterpolated) polycylinder).Radius = radius;
       }
       this.UpdateCPRadius(true);
       this.UpdateMinBendRadius();
