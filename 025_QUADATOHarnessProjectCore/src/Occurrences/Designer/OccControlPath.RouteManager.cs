@@ -301,10 +301,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
             toIBundle.GetRealEndPoints(out ep1, out ep2);
 
-            bool result1 = ep1 == null || !dict.ContainsKey(ep1) || dict[ep1] < 2;
-            bool result2 = ep2 == null || !dict.ContainsKey(ep2) || dict[ep2] < 2;
+            bool ep1NotShared = ep1 == null || !dict.ContainsKey(ep1) || dict[ep1] < 2;
+            bool ep2NotShared = ep2 == null || !dict.ContainsKey(ep2) || dict[ep2] < 2;
 
-            return result1 && result2;
+            return ep1NotShared && ep2NotShared;
         }
 
         /// <summary>

@@ -213,37 +213,37 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					(current as IDisposable)?.Dispose();
 				}
 			}
-			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
+			System.Collections.Generic.List<string[]> rows = new System.Collections.Generic.List<string[]>();
 			for (int i = 0; i < names.Count; i++)
 			{
-				System.Collections.Generic.List<string> list2 = new System.Collections.Generic.List<string>();
+				System.Collections.Generic.List<string> row = new System.Collections.Generic.List<string>();
 				// Column order follows whichever column comes first. The pattern cell is left
 				// empty because the renderable draws the pattern from the content data.
 				if (columns[0].Name == "colPattern")
 				{
 					if (columns.IsColumnVisible("colPattern"))
 					{
-						list2.Add(string.Empty);
+						row.Add(string.Empty);
 					}
 					if (columns.IsColumnVisible("colObjectType"))
 					{
-						list2.Add(names[i]);
+						row.Add(names[i]);
 					}
 				}
 				if (columns[0].Name == "colObjectType")
 				{
 					if (columns.IsColumnVisible("colObjectType"))
 					{
-						list2.Add(names[i]);
+						row.Add(names[i]);
 					}
 					if (columns.IsColumnVisible("colPattern"))
 					{
-						list2.Add(string.Empty);
+						row.Add(string.Empty);
 					}
 				}
-				list.Add(list2.ToArray());
+				rows.Add(row.ToArray());
 			}
-			return list;
+			return rows;
 		}
 		// Collects distinct patterns keyed by GetHashCode, with ptrns, names and the hash list
 		// index-aligned. A repeated pattern only appends its type name once, and the duplicate

@@ -41,9 +41,9 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
                 queryResult = null;
                 return false;
             }
-                if (_queryResult.TryGetValue(key, out var result1))
+                if (_queryResult.TryGetValue(key, out var cachedResult))
                 {
-                    queryResult = result1;
+                    queryResult = cachedResult;
                     return true;
                 }
             

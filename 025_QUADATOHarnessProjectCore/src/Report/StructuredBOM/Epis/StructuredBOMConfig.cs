@@ -273,17 +273,17 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
                 _episInfo.EisFile.ExternalMainName = ExternalMainName;
                 _episInfo.EisFile.ListOfGroups = ListOfGroups;
                 _episInfo.EisFile.AutomaticCableLengthMapping = AutomaticCableLengthMapping;
-                List<IStructuredBomViewGroup> list = new List<IStructuredBomViewGroup>();
+                List<IStructuredBomViewGroup> viewGroups = new List<IStructuredBomViewGroup>();
                 foreach (StructuredBOMGroup hpdGroup in hpdGroups)
                 {
                     IStructuredBomViewGroup structuredBomViewGroup = new StructuredBomViewGroup(_episInfo as EPISInfo);
                     structuredBomViewGroup.Criterion = hpdGroup.CriterionValue;
                     structuredBomViewGroup.ExternalGroupName = hpdGroup.ExternalGroupName;
                     structuredBomViewGroup.Output = hpdGroup.Output;
-                    list.Add(structuredBomViewGroup);
+                    viewGroups.Add(structuredBomViewGroup);
                     if (versionIndependent)
                     {
-                        List<IQuadatoToUserPropertyMapping> list2 = new List<IQuadatoToUserPropertyMapping>();
+                        List<IQuadatoToUserPropertyMapping> propertyMappings = new List<IQuadatoToUserPropertyMapping>();
                         foreach (IEpisBOMProperty groupUserRequiredProperty in _episInfo.StructuredBOMProperties.GroupUserRequiredProperties)
                         {
                             string episPropertyValue = hpdGroup.GetEpisPropertyValue(groupUserRequiredProperty);
@@ -292,22 +292,22 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
                             if (episPropertyValue != null)
                             {
                                 EpisBOMPropertyType propertyType = ((groupUserRequiredProperty.PropertyTypeParsed == EpisBOMPropertyType.Mandatory) ? EpisBOMPropertyType.Mandatory : EpisBOMPropertyType.Common);
-                                QuadatoToUserPropertyMapping item = new QuadatoToUserPropertyMapping(_episInfo as EPISInfo)
+                                QuadatoToUserPropertyMapping propertyMapping = new QuadatoToUserPropertyMapping(_episInfo as EPISInfo)
                                 {
                                     UserPropertyName = groupUserRequiredProperty.UserPropertyName,
                                     QuadatoPropertyValue = episPropertyValue,
                                     QuadatoPropertyDescriptor = groupUserRequiredProperty.QuadatoPropertyDescriptor,
                                     PropertyType = propertyType
                                 };
-                                list2.Add(item);
+                                propertyMappings.Add(propertyMapping);
                             }
                         }
 
-                        structuredBomViewGroup.Properties = list2;
+                        structuredBomViewGroup.Properties = propertyMappings;
                     }
                 }
 
-                _episInfo.EisFile.Groups = list;
+                _episInfo.EisFile.Groups = viewGroups;
                 _episInfo.EisFile.SaveConfig(path, versionIndependent);
             }
             catch (Exception)

@@ -165,33 +165,33 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
                 return true;
             }
 
-            using (List<string>.Enumerator enumerator = _specificPropertyValuesStartsWith.GetEnumerator())
+            using (List<string>.Enumerator prefixEnumerator = _specificPropertyValuesStartsWith.GetEnumerator())
             {
-                while (enumerator.MoveNext())
+                while (prefixEnumerator.MoveNext())
                 {
-                    if (propertyValue.StartsWith(enumerator.Current))
+                    if (propertyValue.StartsWith(prefixEnumerator.Current))
                     {
                         return true;
                     }
                 }
             }
 
-            using (List<string>.Enumerator enumerator2 = _specificPropertyValuesEndsWith.GetEnumerator())
+            using (List<string>.Enumerator suffixEnumerator = _specificPropertyValuesEndsWith.GetEnumerator())
             {
-                while (enumerator2.MoveNext())
+                while (suffixEnumerator.MoveNext())
                 {
-                    if (propertyValue.EndsWith(enumerator2.Current))
+                    if (propertyValue.EndsWith(suffixEnumerator.Current))
                     {
                         return true;
                     }
                 }
             }
 
-            using (List<string>.Enumerator enumerator3 = _specificPropertyValuesLike.GetEnumerator())
+            using (List<string>.Enumerator fragmentEnumerator = _specificPropertyValuesLike.GetEnumerator())
             {
-                while (enumerator3.MoveNext())
+                while (fragmentEnumerator.MoveNext())
                 {
-                    if (propertyValue.Contains(enumerator3.Current))
+                    if (propertyValue.Contains(fragmentEnumerator.Current))
                     {
                         return true;
                     }
