@@ -88,8 +88,8 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 			// The catalogue property is cloned so that scaling it does not change the library
 			// entry.
 			Property property = LibEntity.Thickness.Clone();
-			double num = Layers(OverlapP_VH.NumVal);
-			property.ValueHolder.SetUp(property.ValueHolder.NumVal * num, "");
+			double layers = Layers(OverlapP_VH.NumVal);
+			property.ValueHolder.SetUp(property.ValueHolder.NumVal * layers, "");
 			return property;
 		}
 	}
@@ -102,14 +102,14 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 	{
 		get
 		{
-			float num = 0f;
+			float length = 0f;
 			H = (float)(Width.ValueHolder.NumVal - OverlapL_VH.NumVal);
 			Hsq = H * H;
 			foreach (OccBundle masterOcc in _organizer.GetMasterOccs<OccBundle, OccBundle>(this))
 			{
-				num += GetHelixLen(masterOcc);
+				length += GetHelixLen(masterOcc);
 			}
-			return num;
+			return length;
 		}
 	}
 
@@ -162,9 +162,9 @@ public class OccWrapTape : OccSurfaceProtectionBase, IUVPDOccWrapTape, IUVPOccur
 		{
 			_overlapP.NumVal = 99.0;
 		}
-		double num = newValP.NumVal / 100.0 * Width.ValueHolder.NumVal;
+		double overlapLength = newValP.NumVal / 100.0 * Width.ValueHolder.NumVal;
 		_overlapL.ClearData();
-		_overlapL.NumVal = num;
+		_overlapL.NumVal = overlapLength;
 		ClampOverlapValues();
 		UpdateParentBundles();
 	}

@@ -258,50 +258,50 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// The column list is brought up to date from the connector report before the row is
 			// built. This makes columns that appear in the report available here.
 			new ReportColumnService().UpdateColumnsListFromReport(cols, this.ConnectorReport);
-			int num = 0;
+			int slot = 0;
 			// The array is sized from ColsCount, but only visible columns fill slots, and they
 			// fill them in order. Any slots left over at the end stay null.
-			string[] array = new string[cols.ColsCount()];
+			string[] cells = new string[cols.ColsCount()];
 			foreach (TableColumnSetting current in cols)
 			{
 				if (current.Visible)
 				{
-					string text = string.Empty;
+					string cellText = string.Empty;
 					// Report properties are checked before user-defined ones. A column found in
 					// neither gives an empty cell.
 					if (entry.Properties.ContainsKey(current.Name))
 					{
-						text = OccNTable.GetCellContent(entry, current.Name);
+						cellText = OccNTable.GetCellContent(entry, current.Name);
 					}
 					else
 					{
 						QUADATO.Harness.Core.Props.Property property;
 						if (entry.UserDefinedProperties.TryGetValue(current.Name, out property))
 						{
-							text = OccNTable.FormatPropertyForUI(property);
+							cellText = OccNTable.FormatPropertyForUI(property);
 						}
 					}
 					// Line breaks are removed so each cell stays on one table line.
-					text = Utils.RemoveNewLineFromString(text);
-					array[num++] = text;
+					cellText = Utils.RemoveNewLineFromString(cellText);
+					cells[slot++] = cellText;
 				}
 			}
-			return array;
+			return cells;
 		}
 		public string[] GetContentRow(ConnectorRow conRonw, ConnectorTableCols cols)
 		{
-			int num = 0;
+			int slot = 0;
 			// Slots are filled in the same way as for report rows: visible columns only, packed
 			// from the start.
-			string[] array = new string[cols.ColsCount()];
+			string[] cells = new string[cols.ColsCount()];
 			foreach (TableColumnSetting current in cols)
 			{
 				if (current.Visible)
 				{
-					array[num++] = this.GetValueForColumn(current.Name, conRonw);
+					cells[slot++] = this.GetValueForColumn(current.Name, conRonw);
 				}
 			}
-			return array;
+			return cells;
 		}
 		public string GetLibKey()
 		{
@@ -337,126 +337,126 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		}
 		private string GetValueForColumn(string columnName, ConnectorRow conRow)
 		{
-			string text = string.Empty;
+			string value = string.Empty;
 			// A column name not listed here gives an empty string.
 			switch (columnName)
 			{
 			case "PinFrom":
-				text = conRow.PinName;
+				value = conRow.PinName;
 				break;
 			case "WireName":
-				text = conRow.WireName;
+				value = conRow.WireName;
 				break;
 			case "Length":
-				text = conRow.WireLengthStr;
+				value = conRow.WireLengthStr;
 				break;
 			case "CoreDiameter":
-				text = conRow.WireCoreDiameterStr;
+				value = conRow.WireCoreDiameterStr;
 				break;
 			case "StripLength":
-				text = conRow.WireStripLengthStr;
+				value = conRow.WireStripLengthStr;
 				break;
 			case "ColorCode":
-				text = conRow.WireColorCode;
+				value = conRow.WireColorCode;
 				break;
 			case "MaterialCode":
-				text = conRow.WireMaterial;
+				value = conRow.WireMaterial;
 				break;
 			case "Imprint":
-				text = conRow.WireImprint;
+				value = conRow.WireImprint;
 				break;
 			case "CableName":
-				text = conRow.WireCableName;
+				value = conRow.WireCableName;
 				break;
 			case "WireElOption":
-				text = conRow.WireElOption;
+				value = conRow.WireElOption;
 				break;
 			case "TerminatorInternalNr":
-				text = conRow.TermPartNumber;
+				value = conRow.TermPartNumber;
 				break;
 			case "TerminatorVariant":
-				text = conRow.TermVariant;
+				value = conRow.TermVariant;
 				break;
 			case "TerminatorSupplier":
-				text = conRow.TermSupplier;
+				value = conRow.TermSupplier;
 				break;
 			case "TerminatorManufacturer":
-				text = conRow.TermManufacturer;
+				value = conRow.TermManufacturer;
 				break;
 			case "TerminatorMaterial":
-				text = conRow.TermMaterial;
+				value = conRow.TermMaterial;
 				break;
 			case "TerminatorOuterDiameter":
-				text = conRow.TermOuterDiameterStr;
+				value = conRow.TermOuterDiameterStr;
 				break;
 			case "TerminatorCoreSize":
-				text = conRow.TermCoreSizeStr;
+				value = conRow.TermCoreSizeStr;
 				break;
 			case "SealInternalNr":
-				text = conRow.SealPartNumber;
+				value = conRow.SealPartNumber;
 				break;
 			case "SealVariant":
-				text = conRow.SealVariant;
+				value = conRow.SealVariant;
 				break;
 			case "SealSupplier":
-				text = conRow.SealSupplier;
+				value = conRow.SealSupplier;
 				break;
 			case "SealManufacturer":
-				text = conRow.SealManufacturer;
+				value = conRow.SealManufacturer;
 				break;
 			case "SealDiameter":
-				text = conRow.SealDiameterStr;
+				value = conRow.SealDiameterStr;
 				break;
 			case "PlugInternalNr":
-				text = conRow.PlugPartNumber;
+				value = conRow.PlugPartNumber;
 				break;
 			case "PlugVariant":
-				text = conRow.PlugVariant;
+				value = conRow.PlugVariant;
 				break;
 			case "PlugSupplier":
-				text = conRow.PlugSupplier;
+				value = conRow.PlugSupplier;
 				break;
 			case "PlugManufacturer":
-				text = conRow.PlugManufacturer;
+				value = conRow.PlugManufacturer;
 				break;
 			case "Applicator":
-				text = conRow.ApplicatorName;
+				value = conRow.ApplicatorName;
 				break;
 			case "ApplicatorVariant":
-				text = conRow.ApplicatorVariant;
+				value = conRow.ApplicatorVariant;
 				break;
 			case "ApplicatorID":
-				text = conRow.ApplicatorID;
+				value = conRow.ApplicatorID;
 				break;
 			case "ApplicatorCrimpForce":
-				text = conRow.ApplicatorCrimpForce;
+				value = conRow.ApplicatorCrimpForce;
 				break;
 			case "ApplicatorToolOptions":
-				text = conRow.ApplicatorToolsOptions;
+				value = conRow.ApplicatorToolsOptions;
 				break;
 			case "PinTo":
-				text = conRow.DestPinName;
+				value = conRow.DestPinName;
 				break;
 			case "ConnectorTo":
-				text = conRow.DestPartName;
+				value = conRow.DestPartName;
 				break;
 			// "Seal", "Plug" and "Terminal" return the same part numbers as the matching
 			// *InternalNr columns.
 			case "Seal":
-				text = conRow.SealPartNumber;
+				value = conRow.SealPartNumber;
 				break;
 			case "Plug":
-				text = conRow.PlugPartNumber;
+				value = conRow.PlugPartNumber;
 				break;
 			case "Terminal":
-				text = conRow.TermPartNumber;
+				value = conRow.TermPartNumber;
 				break;
 			case "ERPNr":
-				text = conRow.ErpNumber;
+				value = conRow.ErpNumber;
 				break;
 			}
-			text = Utils.RemoveNewLineFromString(text);
-			return text;
+			value = Utils.RemoveNewLineFromString(value);
+			return value;
 		}
 		public void VisibilityByUserChanged(BaseOccurrence parent, bool oldValue, bool newValue)
 		{
