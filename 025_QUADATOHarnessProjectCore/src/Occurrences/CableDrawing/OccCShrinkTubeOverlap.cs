@@ -468,9 +468,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             {
                 if (GetRenderable() is R2DShrinkTubingOverlap renderable)
                 {
-                    var flag = renderable.ModifiedByUser;
-                    Utils.SetFlag(_flags, MODIFIED_FLAG, flag);
-                    return flag;
+                    var modified = renderable.ModifiedByUser;
+                    Utils.SetFlag(_flags, MODIFIED_FLAG, modified);
+                    return modified;
                 }
 
                 return false;
@@ -541,8 +541,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
         public override void BeforeSerialize()
         {
-            var flag = ModifiedByUser;
-            _flags = (byte) Utils.SetFlag(_flags, MODIFIED_FLAG, flag);
+            var modified = ModifiedByUser;
+            _flags = (byte) Utils.SetFlag(_flags, MODIFIED_FLAG, modified);
         }
 
         protected override void ApplyDisplayConfiguration(DisplayConfiguration displayConfiguration)

@@ -93,8 +93,8 @@ public class OccBraidedSleeve : OccSurfaceProtectionBase, IUVPDOccBraidedSleeve,
 		OccBundle occBundle = _organizer.GetMasterOccsIs<IOccBundle, OccBundle>(this).FirstOrDefault();
 		// The threshold is the lower diameter as a percentage of the nominal diameter. A zero
 		// nominal diameter yields infinity or NaN, so no correction is ever applied.
-		double num = DiameterInterval.NumVal_Lower * 100.0 / DiameterInterval.NumVal;
-		if (occBundle != null && occBundle.FillRatio.NumVal > num)
+		double threshold = DiameterInterval.NumVal_Lower * 100.0 / DiameterInterval.NumVal;
+		if (occBundle != null && occBundle.FillRatio.NumVal > threshold)
 		{
 			return (double)base.Length * (occBundle.FillRatio.NumVal / 100.0 * LengthCorrection.NumVal / 100.0);
 		}

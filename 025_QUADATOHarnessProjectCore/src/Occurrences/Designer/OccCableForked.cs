@@ -912,7 +912,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		private double GetSideRawLen(IOccCablesSubpart subpart, OccControlPoint fromPoint)
 		{
-			double num = 0.0;
+			double longest = 0.0;
 			foreach (IOccCablesSubpart item in subpart.GetSubparts(false))
 			{
 				if (Utils.ObjectIs<OccControlPath>(item))
@@ -921,10 +921,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 					// A side's raw length is the longest chain from fromPoint through the child
 					// paths, not their sum. Sibling branches take Math.Max, and each child adds
 					// its own length to the longest continuation beyond its matching outer point.
-					num = Math.Max(num, ((OccControlPath)(object)item).GetLengthBetweenControlPointsRaw(fromPoint, matchingOuterPoint) + GetSideRawLen(item, matchingOuterPoint));
+					longest = Math.Max(longest, ((OccControlPath)(object)item).GetLengthBetweenControlPointsRaw(fromPoint, matchingOuterPoint) + GetSideRawLen(item, matchingOuterPoint));
 				}
 			}
-			return num;
+			return longest;
 		}
 
 		private void FixZeroFixedLength()

@@ -648,11 +648,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				{
 					if( kvp2.Value.Contains( oldID ) )
 					{
-						int num = kvp2.Value.IndexOf( oldID );
+						int index = kvp2.Value.IndexOf( oldID );
 						// Insert-then-remove at index+1 replaces the element in place. Removing
 						// first would shift the index.
-						kvp2.Value.Insert( num, newID );
-						kvp2.Value.RemoveAt( num + 1 );
+						kvp2.Value.Insert( index, newID );
+						kvp2.Value.RemoveAt( index + 1 );
 					}
 				}
 			}
@@ -2390,8 +2390,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 			// Returns the first gap in the sorted orders of the virtual wires. For example, 0,1,3
 			// gives 2 and 0,1,2 gives 3.
-			for(int num = 0; num < allNums.Count; num++)
-				if( allNums[num] != num) return num; // vrati prvni mezeru v poradi, vcetne 0 a pokud nenajde mezerukt vrati dalsi konec
+			for(int order = 0; order < allNums.Count; order++)
+				if( allNums[order] != order) return order; // vrati prvni mezeru v poradi, vcetne 0 a pokud nenajde mezerukt vrati dalsi konec
 
 			return allNums.Count;
 		}

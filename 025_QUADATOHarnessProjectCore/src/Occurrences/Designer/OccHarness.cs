@@ -157,10 +157,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			// only when the harness's own flag actually flips.
 			set
 			{
-				bool flag = this._visible;
+				bool wasVisible = this._visible;
 				this.PropagateVisibility(this.GetAllOccurrencesForVisibility(), value);
 				this._visible = value;
-				if (flag != value)
+				if (wasVisible != value)
 				{
 					this.OnVisibleChanged();
 				}
@@ -261,15 +261,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		// with no members the result follows the harness flag alone.
 		public override BaseOccurrence.VisibilityType CheckVisibilityComplex()
 		{
-			bool flag = this._visible;
+			bool harnessVisible = this._visible;
 			foreach (BaseOccurrence allOccurrence in this.GetAllOccurrences())
 			{
-				if (allOccurrence.Visible != flag)
+				if (allOccurrence.Visible != harnessVisible)
 				{
 					return BaseOccurrence.VisibilityType.NotSpecified;
 				}
 			}
-			if (flag)
+			if (harnessVisible)
 			{
 				return BaseOccurrence.VisibilityType.Visible;
 			}

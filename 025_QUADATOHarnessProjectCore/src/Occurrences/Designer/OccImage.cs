@@ -253,12 +253,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				{
 					// The library part opened here is always closed in finally, including on the
 					// early return below.
-					int num = this.OpenLibPart();
+					int libentId = this.OpenLibPart();
 					// Falls back to the current view's loading context; that view must be a
 					// GraphicsControl_New, or this throws.
 					LoadingContext loadingContext = this.RndParams.LoadingContext ?? (this._organizer.CurrentView as GraphicsControl_New).LoadingContext;
 					Dictionary<string, string> strs = null;
-					LibPartLoader.LoadEntityGraphicsImage(null, loadingContext, num, LibraryPool.LibraryProvider.StorageRead, baseRenderableNI, true, ref strs, gUIDVer);
+					LibPartLoader.LoadEntityGraphicsImage(null, loadingContext, libentId, LibraryPool.LibraryProvider.StorageRead, baseRenderableNI, true, ref strs, gUIDVer);
 					Image image = baseRenderableNI.Children.OfType<Image>().FirstOrDefault<Image>();
 					if (image != null)
 					{

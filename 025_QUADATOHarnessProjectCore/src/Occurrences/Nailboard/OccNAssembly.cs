@@ -652,8 +652,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				return;
 			}
 			QUADATO.Harness.MathLib.Point2 lastPos = renderable.LastPos;
-			bool flag = !lastPos.IsValid();
-			if (!flag)
+			bool notDragged = !lastPos.IsValid();
+			if (!notDragged)
 			{
 				// Once the user has dragged the text, its new offset from the frame is captured
 				// here. LastPos is then reset so the drag is applied only once. For example, a

@@ -44,10 +44,10 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
         public static StructuredBOMCriterion Parse(this string stringValue)
         {
             Initialize();
-            int num = Array.FindIndex(_names, (string item) => item == stringValue);
-            if (num >= 0 && num < _values.Length)
+            int index = Array.FindIndex(_names, (string item) => item == stringValue);
+            if (index >= 0 && index < _values.Length)
             {
-                return _values[num];
+                return _values[index];
             }
 
             return StructuredBOMCriterion.CableUnits;

@@ -29,9 +29,9 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
             IEPISInfo iepisInfo = SimpleIoCContainer.GetInstance<IEPISInfo>(null);
             string erpNrPropertyDescriptor = iepisInfo.Config.StructuredBom.Filter.ErpPropertyDescriptor;
             string specificPropertyDescriptor = iepisInfo.Config.StructuredBom.Filter.SpecificPropertyDescriptor;
-            IEnumerable<IEpisBOMProperty> enumerable = iepisInfo.StructuredBOMProperties.MandatoryProperties.Concat(iepisInfo.StructuredBOMProperties.UserRequiredProperties);
-            _erpNrPropertyToValidate = enumerable.Where((IEpisBOMProperty prop) => prop.QuadatoPropertyDescriptor == erpNrPropertyDescriptor)?.SingleOrDefaultSafe();
-            _specificPropertyToValidate = enumerable.Where((IEpisBOMProperty prop) => prop.QuadatoPropertyDescriptor == specificPropertyDescriptor)?.SingleOrDefaultSafe();
+            IEnumerable<IEpisBOMProperty> bomProperties = iepisInfo.StructuredBOMProperties.MandatoryProperties.Concat(iepisInfo.StructuredBOMProperties.UserRequiredProperties);
+            _erpNrPropertyToValidate = bomProperties.Where((IEpisBOMProperty prop) => prop.QuadatoPropertyDescriptor == erpNrPropertyDescriptor)?.SingleOrDefaultSafe();
+            _specificPropertyToValidate = bomProperties.Where((IEpisBOMProperty prop) => prop.QuadatoPropertyDescriptor == specificPropertyDescriptor)?.SingleOrDefaultSafe();
             if (_specificPropertyToValidate != null)
             {
                 _specificPropertyValues = iepisInfo.Config.StructuredBom.Filter.SpecificPropertyValue;
