@@ -968,8 +968,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // foreign bundle lengths are added afterwards, unscaled.
       if (this.Designer != null)
         cylindersLength = (double) this.ComputeGlobalAddonLength((float) cylindersLength);
-      double num4 = cylindersLength + (double) endLengths;
-      return (float) (num4 + bundlesLength);
+      return (float) (cylindersLength + (double) endLengths + bundlesLength);
     }
 
     public override float ComputeGlobalAddonLength(float computedPartialLen)
