@@ -327,7 +327,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         // scaling, so they are never scaled by the twist factor.
         wireLength += this.GetConnectionLengthOnPoint(this.OuterPoint1);
         wireLength += this.GetConnectionLengthOnPoint(this.OuterPoint2);
-        return new ValueHolder((double) wireLength, Settings.GetUnits().GetDefaultUnit((UNIT_CLASS) 7));
+        return new ValueHolder((double) wireLength, Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
       }
     }
 
@@ -335,17 +335,17 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// The displayed length is the rounded form of NonRoundedLength_VH. When no project is open,
     /// the settings passed to the rounding are null.
     /// </summary>
-    [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = (UNIT_CLASS) 7)]
+    [Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
     public override ValueHolder Length_VH => Utils.RoundLengthProperty((float) this.NonRoundedLength_VH.NumVal, FlexProject.CurrentProject?.Settings).ValueHolder;
 
-    [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 52)]
+    [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY)]
     [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder Resistivity
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Resistivity.ValueHolder : new ValueHolder()) : this.Resistivity_RP;
     }
 
-    [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 52)]
+    [Editable(Name = "pgnResistivity", Description = "pgdResistivity", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.RESISTIVITY)]
     [ApiProperty(ApiName = "Resistivity", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/Resistivity/*", PropertyType = "ResistivityProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder Resistivity_RP
     {
@@ -363,14 +363,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       }
     }
 
-    [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 50)]
+    [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE)]
     [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder MaxVoltage
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Voltage.ValueHolder : new ValueHolder()) : this.MaxVoltage_RP;
     }
 
-    [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 50)]
+    [Editable(Name = "pgnMaxVoltage", Description = "pgdMaxVoltage", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.VOLTAGE)]
     [ApiProperty(ApiName = "MaxVoltage", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxVoltage/*", PropertyType = "VoltageProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder MaxVoltage_RP
     {
@@ -425,14 +425,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       get => this.LibEntityIWire is ILibWire libEntityIwire ? Convert.ToBoolean(libEntityIwire.Insulation.ValueHolder.NumVal) : true;
     }
 
-    [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 51)]
+    [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CURRENT)]
     [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui)]
     public ValueHolder MaxCurrent
     {
       get => !this.RapidPrototype ? (this.LibEntityIWire != null ? this.LibEntityIWire.Current.ValueHolder : new ValueHolder()) : this.MaxCurrent_RP;
     }
 
-    [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 51)]
+    [Editable(Name = "pgnMaxCurrent", Description = "pgdMaxCurrent", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.CURRENT)]
     [ApiProperty(ApiName = "MaxCurrent", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/MaxCurrent/*", PropertyType = "CurrentProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui, ApiClassNames = new string[] {"OccWdRapidWire", "OccWsRapidWire", "OccWdRapidCableWire", "OccWsRapidCableWire"})]
     public ValueHolder MaxCurrent_RP
     {
@@ -456,10 +456,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 110)]
     public override ValueHolder MinBendRadius_VH => this.RapidPrototype && this._minBendRadius_RP != (ValueHolder) null ? this._minBendRadius_RP : base.MinBendRadius_VH;
 
-    [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = (UNIT_CLASS) 8)]
+    [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
     public override ValueHolder CoreDiameter => this.RapidPrototype && this._coreSize_RP != (ValueHolder) null ? this._coreSize_RP : this.CoreDiameterProperty.ValueHolder;
 
-    [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = (UNIT_CLASS) 7)]
+    [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
     public override ValueHolder OutsideDiameter => this.RapidPrototype && this._outerDiameter_RP != (ValueHolder) null ? this._outerDiameter_RP : this.OutsideDiameterProperty.ValueHolder;
 
     [Editable(Name = "pgnP8Exportable", Description = "pgdP8Exportable", Category = "pgcAdvanced")]
@@ -544,7 +544,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       }
     }
 
-    [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = (UNIT_CLASS) 8)]
+    [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
     [ForceRefresh]
     public virtual ValueHolder CoreDiameter_RP
     {
@@ -584,7 +584,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       }
     }
 
-    [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = (UNIT_CLASS) 7)]
+    [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
     [ForceRefresh]
     public virtual ValueHolder OutsideDiameter_RP
     {
@@ -686,7 +686,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       get
       {
         if (this.RapidPrototype && this._coreSize_RP != (ValueHolder) null)
-          return new Property(new PropDef(new UnitClass((UNIT_CLASS) 8), (PROP_TYPE) 2), this._coreSize_RP);
+          return new Property(new PropDef(new UnitClass(UNIT_CLASS.AREA), (PROP_TYPE) 2), this._coreSize_RP);
         return (object) this.LibEntityIWire is ILibWire libEntityIwire ? libEntityIwire.CoreSize : new Property();
       }
     }
@@ -696,7 +696,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       get
       {
         if (this.RapidPrototype && this._outerDiameter_RP != (ValueHolder) null)
-          return new Property(new PropDef(((UNIT_CLASS) 7).ToUnitClass(), (PROP_TYPE) 2), this._outerDiameter_RP);
+          return new Property(new PropDef(UNIT_CLASS.LENGTH.ToUnitClass(), (PROP_TYPE) 2), this._outerDiameter_RP);
         return (object) this.LibEntityIWire is ILibWire libEntityIwire ? libEntityIwire.OutsideDiameter : new Property();
       }
     }
