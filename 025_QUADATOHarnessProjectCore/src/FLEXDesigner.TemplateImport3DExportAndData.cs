@@ -441,7 +441,7 @@ using QUADATO.Harness.ProjectCore.Exports;
                     // A shield wire whose renderable has no children is excluded; exporting it can
                     // make the program fail.
                     if (child is OccShieldWire)
-                        if ((child.GetRenderable() as IRenderable)?.ChildCount == 0)
+                        if (child.GetRenderable()?.ChildCount == 0)
                             continue; //Shield Wire without children could cause program to fail
 
                     if (child.Exportable3D && !toExport.ContainsKey(child.ID))
@@ -627,7 +627,7 @@ using QUADATO.Harness.ProjectCore.Exports;
         public override CameraBase CreatePreviewCamera(bool fit)
         {
             // A clone, so changing the preview view never moves the live view's camera.
-            var previewCamera = ((CameraBase)CurrentView.Camera).Clone();
+            var previewCamera = CurrentView.Camera.Clone();
             switch (Settings.PreviewWLayout) {
                 case CommonSettings.Preview3DMode.XZview:
                     previewCamera.SetUpSTDView(ViewMode.Front);

@@ -188,7 +188,7 @@ namespace QUADATO.Harness.ProjectCore
 
                             // Order 0 and visible in the tree, with the current BOMAnnotation
                             // actions.
-                            _organizer.AddOccOccRelation(occCFElement as BaseOccurrence, occBom, RelationType.BOMAnnotation, 0, ((FlexNailboard)_organizer).GetRelActs(RelationType.BOMAnnotation), true);
+                            _organizer.AddOccOccRelation(occCFElement, occBom, RelationType.BOMAnnotation, 0, ((FlexNailboard)_organizer).GetRelActs(RelationType.BOMAnnotation), true);
                         }
                     }
                 }

@@ -219,10 +219,10 @@ namespace QUADATO.Harness.ProjectCore
                 if (sourceBorderRend != null)
                 {
                     Dictionary<string, string> dummy = new Dictionary<string, string>(); //For renaming renderables
-                    var renderable = ((BaseRenderable_NI)sourceBorderRend).Clone(ref dummy) as BaseTransform2DVHSyncRenderable;
+                    var renderable = sourceBorderRend.Clone(ref dummy) as BaseTransform2DVHSyncRenderable;
                     if (renderable != null)
                     {
-                        var tPrHeader = new OccNDrawingHeader(targetTemplate, occBorder as OccNDrawingHeader);
+                        var tPrHeader = new OccNDrawingHeader(targetTemplate, occBorder);
                         targetTemplate.AddOccurrence(tPrHeader);
                         targetScene.Add(renderable);
                         targetTemplate.AddRenderable(tPrHeader, renderable);
@@ -250,7 +250,7 @@ namespace QUADATO.Harness.ProjectCore
                 var sourceBorderRend = occBorder.GetRenderable() as BaseTransform2DVHSyncRenderable;
                 if (sourceBorderRend != null)
                 {
-                    var renderable = ((BaseRenderable_NI)sourceBorderRend).Clone() as BaseTransform2DVHSyncRenderable;
+                    var renderable = sourceBorderRend.Clone() as BaseTransform2DVHSyncRenderable;
                     if (renderable != null)
                     {
                         var borderOCC = new OccNBorder(targetTemplate, occBorder);
@@ -341,7 +341,7 @@ namespace QUADATO.Harness.ProjectCore
             using (SelfControler<BaseOccurrence>.BlockRegistrationBoth_Using(true))
             {
                 sourceOccurrence.DetachGraphics();
-                var occCopy = QUADATO.Harness.Core.Utils.Utils.MemoryClone(sourceOccurrence) as BaseOccurrence;
+                var occCopy = QUADATO.Harness.Core.Utils.Utils.MemoryClone(sourceOccurrence);
                 occCopy.RenumberItemIgnoreRegistration();
                 occCopy.Register(); //Must be called also because of IDFlex.NextIDNum
 
@@ -1220,7 +1220,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             get
             {
-                return Project.GetVariant(this) as FlexVariant;
+                return Project.GetVariant(this);
             }
         }
 

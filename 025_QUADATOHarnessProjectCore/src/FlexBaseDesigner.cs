@@ -251,7 +251,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// </summary>
 		public void InitOffscreenGfxAndScene() {
 			if(CurrentView != null) {
-				((IDisposable)CurrentView).Dispose();
+				CurrentView.Dispose();
 				CurrentView = null;
 			}
 			GraphicsControl_New control = null;
@@ -267,14 +267,14 @@ namespace QUADATO.Harness.ProjectCore
 				// scene, and turned back on afterwards.
 				RenderableConfig.Process_Dirty = false;
 				var scene = control.Scene;
-				foreach(var child in ((IParentOf<IRenderable>)RenderableRoot).Children)
+				foreach(var child in RenderableRoot.Children)
 					scene.Add(child);
 				RenderableRoot = null;
 				RenderableConfig.Process_Dirty = true;
 			}
 			control.UpdateScene(true);
 			if(Camera != null)
-				control.Camera = ((CameraBase)Camera).Clone() as Graphics.Camera;
+				control.Camera = Camera.Clone() as Graphics.Camera;
 		}
 
 		/// <summary>

@@ -675,7 +675,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             // A renderable without a parent has no relation lookup at all. This is true of the
             // scene root, so the search stops there.
-            if (br == null || ((IChildOf<IRenderable>)br).Parent == null)
+            if (br == null || br.Parent == null)
                 return null;
 
             List<IRelation> rels = _data.RelOcc_Rend.GetMasters(br.ID, false).ToList();
@@ -684,7 +684,7 @@ namespace QUADATO.Harness.ProjectCore
 
             // A renderable without occurrence relations inherits its nearest ancestor's, which
             // lets a click on a sub-part resolve to its owning occurrence.
-            return GetNearestRelation(((IChildOf<IRenderable>)br).Parent);
+            return GetNearestRelation(br.Parent);
         }
         #endregion
 
@@ -1446,7 +1446,7 @@ namespace QUADATO.Harness.ProjectCore
             if (ret.Count > 0)
                 return ret.OfType<T>().FirstOrDefault();
             else
-                return (T)null;
+                return null;
         }
 
         /// <summary>
@@ -1646,7 +1646,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <returns></returns>
         public BaseOccurrence GetMasterOccsFirst(BaseOccurrence occurrence, RelationType rType)
         {
-            return (BaseOccurrence)GetMasterOccs(occurrence, rType).FirstOrDefault();
+            return GetMasterOccs(occurrence, rType).FirstOrDefault();
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.ProjectCore
         FlexCableDrawingTemplate targetCD = new FlexCableDrawingTemplate(targetFile);
 
         //copy the settings from the orginal project
-        targetCD.Settings = (CableDrawingSettings)((DrawingSettings)sourceCableDrawing.Settings).Clone();
+        targetCD.Settings = (CableDrawingSettings)sourceCableDrawing.Settings.Clone();
 
         //copy the layer manager from the orginal project
         targetCD.LayerMan = sourceCableDrawing.LayerMan.Clone();
@@ -50,13 +50,13 @@ namespace QUADATO.Harness.ProjectCore
 
         //drawing frame
         QUADATO.Harness.Graphics.Renderables.Common.IRenderable dummyScene = targetCD.GetDummyScene();
-        if (((DrawingSettings)sourceCableDrawing.Settings).SaveDrawingFrame)
+        if (sourceCableDrawing.Settings.SaveDrawingFrame)
         {
           Flex2DDrawing.AddDrawingFrameToTemplate(sourceCableDrawing, targetCD, dummyScene);
         }
 
         //drawing header
-        if (((DrawingSettings)sourceCableDrawing.Settings).SaveDrawingHeader)
+        if (sourceCableDrawing.Settings.SaveDrawingHeader)
         {
           Flex2DDrawing.AddDrawingHeaderToTemplate(sourceCableDrawing, targetCD, dummyScene);
         }
@@ -65,13 +65,13 @@ namespace QUADATO.Harness.ProjectCore
         Flex2DDrawing.CopyCommonOccurrencesToTemplate(sourceCableDrawing, targetCD, dummyScene);
 
         //free geometry
-        if (((DrawingSettings)sourceCableDrawing.Settings).SaveFreeGeometry)
+        if (sourceCableDrawing.Settings.SaveFreeGeometry)
         {
           Flex2DDrawing.CopyFreeGeometryToTemplate(sourceCableDrawing, targetCD, dummyScene);
         }
 
         //copy tables
-        if (((DrawingSettings)sourceCableDrawing.Settings).SaveTables)
+        if (sourceCableDrawing.Settings.SaveTables)
         {
           Flex2DDrawing.CopyTablesToTemplate(sourceCableDrawing, targetCD, dummyScene);
         }
@@ -80,13 +80,13 @@ namespace QUADATO.Harness.ProjectCore
         targetCD.CommonProps.CreatedBy = QUADATO.Harness.Core.DataStructures.IdentitySettings.CurrentUser;
         targetCD.CommonProps.LastModifiedBy = QUADATO.Harness.Core.DataStructures.IdentitySettings.CurrentUser;
 
-        if (((DrawingSettings)sourceCableDrawing.Settings).SaveCustomProps)
+        if (sourceCableDrawing.Settings.SaveCustomProps)
         {
           targetCD.CommonProps.CustomProps = sourceCableDrawing.CommonProps.CustomProps.Clone();
         }
 
         //find the list of used library parts
-        List<GUIDVerClass> libItems = (List<GUIDVerClass>)(FlexProject.CurrentProject as FlexProject).GetListOfUsedLibraryItems((FlexBaseOrganizer)targetCD);
+        List<GUIDVerClass> libItems = FlexProject.CurrentProject.GetListOfUsedLibraryItems(targetCD);
         libItems.AddRange(QUADATO.Harness.ProjectCore.DisplayConfigurations.CableDrawing.CableDrawingDisplayConfiguration.GetListOfUsedLibraryItems(sourceCableDrawing.CurrentDisplayConfiguration));
 
         //create the temp directories
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.ProjectCore
         foreach (GUIDVerClass libItem in libItems)
         {
           // The pool file name is the GUID-version string with ".hxlp".
-          string libPath = FlexIOBase.BuildPath((FlexProject.CurrentProject as FlexProject).LibraryPool.DataPath, libItem.ToString() + ".hxlp");
+          string libPath = FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, libItem.ToString() + ".hxlp");
           string dest = FlexIOBase.BuildPath(libDir, libItem.ToString() + ".hxlp");
 
           if (FlexIOBase.FileExists(libPath))
@@ -214,7 +214,7 @@ namespace QUADATO.Harness.ProjectCore
       {
         if (_dummyScene != null)
         {
-          ((QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI)_dummyScene).Dispose();
+          _dummyScene.Dispose();
         }
       }
       catch (Exception)

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         public override CameraBase CreatePreviewCamera(bool fit)
         {
-            var previewCamera = ((CameraBase)CurrentView.Camera).Clone();
+            var previewCamera = CurrentView.Camera.Clone();
             if (fit)
                 previewCamera = CurrentView.GetFittedCamera(CurrentView.Scene, previewCamera);
             return previewCamera;

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.ProjectCore
                     .OfType<OccCableForked>()
                     .Select(c => c.GetTopCableEntity())
                     .OfType<OccCablesSubpartGraph>()
-                    .SelectMany(top => top.GetSubparts(true).Prepend(top) as IEnumerable<IOccCablesSubpart>)
+                    .SelectMany(top => top.GetSubparts(true).Prepend(top))
                     .OfType<OccCablesSubpartGraph>()
                     .SelectMany(layer => _organizer.GetSlavedOccsIs<OccControlPoint>(layer)
                         .Where(layer.IsMasterBundleOnPoint)

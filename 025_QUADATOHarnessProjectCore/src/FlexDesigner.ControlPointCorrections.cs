@@ -76,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore
                     }
                     grp.ForEach(t =>
                     {
-                        _organizer.RemoveOccRelations((BaseOccurrence)t.Item2, t.Item1 as BaseOccurrence);
+                        _organizer.RemoveOccRelations((BaseOccurrence)t.Item2, t.Item1);
                     });
                 }
                 return true;

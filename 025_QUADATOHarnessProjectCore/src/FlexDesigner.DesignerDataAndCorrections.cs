@@ -334,7 +334,7 @@ namespace QUADATO.Harness.ProjectCore
 
 					foreach (IOccWire wire in wires)
 					{
-						foreach (BaseOccurrence node in ((IOccCablesSubpart)wire).GetNodes())
+						foreach (BaseOccurrence node in wire.GetNodes())
 						{
 							if (wire is OccVirtualWire)
 							{
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.ProjectCore
 							OccNode n = node as OccNode;
 							if (OccNode.GetPoint(wire as OccControlPath, n) == null)
 							{
-								OccNode.ConnectToPoint((FlexDesigner)(_organizer as FlexWorkspace), n, pin);
+								OccNode.ConnectToPoint(_organizer as FlexWorkspace, n, pin);
 								changes = true;
 								break;
 							}
@@ -624,12 +624,12 @@ namespace QUADATO.Harness.ProjectCore
 		private bool TryGetViewRaySceneIntersection(out Vector3 intersection, ref eb sceneData)
 		{
 			intersection = Vector3.Invalid;
-			Vector3 dir = (Vector3)(Camera.Target - Camera.Position);
+			Vector3 dir = Camera.Target - Camera.Position;
 			dir.Normalize();
 			// Standard ray–sphere test: with unit direction d and o = position − center, solve t²
 			// + 2(d·o)t + (|o|² − r²) = 0. Here angle is d·o and c is |o|² − r², so the
 			// discriminant is angle² − c.
-			Vector3 omc = (Vector3)(Camera.Position - sceneData.sceneBounds.center);
+			Vector3 omc = Camera.Position - sceneData.sceneBounds.center;
 			float angle = dir.DotProduct(omc);
 			float c = omc.LengthSquared - (sceneData.sceneBounds.radius * sceneData.sceneBounds.radius);
 			// Example: camera 10 units from a center of radius 3, looking straight at it gives

@@ -140,7 +140,7 @@ namespace QUADATO.Harness.ProjectCore
                 // also never checked again. Scenes with no valid bounds leave it unset for a later
                 // try.
                 _cameraRepaired = true;
-                Vector3 direction = (Vector3)(Camera.Target - sceneBounds.center);
+                Vector3 direction = Camera.Target - sceneBounds.center;
                 // A target within twice the scene radius of the centre, and never less than 10, is
                 // left alone.
                 if (direction.Length < Math.Max(sceneBounds.radius * 2f, 10f))
@@ -424,11 +424,11 @@ namespace QUADATO.Harness.ProjectCore
                 // pin is not one of the meta pin's pins. Wires with two or more pins are never
                 // added.
                 if (slavedVirtualPins.Count == 0)
-                    result.Add(wire as IOccWire);
+                    result.Add(wire);
                 else if (slavedVirtualPins.Count == 1)
                 {
                     if (!metaPinDict.ContainsKey(slavedVirtualPins[0].ID))
-                        result.Add(wire as IOccWire);
+                        result.Add(wire);
                 }
             }
 
@@ -482,7 +482,7 @@ namespace QUADATO.Harness.ProjectCore
                 {
                     // Flat cable wires use a different rule: added when either of the first two
                     // end nodes is slaved to the meta pin.
-                    IList<OccNode> fcNodes = ((IOccCablesSubpart)iw).GetNodes();
+                    IList<OccNode> fcNodes = iw.GetNodes();
                     var slavedNodes = GetSlavedOccsIs<OccNode, OccNode>(metaPin);
                     if (slavedNodes.Contains(fcNodes[0]) || slavedNodes.Contains(fcNodes[1]))
                         result.Add(iw);

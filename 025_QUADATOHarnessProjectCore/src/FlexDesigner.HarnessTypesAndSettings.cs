@@ -162,7 +162,7 @@ namespace QUADATO.Harness.ProjectCore {
                         radius *= ( float )flexTubing.FillRatioMax_VH.NumVal * 0.01f;
                         break;
                     case OccSpecialComponentBase spcBo:
-                        var spComp = spcBo as OccSpecialComponentBase;
+                        var spComp = spcBo;
                         var bundles = wsp.GetMasterOccsIs<OccBundle, OccBundle>(bo);
                         if ( bundles.IsEmpty() )
                             return 0;

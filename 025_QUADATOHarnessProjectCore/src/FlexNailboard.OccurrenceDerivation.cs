@@ -232,7 +232,7 @@ namespace QUADATO.Harness.ProjectCore
 				// checks and ends with null.
 				if(assembly.UseDrawingInNBCD)
 				{
-					return new OccNAssembly(this, assembly as BaseAssemblyOcc);
+					return new OccNAssembly(this, assembly);
 				}
 
 			}

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ProjectCore
             {
                 if (newOcc is IFanPoint fanPoint)
                 {
-                    string fanIdw = ((IFanPointBase)fanPoint).IDW;
+                    string fanIdw = fanPoint.IDW;
                     IFanPoint oldFanPoint = oldOccsW.ContainsKey(fanIdw) ? oldOccsW[fanIdw] as IFanPoint : null;
                     fanPoint.FanSupp.UpdateFanOccPositions(fanPoint, oldFanPoint);
                 }
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             // The grids are added so they are never treated as stale. Any of them may be null;
             // nulls are skipped when the ID map is built, and duplicate IDs keep the first entry.
-            newOccs.Add((OccBaseNailboard)_occGlobalGrid);
+            newOccs.Add(_occGlobalGrid);
             newOccs.Add(_occLocalRotGrid);
             newOccs.Add(_occLocalShrGrid);
 

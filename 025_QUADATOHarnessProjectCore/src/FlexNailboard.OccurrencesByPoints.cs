@@ -60,7 +60,7 @@ namespace QUADATO.Harness.ProjectCore
         OccSuperPin workSuperPin = (OccSuperPin)workOcc;
         foreach (IOccWire workWire in workSuperPin.GetAllWires())
         {
-          OccNControlPath nPath = noccs.ContainsKey(((IIDentifiable)workWire).ID) ? noccs[((IIDentifiable)workWire).ID] as OccNControlPath : null;
+          OccNControlPath nPath = noccs.ContainsKey(workWire.ID) ? noccs[workWire.ID] as OccNControlPath : null;
           if (nPath != null)
           {
             OccNHarness nHarness = nPath.GetHarness();
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.ProjectCore
         IControlPath topPath = ((OccMultiLayerEndPoint)workOcc).GetTopPath_First();
         if (topPath != null)
         {
-          OccNCableForkElement nCableElm = noccs.ContainsKey(((IIDentifiable)topPath).ID) ? noccs[((IIDentifiable)topPath).ID] as OccNCableForkElement : null;
+          OccNCableForkElement nCableElm = noccs.ContainsKey(topPath.ID) ? noccs[topPath.ID] as OccNCableForkElement : null;
           if (nCableElm != null)
           {
             // The dictionary is keyed by ID, so a hidden layer listed twice is kept only once.
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.ProjectCore
                   // A sub-pin may already exist on the drawing. It is created, registered and
                   // given its relations only if it is missing, so repeated calls do not duplicate
                   // it.
-                  OccNPin nSubPin = this.GetOccurrenceByIDW(((IIDentifiable)workPin).ID) as OccNPin;
+                  OccNPin nSubPin = this.GetOccurrenceByIDW(workPin.ID) as OccNPin;
                   if (nSubPin == null)
                   {
                     // Assumes every slaved pin here is a virtual pin; any other IOccPin makes this
@@ -198,9 +198,9 @@ namespace QUADATO.Harness.ProjectCore
                     nSubPin = new OccNPin(this, (OccVirtualPin)workPin);
                     this.AddOccurrence(nSubPin);
                     // Existing entries in noccs are left as they are.
-                    if (!noccs.ContainsKey(((IIDentifiable)workPin).ID))
+                    if (!noccs.ContainsKey(workPin.ID))
                     {
-                      noccs[((IIDentifiable)workPin).ID] = nSubPin;
+                      noccs[workPin.ID] = nSubPin;
                     }
                     this.RestoreRelationsByWorkOccs(designer, new List<BaseOccurrence>() { workPin as BaseOccurrence }, noccs, harness3D);
                   }
@@ -222,7 +222,7 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 foreach (IOccWire workWire in ((OccSuperPin)workOcc).GetAllWires())
                 {
-                  OccNFlatWire nFlatWire = noccs.ContainsKey(((IIDentifiable)workWire).ID) ? noccs[((IIDentifiable)workWire).ID] as OccNFlatWire : null;
+                  OccNFlatWire nFlatWire = noccs.ContainsKey(workWire.ID) ? noccs[workWire.ID] as OccNFlatWire : null;
                   // A flat wire is tied to the flat pin only if it is in the same harness and
                   // under this same flat cable, and if it does not already end on a pin below this
                   // super pin.
@@ -342,9 +342,9 @@ namespace QUADATO.Harness.ProjectCore
     {
       BaseOccurrence wireOcc = (BaseOccurrence)iwire;
       List<BaseOccurrence> pins = new List<BaseOccurrence>();
-      pins.AddRange(((IOccurrence)iwire).ParentOrganizer.GetSlavedOccs<OccVirtualPin, BaseOccurrence>(wireOcc));
-      pins.AddRange(((IOccurrence)iwire).ParentOrganizer.GetSlavedOccs<OccDummyPinVirtual, BaseOccurrence>(wireOcc));
-      pins.AddRange(((IOccurrence)iwire).ParentOrganizer.GetSlavedOccs<OccPin, BaseOccurrence>(wireOcc));
+      pins.AddRange(iwire.ParentOrganizer.GetSlavedOccs<OccVirtualPin, BaseOccurrence>(wireOcc));
+      pins.AddRange(iwire.ParentOrganizer.GetSlavedOccs<OccDummyPinVirtual, BaseOccurrence>(wireOcc));
+      pins.AddRange(iwire.ParentOrganizer.GetSlavedOccs<OccPin, BaseOccurrence>(wireOcc));
       foreach (BaseOccurrence pin in pins)
       {
         List<BaseOccurrence> superPins = new List<BaseOccurrence>();

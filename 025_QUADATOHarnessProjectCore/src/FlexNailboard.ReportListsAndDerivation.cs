@@ -655,7 +655,7 @@ namespace QUADATO.Harness.ProjectCore
 		/// </summary>
 		public override bool IsUpToDate()
 		{
-			return Flex2DDrawing.IsUpToDate((IFlexStudioDocumentWithDataSource)this);
+			return Flex2DDrawing.IsUpToDate(this);
 		}
 	}
 	#pragma warning restore 1591

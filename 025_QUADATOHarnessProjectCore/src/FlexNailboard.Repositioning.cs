@@ -188,7 +188,7 @@ namespace QUADATO.Harness.ProjectCore
                                 }
                             }
 
-                            ((OccNControlPoint)pair.NewPoint).UpdatePosition(null, null, oldOccsW);
+                            pair.NewPoint.UpdatePosition(null, null, oldOccsW);
                         }
                     }
                     while (pair.NewPoint != null);
@@ -198,7 +198,7 @@ namespace QUADATO.Harness.ProjectCore
                     // Перерисовываем все проводки
                     foreach (var newOccItem in GetOrganizerOccurrencesIs<OccNWireBase, OccNWireBase>())
                     {
-                        ((OccNWireBase)newOccItem).Update2DRenderable();
+                        newOccItem.Update2DRenderable();
                     }
 
                     // Control points with no old counterpart are positioned against an empty

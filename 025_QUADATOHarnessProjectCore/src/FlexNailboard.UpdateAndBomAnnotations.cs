@@ -161,7 +161,7 @@ namespace QUADATO.Harness.ProjectCore
                     subhrns.MainPaths));
 
                 var sourceDesigners = GetSourceDesigners();
-                var inputs = this.GetNailboardInputsForUpdate() as Flex2DDrawingInputs;
+                var inputs = this.GetNailboardInputsForUpdate();
                 _progressVal = 0;
                 // The progress maximum is 14 fixed steps plus DERIVATION_HARNESS_STEPS for each
                 // harness in use. For example, two harnesses in use with 5 steps each give 24. The

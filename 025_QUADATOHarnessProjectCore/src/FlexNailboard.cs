@@ -204,7 +204,7 @@ namespace QUADATO.Harness.ProjectCore
 
       string oldID = ID;
       string oldName = Name;
-      FlexVariant variant = GetVariant() as FlexVariant;
+      FlexVariant variant = GetVariant();
       // After the write this instance carries the new name and ID; the old file is reread into a
       // new nailboard and added back, so the project keeps both.
       if (variant != null && WriteAs(newName))

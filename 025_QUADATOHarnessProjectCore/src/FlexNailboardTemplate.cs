@@ -39,7 +39,7 @@ namespace QUADATO.Harness.ProjectCore
         FlexNailboardTemplate targetNB = new FlexNailboardTemplate(targetFile);
 
         //copy the settings from the orginal project
-        targetNB.Settings = (QUADATO.Harness.Core.Settings.NailboardSettings)((DrawingSettings)sourceNailboard.Settings).Clone();
+        targetNB.Settings = (QUADATO.Harness.Core.Settings.NailboardSettings)sourceNailboard.Settings.Clone();
 
         //copy the layer manager from the orginal project
         targetNB.LayerMan = sourceNailboard.LayerMan.Clone();
@@ -49,13 +49,13 @@ namespace QUADATO.Harness.ProjectCore
 
         //drawing frame
         QUADATO.Harness.Graphics.Renderables.Common.IRenderable dummyScene = targetNB.GetDummyScene();
-        if (((DrawingSettings)sourceNailboard.Settings).SaveDrawingFrame)
+        if (sourceNailboard.Settings.SaveDrawingFrame)
         {
           Flex2DDrawing.AddDrawingFrameToTemplate(sourceNailboard, targetNB, dummyScene);
         }
 
         //drawing header
-        if (((DrawingSettings)sourceNailboard.Settings).SaveDrawingHeader)
+        if (sourceNailboard.Settings.SaveDrawingHeader)
         {
           Flex2DDrawing.AddDrawingHeaderToTemplate(sourceNailboard, targetNB, dummyScene);
         }
@@ -64,13 +64,13 @@ namespace QUADATO.Harness.ProjectCore
         Flex2DDrawing.CopyCommonOccurrencesToTemplate(sourceNailboard, targetNB, dummyScene);        
 
         //free geometry
-        if (((DrawingSettings)sourceNailboard.Settings).SaveFreeGeometry)
+        if (sourceNailboard.Settings.SaveFreeGeometry)
         {
           Flex2DDrawing.CopyFreeGeometryToTemplate(sourceNailboard, targetNB, dummyScene);
         }
 
         //copy tables
-        if (((DrawingSettings)sourceNailboard.Settings).SaveTables)
+        if (sourceNailboard.Settings.SaveTables)
         {
           Flex2DDrawing.CopyTablesToTemplate(sourceNailboard, targetNB, dummyScene);
         }
@@ -79,13 +79,13 @@ namespace QUADATO.Harness.ProjectCore
         targetNB.CommonProps.CreatedBy = QUADATO.Harness.Core.DataStructures.IdentitySettings.CurrentUser;
         targetNB.CommonProps.LastModifiedBy = QUADATO.Harness.Core.DataStructures.IdentitySettings.CurrentUser;
 
-        if (((DrawingSettings)sourceNailboard.Settings).SaveCustomProps)
+        if (sourceNailboard.Settings.SaveCustomProps)
         {
           targetNB.CommonProps.CustomProps = sourceNailboard.CommonProps.CustomProps.Clone();
         }
 
         //find the list of used library parts
-        List<GUIDVerClass> libItems = (List<GUIDVerClass>)(FlexProject.CurrentProject as FlexProject).GetListOfUsedLibraryItems((FlexBaseOrganizer)targetNB);
+        List<GUIDVerClass> libItems = FlexProject.CurrentProject.GetListOfUsedLibraryItems(targetNB);
         // Duplicates are allowed, and the overwrite copy below absorbs them.
         libItems.AddRange(QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration.GetListOfUsedLibraryItems(sourceNailboard.CurrentDisplayConfiguration));
 
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.ProjectCore
         //copy the libs to the tmp directory
         foreach (GUIDVerClass libItem in libItems)
         {
-          string libPath = FlexIOBase.BuildPath((FlexProject.CurrentProject as FlexProject).LibraryPool.DataPath, libItem.ToString() + ".hxlp");
+          string libPath = FlexIOBase.BuildPath(FlexProject.CurrentProject.LibraryPool.DataPath, libItem.ToString() + ".hxlp");
           string dest = FlexIOBase.BuildPath(libDir, libItem.ToString() + ".hxlp");
 
           // Parts missing from the pool are skipped without error.
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore
       {
         if (_dummyScene != null)
         {
-          ((QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI)_dummyScene).Dispose();
+          _dummyScene.Dispose();
         }
       }
       catch (Exception)

@@ -183,7 +183,7 @@ namespace QUADATO.Harness.ProjectCore
         {
             foreach (var pair in occRenum)
             {
-                BaseOccurrence occ = (BaseOccurrence)SelfControler<BaseOccurrence>.FindInstance(pair.Key);
+                BaseOccurrence occ = SelfControler<BaseOccurrence>.FindInstance(pair.Key);
                 if (occ != null) occ.ChangeID(pair.Value);
             }
 

@@ -778,7 +778,7 @@ namespace QUADATO.Harness.ProjectCore
             foreach (IFlexStudioDocument doc in GetAllDocuments<IFlexStudioDocument>())
             {
                 // The comparison ignores case through ToUpper. A null path argument throws.
-                if (((ICommonDocProps)doc).Path.ToUpper() == path.ToUpper())
+                if (doc.Path.ToUpper() == path.ToUpper())
                     return doc;
             }
 

@@ -565,11 +565,11 @@ namespace QUADATO.Harness.ProjectCore
     /// </summary>
     private void LoadFlexDocumentDataSources(IFlexStudioDocumentWithDataSource document)
     {
-      if (((IProjectFilesAgent)document).ReaderStatus < DataReaderStatus.Common)
-        ((IProjectFilesAgent)document).Read(DataReaderRequest.Common);
+      if (document.ReaderStatus < DataReaderStatus.Common)
+        document.Read(DataReaderRequest.Common);
 
-      if (document.DataSources == null && ((IProjectFilesAgent)document).ReaderStatus < DataReaderStatus.Metadata)
-        ((IProjectFilesAgent)document).Read(DataReaderRequest.Metadata);
+      if (document.DataSources == null && document.ReaderStatus < DataReaderStatus.Metadata)
+        document.Read(DataReaderRequest.Metadata);
     }
 
     /// <summary>
@@ -589,16 +589,16 @@ namespace QUADATO.Harness.ProjectCore
     private bool DeleteDocuments(IEnumerable<IFlexStudioDocument> documents)
     {
       foreach (IFlexStudioDocument document in documents)
-        if (((IProjectFilesAgent)document).IsOpened)
+        if (document.IsOpened)
           throw new FlexProjectFileOpenException(document.Name);
 
       // The documents are enumerated into a list before any lock is taken, so a lazy sequence is
       // not re-evaluated while locks are being acquired. A non-empty string from Lock means the
       // lock failed; every document is then released and nothing is deleted.
       foreach (IFlexStudioDocument document in documents.ToList()) // to force the list enumeration before locking
-        if (!string.IsNullOrEmpty(((IProjectFilesAgent)document).Lock()))
+        if (!string.IsNullOrEmpty(document.Lock()))
         {
-          documents.ForEach(d => ((IProjectFilesAgent)d).Release());
+          documents.ForEach(d => d.Release());
           throw new FlexProjectFileLockedException(document.Name);
         }
 

@@ -429,7 +429,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (progressInfo != null)
                 {
                     progressInfo.ProgressVal++;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
                 }
             }
 
@@ -441,7 +441,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (progressInfo != null)
                 {
                     progressInfo.ProgressVal++;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
                 }
             }
 
@@ -452,7 +452,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (progressInfo != null)
                 {
                     progressInfo.ProgressVal++;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
                 }
             }
 
@@ -463,7 +463,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (progressInfo != null)
                 {
                     progressInfo.ProgressVal++;
-                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, (double)progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Progress_Value, this, progressInfo.ProgressVal / progressInfo.ProgressMax, Singleton<LRS>.Instance["PleaseWait", "PleaseWait"]);
                 }
             }
 
@@ -671,7 +671,7 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         public FlexReport LoadReportMetadata(FlexReport org)
         {
-            FlexReport organizer = SelfControler<FlexReport>.FindInstance(org.ID) as FlexReport;
+            FlexReport organizer = SelfControler<FlexReport>.FindInstance(org.ID);
             if (organizer == null)
                 return null;
 

@@ -228,32 +228,32 @@ namespace QUADATO.Harness.ProjectCore
 
             foreach (var _W in GetWorkspaces())
             {
-                _AllProjDocuments.Add(_W.ID,(IFlexStudioDocument)_W);
+                _AllProjDocuments.Add(_W.ID,_W);
             }
 
             foreach (var _WD in GetWorkdesks())
             {
-                _AllProjDocuments.Add(_WD.ID, (IFlexStudioDocument)_WD);
+                _AllProjDocuments.Add(_WD.ID, _WD);
             }
 
             foreach (var _N in GetNailboards())
             {
-                _AllProjDocuments.Add(_N.ID, (IFlexStudioDocument)_N);
+                _AllProjDocuments.Add(_N.ID, _N);
             }
 
             foreach (var _C in GetCableDrawings())
             {
-                _AllProjDocuments.Add(_C.ID, (IFlexStudioDocument)_C);
+                _AllProjDocuments.Add(_C.ID, _C);
             }
 
             foreach (var _R in GetReports())
             {
-                _AllProjDocuments.Add(_R.ID, (IFlexStudioDocument)_R);
+                _AllProjDocuments.Add(_R.ID, _R);
             }
 
             foreach (var _A in GetAttachedDocs())
             {
-                _AllProjDocuments.Add(_A.ID, (IFlexStudioDocument)_A);
+                _AllProjDocuments.Add(_A.ID, _A);
             }
 
 
@@ -539,7 +539,7 @@ namespace QUADATO.Harness.ProjectCore
                         oldDocument = new FlexVariant(document.Name, this);
                         break;
                     case "hxw":
-                        oldDocument = new FlexWorkspace(((ICommonDocProps)document).Name, this);
+                        oldDocument = new FlexWorkspace(document.Name, this);
                         break;
                     case "hxd":
                         oldDocument = new FlexWorkdesk((document).Name, this);
@@ -560,7 +560,7 @@ namespace QUADATO.Harness.ProjectCore
 
                 // A temporary document with the old name is locked so no one else can use the
                 // files while they are renamed. A non-null return means the lock failed.
-                if (((IProjectFilesAgent)oldDocument).Lock() == null)
+                if (oldDocument.Lock() == null)
                 {
                     bool resultRenAmeDocument;
 
@@ -595,13 +595,13 @@ namespace QUADATO.Harness.ProjectCore
                         Log.WriteVerbose(@"RenameWSP, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", document.ToString(), document.Name, newName, document.ID);
                         // The old-name document is queued for deletion and the renamed one is
                         // queued as added. Both take effect on the next SaveProject.
-                        DeletedEntities.Add((ICommonDocProps)oldDocument);
-                        AddedEntities.Add((ICommonDocProps)document);
+                        DeletedEntities.Add(oldDocument);
+                        AddedEntities.Add(document);
                     }
                     else
                     {
                         //rollback: release all files and remove old var from project
-                        ((IProjectFilesAgent)oldDocument).Release();
+                        oldDocument.Release();
                         // On a failed rename, the lock is released and the temporary document is
                         // disposed before the error is thrown.
                         oldDocument.Dispose();
@@ -728,7 +728,7 @@ namespace QUADATO.Harness.ProjectCore
                 if (newWs.Read(DataReaderRequest.Common) && !GetWorkspaces().Contains(newWs))
                 {
 
-                    FlexVariant myVariant = GetVariant((document as IFlexStudioDocument));
+                    FlexVariant myVariant = GetVariant(document);
                     AddWorkspace(newWs, myVariant);
 
                     // Adding to AddedEntities raises DataModified through ChangedData.
@@ -756,7 +756,7 @@ namespace QUADATO.Harness.ProjectCore
 
                 if (newWd.Read(DataReaderRequest.Common) && !GetWorkdesks().Contains(newWd))
                 {
-                    AddWorkdesk(newWd, GetVariant((document as IFlexStudioDocument)));
+                    AddWorkdesk(newWd, GetVariant(document));
 
                     AddedEntities.Add(newWd);
 
@@ -782,7 +782,7 @@ namespace QUADATO.Harness.ProjectCore
 
                 if (newItem.Read(DataReaderRequest.Common) && !GetNailboards().Contains(newItem))
                 {
-                    AddNailboard(newItem, GetVariant((document as IFlexStudioDocument)));
+                    AddNailboard(newItem, GetVariant(document));
                     AddedEntities.Add(newItem);
 
                     newDocument = newItem;
@@ -809,7 +809,7 @@ namespace QUADATO.Harness.ProjectCore
                 // list.
                 if (newItem.Read(DataReaderRequest.Common) && !GetNailboards().Contains(newItem))
                 {
-                    AddCableDrawing(newItem, GetVariant((document as IFlexStudioDocument)));
+                    AddCableDrawing(newItem, GetVariant(document));
                     AddedEntities.Add(newItem);
 
                     newDocument = newItem;
@@ -834,7 +834,7 @@ namespace QUADATO.Harness.ProjectCore
 
                 if (newItem.Read(DataReaderRequest.Common) && !GetReports().Contains(newItem))
                 {
-                    AddReport(newItem, GetVariant((document as IFlexStudioDocument)));
+                    AddReport(newItem, GetVariant(document));
                     AddedEntities.Add(newItem);
 
                     newDocument = newItem;
@@ -900,7 +900,7 @@ namespace QUADATO.Harness.ProjectCore
                     }
 
                     //switch relevant members (not IID)
-                    (myControl as GraphicsControl_New).Camera = sourceDesigner.Camera;
+                    myControl.Camera = sourceDesigner.Camera;
                     myControl.LoadingContext = sourceDesigner.LoadingContext;
                     sourceDesigner.CurrentView = myControl;
 

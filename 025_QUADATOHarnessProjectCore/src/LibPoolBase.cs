@@ -583,12 +583,12 @@ namespace QUADATO.Harness.ProjectCore
             {
                 if (view.Is3D) continue;
 
-                IRenderable bs = (IRenderable) new R2DRootStatic();
+                IRenderable bs = new R2DRootStatic();
                 Dictionary<string, string> sizeItems;
                 // Without an organizer or current view the graphics load with no scene manager.
                 if (organizer == null || organizer.CurrentView == null)
                 {
-                    LibPartLoader.LoadEntityGraphics2D((ControlSceneManager)null,
+                    LibPartLoader.LoadEntityGraphics2D(null,
                         partid, FlexProject.CurrentProject.LibraryPool.LibraryProvider.StorageRead, bs, false, out sizeItems,
                         cnnBase.GuidVer.ToString(), view.ID);
                 }
@@ -599,7 +599,7 @@ namespace QUADATO.Harness.ProjectCore
                         cnnBase.GuidVer.ToString(), view.ID);
                 }
 
-                bs.ForEach((Action<IRenderable>) (B =>
+                bs.ForEach(B =>
                 {
                     if (!(B is R2DConnectPoint)) return;
                     R2DConnectPoint r2DconnectPoint = B as R2DConnectPoint;
@@ -609,7 +609,7 @@ namespace QUADATO.Harness.ProjectCore
                     connectingPointInfo.Rotation = r2DconnectPoint.ConnRotation;
                     connectingPointInfo.View = view.ID;
                     cnnBase.ConnectingPoints.Add(connectingPointInfo);
-                }));
+                });
                 bs.Dispose();
             }
             FlexProject.CurrentProject.LibraryPool.LibraryProvider.StorageRead?.StorageClose(partid, false);

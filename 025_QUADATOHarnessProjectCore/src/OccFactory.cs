@@ -274,7 +274,7 @@ namespace QUADATO.Harness.ProjectCore
             }
             sOccs.Occurrence.LibVersion = (int)lEnt.Version.ValueHolder.NumVal;
             sOccs.Occurrence.LibID = lEnt.GUID;
-            ((IEnumerable<BaseOccurrence>)sOccs).ForEach(occ => { occ.GetUsedLibObjects(); });
+            sOccs.ForEach(occ => { occ.GetUsedLibObjects(); });
             CopyOccProperties(sOccs);
 
             return sOccs;
@@ -593,7 +593,7 @@ namespace QUADATO.Harness.ProjectCore
             {
                 // The entity is cast unchecked to LibEntLinkHolder. This runs only when the dialog
                 // is requested or the link type is not None.
-                var links = ((LibEntLinkHolder)lEnt).Links.GetLinksFlattened();
+                var links = lEnt.Links.GetLinksFlattened();
                 var linksFiltered = FilterLinkedParts(links);
 
                 if (linksFiltered.Count > 0)
@@ -2384,7 +2384,7 @@ namespace QUADATO.Harness.ProjectCore
             string namePref = "";
             if (!string.IsNullOrWhiteSpace(template.Name))
             {
-                namePref = template.Name + ((CommonSettings)StudioSettings.Instance).NameSeparator;
+                namePref = template.Name + StudioSettings.Instance.NameSeparator;
             }
 
             for (int ii = 0; ii < count; ii++)
@@ -2404,7 +2404,7 @@ namespace QUADATO.Harness.ProjectCore
             string namePref = template.ConnectionPointDesignationString;
             if (namePref.IsNotNullOrEmpty())
             {
-                namePref += ((CommonSettings)StudioSettings.Instance).NameSeparator;
+                namePref += StudioSettings.Instance.NameSeparator;
             }
 
             for (int ii = 0; ii < count; ii++)
@@ -2426,7 +2426,7 @@ namespace QUADATO.Harness.ProjectCore
             string namePref = "";
             if (!string.IsNullOrWhiteSpace(template.Name))
             {
-                namePref = template.Name + ((CommonSettings)StudioSettings.Instance).NameSeparator;
+                namePref = template.Name + StudioSettings.Instance.NameSeparator;
             }
 
             for (int ii = 0; ii < count; ii++)

@@ -564,14 +564,14 @@ namespace QUADATO.Harness.ProjectCore
 				// once so the file is not held open.
 				if (root1 != null)
 				{
-					((IDisposable)(root1.Loader)).Dispose();
+					root1.Loader.Dispose();
 					(root1).Loader = null;
 					root1.Dispose();
 				}
 			}
 			// Assumes every importer also implements IExchange; the cast yields null otherwise and
 			// this line throws.
-			cancelled = (importer as IExchange).OperationResult == Core.Exchange.ExchangeResult.Cancel;
+			cancelled = importer.OperationResult == Core.Exchange.ExchangeResult.Cancel;
 
 			// The writer is created lazily by the importer callback, so it stays null when the
 			// importer never asked for a stream.

@@ -72,7 +72,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             }
             // A wire carries itself; any other path counts its nested wires and virtual wires, so
             // it must implement IParentOf<BaseOccurrence>.
-            this.WireCount = this.ControlPath == null ? 0 : this.ControlPath is OccWire ? 1 : ((IParentOf<BaseOccurrence>)this.ControlPath).ChildrenFlat().OfTypes<BaseOccurrence, OccWire, OccVirtualWire>().Count();
+            this.WireCount = this.ControlPath == null ? 0 : this.ControlPath is OccWire ? 1 : this.ControlPath.ChildrenFlat().OfTypes<BaseOccurrence, OccWire, OccVirtualWire>().Count();
         }
 
         /// <summary>

@@ -87,18 +87,18 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
         public override CuLayoutGraphEdge CreateEdge(CuLayoutGraphNode n1, CuLayoutGraphNode n2, double? cost)
         {
             CuLayoutGraphNode node1, node2;
-            node1 = GetNodeByID(((GraphNode<IIDentifiable>)n1).ID);
+            node1 = GetNodeByID(n1.ID);
 
             if (node1 == null)
             {
-                throw new Exception($"Graph node {((GraphNode<IIDentifiable>)n1).ID} could not be found");
+                throw new Exception($"Graph node {n1.ID} could not be found");
             }
 
-            node2 = GetNodeByID(((GraphNode<IIDentifiable>)n2).ID);
+            node2 = GetNodeByID(n2.ID);
 
             if (node2 == null)
             {
-                throw new Exception($"Graph node {((GraphNode<IIDentifiable>)n2).ID} could not be found");
+                throw new Exception($"Graph node {n2.ID} could not be found");
             }
 
             return new CuLayoutGraphEdge(node1, node2, cost);
@@ -107,19 +107,19 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
         protected override bool DoesNDictContainEdge(CuLayoutGraphEdge edge, CuLayoutGraphNode node)
         {
             return _nDict[node].Any(innerEdge =>
-                (((GraphNode<IIDentifiable>)innerEdge.From).ID == ((GraphNode<IIDentifiable>)edge.From).ID) && (((GraphNode<IIDentifiable>)innerEdge.To).ID == ((GraphNode<IIDentifiable>)edge.To).ID) ||
-                (((GraphNode<IIDentifiable>)innerEdge.From).ID == ((GraphNode<IIDentifiable>)edge.To).ID) && (((GraphNode<IIDentifiable>)innerEdge.To).ID == ((GraphNode<IIDentifiable>)edge.From).ID)
+                (innerEdge.From.ID == edge.From.ID) && (innerEdge.To.ID == edge.To.ID) ||
+                (innerEdge.From.ID == edge.To.ID) && (innerEdge.To.ID == edge.From.ID)
             );
         }
 
         protected override void RemoveFromNDict(CuLayoutGraphEdge edge, CuLayoutGraphNode node)
         {
-            var toID = ((GraphNode<IIDentifiable>)edge.To).ID;
-            var fromID = ((GraphNode<IIDentifiable>)edge.From).ID;
+            var toID = edge.To.ID;
+            var fromID = edge.From.ID;
 
             _nDict[node].RemoveWhere(innerEdge =>
-                    (((GraphNode<IIDentifiable>)innerEdge.From).ID == fromID) && (((GraphNode<IIDentifiable>)innerEdge.To).ID == toID) ||
-                    (((GraphNode<IIDentifiable>)innerEdge.From).ID == toID) && (((GraphNode<IIDentifiable>)innerEdge.To).ID == fromID)
+                    (innerEdge.From.ID == fromID) && (innerEdge.To.ID == toID) ||
+                    (innerEdge.From.ID == toID) && (innerEdge.To.ID == fromID)
                 );
         }
 
@@ -131,8 +131,8 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
         public virtual List<CuLayoutGraphEdge> GetAllEdgesByID(CuLayoutGraphNode node1, CuLayoutGraphNode node2)
         {
-            return _edges.Where(Edge => (((GraphNode<IIDentifiable>)Edge.To).ID == ((GraphNode<IIDentifiable>)node1).ID) && (((GraphNode<IIDentifiable>)Edge.From).ID == ((GraphNode<IIDentifiable>)node2).ID) ||
-                                        (((GraphNode<IIDentifiable>)Edge.From).ID == ((GraphNode<IIDentifiable>)node1).ID) && (((GraphNode<IIDentifiable>)Edge.To).ID == ((GraphNode<IIDentifiable>)node2).ID)
+            return _edges.Where(Edge => (Edge.To.ID == node1.ID) && (Edge.From.ID == node2.ID) ||
+                                        (Edge.From.ID == node1.ID) && (Edge.To.ID == node2.ID)
                                        ).ToList();
 
         }
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
                                 RemoveEdge(edge, false);
 
-                                if (((GraphNode<IIDentifiable>)edge.From).ID == ((GraphNode<IIDentifiable>)nextNode).ID)
+                                if (edge.From.ID == nextNode.ID)
                                 {
                                     oppositeToNextNode++;
                                 }
@@ -201,9 +201,9 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
             foreach (var edge in GetEdgesFrom(node))
             {
-                if (((GraphNode<IIDentifiable>)edge.From).ID != ((GraphNode<IIDentifiable>)node).ID)
+                if (edge.From.ID != node.ID)
                     foundNodes.Add(edge.From);
-                if (((GraphNode<IIDentifiable>)edge.To).ID != ((GraphNode<IIDentifiable>)node).ID)
+                if (edge.To.ID != node.ID)
                     foundNodes.Add(edge.To);
             }
 
@@ -327,7 +327,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             if (node?.Occurrence != null)
                 return node.Occurrence;
             if (node != null && cableDrawing != null)
-                return cableDrawing.GetOccurrenceByID(((GraphNode<IIDentifiable>)node).ID);
+                return cableDrawing.GetOccurrenceByID(node.ID);
             return null;
         }
 
@@ -350,7 +350,7 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
             for (int i = 0; i < connectedComponents.Count; i++)
             {
                 var cc = connectedComponents[i];
-                if (cc.SingleOrDefault(component => ((GraphNode<IIDentifiable>)component).ID == id) != null)
+                if (cc.SingleOrDefault(component => component.ID == id) != null)
                 {
                     return i;
                 }
@@ -583,12 +583,12 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                 if (mainEdge == null && flattened.LeftMainNode != null && flattened.RightMainNode != null)
                 {
                     // switch order of nodes. sometimes the found route has wrong direction
-                    var leftMainNode = GetNodes().FirstOrDefault(node => ((GraphNode<IIDentifiable>)node).ID == ((GraphNode<IIDentifiable>)flattened.LeftMainNode).ID);
-                    var rightMainNode = GetNodes().FirstOrDefault(node => ((GraphNode<IIDentifiable>)node).ID == ((GraphNode<IIDentifiable>)flattened.RightMainNode).ID);
+                    var leftMainNode = GetNodes().FirstOrDefault(node => node.ID == flattened.LeftMainNode.ID);
+                    var rightMainNode = GetNodes().FirstOrDefault(node => node.ID == flattened.RightMainNode.ID);
                     if (leftMainNode != null && rightMainNode != null)
                     {
-                        var edges = GetAllEdges().Where(edge => (((GraphNode<IIDentifiable>)edge.From).ID == ((GraphNode<IIDentifiable>)leftMainNode).ID) && (((GraphNode<IIDentifiable>)edge.To).ID == ((GraphNode<IIDentifiable>)rightMainNode).ID) ||
-                                        (((GraphNode<IIDentifiable>)edge.From).ID == ((GraphNode<IIDentifiable>)rightMainNode).ID) && (((GraphNode<IIDentifiable>)edge.To).ID == ((GraphNode<IIDentifiable>)leftMainNode).ID)).ToList();
+                        var edges = GetAllEdges().Where(edge => (edge.From.ID == leftMainNode.ID) && (edge.To.ID == rightMainNode.ID) ||
+                                        (edge.From.ID == rightMainNode.ID) && (edge.To.ID == leftMainNode.ID)).ToList();
 
                         edges.Sort(GetEdgeComparison());
                         mainEdge = edges.FirstOrDefault();
@@ -1697,11 +1697,11 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
 
             foreach (CuLayoutGraphEdge edge in GetAllEdges().ToList())
             {
-                CuLayoutGraphNode cloneFrom = clone.GetNodeByID(((GraphNode<IIDentifiable>)edge.From).ID);
+                CuLayoutGraphNode cloneFrom = clone.GetNodeByID(edge.From.ID);
                 if (cloneFrom == null)
                 {
                     var from = edge.From;
-                    cloneFrom = new CuLayoutGraphNode(((GraphNode<IIDentifiable>)from).ID, ((GraphNode<IIDentifiable>)from).Name, from.NodeType);
+                    cloneFrom = new CuLayoutGraphNode(from.ID, from.Name, from.NodeType);
                     cloneFrom.Position = new LayoutPos()
                     {
                         Column = edge.From.Position.Column,
@@ -1713,11 +1713,11 @@ namespace QUADATO.Harness.ProjectCore.CableUnitGraph
                     clone.AddNode(cloneFrom);
                 }
 
-                CuLayoutGraphNode cloneTo = clone.GetNodeByID(((GraphNode<IIDentifiable>)edge.To).ID);
+                CuLayoutGraphNode cloneTo = clone.GetNodeByID(edge.To.ID);
                 if (cloneTo == null)
                 {
                     var to = edge.To;
-                    cloneTo = new CuLayoutGraphNode(((GraphNode<IIDentifiable>)to).ID, ((GraphNode<IIDentifiable>)to).Name, to.NodeType);
+                    cloneTo = new CuLayoutGraphNode(to.ID, to.Name, to.NodeType);
                     cloneTo.Position = new LayoutPos()
                     {
                         Column = edge.To.Position.Column,

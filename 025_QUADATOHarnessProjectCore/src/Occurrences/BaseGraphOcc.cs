@@ -245,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
                 {
                     
                     //3D module
-                    var r3d = new R3DEmpty(false, _organizer.CurrentView, _organizer.CurrentView as IRenderableParams);
+                    var r3d = new R3DEmpty(false, _organizer.CurrentView, _organizer.CurrentView);
                   
                     r3d.Name = Name ?? "load.root";
                     root = r3d;

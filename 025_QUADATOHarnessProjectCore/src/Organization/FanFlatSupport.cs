@@ -141,7 +141,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 			}
 
 			var start = GetSenderAngle(nInline.Center, nInline.GetPrevPoint());
-			ArrangeFanConnectorSymbols(nailboard, (IFanFlatPoint)nInline, start);
+			ArrangeFanConnectorSymbols(nailboard, nInline, start);
 		}
 
 		void ArrangeFanConnectorSymbols(FlexNailboard nailboard, IFanFlatPoint occFlatFan, float start)
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 			}
 
 			var start = GetSenderAngle(nInline.Center, nInline.GetPrevPoint());
-			ArrangeFanConnectorTables(nailboard, (IFanFlatPoint)nInline, start);
+			ArrangeFanConnectorTables(nailboard, nInline, start);
 		}
 
 		static void ArrangeFanConnectorTables(FlexNailboard nailboard, IFanFlatPoint occFlatFan, float start)

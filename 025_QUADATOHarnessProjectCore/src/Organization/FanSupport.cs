@@ -660,7 +660,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             {
                 // GetPrevPointFromEnd can return the fan point itself. That case is treated as
                 // having no previous point.
-                if (prevPointObj != (IDrawingPoint)fanPoint) // only on drop down from menu strip
+                if (prevPointObj != fanPoint) // only on drop down from menu strip
                 {
                     hasPrevPoint = true;
                 }
@@ -672,7 +672,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                 {
                     OccNFanLeadingPoint leadingPoint = fanPoint as OccNFanLeadingPoint;
                     Point3 prevPointCenter = fanPoint.Center;
-                    if (prevPointObj != (IDrawingPoint)fanPoint) // only on drop down from menu strip
+                    if (prevPointObj != fanPoint) // only on drop down from menu strip
                     {
                         prevPointCenter = Math2D.GetRelativePoint(leadingPoint.Center, -1.0, leadingPoint.FanSupp.GetSenderAngle());
                     }
@@ -682,7 +682,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                     }
                     return prevPointCenter;
                 }
-                else if (prevPointObj == (IDrawingPoint)fanPoint) // only on drop down from menu strip
+                else if (prevPointObj == fanPoint) // only on drop down from menu strip
                 {
                     return Math2D.GetRelativePoint(fanPoint.Center, -1.0, GetSenderAngle(fanPoint.Center));
                 }

@@ -347,7 +347,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
                 var arcFileStream = new FileStream(templatePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // The callback returns false for every path. What that means for extraction
                 // depends on Zipper.
-                Zipper.DecompressToDirectory(arcFileStream, tDirPath, (string)null, (path) => { return false; });
+                Zipper.DecompressToDirectory(arcFileStream, tDirPath, null, (path) => { return false; });
                 arcFileStream.Close();
             }
             catch (Exception)
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
         public void CreateCableDrawing(Flex2DDrawingInputs drawingInputs, FlexVariant variant)
         {
             IGraphicsControl2D wireView = CreateCableDrawingGraphicControl();
-            CurrentView = wireView as IGraphicsControl;
+            CurrentView = wireView;
 
 
             // When OverrideDisplayConfiguration is set, the input's own configuration wins.
@@ -585,7 +585,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             // switched back on once control paths exist. If an exception is thrown in between, it
             // stays off, because there is no finally block.
             RenderableConfig.Process_Dirty = false;
-            CreateNonControlPathsRenderables(allOccs, (wireView as IGraphicsControl).Scene, LayerMan.ZOrderMan);
+            CreateNonControlPathsRenderables(allOccs, wireView.Scene, LayerMan.ZOrderMan);
 
             var cdLayouter = new CableDrawingLayouter(this);
             cdLayouter.LayoutAllCableUnitsInDrawing(_cuLayoutGraphs);
@@ -595,7 +595,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
             var pathOccs = GetOrganizerOccurrencesIs<OccCControlPath, OccCControlPath>().ToList();
             // An empty list is passed for the added occurrences together with setPattern true, so
             // every bundle protection gets its pattern on first creation.
-            CreateControlPathsRenderables(pathOccs, new List<BaseOccurrence>(), (wireView as IGraphicsControl).Scene, LayerMan.ZOrderMan, true);
+            CreateControlPathsRenderables(pathOccs, new List<BaseOccurrence>(), wireView.Scene, LayerMan.ZOrderMan, true);
             RenderableConfig.Process_Dirty = true;
 
             CreateAutoDimensions(GetOrganizerOccurrences(), true, new DimensionsPropertiesHolder());
@@ -716,7 +716,7 @@ namespace QUADATO.Harness.ProjectCore.Organization
 
             // Groups must point at the temporary control as their owner before the update runs
             // against it.
-            scene.ForEach(B => { if (B is IRenderableGroup) (B as IRenderableGroup).Owner = graphicCtrl2D as IGraphicsControl; });
+            scene.ForEach(B => { if (B is IRenderableGroup) (B as IRenderableGroup).Owner = graphicCtrl2D; });
 
             AfterAddToGraphicControl();
 

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                     return list;
                 }
 
-                OccCable topCable = OccCablesSubpart.GetTopCable(wire as IOccCablesSubpart) as OccCable;
+                OccCable topCable = OccCablesSubpart.GetTopCable(wire) as OccCable;
                 if (topCable != null)
                 {
                     return list;

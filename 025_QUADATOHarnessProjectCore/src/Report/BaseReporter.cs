@@ -2277,13 +2277,13 @@ namespace QUADATO.Harness.ProjectCore.Report
                             }
                         }
                     }
-                    else if (((IOccCablesSubpart)wire).OuterPoint1 == nodePin)
+                    else if (wire.OuterPoint1 == nodePin)
                     {
-                        firstNode = ((IOccCablesSubpart)wire).InnerPoint1;
+                        firstNode = wire.InnerPoint1;
                     }
                     else
                     {
-                        firstNode = ((IOccCablesSubpart)wire).InnerPoint2;
+                        firstNode = wire.InnerPoint2;
                     }
 
                     // If no start node is found, the pin itself is used, which gives zero length
@@ -2308,9 +2308,9 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                         // Otherwise the length comes from the node where the wire enters its
                         // parent subpart: untwisted length inside a twist, strip length elsewhere.
-                        if (!((IOccCablesSubpart)wire).Independent && nodePin != null)
+                        if (!wire.Independent && nodePin != null)
                         {
-                            OccCablesSubpartGraph parentSubpartGraph = ((IOccCablesSubpart)wire).GetParentEntity() as OccCablesSubpartGraph;
+                            OccCablesSubpartGraph parentSubpartGraph = wire.GetParentEntity() as OccCablesSubpartGraph;
 
                             OccNode node = OccNode.GetNode(parentSubpartGraph, nodePin);
 
@@ -3670,7 +3670,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 wt = pin.Connector;
             }
 
-            return (wt as BaseOccurrence)?.ERPNumber ?? string.Empty;
+            return wt?.ERPNumber ?? string.Empty;
         }
 
         /// <summary>

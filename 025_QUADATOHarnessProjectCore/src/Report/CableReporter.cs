@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                             {
                                 // Conductive shields are routed through the wire overload so they
                                 // get both end connections like a wire.
-                                var tmpCond = CreateRepEntry(condShield as IOccWire);
+                                var tmpCond = CreateRepEntry(condShield);
                                 subEntryEntries.AddRange(tmpCond);
                             }
                         }
@@ -477,8 +477,8 @@ namespace QUADATO.Harness.ProjectCore.Report
             // Either end node can be missing. A missing end skips its strip length and its whole
             // connection section, so rows for unconnected ends have none of the From/To pin,
             // connector, seal or terminal properties.
-            IOccPin pinFrom = (IOccPin)start?.GetConnectedPin(false);
-            IOccPin pinTo = (IOccPin)end?.GetConnectedPin(false);
+            IOccPin pinFrom = start?.GetConnectedPin(false);
+            IOccPin pinTo = end?.GetConnectedPin(false);
             
             
 
@@ -561,8 +561,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 if (terminal != null)
                 {
-                    rep.Properties.Add("TerminatorFrom", new Property(UNIT_CLASS.STRING, new ValueHolder(((IOccurrence)terminal).LibraryName)));
-                    rep.Properties.Add("TerminatorFromVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(((IOccurrence)terminal).LibraryVariant)));
+                    rep.Properties.Add("TerminatorFrom", new Property(UNIT_CLASS.STRING, new ValueHolder(terminal.LibraryName)));
+                    rep.Properties.Add("TerminatorFromVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(terminal.LibraryVariant)));
                     rep.Properties.Add("TerminatorFromSupplier", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplier(terminal as BaseOccurrence).Company)));
                     rep.Properties.Add("TerminatorFromSupplierNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplier(terminal as BaseOccurrence).Name)));
                     rep.Properties.Add("WireTerminalFromManufacturer", new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturer(terminal as BaseOccurrence).Company)));
@@ -699,8 +699,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 
                 if (terminal != null)
                 {
-                    rep.Properties.Add("TerminatorTo", new Property(UNIT_CLASS.STRING, new ValueHolder(((IOccurrence)terminal).LibraryName)));
-                    rep.Properties.Add("TerminatorToVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(((IOccurrence)terminal).LibraryVariant)));
+                    rep.Properties.Add("TerminatorTo", new Property(UNIT_CLASS.STRING, new ValueHolder(terminal.LibraryName)));
+                    rep.Properties.Add("TerminatorToVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(terminal.LibraryVariant)));
                     rep.Properties.Add("TerminatorToSupplier", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplier(terminal as BaseOccurrence).Company)));
                     rep.Properties.Add("TerminatorToSupplierNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSupplier(terminal as BaseOccurrence).Name)));
                     rep.Properties.Add("WireTerminalToManufacturer", new Property(UNIT_CLASS.STRING, new ValueHolder(GetManufacturer(terminal as BaseOccurrence).Company)));
@@ -821,7 +821,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 return;
 
 
-            var par = ar.GetTopCableEntity() as BaseOccurrence;
+            var par = ar.GetTopCableEntity();
             // Each node list is assumed to hold exactly the two end nodes of its layer.
             var nodes = occ.ParentOrganizer.GetSlavedOccsIs<OccNode, OccNode>(occ as BaseOccurrence);
             var topNodes = occ.ParentOrganizer.GetSlavedOccsIs<OccNode, OccNode>(par);

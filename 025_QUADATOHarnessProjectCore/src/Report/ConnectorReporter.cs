@@ -388,7 +388,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else
             {
-                return base.CreateRepEntry((BaseOccurrence)occ);
+                return base.CreateRepEntry(occ);
             }
         }
 
@@ -689,7 +689,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 repWire.Properties[nameof(PropNameInReport.PinDesignationTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(opDes.PinDesignation));
                 repWire.Properties[nameof(PropNameInReport.PinConnectionPointDesignationTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(opDes.ConnectionPointDesignationsString));
                 repWire.Properties[nameof(PropNameInReport.TerminalLevelDesignationTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(GetTerminalLevelDesignation(opDes)));
-                repWire.Properties[nameof(PropNameInReport.TerminalDevicePositionTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(GetTerminalDevicePosition(opDes as IOccPin)));
+                repWire.Properties[nameof(PropNameInReport.TerminalDevicePositionTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(GetTerminalDevicePosition(opDes)));
                 repWire.Properties[nameof(PropNameInReport.PinPlugDTTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(opDes.PlugDT));
                 repWire.Properties[nameof(PropNameInReport.ContactCoilIndexTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(opDes.ContactCoilIndex));
                 repWire.Properties[nameof(PropNameInReport.PinLevelTo)] = new Property(UNIT_CLASS.CUSTOM, new ValueHolder(opDes.Level));

@@ -141,9 +141,9 @@ namespace QUADATO.Harness.ProjectCore.Report
 				report[0].Properties["ERPNr"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.ERPNumber));
 				report[0].Properties[nameof(IExportableGroupMaster.PartNumber)] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.PartNumber));
 				report[0].Properties[nameof(IExportableGroupMaster.Description)] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.Description));
-				report[0].Properties["Document"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Name));
-				report[0].Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.RevisionText));
-				report[0].Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IOccurrence)occ).ParentOrganizer.Description));
+				report[0].Properties["Document"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.ParentOrganizer.Name));
+				report[0].Properties["DocumentRevision"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.ParentOrganizer.RevisionText));
+				report[0].Properties["DocumentDescription"] = new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.ParentOrganizer.Description));
 			}
 
 			return report;

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 // The double cast is needed because a single cast to OccSplice would pick the
                 // OccSplice override instead of the base-type builder.
-                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccSplice)occ));
+                repEntries.AddRange(CreateRepEntry((OccSplice)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccSpliceEC>(occ))
             {
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccLight>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccLight)occ));
+                repEntries.AddRange(CreateRepEntry((OccLight)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccLightEC>(occ))
             {
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccFuse>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccFuse)occ));
+                repEntries.AddRange(CreateRepEntry((OccFuse)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccFuseEC>(occ))
             {
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccResistor>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccResistor)occ));
+                repEntries.AddRange(CreateRepEntry((OccResistor)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccResistorEC>(occ))
             {
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccCapacitor>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccCapacitor)occ));
+                repEntries.AddRange(CreateRepEntry((OccCapacitor)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccCapacitorEC>(occ))
             {
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccSplice occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
+            entries.AddRange(CreateRepEntry(occ));
 
             return entries;
         }
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccLight occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
+            entries.AddRange(CreateRepEntry(occ));
 
             return entries;
         }
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccFuse occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
+            entries.AddRange(CreateRepEntry(occ));
 
             return entries;
         }
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccCapacitor occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
+            entries.AddRange(CreateRepEntry(occ));
 
             return entries;
         }
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccResistor occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
+            entries.AddRange(CreateRepEntry(occ));
 
             return entries;
         }
@@ -325,12 +325,12 @@ namespace QUADATO.Harness.ProjectCore.Report
             spliceEntry.Properties.Add("PositionRZ", new Property(UNIT_CLASS.NUMBER, new ValueHolder((double)AngleUtils.RadiansToDegrees(occ.Rotation.Z))));
             spliceEntry.Properties.Add("Seal", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealName(occ))));
             spliceEntry.Properties.Add("SealVariant", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealVariant(occ))));
-            spliceEntry.Properties.Add("SealSupplier", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealSupplier((IOccPin)occ))));
-            spliceEntry.Properties.Add("SealSupplierNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealSupplierNr((IOccPin)occ))));
-            spliceEntry.Properties.Add("SealManufacturer", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealManufacturer((IOccPin)occ))));
-            spliceEntry.Properties.Add("SealManufacturerNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealManufacturerNr((IOccPin)occ))));
-            spliceEntry.Properties.Add("SealInternalNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealInternalNr((IOccPin)occ))));
-            spliceEntry.Properties.Add("SealERPNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealERPNr((IOccPin)occ))));
+            spliceEntry.Properties.Add("SealSupplier", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealSupplier(occ))));
+            spliceEntry.Properties.Add("SealSupplierNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealSupplierNr(occ))));
+            spliceEntry.Properties.Add("SealManufacturer", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealManufacturer(occ))));
+            spliceEntry.Properties.Add("SealManufacturerNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealManufacturerNr(occ))));
+            spliceEntry.Properties.Add("SealInternalNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealInternalNr(occ))));
+            spliceEntry.Properties.Add("SealERPNr", new Property(UNIT_CLASS.STRING, new ValueHolder(GetSealERPNr(occ))));
             spliceEntry.Properties.Add("P8FullDT", new Property(UNIT_CLASS.STRING, new ValueHolder(occ.FullDt)));
             spliceEntry.Properties.Add("P8DisplayedDT", new Property(UNIT_CLASS.STRING, new ValueHolder(occ.DisplayedDt)));
             spliceEntry.Properties.Add("P8FunctionText", new Property(UNIT_CLASS.STRING, new ValueHolder(occ.FunctionText.GetCurrent())));
@@ -380,7 +380,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                         {
                             // Each wire row takes the pin's ID as OrigID, which links the row back
                             // to the pin it was reached through.
-                            foreach (BaseReportEntry baseEntry in CreateRepEntry((IOccWire)(wire as Designer.OccSingleWireBase), (IOccPin)pin, (BaseOccurrence)occ))
+                            foreach (BaseReportEntry baseEntry in CreateRepEntry(wire as Designer.OccSingleWireBase, pin, occ))
                             {
                                 baseEntry.OrigID = pin.ID;
                                 virualPinsEntries.Add(baseEntry);
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                         }
                         else
                         {
-                            foreach (BaseReportEntry baseEntry in CreateRepEntry((IOccWire)(wire as Designer.OccVirtualWire), (IOccPin)pin, (BaseOccurrence)occ))
+                            foreach (BaseReportEntry baseEntry in CreateRepEntry(wire as Designer.OccVirtualWire, pin, occ))
                             {
                                 baseEntry.OrigID = pin.ID;
                                 virualPinsEntries.Add(baseEntry);
@@ -406,7 +406,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 if ((wire.ParentOrganizer as FlexDesigner).IsPartOfConfiguration(wire) && !connectedWires.Contains(wire.ID))
                 {
-                    foreach (BaseReportEntry baseEntry in CreateRepEntry(wire as IOccWire, (IOccPin)null, (BaseOccurrence)occ))
+                    foreach (BaseReportEntry baseEntry in CreateRepEntry(wire as IOccWire, null, occ))
                     {
                         virualPinsEntries.Add(baseEntry);
                     }
@@ -683,7 +683,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                 wireEntry.Properties["PinDesignationTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(siOpin.PinDesignation));
                 wireEntry.Properties["PinConnectionPointDesignationTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(siOpin.ConnectionPointDesignationsString));
                 wireEntry.Properties["TerminalLevelDesignationTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetTerminalLevelDesignation(siOpin)));
-                wireEntry.Properties["TerminalDevicePositionTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetTerminalDevicePosition((IOccPin)siOpin)));
+                wireEntry.Properties["TerminalDevicePositionTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(GetTerminalDevicePosition(siOpin)));
                 wireEntry.Properties["PinPlugDTTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(siOpin.PlugDT));
                 wireEntry.Properties["ContactCoilIndexTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(siOpin.ContactCoilIndex));
                 wireEntry.Properties["PinLevelTo"] = new Property(UNIT_CLASS.STRING, new ValueHolder(siOpin.Level));

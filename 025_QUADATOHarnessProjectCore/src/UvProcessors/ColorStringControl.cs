@@ -283,7 +283,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors {
 					}
 				}
 				e.Image = bitmap;
-				e.Text = FlexColors.GetName((FlexColor) color);
+				e.Text = FlexColors.GetName(color);
 			}
 		}
 

@@ -103,7 +103,7 @@ namespace QUADATO.Harness.ProjectCore.UvProcessors
         {
             if (Processor == null)
                 return false;
-            _processor = (UvColorToBoolProcessor)Processor;
+            _processor = Processor;
 
             // The selection handler is subscribed by now, so this also writes DefaultValue back to
             // the processor.

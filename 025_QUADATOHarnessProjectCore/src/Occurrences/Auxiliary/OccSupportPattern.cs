@@ -639,7 +639,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Auxiliary
             {
                 // Same configuration rule as Visible. Here the pattern's own flag is set first,
                 // then pushed to the grouped items.
-                if (!this.Designer.IsPartOfConfiguration((BaseOccurrence) this) && value)
+                if (!this.Designer.IsPartOfConfiguration(this) && value)
                     return;
                 base.VisibleByUser = value;
 

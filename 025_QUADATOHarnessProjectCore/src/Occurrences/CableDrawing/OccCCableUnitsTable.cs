@@ -132,7 +132,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             TableUtilities.SetTableConfiguration(this, style.AsCableDrawingDisplayConfiguration.CableUnitsTable);
 
             // Clones table columns and copy the visibility settings from table style
-            TableColumns clonedTableColumns = this.TableColumns.Clone() as TableColumns;
+            TableColumns clonedTableColumns = this.TableColumns.Clone();
             clonedTableColumns.InitiateFromTableColumnSettings(style.AsCableDrawingDisplayConfiguration.CableUnitsTable.TableColumnSettings);
 
             this.TableColumns = clonedTableColumns;

@@ -616,10 +616,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 // The library entity may be a wire or a shield. Both expose their colour through
                 // CableEntityColor. Any other entity gives Invalid.
                 if ((wireEnt = cableEnt as CableEntWire) != null)
-                    return ((CableEntityColor)wireEnt).Color;
+                    return wireEnt.Color;
                 CableEntShield shieldEnt;
                 if ((shieldEnt = cableEnt as CableEntShield) != null)
-                    return ((CableEntityColor)shieldEnt).Color;
+                    return shieldEnt.Color;
 
                 return FlexColor.Invalid;
             }
@@ -669,7 +669,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
                 CableEntWire wireEntity = GetMyLibEntity() as CableEntWire;
                 // The cast to CableEntWireBase picks the base class's CoreSize_VH member.
-                return (wireEntity == null) ? ValueHolder.Invalid : ((CableEntWireBase)wireEntity).CoreSize_VH;
+                return (wireEntity == null) ? ValueHolder.Invalid : wireEntity.CoreSize_VH;
             }
         }
 
@@ -824,7 +824,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			{
 				CableEntWire wireEntity = GetMyLibEntity() as CableEntWire;
 				// The cast to CableEntWireBase selects that class's MaterialCode member.
-				return (wireEntity == null) ? String.Empty : ((CableEntWireBase)wireEntity).MaterialCode;
+				return (wireEntity == null) ? String.Empty : wireEntity.MaterialCode;
 			}
         }
 

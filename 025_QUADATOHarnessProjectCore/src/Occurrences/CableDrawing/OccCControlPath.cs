@@ -264,15 +264,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
                 if (direction == DirectionEnum.Right)
                 {
-                    return (Point3)Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 1].TopSidePoint);
+                    return Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 1].TopSidePoint);
                 }
                 else if (segmentPoints.Count % 2 == 1)
                 {
-                    return (Point3)segmentPoints[segmentPoints.Count / 2].TopSidePoint;
+                    return segmentPoints[segmentPoints.Count / 2].TopSidePoint;
                 }
                 else if (segmentPoints.Count == 2)
                 {
-                    return (Point3)segmentPoints[0].TopSidePoint;
+                    return segmentPoints[0].TopSidePoint;
                 }
                 else
                 {
@@ -301,12 +301,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                         }
                     }
 
-                    return (Point3)segmentPoints[indexOfTheLongestEdge].TopSidePoint;
+                    return segmentPoints[indexOfTheLongestEdge].TopSidePoint;
                 }
             }
             else if (segmentPoints.Count == 1)
             {
-                return (Point3)segmentPoints[0].TopSidePoint;
+                return segmentPoints[0].TopSidePoint;
             }
 
             return Point3.Invalid; // return this if the segment is slanted - it is not supposed to be bommed.
@@ -542,7 +542,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                         _overridePattern.Dispose();
                     }
 
-                    _overridePattern = (Pattern)((ICloneable)value.Override).CloneAs<Pattern>();
+                    _overridePattern = value.Override.CloneAs<Pattern>();
                     // An override pattern takes the current render color at once. The original
                     // keeps its own color until GetPattern recolors it.
                     _overridePattern.Color = RenderColor;
@@ -558,7 +558,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     // Choosing the original drops any override, so _patternOverriden and
                     // _overridePattern stay consistent.
                     _overridePattern = null;
-                    _originalPattern = (Pattern)((ICloneable)value.Original).CloneAs<Pattern>();
+                    _originalPattern = value.Original.CloneAs<Pattern>();
                     _patternOverriden = false;
                 }
             }
@@ -1296,7 +1296,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
                     if (suitableKey != null)
                     {
-                        returnValue.Add((OccCControlPath)dict[suitableKey]);
+                        returnValue.Add(dict[suitableKey]);
 
                         bool containsAnyRemotePoints = true;
                         // Masters that touch the last added master at either end are chained on
@@ -1321,7 +1321,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                     if (lastCpathStart == cPahtStart || lastCpathEnd == cPahtStart ||
                                         lastCpathStart == cPahtEnd || lastCpathEnd == cPahtEnd)
                                     {
-                                        returnValue.Add((OccCControlPath)dict[newKet]);
+                                        returnValue.Add(dict[newKet]);
                                         containsAnyRemotePoints = true;
                                     }
                                 }
@@ -1908,7 +1908,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 }
                 else if (segmentPoints.Count == 2)
                 {
-                    return (Point3)Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 1].TopSidePoint);
+                    return Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 1].TopSidePoint);
                 }
                 else if (segmentPoints.Count > 2)
                 {
@@ -1916,9 +1916,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                     // case the midpoint up to it is used.
                     if (!segmentPoints[segmentPoints.Count - 2].IsEndVerticalLimit)
                     {
-                        return (Point3)segmentPoints[segmentPoints.Count - 2].TopSidePoint;
+                        return segmentPoints[segmentPoints.Count - 2].TopSidePoint;
                     }
-                    return (Point3)Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 2].TopSidePoint);
+                    return Math2D.GetCenterPoint(segmentPoints[0].TopSidePoint, segmentPoints[segmentPoints.Count - 2].TopSidePoint);
                 }
                 else if (renderable.BendPoints.Count > 0)
                 {
@@ -1933,7 +1933,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         {
             List<BaseOccurrence> retVal = new List<BaseOccurrence>();
 
-            retVal.AddRange(_organizer.GetSlavedOccsIs<OccCControlPoint, OccCControlPoint>(this as OccCControlPath));
+            retVal.AddRange(_organizer.GetSlavedOccsIs<OccCControlPoint, OccCControlPoint>(this));
 
             return retVal;
         }

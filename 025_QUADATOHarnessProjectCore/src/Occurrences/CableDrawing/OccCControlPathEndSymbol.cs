@@ -174,7 +174,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
             set
             {
                 base.Rotation = value;
-                var ov = ConnectableObject as OccCConnectableObject;
+                var ov = ConnectableObject;
                 var s = ov?.ShrinkOverlap;
             }
         }
@@ -435,7 +435,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
                 // A pin-originated notify passes only when the previous invoker is a connection
                 // pin and is this symbol's own control point; otherwise it is stopped here.
-                if (origInvoker is OccCPin && (!(prevInvoker is OccCPin pinPrev) || !pinPrev.IsConnectionPin || (object)pinPrev != (object)Point))
+                if (origInvoker is OccCPin && (!(prevInvoker is OccCPin pinPrev) || !pinPrev.IsConnectionPin || pinPrev != Point))
                 {
                     outContinue = false;
                     return result;

@@ -494,7 +494,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         /// <returns></returns>
         public virtual IEnumerable<BaseOccurrence> GetAllOccurrences()
         {
-            return _organizer.GetSlavedOccs<OccNDecorationSet, OccNDecorationSet>(this as BaseOccurrence);
+            return _organizer.GetSlavedOccs<OccNDecorationSet, OccNDecorationSet>(this);
         }
 
         /// <summary>
@@ -774,13 +774,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         public IDecorableOccurrence AsDecorable => this as IDecorableOccurrence;
 
         public OccNDecorationSet DecorationOccurrence =>
-            _organizer.GetSlavedOccsIs<OccNDecorationSet>(this as BaseOccurrence).FirstOrDefault();
+            _organizer.GetSlavedOccsIs<OccNDecorationSet>(this).FirstOrDefault();
 
         public void UpdateContent(bool applyDisplayConfiguration)
         {
             // The cast assumes the drawing's current configuration is a DisplayConfiguration; any
             // other type throws here.
-            UpdateContent((DisplayConfiguration)CableDrawing.CurrentDisplayConfiguration, applyDisplayConfiguration);
+            UpdateContent(CableDrawing.CurrentDisplayConfiguration, applyDisplayConfiguration);
         }
         public void UpdateContent(DisplayConfiguration displayConfiguration, bool applyDisplayConfiguration)
         {

@@ -263,7 +263,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			// occurrences.
 			return new List<OccCGraphBase>
 			{
-				(OccCGraphBase)this
+				this
 			};
 		}
 

@@ -85,14 +85,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         {
             R2DCBaseLinePoint res = CreateDrawingRenderable();
 
-            ((BaseRenderable_NI)res).Color = _color;
+            res.Color = _color;
             res.LineWidth = _lineW;
             res.LinePattern = _linePattern;
             // The control path obesity is given to the renderable so it can size itself when no
             // explicit size exists.
             res.ControlPathObesity = GetTopRenderedObesity();
 
-            ((BaseRenderable_NI)res).Visible = _showDrawing;
+            res.Visible = _showDrawing;
 
             if (IsSizeSet)
             {

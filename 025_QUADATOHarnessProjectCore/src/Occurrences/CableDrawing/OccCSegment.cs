@@ -1247,7 +1247,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 if (!_isMainEdge.HasValue)
                 {
                     if (this.LayoutGraph != null)
-                        _isMainEdge = this.LayoutGraph.IsEdgeMainEdge((BaseOccurrence)this.FirstPoint, (BaseOccurrence)this.LastPoint);
+                        _isMainEdge = this.LayoutGraph.IsEdgeMainEdge(this.FirstPoint, this.LastPoint);
                     else
                         return false;
                 }

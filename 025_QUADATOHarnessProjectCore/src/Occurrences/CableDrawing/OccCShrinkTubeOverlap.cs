@@ -522,11 +522,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                 {
                     if (i < cnt)
                     {
-                        allMiddlePoints.Add((Point3) ((Point2) list[i]).GetCenterPoint(list[i + 1]));
+                        allMiddlePoints.Add(list[i].GetCenterPoint(list[i + 1]));
                     }
                     else
                     {
-                        allMiddlePoints.Add((Point3) ((Point2) list[i]).GetCenterPoint(list[0]));
+                        allMiddlePoints.Add(list[i].GetCenterPoint(list[0]));
                     }
                 }
 

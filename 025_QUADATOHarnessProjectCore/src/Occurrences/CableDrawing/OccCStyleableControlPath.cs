@@ -256,8 +256,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                 bool origInvokerIsOnTheSameBranch = _layoutGraph.Value.AreOnSameBranchNew(((BaseOccurrence)origInvoker).ID, segment.Segment.FirstPoint.ID) && _layoutGraph.Value.AreOnSameBranchNew(((BaseOccurrence)origInvoker).ID, segment.Segment.LastPoint.ID);
 
                                 // Check if the start or end point of the segment is further from the Center of the Cable Drawing then the current invoker
-                                bool isCurrentNodeFurtherFromCenterThenPredOrSucc = _layoutGraph.Value.IsFurtherFromCenter((BaseOccurrence)segment.Segment.LastPoint, (BaseOccurrence)origInvoker)
-                                                                                 || _layoutGraph.Value.IsFurtherFromCenter((BaseOccurrence)segment.Segment.FirstPoint, (BaseOccurrence)origInvoker);
+                                bool isCurrentNodeFurtherFromCenterThenPredOrSucc = _layoutGraph.Value.IsFurtherFromCenter(segment.Segment.LastPoint, (BaseOccurrence)origInvoker)
+                                                                                 || _layoutGraph.Value.IsFurtherFromCenter(segment.Segment.FirstPoint, (BaseOccurrence)origInvoker);
                                 // At least one of these must hold, or the segment is left alone
                                 // and propagation stops.
                                 if (isCurrentNodeFurtherFromCenterThenPredOrSucc || origInvokerIsOnTheSameBranch || origInvokerIsAttachedToFirstOrLastPointOfSegment)
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                                 // The invoker is not attached but an end lies
                                                 // further out. A shared path decides between
                                                 // translating and refreshing.
-                                                bool areBothConnectedByPath = _layoutGraph.Value.AreOnSamePath(((BaseOccurrence)origInvoker), (BaseOccurrence)segment.Segment.LastPoint, (BaseOccurrence)segment.Segment.FirstPoint);
+                                                bool areBothConnectedByPath = _layoutGraph.Value.AreOnSamePath(((BaseOccurrence)origInvoker), segment.Segment.LastPoint, segment.Segment.FirstPoint);
                                                 // Translation happens only when the invoker and both
                                                 // ends share a path, and again never at a leading
                                                 // part end node.
@@ -423,8 +423,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                 bool origInvokerIsOnTheSameBranch = _layoutGraph.Value.AreOnSameBranchNew(((BaseOccurrence)origInvoker).ID, segment.Segment.FirstPoint.ID) && _layoutGraph.Value.AreOnSameBranchNew(((BaseOccurrence)origInvoker).ID, segment.Segment.LastPoint.ID);
 
                                 // Check if the start or end point of the segment is further from the Center of the Cable Drawing then the current invoker
-                                bool isCurrentNodeFurtherFromCenterThenPredOrSucc = _layoutGraph.Value.IsFurtherFromCenter((BaseOccurrence)segment.Segment.LastPoint, (BaseOccurrence)origInvoker)
-                                    || _layoutGraph.Value.IsFurtherFromCenter((BaseOccurrence)segment.Segment.FirstPoint, (BaseOccurrence)origInvoker);
+                                bool isCurrentNodeFurtherFromCenterThenPredOrSucc = _layoutGraph.Value.IsFurtherFromCenter(segment.Segment.LastPoint, (BaseOccurrence)origInvoker)
+                                    || _layoutGraph.Value.IsFurtherFromCenter(segment.Segment.FirstPoint, (BaseOccurrence)origInvoker);
                                 if (isCurrentNodeFurtherFromCenterThenPredOrSucc || origInvokerIsOnTheSameBranch || origInvokerIsAttachedToFirstOrLastPointOfSegment)
                                 {
                                     if (isCurrentNodeFurtherFromCenterThenPredOrSucc || origInvokerIsAttachedToFirstOrLastPointOfSegment)
@@ -460,7 +460,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
                                             }
                                             else
                                             {
-                                                bool areBothConnectedByPath = _layoutGraph.Value.AreOnSamePath(((BaseOccurrence)origInvoker), (BaseOccurrence)segment.Segment.LastPoint, (BaseOccurrence)segment.Segment.FirstPoint);
+                                                bool areBothConnectedByPath = _layoutGraph.Value.AreOnSamePath(((BaseOccurrence)origInvoker), segment.Segment.LastPoint, segment.Segment.FirstPoint);
                                                 if (isCurrentNodeFurtherFromCenterThenPredOrSucc && !origInvokerIsAttachedToFirstOrLastPointOfSegment && areBothConnectedByPath)
                                                 {
                                                     if (isCurrentNodeLVPOrCon)

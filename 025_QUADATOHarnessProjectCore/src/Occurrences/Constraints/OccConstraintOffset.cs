@@ -112,8 +112,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Constraints
                 {
                     // World offset of the handle from the part origin; for example a handle at
                     // (10,0,5) on a part at (10,0,0) gives (0,0,5).
-                    var ho = (Vector3) (hnd.GetNetTransform()*Point3.Zero -
-                                        bocc.GetRenderable().GetNetTransform()*Point3.Zero);
+                    var ho = hnd.GetNetTransform()*Point3.Zero -
+                                        bocc.GetRenderable().GetNetTransform()*Point3.Zero;
                     return ho;
                 }
             }

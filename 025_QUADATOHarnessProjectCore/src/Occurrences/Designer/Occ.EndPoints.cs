@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       IOccCablesSubpart master = GetMasterSubentity();
       // Reference comparison across interface types. The master layer's bundle orientation applies
       // only to wires other than the master itself; otherwise the result is a zero vector.
-      if ((object)master != (object)wire && master is IOccBundle bundle)
+      if (master != wire && master is IOccBundle bundle)
       {
         return bundle.GetOrientation(this);
       }
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
       foreach (IOccCablesSubpart slave in _organizer.GetMasterOccsIs<IOccCablesSubpart, IOccCablesSubpart>(this))
       {
-        if ((object)slave != (object)master)
+        if (slave != master)
         {
           // Removes the branch under each directly related layer so only the master's other layers
           // stay in the structure.
@@ -196,7 +196,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         // master.
         parent = parent.GetParentEntity(); //parent of slave
 
-        if ((object)parent == (object)master) //if parent of current is the master one, break
+        if (parent == master) //if parent of current is the master one, break
         {
           break;
         }
@@ -405,7 +405,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
               return null;
 
           // Returns the first child renderable, or null when there are no children.
-          foreach (IRenderable r in ((IParentOf<IRenderable>)eQP).Children)
+          foreach (IRenderable r in eQP.Children)
               return r;
 
           return null;

@@ -585,7 +585,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     GetRealEndPoints(out OccOrientedControlPoint cpa, out OccOrientedControlPoint cpb);
                     if(cpa == cp || cpb == cp)
                     {
-                        oneWay.Add(cp as BaseGraphOccWsp);
+                        oneWay.Add(cp);
                     }
                 }
             }

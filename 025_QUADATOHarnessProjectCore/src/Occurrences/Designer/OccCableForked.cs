@@ -724,7 +724,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		public override IEnumerable<ControlPathEndingInfo> GetEndingInfos()
 		{
 			return from subpath in GetAllCableSubparts()
-				from info in ((IControlPathBase)subpath).GetEndingInfos()
+				from info in subpath.GetEndingInfos()
 				select info;
 		}
 

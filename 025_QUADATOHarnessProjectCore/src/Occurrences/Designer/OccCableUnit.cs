@@ -120,7 +120,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         }
 
         // The parameterless constructor passes a null designer.
-        public OccCableUnit() : this((FlexDesigner)null)
+        public OccCableUnit() : this(null)
         {
         }
 

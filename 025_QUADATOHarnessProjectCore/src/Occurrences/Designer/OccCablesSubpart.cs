@@ -370,7 +370,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		}
 
 		// Returns a clone so callers can change the value without altering the cable's raw length.
-		public virtual ValueHolder RawLength_VH => ((IFlexibleLength)GetTopCable()).RawLength_VH.Clone();
+		public virtual ValueHolder RawLength_VH => GetTopCable().RawLength_VH.Clone();
 
 		[ApiProperty(ApiName="Length", DocumentationFile="../../Documentation/docsOccProperties.xml", DocumentationPath="docs/members[@name='Properties']/Length/*", PropertyType="LengthProperty", IsReadOnly=true, DataRequest=ApiDataReaderRequest.Read)]
 		[Editable(Name = "pgnLength", Description = "pgdLength", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
@@ -429,10 +429,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			if (IsTopEntity())
 			{
 				// For the top subpart, the raw length is the cable's raw length.
-				return (float)(GetTopCable() as IFlexibleLength).RawLength_VH.NumVal;
+				return (float)GetTopCable().RawLength_VH.NumVal;
 			}
 
-			return ((IFlexibleLength)GetParentEntity()).RecurseLength(this, used);
+			return GetParentEntity().RecurseLength(this, used);
 		}
 		public virtual float GetStripLengthAtNode(OccNode atNode)
 		{

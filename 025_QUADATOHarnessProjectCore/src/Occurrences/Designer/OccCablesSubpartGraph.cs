@@ -954,12 +954,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 pins.Add(sp as BaseOccurrence);
                 if (sp.ObjectIs<OccVirtualPin>())
                 {
-                    var superPin = (sp as IOccPin).SuperPin;
+                    var superPin = sp.SuperPin;
                     if (superPin != null && !pins.Contains(superPin))
                     {
                         pins.Add(superPin);
                     }
-                    var specComp = (sp as IOccPin).SpecialComponent;
+                    var specComp = sp.SpecialComponent;
                     if (specComp != null && !pins.Contains(specComp))
                     {
                         pins.Add(specComp);
@@ -1431,7 +1431,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
             else if (cableSubPart.OuterPoint2 == null || cableSubPart.OuterPoint1 == null)
             {
-                RedPillMod.FailByPET("Wire '{0}' misses OuterPoint(s) - pins".FormatMe(((IOccurrence)cableSubPart).NameWithParent));
+                RedPillMod.FailByPET("Wire '{0}' misses OuterPoint(s) - pins".FormatMe(cableSubPart.NameWithParent));
                 return new List<string>();
             }
 

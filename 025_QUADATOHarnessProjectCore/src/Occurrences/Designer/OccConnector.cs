@@ -887,7 +887,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public BaseOccurrence ParentOfPins
 		{
-			get => this.HasRealSuperpin ? this.SuperPin : (BaseOccurrence)this;
+			get => this.HasRealSuperpin ? this.SuperPin : this;
 		}
 
 
@@ -1017,7 +1017,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				return (ConnectorType)(int)connRes.ConnectorType.ValueHolder.NumVal;
 			}
 
-			return (ConnectorType)(int)Core.LibEntities.Enums.ConnectorType.None;
+			return (int)Core.LibEntities.Enums.ConnectorType.None;
 		}
 
 		public override bool Visible
@@ -1072,7 +1072,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				// Super-pin renderables are matched only against super pins, and all other pin
 				// renderables only against graphical pins. The match uses the renumbered original
 				// renderable ID.
-				IEnumerable<OccPin> items = br is R3DSuperPin ? SuperPins : (IEnumerable<OccPin>)GraphicalPins;
+				IEnumerable<OccPin> items = br is R3DSuperPin ? SuperPins : GraphicalPins;
 				foreach (var p in items)
 				{
 					if (this.GetNewID(p.__OriginalRendID, renumber) == br.ID)
@@ -1683,7 +1683,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
 				// The same normalization is applied to round pins using the radius for size 1. If
 				// GetPinRadius(1) is 0.5 and the radius is 0.25, pinSizeValue is 0.5.
-				pinSizeValue = (1 / RPConnectorDefinition.GetPinRadius(1)) * (pin0rnd as R3DControlPoint).Radius;
+				pinSizeValue = (1 / RPConnectorDefinition.GetPinRadius(1)) * pin0rnd.Radius;
 			}
 
 

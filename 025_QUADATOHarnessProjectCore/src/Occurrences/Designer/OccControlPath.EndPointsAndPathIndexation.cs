@@ -373,10 +373,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 if(sourceOrganizer != null && sourceOrganizer.ID != targetOrganizer?.ID) {
                     //searching leading point of free end including this free end
                     bool IsFreePoint ( string pId ) {
-                        return ((BaseOccurrence)sourceOrganizer.GetOccurrence(pId)).IsPlacedFreePoint();
+                        return sourceOrganizer.GetOccurrence(pId).IsPlacedFreePoint();
                     }
                     string DiveIn ( string pId ) {
-                        var item = sourceOrganizer.GetSlavedContent((BaseOccurrence)sourceOrganizer.GetOccurrence(pId)).FirstOrDefault(IsFreePoint);
+                        var item = sourceOrganizer.GetSlavedContent(sourceOrganizer.GetOccurrence(pId)).FirstOrDefault(IsFreePoint);
                         if(item == null)
                             return pId;
                         else
@@ -400,7 +400,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 // can hide the points.
                 if (cableUnit?.ID != myParentId) continue;
 
-                var glp2 = (parentIBundle as IControlPath).GetAllControlPoints();
+                var glp2 = parentIBundle.GetAllControlPoints();
                 var idxbun1 = allCpointsIDs.IndexOf(glp2.First());
                 idxbun1 = transIndex(idxbun1, glp2.First());
 
@@ -569,11 +569,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
 
         public float GetRadiusAtPoint(string cpID) {
             var cyl = GetFirstPair(Indexer.GetCylsOfPoint(cpID, true));
-            return ((R3DPolycylinderInterpolated)(RenderableConfig.Find(cyl.Key) as R3DPolycylinderBendChecking)).GetRadiusAtPoint(cyl.Value, false);
+            return (RenderableConfig.Find(cyl.Key) as R3DPolycylinderBendChecking).GetRadiusAtPoint(cyl.Value, false);
         }
         public float GetRadiusAtPointReal(string cpID) {
             var cyl = GetFirstPair(Indexer.GetCylsOfPoint(cpID, true));
-            return ((R3DPolycylinderInterpolated)(RenderableConfig.Find(cyl.Key) as R3DPolycylinderBendChecking)).GetRadiusAtPoint(cyl.Value, true);
+            return (RenderableConfig.Find(cyl.Key) as R3DPolycylinderBendChecking).GetRadiusAtPoint(cyl.Value, true);
         }
         public void SetRadiusAtPoint(OccControlPoint point) {
             SetRadiusAtPoint(point.ID, InterpolationRadius);

@@ -485,7 +485,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 return new List<Func<float>>(0);
             }
 
-            ((IControlPath)bundle).GetRealEndPoints(out OccOrientedControlPoint startPoint, out OccOrientedControlPoint endPoint);
+            bundle.GetRealEndPoints(out OccOrientedControlPoint startPoint, out OccOrientedControlPoint endPoint);
             spEndID = startPoint.ID == cpStartID ? endPoint.ID : startPoint.ID;
             var bundleLengths = new List<Func<float>>() { bundle.ComputeFullLength };
 

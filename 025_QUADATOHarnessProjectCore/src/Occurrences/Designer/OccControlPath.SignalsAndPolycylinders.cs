@@ -53,7 +53,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                         IOccBundle bundle = prevInvoker as IOccBundle;
                         OccOrientedControlPoint cpStart;
                         OccOrientedControlPoint cpEnd;
-                        ((IControlPath)bundle).GetRealEndPoints(out cpStart, out cpEnd);
+                        bundle.GetRealEndPoints(out cpStart, out cpEnd);
                         if (cpStart != null)
                             _organizer.SetRelationsValidity(this, cpStart, RelationType.ControlPoint, false);
                         if (cpEnd != null)
@@ -447,7 +447,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             R3DPolycylinderBendChecking pCylinder = new R3DPolycylinderBendChecking(radius, Algorithm, RndParams)
             { MinBendRadiusRequired = minBendRadiusCoef, BendHighlighting = this.BendHighlighting };
-            ((BaseRenderable_New)pCylinder).Style = Style;
+            pCylinder.Style = Style;
             foreach (OccControlPoint cp in cpList)
             {
                 if (cp == null)
@@ -456,7 +456,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // cylinder and is never given a second relation.
                 if (!Indexer.ContainsPoint(cp.ID))
                 {
-                    Indexer.AddControlPoint(cp.ID, ((BaseRenderable_New)pCylinder).ID);
+                    Indexer.AddControlPoint(cp.ID, pCylinder.ID);
                     if (Algorithm == PathInterpolationAlg.Interpolation)
                     {
                         float radiusOverride = InterpolationRadius;
@@ -482,7 +482,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             AddSpecialRenderable(pCylinder);
             if (setvectors)
             {
-                SetStartEndVectors(((BaseRenderable_New)pCylinder).ID); //set start and end 
+                SetStartEndVectors(pCylinder.ID); //set start and end 
             }
             return pCylinder;
         }
@@ -509,9 +509,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             RemoveSpecialRenderable(pCyl);
             // The control points are read before the cylinder is removed from the indexer, because
             // the indexer can no longer supply the list once the cylinder is gone.
-            var cplist = this.GetControlPoints(((BaseRenderable_New)pCyl).ID);//can not be done with idList (from indexer) because we can
+            var cplist = this.GetControlPoints(pCyl.ID);//can not be done with idList (from indexer) because we can
             //remove cylinder from occurrence and only then obtain the id list -> nullPointerException
-            Indexer.RemoveCylinder(((BaseRenderable_New)pCyl).ID);
+            Indexer.RemoveCylinder(pCyl.ID);
             foreach (OccControlPoint cp in cplist)
             {
                 RemoveRelationInternal(cp);

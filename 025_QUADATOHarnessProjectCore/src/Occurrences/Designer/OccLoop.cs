@@ -175,7 +175,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return ParentControlPath?.ElOptions ?? new ExchElOptions(new List<string>(), this as BaseOccurrence);
+                return ParentControlPath?.ElOptions ?? new ExchElOptions(new List<string>(), this);
             }
             set
             {
@@ -274,11 +274,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // style is cloned so later edits to the loop do not change the path.
             if (paths.Count() == 1)
             {
-                var occ = paths.First() as OccControlPath;
+                var occ = paths.First();
                 if (occ != null)
                 {
-                    torus.Style = (Style)occ.Style?.Clone();
-                    leadingPath.Style = (Style)occ.Style?.Clone();
+                    torus.Style = occ.Style?.Clone();
+                    leadingPath.Style = occ.Style?.Clone();
                 }
                 else
                 {
@@ -292,7 +292,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // similar to it. Otherwise the default colour is applied.
             if (paths.Count() > 1)
             {
-                Style headPathStyle = ((Style)paths.First()?.Style?.Clone());
+                Style headPathStyle = paths.First()?.Style?.Clone();
                 var isSimilar = true;
                 foreach (var path in paths)
                 {
@@ -304,8 +304,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 }
                 if (headPathStyle != null && isSimilar)
                 {
-                    torus.Style = (Style)headPathStyle.Clone();
-                    leadingPath.Style = (Style)headPathStyle.Clone();
+                    torus.Style = headPathStyle.Clone();
+                    leadingPath.Style = headPathStyle.Clone();
                 }
                 else
                 {

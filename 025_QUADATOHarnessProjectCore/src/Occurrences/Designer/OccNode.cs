@@ -304,20 +304,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             foreach (var bo in parents) {
                 var slaved = path.ParentOrganizer.GetSlavedOccsIs<OccNode>(bo);
                 foreach (var slave in slaved) {
-                    if ((slave as OccNode).GetControlPath() is { } controlPath) {
+                    if (slave.GetControlPath() is { } controlPath) {
                         // node is attached to ControlPath
                         if (controlPath.Equals(path))
-                            return slave as OccNode;
+                            return slave;
                         // so far we do not consider ControlPoints as parents for Nodes apart from SuperPins and SpecialComponents - which are in fact not CPs
                         if (controlPath is OccCablesShieldGraphCond cablesShieldGraph
                             && cablesShieldGraph.ShieldWire != null
                             && cablesShieldGraph.ShieldWire.Equals(path))
-                            return slave as OccNode;
+                            return slave;
                     } else
                         // node is attached to Pin (metapin) or wire (superwire, superbundle)
-                    if ((slave as OccNode).GetWire() is { } wire
+                    if (slave.GetWire() is { } wire
                         && wire.Equals(path))
-                        return slave as OccNode;
+                        return slave;
                 }
             }
 
@@ -845,9 +845,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                 else {
                     var cw = ows.GetLibSubEntity();
                     if (cw is CableEntWire wire)
-                        value = ((CableEntWireBase) wire).StripLen.ValueHolder.Clone();
+                        value = wire.StripLen.ValueHolder.Clone();
                     else if (cw is CableEntShield shield)
-                        value = ((CableEntWireBase) shield).StripLen.ValueHolder.Clone();
+                        value = shield.StripLen.ValueHolder.Clone();
                 }
                 _stripLengthInternal = new Property(UNIT_CLASS.LENGTH, value);
                 return;
@@ -856,9 +856,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
             // unchanged, which may stay null.
             if (part != null) {
                 if (part is OccCablesInsulator insulator)
-                    _stripLengthInternal = ((CableEntWireBase) (insulator.GetLibSubEntity() as CableEntInsulator)).StripLen.Clone();
+                    _stripLengthInternal = (insulator.GetLibSubEntity() as CableEntInsulator).StripLen.Clone();
                 else if (part is OccCablesShield shield)
-                    _stripLengthInternal = ((CableEntWireBase) (shield.GetLibSubEntity() as CableEntShield)).StripLen.Clone();
+                    _stripLengthInternal = (shield.GetLibSubEntity() as CableEntShield).StripLen.Clone();
             } else {
                 var value = new ValueHolder(0, Settings.GetUnits().Length);
 
@@ -950,10 +950,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer {
                         // Gets the index of the removed point among the cylinder's points. Index 0
                         // means it was the first point; any larger index, or -1 when it is not
                         // found, counts as "last" below.
-                        var sourceControlPointIndex = ((OccControlPath) part).Indexer.GetPointsOfCyl(((BaseRenderable_New) cylinder).ID, false).IndexOf(cPoint.ID);
+                        var sourceControlPointIndex = ((OccControlPath) part).Indexer.GetPointsOfCyl(cylinder.ID, false).IndexOf(cPoint.ID);
                         // ToPointID stays empty here. The Reattach command receives only the
                         // source point and the cylinder and picks the target itself.
-                        var data1 = new CmdReattachData {FromPointID = cPoint.ID, CylinderID = ((BaseRenderable_New) cylinder).ID, SourcePointIsLast = sourceControlPointIndex > 0};
+                        var data1 = new CmdReattachData {FromPointID = cPoint.ID, CylinderID = cylinder.ID, SourcePointIsLast = sourceControlPointIndex > 0};
                         res.Add(new DynamicCommandItem(this, DynamicCommands.CmdReattachNode, data1));
                         // outContinue is false, so the signal stops at this node while the
                         // reattach data travels with the relation removal.

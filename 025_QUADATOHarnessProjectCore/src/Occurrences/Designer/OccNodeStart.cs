@@ -17,7 +17,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// initialisation path.
         /// </summary>
         public OccNodeStart()
-            : this((FlexBaseOrganizer)null)
+            : this(null)
         {
         }
 

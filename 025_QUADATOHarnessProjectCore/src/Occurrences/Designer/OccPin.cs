@@ -1203,7 +1203,7 @@ public override void InternalSnaphotCreate(object origInvoker, object forcedInvo
                 {
                     // Connector takes precedence; SpecialComponent always returns null in this
                     // class, so without a connector the parent is null.
-                    return this.Connector != null ? (BaseOccurrence)this.Connector : (BaseOccurrence)this.SpecialComponent;
+                    return this.Connector != null ? this.Connector : this.SpecialComponent;
                 }
             }
 

@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     /// </summary>
     public static string GetConnectedPinsInfo(IOccWire wire)
     {
-      List<OccNode> nodes = ((IOccCablesSubpart) wire).GetNodes();
+      List<OccNode> nodes = wire.GetNodes();
       if (nodes.Count < 2)
         return string.Empty;
       OccNode n1 = nodes[0];
@@ -90,14 +90,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public static OccNode GetOppositeNode(IOccWire wire, OccNode nodeOn)
     {
       if (wire == null)
-        return (OccNode) null;
-      foreach (OccNode node in ((IOccCablesSubpart) wire).GetNodes())
+        return null;
+      foreach (OccNode node in wire.GetNodes())
       {
         // Nodes are compared by reference. A null or foreign nodeOn returns the first node.
-        if ((object) node != (object) nodeOn)
+        if (node != nodeOn)
           return node;
       }
-      return (OccNode) null;
+      return null;
     }
 
     public static string GetOppositePinInfo(IOccWire wire, OccNode nodeOn)
@@ -113,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       IOccPin connectedPin = nodeOn?.GetConnectedPin(false);
       if (connectedPin == null)
         return string.Empty;
-      string deviceName = ((IOccurrence) connectedPin).ParentOrganizer.GetMasterOccsFirst(connectedPin as BaseOccurrence)?.Name ?? string.Empty;
+      string deviceName = connectedPin.ParentOrganizer.GetMasterOccsFirst(connectedPin as BaseOccurrence)?.Name ?? string.Empty;
       // A dummy virtual pin is shown as a localized "Not connected" text instead of its name.
       string pinName = connectedPin is OccDummyPinVirtual ? LRS.Instance["NotConnected", "Not connected"] : connectedPin.Name;
       return string.Join(Settings.Common.SeparatorBetweenDeviceAndPin, deviceName, pinName);
@@ -133,38 +133,38 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       FlexBaseOrganizer parentOrganizer = path.ParentOrganizer;
       // Pins are preferred over control points as the master of the node.
-      BaseOccurrence firstOrDefault = parentOrganizer.GetMasterOccsIs<IOccPin, BaseOccurrence>((BaseOccurrence) node).Concat<BaseOccurrence>((IEnumerable<BaseOccurrence>) parentOrganizer.GetMasterOccsIs<OccControlPoint>((BaseOccurrence) node)).FirstOrDefault<BaseOccurrence>();
+      BaseOccurrence firstOrDefault = parentOrganizer.GetMasterOccsIs<IOccPin, BaseOccurrence>(node).Concat<BaseOccurrence>(parentOrganizer.GetMasterOccsIs<OccControlPoint>(node)).FirstOrDefault<BaseOccurrence>();
       IOccPin physicalPin = firstOrDefault as IOccPin;
       OccControlPoint cp = firstOrDefault as OccControlPoint;
       if (physicalPin == null)
       {
-        RedPillMod.Assert(cp != null || path is OccShieldWire, "jdoe", "Failed to construct EndingInfo for path '{0}' - missing Point".FormatMe((object) path.Name), true, false);
-        return new OrientedPathEndingInfo((IControlPathBase) path, node, cp);
+        RedPillMod.Assert(cp != null || path is OccShieldWire, "jdoe", "Failed to construct EndingInfo for path '{0}' - missing Point".FormatMe(path.Name), true, false);
+        return new OrientedPathEndingInfo(path, node, cp);
       }
-      RedPillMod.Assert(path is IOccWire, "jdoe", "GetEndingInfo: path '{0}' should be conductive".FormatMe((object) path.Name), true, false);
+      RedPillMod.Assert(path is IOccWire, "jdoe", "GetEndingInfo: path '{0}' should be conductive".FormatMe(path.Name), true, false);
       IOccPin metaPin = physicalPin.MetaPin;
       if (metaPin == null || metaPin == physicalPin)
       {
-        RedPillMod.Assert(cp != null || path is OccShieldWire, "jdoe", "Failed to construct EndingInfo for path '{0}' - missing Point".FormatMe((object) path.Name), true, false);
-        return (OrientedPathEndingInfo) new ConductivePathEndingInfo((IControlPathBase) path, node, cp, (IOccPin) physicalPin);
+        RedPillMod.Assert(cp != null || path is OccShieldWire, "jdoe", "Failed to construct EndingInfo for path '{0}' - missing Point".FormatMe(path.Name), true, false);
+        return new ConductivePathEndingInfo(path, node, cp, physicalPin);
       }
       OccConnectionPin connectionPin = physicalPin.ConnectionPin;
       OccSuperPin superPin = physicalPin.SuperPin;
       // A virtual pin without a connection pin uses its meta pin as the point.
       if (physicalPin is OccVirtualPin && connectionPin == null)
-        return (OrientedPathEndingInfo) new ConductivePathEndingInfo((IControlPathBase) path, node, (OccControlPoint) metaPin, (IOccPin) physicalPin);
+        return new ConductivePathEndingInfo(path, node, (OccControlPoint)metaPin, physicalPin);
       IOccCablesSubpart path1 = RedPillMod.AssertNotNullRedPill<IOccCablesSubpart>(path as IOccCablesSubpart, "jdoe");
       OccControlPoint[] array = new OccControlPoint[3]
       {
         cp,
-        (OccControlPoint) connectionPin,
-        (OccControlPoint) superPin
+        connectionPin,
+        superPin
       }.WhereNotNull<OccControlPoint>().ToArray<OccControlPoint>();
       // The point must belong to this path or to one of its parent layers, checked in the order
       // own point, connection pin, super pin.
       OccControlPath[] possiblePaths = path1.GetParentLayersRecursive().Prepend<IOccCablesSubpart>(path1).OfType<OccControlPath>().ToArray<OccControlPath>();
-      OccControlPoint cp1 = RedPillMod.AssertNotNullRedPill<OccControlPoint>(((IEnumerable<OccControlPoint>) array).FirstOrDefault<OccControlPoint>((Func<OccControlPoint, bool>) (candidate => ((IEnumerable<OccControlPath>) possiblePaths).Any<OccControlPath>((Func<OccControlPath, bool>) (cPath => cPath.HasControlPoint(candidate.ID))))), "jdoe");
-      return (OrientedPathEndingInfo) new ConductivePathEndingInfo((IControlPathBase) path, node, cp1, (IOccPin) physicalPin);
+      OccControlPoint cp1 = RedPillMod.AssertNotNullRedPill<OccControlPoint>(array.FirstOrDefault<OccControlPoint>(candidate => possiblePaths.Any<OccControlPath>(cPath => cPath.HasControlPoint(candidate.ID))), "jdoe");
+      return new ConductivePathEndingInfo(path, node, cp1, physicalPin);
     }
 
     [SerializedAttribute("sepcode")]
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     [Editable(Name = "pgnConnectedPins", Description = "pgdConnectedPins", Category = "pgcGeneral")]
     [ApiProperty(ApiName = "ConnectedPins", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ConnectedPins/*", PropertyType = "TextProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.Ui, DerivationCase = MemberDerivationCase.PLC)]
-    public string ConnectedPinsUI => OccSingleWireBase.GetConnectedPinsInfo((IOccWire) this);
+    public string ConnectedPinsUI => OccSingleWireBase.GetConnectedPinsInfo(this);
 
     [Editable(Name = "pgnClass", Description = "pgdClass", Category = "pgcAdvanced")]
     [ApiProperty(ApiName = "ElClass", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/ElClass/*", PropertyType = "TextProperty", IsReadOnly = false, DataRequest = ApiDataReaderRequest.Ui)]
@@ -305,7 +305,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           // parent cable.
           float unscaledLength = 0.0f;
           float twistFactor = 1f;
-          if (this._organizer.GetMasterOccsFirstIs<OccCableAH>((BaseOccurrence) this) is OccCableAH masterOccsFirstIs && masterOccsFirstIs.IsTwisted)
+          if (this._organizer.GetMasterOccsFirstIs<OccCableAH>(this) is OccCableAH masterOccsFirstIs && masterOccsFirstIs.IsTwisted)
           {
             unscaledLength = (float) ((double) wireLength - (double) masterOccsFirstIs.GetInsulationLength().NumVal);
             twistFactor = masterOccsFirstIs.TwistFactor;
@@ -319,7 +319,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
           // A wire inside a cable takes its length from the cable graph, and the add-on length is
           // added separately for each outer point.
-          wireLength = OccCablesSubpartGraph.RecurseLength((IOccCablesSubpart) this);
+          wireLength = OccCablesSubpartGraph.RecurseLength(this);
           wireLength += this.GetAddonLengthOnPoint(this.OuterPoint1);
           wireLength += this.GetAddonLengthOnPoint(this.OuterPoint2);
         }
@@ -351,7 +351,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this._resistivity_RP == (ValueHolder) null)
+        if (this._resistivity_RP == null)
           this._resistivity_RP = this.LibEntityIWire?.Resistivity.ValueHolder ?? new ValueHolder();
         return this._resistivity_RP;
       }
@@ -376,7 +376,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this._maxVoltage_RP == (ValueHolder) null)
+        if (this._maxVoltage_RP == null)
           this._maxVoltage_RP = this.LibEntityIWire?.Voltage.ValueHolder ?? new ValueHolder();
         return this._maxVoltage_RP;
       }
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this._maxCurrent_RP == (ValueHolder) null)
+        if (this._maxCurrent_RP == null)
           this._maxCurrent_RP = this.LibEntityIWire?.Current.ValueHolder ?? new ValueHolder();
         return this._maxCurrent_RP;
       }
@@ -454,13 +454,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public override string LibraryName => this.Independent ? base.LibraryName : this.LibEntityCableWire?.Name;
 
     [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 110)]
-    public override ValueHolder MinBendRadius_VH => this.RapidPrototype && this._minBendRadius_RP != (ValueHolder) null ? this._minBendRadius_RP : base.MinBendRadius_VH;
+    public override ValueHolder MinBendRadius_VH => this.RapidPrototype && this._minBendRadius_RP != null ? this._minBendRadius_RP : base.MinBendRadius_VH;
 
     [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
-    public override ValueHolder CoreDiameter => this.RapidPrototype && this._coreSize_RP != (ValueHolder) null ? this._coreSize_RP : this.CoreDiameterProperty.ValueHolder;
+    public override ValueHolder CoreDiameter => this.RapidPrototype && this._coreSize_RP != null ? this._coreSize_RP : this.CoreDiameterProperty.ValueHolder;
 
     [Editable(Name = "pgnOutsideDiameter", Description = "pgdOutsideDiameter", Category = "pgcGeneral", UnitClass = UNIT_CLASS.LENGTH)]
-    public override ValueHolder OutsideDiameter => this.RapidPrototype && this._outerDiameter_RP != (ValueHolder) null ? this._outerDiameter_RP : this.OutsideDiameterProperty.ValueHolder;
+    public override ValueHolder OutsideDiameter => this.RapidPrototype && this._outerDiameter_RP != null ? this._outerDiameter_RP : this.OutsideDiameterProperty.ValueHolder;
 
     [Editable(Name = "pgnP8Exportable", Description = "pgdP8Exportable", Category = "pgcAdvanced")]
     public override bool P8Exportable
@@ -468,7 +468,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       get => base.P8Exportable;
       set
       {
-        this.GetNodes().ForEach((Action<OccNode>) (node => node.P8Exportable = value));
+        this.GetNodes().ForEach(node => node.P8Exportable = value);
         base.P8Exportable = value;
       }
     }
@@ -497,10 +497,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public Dictionary<IOccCablesSubpart, List<IOccCablesSubpart>> GetSubpartsStructure()
     {
       Dictionary<IOccCablesSubpart, List<IOccCablesSubpart>> subpartsStructure = new Dictionary<IOccCablesSubpart, List<IOccCablesSubpart>>();
-      subpartsStructure.Add((IOccCablesSubpart) this, new List<IOccCablesSubpart>());
-      foreach (IOccCablesSubpart masterOccsFirstIs in this._organizer.GetSlavedOccsIs<IOccCablesSubpart>((BaseOccurrence) this))
+      subpartsStructure.Add(this, new List<IOccCablesSubpart>());
+      foreach (IOccCablesSubpart masterOccsFirstIs in this._organizer.GetSlavedOccsIs<IOccCablesSubpart>(this))
       {
-        subpartsStructure[(IOccCablesSubpart) this].Add(masterOccsFirstIs);
+        subpartsStructure[this].Add(masterOccsFirstIs);
         foreach (KeyValuePair<IOccCablesSubpart, List<IOccCablesSubpart>> keyValuePair in masterOccsFirstIs.GetSubpartsStructure())
           subpartsStructure.Add(keyValuePair.Key, keyValuePair.Value);
       }
@@ -513,7 +513,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // entity is set and a top cable exists. ClearCachedItems resets it to null.
       get
       {
-        if (this.__cew == null && this.__wEnt == null && OccCablesSubpart.GetTopCable((IOccCablesSubpart) this) is OccCable topCable)
+        if (this.__cew == null && this.__wEnt == null && OccCablesSubpart.GetTopCable(this) is OccCable topCable)
           this.__cew = topCable.GetLibEntitySubEntity(this.LibID) as CableEntWire;
         return this.__cew;
       }
@@ -538,7 +538,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this._minBendRadius_RP != (ValueHolder) null)
+        if (this._minBendRadius_RP != null)
           return (float) this._minBendRadius_RP.NumVal;
         return this.Independent ? base.MinBendCoeficient : (this.LibEntityCableWire is CableEntWire libEntityCableWire ? (float) libEntityCableWire.MaxBendRadius.ValueHolder.NumVal : 0.0f);
       }
@@ -662,7 +662,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this._minBendRadius_RP == (ValueHolder) null)
+        if (this._minBendRadius_RP == null)
           this._minBendRadius_RP = this.MinBendRadius_VH.Clone();
         return this._minBendRadius_RP;
       }
@@ -675,7 +675,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         if (this._organizer == null || !this._graphicLoaded)
           return;
         float rad = (float) value.NumVal;
-        this.GetSpecialRenderables().OfType<R3DPolycylinderBendChecking>().ForEach<R3DPolycylinderBendChecking>((Action<R3DPolycylinderBendChecking>) (cyl => cyl.MinBendRadiusRequired = rad));
+        this.GetSpecialRenderables().OfType<R3DPolycylinderBendChecking>().ForEach<R3DPolycylinderBendChecking>(cyl => cyl.MinBendRadiusRequired = rad);
         this.SetDocumentDirty();
         this.ResetTreeViewName();
       }
@@ -685,7 +685,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this.RapidPrototype && this._coreSize_RP != (ValueHolder) null)
+        if (this.RapidPrototype && this._coreSize_RP != null)
           return new Property(new PropDef(new UnitClass(UNIT_CLASS.AREA), (PROP_TYPE) 2), this._coreSize_RP);
         return (object) this.LibEntityIWire is ILibWire libEntityIwire ? libEntityIwire.CoreSize : new Property();
       }
@@ -695,7 +695,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       get
       {
-        if (this.RapidPrototype && this._outerDiameter_RP != (ValueHolder) null)
+        if (this.RapidPrototype && this._outerDiameter_RP != null)
           return new Property(new PropDef(UNIT_CLASS.LENGTH.ToUnitClass(), (PROP_TYPE) 2), this._outerDiameter_RP);
         return (object) this.LibEntityIWire is ILibWire libEntityIwire ? libEntityIwire.OutsideDiameter : new Property();
       }
@@ -710,8 +710,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         if (this.Cache_TryGetValueAs<OccControlPoint>("outerPt1", out OccControlPoint cached) && cached != null)
           return cached;
         IOccCablesSubpart parentEntity = this.GetParentEntity();
-        OccControlPoint outerPoint = this.GetOuterPoint<OccNodeStart>(parentEntity != null ? parentEntity.OuterPoint1 : (OccControlPoint) null);
-        this.Cache_Put("outerPt1", (object) outerPoint);
+        OccControlPoint outerPoint = this.GetOuterPoint<OccNodeStart>(parentEntity != null ? parentEntity.OuterPoint1 : null);
+        this.Cache_Put("outerPt1", outerPoint);
         return outerPoint;
       }
     }
@@ -723,8 +723,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         if (this.Cache_TryGetValueAs<OccControlPoint>("outerPt2", out OccControlPoint cached) && cached != null)
           return cached;
         IOccCablesSubpart parentEntity = this.GetParentEntity();
-        OccControlPoint outerPoint = this.GetOuterPoint<OccNodeEnd>(parentEntity != null ? parentEntity.OuterPoint2 : (OccControlPoint) null);
-        this.Cache_Put("outerPt2", (object) outerPoint);
+        OccControlPoint outerPoint = this.GetOuterPoint<OccNodeEnd>(parentEntity != null ? parentEntity.OuterPoint2 : null);
+        this.Cache_Put("outerPt2", outerPoint);
         return outerPoint;
       }
     }
@@ -738,9 +738,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       where TNode : OccNode
     {
       IEnumerable<BaseOccurrence> source = this.GetEndingPinsGraph();
-      OccConnectionPin occConnectionPin = (OccConnectionPin) null;
-      IOccPin occPin = (IOccPin) null;
-      foreach (BaseOccurrence baseOccurrence in source.Where<BaseOccurrence>((Func<BaseOccurrence, bool>) (bo => OccNode.GetNode((OccSingleWireBase) this, bo).IsTypeof<TNode>())))
+      OccConnectionPin occConnectionPin = null;
+      IOccPin occPin = null;
+      foreach (BaseOccurrence baseOccurrence in source.Where<BaseOccurrence>(bo => OccNode.GetNode(this, bo).IsTypeof<TNode>()))
       {
         if (baseOccurrence.ObjectIs<OccConnectionPin>())
           occConnectionPin = (OccConnectionPin) baseOccurrence;
@@ -750,9 +750,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       if (occConnectionPin != null)
       {
         if (this.Indexer.ContainsPoint(occConnectionPin.ID))
-          return (OccControlPoint) occConnectionPin;
-        if (parentPoint != null && (object) parentPoint == (object) occConnectionPin)
-          return (OccControlPoint) occConnectionPin;
+          return occConnectionPin;
+        if (parentPoint != null && parentPoint == occConnectionPin)
+          return occConnectionPin;
       }
       return occPin as OccControlPoint;
     }
@@ -768,12 +768,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         OccControlPoint outerPoint1;
         OccControlPoint outerPoint2;
         if ((outerPoint1 = this.OuterPoint1) == null || (outerPoint2 = this.OuterPoint2) == null)
-          return (OccControlPoint) null;
+          return null;
         // Start and end pass the outer point IDs in opposite order, so each side finds its own
         // inner point.
         OccControlPoint instance = SelfControler<BaseOccurrence>.FindInstance(this.GetInnerPointFromOuter_inner(outerPoint1.ID, outerPoint2.ID)) as OccControlPoint;
         if (instance != null)
-          this.Cache_Put("innerPt1", (object) instance);
+          this.Cache_Put("innerPt1", instance);
         return instance;
       }
     }
@@ -787,10 +787,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         OccControlPoint outerPoint1;
         OccControlPoint outerPoint2;
         if ((outerPoint1 = this.OuterPoint1) == null || (outerPoint2 = this.OuterPoint2) == null)
-          return (OccControlPoint) null;
+          return null;
         OccControlPoint instance = SelfControler<BaseOccurrence>.FindInstance(this.GetInnerPointFromOuter_inner(outerPoint2.ID, outerPoint1.ID)) as OccControlPoint;
         if (instance != null)
-          this.Cache_Put("innerPt2", (object) instance);
+          this.Cache_Put("innerPt2", instance);
         return instance;
       }
     }
@@ -808,7 +808,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         R3DPolycylinderBendChecking cylinderbyControlPoint = this.GetCylinderbyControlPoint(matchingOuterPointID);
         if (cylinderbyControlPoint == null)
           return string.Empty;
-        List<string> pointsOfCyl = this.Indexer.GetPointsOfCyl(((BaseRenderable_New) cylinderbyControlPoint).ID, true);
+        List<string> pointsOfCyl = this.Indexer.GetPointsOfCyl(cylinderbyControlPoint.ID, true);
         // With a single cylinder, an empty string is returned when the cylinder runs straight from
         // this outer point to the other one, or when it begins at the other outer point.
         if (this.Indexer.GetCylinders().Count == 1)
@@ -825,7 +825,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // For a wire inside a cable, the route is walked from the outer point across segments that
       // belong to the wire itself or to a bundle that is not a cable subpart. The entry reached at
       // the first other segment is the inner point.
-      List<RouteManager.RouteSegment> controlPathRoute = OccControlPath.GetControlPathRoute((OccControlPath) this, matchingOuterPointID, otherOuterPointID);
+      List<RouteManager.RouteSegment> controlPathRoute = OccControlPath.GetControlPathRoute(this, matchingOuterPointID, otherOuterPointID);
       string opositeEntry = matchingOuterPointID;
       if (controlPathRoute != null)
       {
@@ -858,14 +858,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public float DBG_SideLenE => this.GetSideLength(this.InnerPoint2);
 
     [Editable(Name = "SideLen-Graph Start", Category = "DEBUG", LRSable = false, ReadOnly = true)]
-    public bool DBG_SideLenGraph_start => OccSingleWireBase.IsSLG((BaseOccurrence) this, true);
+    public bool DBG_SideLenGraph_start => OccSingleWireBase.IsSLG(this, true);
 
     [Editable(Name = "SideLen-Graph End", Category = "DEBUG", LRSable = false, ReadOnly = true)]
-    public bool DBG_SideLenGraph_end => OccSingleWireBase.IsSLG((BaseOccurrence) this, false);
+    public bool DBG_SideLenGraph_end => OccSingleWireBase.IsSLG(this, false);
 
     public static bool IsSLG(BaseOccurrence oc, bool start)
     {
-      return (start ? (OccNode) (oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeStart>(oc) as OccNodeStart) : (OccNode) (oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeEnd>(oc) as OccNodeEnd)).IsStripLenGraphical;
+      return (start ? oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeStart>(oc) as OccNodeStart : (OccNode) (oc.ParentOrganizer.GetSlavedOccsFirstIs<OccNodeEnd>(oc) as OccNodeEnd)).IsStripLenGraphical;
     }
 
     [Editable(Name = "Add-on Length Start", Category = "DEBUG", LRSable = false, ReadOnly = true)]
@@ -933,7 +933,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       }
       else
       {
-        List<RouteManager.RouteSegment> controlPathRoute = OccControlPath.GetControlPathRoute((OccControlPath) this, cp1ID, cp2ID);
+        List<RouteManager.RouteSegment> controlPathRoute = OccControlPath.GetControlPathRoute(this, cp1ID, cp2ID);
         if (controlPathRoute != null)
         {
           foreach (RouteManager.RouteSegment routeSegment in controlPathRoute)
@@ -945,7 +945,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
             else
             {
-              IOccBundle channelBundle = RouteManager.RouteChannel.FromRouteSegment(routeSegment).Channel as IOccBundle;
+              IOccBundle channelBundle = RouteManager.RouteChannel.FromRouteSegment(routeSegment).Channel;
               // Bundles that are cable subparts are skipped here.
               if (!channelBundle.ObjectIs<IOccCablesSubpart>())
                 bundlesLength += (double) channelBundle.ComputeFullLength();
@@ -959,7 +959,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         endLengths += node1.GetConnectionLength();
       }
       // When both IDs resolve to the same instance, the end lengths are added only once.
-      if (point2 is IOccPin pin2 && this.GetNode(pin2) is OccNode node2 && (object) point1 != (object) point2)
+      if (point2 is IOccPin pin2 && this.GetNode(pin2) is OccNode node2 && point1 != point2)
       {
         endLengths += node2.GetAddOnLength();
         endLengths += node2.GetConnectionLength();
@@ -974,7 +974,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public override float ComputeGlobalAddonLength(float computedPartialLen)
     {
       // A wire inside a cable rescales its partial length against the top cable's raw length.
-      return this.Independent ? base.ComputeGlobalAddonLength(computedPartialLen) : this.Designer.RecomputeLength(computedPartialLen, (float) ((IFlexibleLength) this.GetTopCable()).RawLength_VH.NumVal);
+      return this.Independent ? base.ComputeGlobalAddonLength(computedPartialLen) : this.Designer.RecomputeLength(computedPartialLen, (float)this.GetTopCable().RawLength_VH.NumVal);
     }
 
     public override OccControlPath CreateCopy()
@@ -992,7 +992,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     private bool HaveCommonPath(BaseOccurrence cp1, BaseOccurrence cp2)
     {
-      return this._organizer.GetMasterOccsIs<IOccBundle>(cp1).OfType<BaseOccurrence>().Intersect<BaseOccurrence>(this._organizer.GetMasterOccsIs<IOccBundle>(cp2).OfType<BaseOccurrence>()).Distinct<BaseOccurrence>().Except<BaseOccurrence>((IEnumerable<BaseOccurrence>) Enumerable.Repeat<OccSingleWireBase>(this, 1)).Any<BaseOccurrence>();
+      return this._organizer.GetMasterOccsIs<IOccBundle>(cp1).OfType<BaseOccurrence>().Intersect<BaseOccurrence>(this._organizer.GetMasterOccsIs<IOccBundle>(cp2).OfType<BaseOccurrence>()).Distinct<BaseOccurrence>().Except<BaseOccurrence>(Enumerable.Repeat<OccSingleWireBase>(this, 1)).Any<BaseOccurrence>();
     }
 
     /// <summary>
@@ -1010,31 +1010,31 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     private bool PathExists(BaseOccurrence cp1, BaseOccurrence cp2)
     {
-      List<RouteManager.RouteChannel> controlPathRoute = RouteManager.FindRoute(cp1, cp2, this._organizer.GetMasterOccsIs<IOccBundle, IOccBundle>((BaseOccurrence) this));
+      List<RouteManager.RouteChannel> controlPathRoute = RouteManager.FindRoute(cp1, cp2, this._organizer.GetMasterOccsIs<IOccBundle, IOccBundle>(this));
       return controlPathRoute != null && controlPathRoute.Count > 0;
     }
 
     public override List<string> GetAllControlPoints()
     {
       if (!this.IsFreeWire)
-        return OccCablesSubpartGraph.GetAllControlPoints((OccControlPath) this);
+        return OccCablesSubpartGraph.GetAllControlPoints(this);
       // Only free wires use this cache. Wires inside a cable always delegate to the cable graph.
       if (this.Cache_TryGetValueAs<List<string>>("AllCPS", out List<string> cached))
         return cached;
       List<string> allControlPointsInner = this.GetAllControlPointsInner();
       if (this.OuterPoint1 != null && !allControlPointsInner.Contains(this.OuterPoint1.ID))
       {
-        int forOuterPoint = this.GetIndexForOuterPoint(allControlPointsInner, (BaseOccurrence) this.OuterPoint1);
+        int forOuterPoint = this.GetIndexForOuterPoint(allControlPointsInner, this.OuterPoint1);
         if (forOuterPoint >= 0)
           allControlPointsInner.Insert(forOuterPoint, this.OuterPoint1.ID);
       }
       if (this.OuterPoint2 != null && !allControlPointsInner.Contains(this.OuterPoint2.ID))
       {
-        int forOuterPoint = this.GetIndexForOuterPoint(allControlPointsInner, (BaseOccurrence) this.OuterPoint2);
+        int forOuterPoint = this.GetIndexForOuterPoint(allControlPointsInner, this.OuterPoint2);
         if (forOuterPoint >= 0)
           allControlPointsInner.Insert(forOuterPoint, this.OuterPoint2.ID);
       }
-      this.Cache_Put("AllCPS", (object) allControlPointsInner);
+      this.Cache_Put("AllCPS", allControlPointsInner);
       return allControlPointsInner;
     }
 
@@ -1056,8 +1056,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public void GetRealEndPointsExt(out OccOrientedControlPoint ep1, out OccOrientedControlPoint ep2)
     {
       this.GetRealEndPoints(out ep1, out ep2);
-      OccControlPoint occControlPoint1 = this._organizer.GetMasterOccsIs<IOccPin>((BaseOccurrence) this.NodeStart).Select<IOccPin, IOccPin>((Func<IOccPin, IOccPin>) (p => p.MetaPin ?? p)).OfType<OccControlPoint>().FirstOrDefault<OccControlPoint>();
-      OccControlPoint occControlPoint2 = this._organizer.GetMasterOccsIs<IOccPin>((BaseOccurrence) this.NodeEnd).Select<IOccPin, IOccPin>((Func<IOccPin, IOccPin>) (p => p.MetaPin ?? p)).OfType<OccControlPoint>().FirstOrDefault<OccControlPoint>();
+      OccControlPoint occControlPoint1 = this._organizer.GetMasterOccsIs<IOccPin>(this.NodeStart).Select<IOccPin, IOccPin>(p => p.MetaPin ?? p).OfType<OccControlPoint>().FirstOrDefault<OccControlPoint>();
+      OccControlPoint occControlPoint2 = this._organizer.GetMasterOccsIs<IOccPin>(this.NodeEnd).Select<IOccPin, IOccPin>(p => p.MetaPin ?? p).OfType<OccControlPoint>().FirstOrDefault<OccControlPoint>();
       ep1 = occControlPoint1 as OccOrientedControlPoint ?? ep1;
       ep2 = occControlPoint2 as OccOrientedControlPoint ?? ep2;
     }
@@ -1075,7 +1075,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       out object outData,
       bool useSnapshot)
     {
-      outData = (object) null;
+      outData = null;
       outAction = RelationAction.Nothing;
       outContinue = false;
       outForcedInvoker = forcedInvoker;
@@ -1084,7 +1084,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // length annotation command, and the signal is passed on.
       if (action == RelationAction.InvokeCommand && prevInvoker is OccCablesSubpartGraph && !this.IsFreeWire)
       {
-        dynCmdItems.Add(new DynamicCommandItem((object) this, DynamicCommands.LengthAnnotation));
+        dynCmdItems.Add(new DynamicCommandItem(this, DynamicCommands.LengthAnnotation));
         outAction = RelationAction.InvokeCommand;
         outContinue = true;
         return dynCmdItems;
@@ -1231,14 +1231,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       OccControlPoint cp,
       bool onlyValid)
     {
-      return this.IsFreeWire ? OccControlPath.GetParentBundlesFromPoint<T>((OccControlPath) this, cp, onlyValid) : OccCablesSubpartGraph.GetParentBundlesFromPoint<T>((IOccCablesSubpart) this, cp, onlyValid);
+      return this.IsFreeWire ? OccControlPath.GetParentBundlesFromPoint<T>(this, cp, onlyValid) : OccCablesSubpartGraph.GetParentBundlesFromPoint<T>(this, cp, onlyValid);
     }
 
     public override IEnumerable<outT> GetParentIBundlesFromPoint<outT>(
       OccControlPoint cp,
       bool onlyValid = false)
     {
-      return this.IsFreeWire ? OccControlPath.GetParentIBundlesFromPoint<outT>((OccControlPath) this, cp, onlyValid) : OccCablesSubpartGraph.GetParentIBundlesFromPoint<outT>((IOccCablesSubpart) this, cp, onlyValid);
+      return this.IsFreeWire ? OccControlPath.GetParentIBundlesFromPoint<outT>(this, cp, onlyValid) : OccCablesSubpartGraph.GetParentIBundlesFromPoint<outT>(this, cp, onlyValid);
     }
 
     public override IEnumerable<BaseOccurrence> GetAllCrossingBundles()
@@ -1260,7 +1260,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         if (this.Independent)
           return base.RapidPrototype;
         IOccCable topCable = this.GetTopCable();
-        return topCable != null && ((IOccRapidPrototypeable) topCable).RapidPrototype;
+        return topCable != null && topCable.RapidPrototype;
       }
       set
       {
@@ -1275,8 +1275,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       base.ClearCachedItems();
       // The cached cable entity and top cable are both dropped here so they are resolved again on
       // next access.
-      this.__cew = (CableEntWire) null;
-      this._cable = (IOccCable) null;
+      this.__cew = null;
+      this._cable = null;
     }
 
     public override List<string> ElOptionsIDs
@@ -1287,13 +1287,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     public override SortedOccurrences GetStructure()
     {
-      return (SortedOccurrences) new SortedOccsCableSubpart()
+      return new SortedOccsCableSubpart()
       {
-        Occurrence = (BaseOccurrence) this,
-        StartNode = (SortedOccurrences) this.NodeStart,
-        EndNode = (SortedOccurrences) this.NodeEnd,
+        Occurrence = this,
+        StartNode = (SortedOccurrences)this.NodeStart,
+        EndNode = (SortedOccurrences)this.NodeEnd,
         ControlPoints = this.GetControlPointsStructure(),
-        Dimensions = this.GetActiveDimensions().Select<OccActiveDimensionBase, SortedOccurrences>((Func<OccActiveDimensionBase, SortedOccurrences>) (ad => (SortedOccurrences) ad)).ToList<SortedOccurrences>(),
+        Dimensions = this.GetActiveDimensions().Select<OccActiveDimensionBase, SortedOccurrences>(ad => (SortedOccurrences)ad).ToList<SortedOccurrences>(),
         Linked = this.GetLinkedStructure()
       };
     }
@@ -1310,17 +1310,17 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     public override BaseOccurrence GetComplexEntityRepresentative()
     {
-      return !this.IsPartofCable ? (BaseOccurrence) this : (BaseOccurrence) this.GetTopCable();
+      return !this.IsPartofCable ? this : (BaseOccurrence) this.GetTopCable();
     }
 
     public override BaseOccurrence GetCableUnitRepresentative()
     {
-      return !this.IsPartofCable ? (BaseOccurrence) this : (BaseOccurrence) this.GetTopCable();
+      return !this.IsPartofCable ? this : (BaseOccurrence) this.GetTopCable();
     }
 
     public override BaseOccurrence GetAssemblyRepresentative()
     {
-      return !this.IsPartofCable ? (BaseOccurrence) this : (BaseOccurrence) this.GetTopCable();
+      return !this.IsPartofCable ? this : (BaseOccurrence) this.GetTopCable();
     }
 
     public override void AfterFullLoaded(bool graphicsLoaded)
@@ -1333,7 +1333,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
     public bool IsTwisted()
     {
-      if (this._organizer.GetMasterOccsFirstIs<OccCableAH>((BaseOccurrence) this) is OccCableAH masterOccsFirstIs && masterOccsFirstIs.IsTwisted || this._organizer.GetMasterOccsFirstIs<OccTwist>((BaseOccurrence) this) is OccTwist || this.GetParentEntity() is OccCablesTwistGraph)
+      if (this._organizer.GetMasterOccsFirstIs<OccCableAH>(this) is OccCableAH masterOccsFirstIs && masterOccsFirstIs.IsTwisted || this._organizer.GetMasterOccsFirstIs<OccTwist>(this) is OccTwist || this.GetParentEntity() is OccCablesTwistGraph)
         return true;
       return false;
     }
@@ -1341,19 +1341,19 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public virtual OccWireTerminal GetWireTerminal(IOccPin pin)
     {
       OccNode node = this.GetNode(pin);
-      return node == null ? (OccWireTerminal) null : node.GetWireTerminal();
+      return node == null ? null : node.GetWireTerminal();
     }
 
     public ValueHolder GetStripLength(IOccPin pin)
     {
       OccNode node = this.GetNode(pin);
-      return node == null ? (ValueHolder) null : node.StripLength;
+      return node == null ? null : node.StripLength;
     }
 
     public ValueHolder GetAddOnLength(IOccPin pin)
     {
       OccNode node = this.GetNode(pin);
-      return node == null ? (ValueHolder) null : new ValueHolder((double) node.GetAddOnLength());
+      return node == null ? null : new ValueHolder((double) node.GetAddOnLength());
     }
 
     public ValueHolder GetConnectionLength(OccControlPoint point)
@@ -1364,7 +1364,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public ValueHolder GetTwistedLength()
     {
       double length = 0.0;
-      this._organizer.GetMasterOccs((BaseOccurrence) this).OfTypes<OccControlPath, OccTwist, OccCablesTwistGraph>().ForEach((Action<OccControlPath>) (twist => length += (double) twist.Length_VH.NumVal));
+      this._organizer.GetMasterOccs(this).OfTypes<OccControlPath, OccTwist, OccCablesTwistGraph>().ForEach(twist => length += (double)twist.Length_VH.NumVal);
       return new ValueHolder(length, Settings.GetUnits().Length);
     }
 
@@ -1382,12 +1382,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       if (pin.SpecialComponent != null)
         pin = pin.SpecialComponent;
       if (pin.SuperPin != null)
-        pin = (IOccPin) pin.SuperPin;
+        pin = pin.SuperPin;
       // Walking always starts at the pin's end, so the pointIDs is reversed when the pin is the last
       // point.
-      if (lastPoint.Equals((object) pin))
+      if (lastPoint.Equals(pin))
         pointIDs.Reverse();
-      else if (!firstPoint.Equals((object) pin))
+      else if (!firstPoint.Equals(pin))
         return new ValueHolder((double) untwistedLength, Settings.GetUnits().Length);
       // The bound Count - 2 leaves out the last pair of points.
       for (int index = 0; index < pointIDs.Count - 2; ++index)
@@ -1402,7 +1402,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
           OccControlPoint first = SelfControler<BaseOccurrence>.FindInstance(pointIDs[index]) as OccControlPoint;
           OccControlPoint target = SelfControler<BaseOccurrence>.FindInstance(pointIDs[index + 1]) as OccControlPoint;
-          List<OccControlPoint> pathPoints = this.Designer.FindPath((OccControlPath) this, first, Enumerable.Empty<OccControlPoint>(), new List<OccControlPoint>()
+          List<OccControlPoint> pathPoints = this.Designer.FindPath(this, first, Enumerable.Empty<OccControlPoint>(), new List<OccControlPoint>()
           {
             target
           }).ToList<OccControlPoint>();
@@ -1433,24 +1433,24 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       OccControlPoint firstPoint,
       OccControlPoint secondPoint)
     {
-      IControlPath firstPath = (IControlPath) null;
+      IControlPath firstPath = null;
       // The last matching shared parent wins. A virtual leading path is accepted without checking
       // children; other control paths must contain this wire as a child or descendant.
-      foreach (BaseOccurrence intersect in firstPoint.Parents.Intersect<BaseOccurrence>((IEnumerable<BaseOccurrence>) secondPoint.Parents))
+      foreach (BaseOccurrence intersect in firstPoint.Parents.Intersect<BaseOccurrence>(secondPoint.Parents))
       {
         switch (intersect)
         {
           case OccVirtualLeadingPath _:
-            firstPath = (IControlPath) (intersect as OccVirtualLeadingPath);
+            firstPath = intersect as OccVirtualLeadingPath;
             continue;
           case IControlPath _:
             foreach (BaseOccurrence child in (intersect as IControlPath).Children)
             {
-              if (child.Equals((object) this))
+              if (child.Equals(this))
                 firstPath = intersect as IControlPath;
               foreach (BaseOccurrence childrenOccurrence in child.GetAllChildrenOccurrences())
               {
-                if (childrenOccurrence.Equals((object) this))
+                if (childrenOccurrence.Equals(this))
                   firstPath = intersect as IControlPath;
               }
             }
@@ -1480,8 +1480,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       float radius = this.Radius;
       foreach (R3DPolycylinderBendChecking polycylinder in this.GetPolycylinders())
       {
-        ((BaseRenderable_New) polycylinder).Style = style;
-        ((R3DPolycylinderInterpolated) polycylinder).Radius = radius;
+        polycylinder.Style = style;
+        polycylinder.Radius = radius;
       }
       this.UpdateCPRadius(true);
       this.UpdateMinBendRadius();
@@ -1489,23 +1489,23 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       LibEntity entity = LibraryPool.GetEntity(newLibPartGuidVer, true, false);
       if (entity != null)
       {
-        ((List<Property>) this.Properties).Clear();
+        this.Properties.Clear();
         // Forced user-defined properties replace the library defaults entirely.
         if (forcedUserDefindProperties == null)
-          ((List<Property>) this.Properties).AddRange((IEnumerable<Property>) entity.PropertiesUserDefined);
+          this.Properties.AddRange(entity.PropertiesUserDefined);
         else
-          ((List<Property>) this.Properties).AddRange((IEnumerable<Property>) forcedUserDefindProperties);
+          this.Properties.AddRange(forcedUserDefindProperties);
         this._elClass = ((Wire) entity).ElClass.GetDisplayValue();
         this._rapidPrototype = entity.RapidEntity;
       }
-      this._organizer.RenumberOccurrence((BaseOccurrence) this, newOccurrenceId);
+      this._organizer.RenumberOccurrence(this, newOccurrenceId);
       this.InitColor(true);
       this.UpdateLoops(true, true);
     }
 
     public IOccCablesSubpart GetParentEntity()
     {
-      return this.Designer.GetMasterOccsFirstIs<IOccCablesSubpart>((BaseOccurrence) this) as IOccCablesSubpart;
+      return this.Designer.GetMasterOccsFirstIs<IOccCablesSubpart>(this) as IOccCablesSubpart;
     }
 
     public bool IsTopEntity() => false;
@@ -1514,7 +1514,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     {
       // The top cable is cached until ClearCachedItems runs. A null result is not cached and is
       // looked up again.
-      return this._cable ?? (this._cable = OccCablesSubpart.GetTopCable((IOccCablesSubpart) this));
+      return this._cable ?? (this._cable = OccCablesSubpart.GetTopCable(this));
     }
 
     public IEnumerable<BaseOccurrence> GetEndingPins()
@@ -1522,19 +1522,19 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // For a wire inside a cable, the super pins and special components of virtual pins are
       // added, and then the parent's ending pins are merged in without duplicates.
       if (this.IsFreeWire)
-        return (IEnumerable<BaseOccurrence>) this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.Pin);
+        return this._organizer.GetSlavedOccs(this, RelationType.Pin);
       List<BaseOccurrence> occurrenceList = new List<BaseOccurrence>();
-      foreach (BaseOccurrence slavedOcc in this._organizer.GetSlavedOccs((BaseOccurrence) this, RelationType.Pin))
+      foreach (BaseOccurrence slavedOcc in this._organizer.GetSlavedOccs(this, RelationType.Pin))
       {
         occurrenceList.Add(slavedOcc);
         if (slavedOcc is OccVirtualPin occVirtualPin)
         {
-          occurrenceList.AddIfNotPresent((BaseOccurrence) occVirtualPin.SuperPin);
-          occurrenceList.AddIfNotPresent((BaseOccurrence) occVirtualPin.SpecialComponent);
+          occurrenceList.AddIfNotPresent(occVirtualPin.SuperPin);
+          occurrenceList.AddIfNotPresent(occVirtualPin.SpecialComponent);
         }
       }
-      occurrenceList = ((IEnumerable<BaseOccurrence>) occurrenceList).Union<BaseOccurrence>(this.GetParentEndingPins()).ToList<BaseOccurrence>();
-      return (IEnumerable<BaseOccurrence>) occurrenceList;
+      occurrenceList = occurrenceList.Union<BaseOccurrence>(this.GetParentEndingPins()).ToList<BaseOccurrence>();
+      return occurrenceList;
     }
 
     public IEnumerable<BaseOccurrence> GetEndingPinsGraph()
@@ -1542,15 +1542,15 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       // The filtered list is cached, so later changes to pins are seen only after the cache is
       // cleared.
       if (this.Cache_TryGetValueAs<List<BaseOccurrence>>("endPins", out List<BaseOccurrence> cached))
-        return (IEnumerable<BaseOccurrence>) cached;
+        return cached;
       List<BaseOccurrence> list = this.FilterEndingPointsGraph(this.GetEndingPins());
-      this.Cache_Put("endPins", (object) list);
-      return (IEnumerable<BaseOccurrence>) list;
+      this.Cache_Put("endPins", list);
+      return list;
     }
 
     public float GetSideLength(OccControlPoint fromPoint)
     {
-      return OccCablesSubpartGraph.GetSideLength((IOccCablesSubpart) this, fromPoint);
+      return OccCablesSubpartGraph.GetSideLength(this, fromPoint);
     }
 
     public IEnumerable<IOccCablesSubpart> GetSubparts(bool recusive)
@@ -1561,7 +1561,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     public float GetStripLengthAtNode(OccNode atNode)
     {
       // A missing node or strip length counts as zero.
-      if (atNode?.StripLength == (ValueHolder) null)
+      if (atNode?.StripLength == null)
         return 0.0f;
       return (float) atNode.StripLength.NumVal;
     }

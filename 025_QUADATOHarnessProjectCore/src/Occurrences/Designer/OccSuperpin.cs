@@ -775,12 +775,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 			{
                 // Separation is read from and written to the master assembly; without one it reads
                 // false and writes are ignored.
-                var master = GetMasterAssembly() as BaseAssemblyOcc;
+                var master = GetMasterAssembly();
 				return master != null && master.HarnessIDSeparation;
 			}
 			set
 			{
-                var master = GetMasterAssembly() as BaseAssemblyOcc;
+                var master = GetMasterAssembly();
                 if (master != null)
 				    master.HarnessIDSeparation = value;
 			}

@@ -117,7 +117,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // leaves the call with no effect.
             if (!(this.GetRenderable() is R3DFlexiblePoint renderable))
                 return;
-            renderable.PathPoints = pts.Select<IPoint3, Point3>((Func<IPoint3, Point3>)(ip => ip.Coordinates)).ToPoint3List();
+            renderable.PathPoints = pts.Select<IPoint3, Point3>(ip => ip.Coordinates).ToPoint3List();
         }
 
         public virtual IFlatPoint ToFlatPoint(
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             ((IOccurrence)occTieFlat).Name = this.Name;
             occTieFlat.AddRenderable(occTieFlat.CreateRenderable(center, orientation, height, width), this.ParentOrganizer.CurrentView.Scene);
             occTieFlat.AttachGraphics(null);
-            return (IFlatPoint)occTieFlat;
+            return occTieFlat;
         }
 
         public override bool IsExportable => true;
@@ -194,18 +194,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         public override void UpdateTreeviewVisibilityRels(bool updateTreeView)
         {
             foreach (IControlPath allPath in this.GetAllPaths())
-                this._organizer.SetRelationsVisibility((BaseOccurrence)allPath, (BaseOccurrence)this, true, false);
-            this._organizer.ReloadOccInTreeview((BaseOccurrence)this, updateTreeView);
+                this._organizer.SetRelationsVisibility((BaseOccurrence)allPath, this, true, false);
+            this._organizer.ReloadOccInTreeview(this, updateTreeView);
         }
 
         /// <summary>
         /// With a size ratio of 20 the factor is 0.5 * (0.2 + 1) = 0.6; a ratio of 0 gives 0.5.
         /// </summary>
-        protected override float CPRadiusRatio => 0.5f * (0.01f * (float)this.Designer.Settings.ControlPointSizeRatio + 1f);
+        protected override float CPRadiusRatio => 0.5f * (0.01f * this.Designer.Settings.ControlPointSizeRatio + 1f);
 
         protected override void UpdateDependentPosition() => this.Update();
 
-        public override BaseOccurrence GetCableUnitRepresentative() => (BaseOccurrence)this;
+        public override BaseOccurrence GetCableUnitRepresentative() => this;
 
         public void Update()
         {

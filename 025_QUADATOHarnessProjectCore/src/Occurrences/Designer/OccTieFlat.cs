@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// The round 3D renderable is suppressed; flat ties are drawn only through the oriented
         /// overload below.
         /// </summary>
-        protected override R3DControlPoint CreateRenderable(Point3 center, float radius) => (R3DControlPoint)null;
+        protected override R3DControlPoint CreateRenderable(Point3 center, float radius) => null;
 
         public R3DTieFlat CreateRenderable(
           Point3 center,
@@ -73,7 +73,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           float height)
         {
             // Already flat, so it returns itself and ignores the requested geometry.
-            return (IFlatPoint)this;
+            return this;
         }
 
         public R3DTieFlat? ToTypedRenderable() => this.GetRenderable() as R3DTieFlat;
@@ -112,10 +112,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
           out object outData,
           bool useSnapshot)
         {
-            outData = (object)null;
+            outData = null;
             outAction = RelationAction.Nothing;
             outContinue = false;
-            outForcedInvoker = (object)null;
+            outForcedInvoker = null;
             List<DynamicCommandItem> commandItems = new List<DynamicCommandItem>();
             // Execute signals are handled here and never reach the base; a move is issued only
             // when the signal arrives from a flat cable, and it keeps propagating.
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             {
                 if (prevInvoker is OccFlatCable)
                 {
-                    commandItems.Add(new DynamicCommandItem((object)this, DynamicCommands.MovePoint, (object)null));
+                    commandItems.Add(new DynamicCommandItem(this, DynamicCommands.MovePoint, null));
                     outContinue = true;
                     outAction = action;
                 }

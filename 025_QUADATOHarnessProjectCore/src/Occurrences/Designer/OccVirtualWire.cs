@@ -194,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     IOccCable cable = this.GetTopCable();
                     // This assumes that every top cable implements IOccRapidPrototypeable; a cable
                     // that does not makes this cast throw.
-                    return cable != null ? ((IOccRapidPrototypeable)cable).RapidPrototype : false;
+                    return cable != null ? cable.RapidPrototype : false;
                 }
             }
             set
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     // The flat-cable distance is rescaled against the top cable's raw length by
                     // the designer, and then every node's add-on length is added. For example, a
                     // recomputed 500 with node add-ons of 20 and 30 gives 550.
-                    vh.NumVal = ((FlexDesigner)this._organizer).RecomputeLength(rawLength, (float)((IFlexibleLength)this.GetTopCable()).RawLength_VH.NumVal);
+                    vh.NumVal = ((FlexDesigner)this._organizer).RecomputeLength(rawLength, (float)this.GetTopCable().RawLength_VH.NumVal);
                     vh.NumVal += this.GetAddOnLength();
                 }
 
@@ -338,7 +338,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).Strands;
+                    return entWire.Strands;
 
                 return string.Empty;
             }
@@ -368,11 +368,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 // Wires and shields each provide a colour code; any other entity gives an empty
                 // string.
                 if (entWire != null)
-                    return ((LibEntities.CableEntWireBase)entWire).ColorCode;
+                    return entWire.ColorCode;
 
                 LibEntities.CableEntShield entShield = entity as LibEntities.CableEntShield;
                 if (entShield != null)
-                    return ((LibEntities.CableEntWireBase)entShield).ColorCode;
+                    return entShield.ColorCode;
 
                 return string.Empty;
             }
@@ -398,13 +398,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).OutDiameter_VH;
+                    return entWire.OutDiameter_VH;
 
                 LibEntities.CableEntShield entShield = entity as LibEntities.CableEntShield;
                 // For a shield, its core diameter is used as the outside diameter, in the default
                 // length unit.
                 if (entShield != null)
-                    return new ValueHolder(((LibEntities.CableEntShield)entShield).CoreDiameter, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+                    return new ValueHolder(entShield.CoreDiameter, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
 
                 return new ValueHolder(0.0, 1);
             }
@@ -419,7 +419,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).Resistivity.ValueHolder;
+                    return entWire.Resistivity.ValueHolder;
 
                 return new ValueHolder(0.0, 1);
             }
@@ -434,7 +434,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).Voltage.ValueHolder;
+                    return entWire.Voltage.ValueHolder;
 
                 return new ValueHolder(0.0, 1);
             }
@@ -449,7 +449,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).Current.ValueHolder;
+                    return entWire.Current.ValueHolder;
 
                 return new ValueHolder(0.0, 1);
             }
@@ -484,7 +484,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return Convert.ToBoolean(((LibEntities.CableEntWire)entWire).Insulation.ValueHolder.NumVal);
+                    return Convert.ToBoolean(entWire.Insulation.ValueHolder.NumVal);
 
                 // When no catalogue wire entity is found, the wire is treated as insulated.
                 // Otherwise any nonzero numeric value counts as insulated.
@@ -632,7 +632,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 CableEntity entity = this.GetLibSubEntity();
                 LibEntities.CableEntWire entWire = entity as LibEntities.CableEntWire;
                 if (entWire != null)
-                    return ((LibEntities.CableEntWire)entWire).CoreSize;
+                    return entWire.CoreSize;
 
                 return new Props.Property(UNIT_CLASS.LENGTH, new ValueHolder(0.0, 1));
             }
@@ -665,9 +665,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 {
                     foreach (OccNode node in this._organizer.GetSlavedOccsIs<OccNode>(virtualPin))
                     {
-                        if (((OccNode)node).GetWire().Equals(this))
+                        if (node.GetWire().Equals(this))
                         {
-                            return node as OccNode;
+                            return node;
                         }
                     }
                 }
@@ -678,9 +678,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 {
                     foreach (OccNode node in this._organizer.GetSlavedOccsIs<OccNode>(pin as BaseOccurrence))
                     {
-                        if (((OccNode)node).GetWire().Equals(this))
+                        if (node.GetWire().Equals(this))
                         {
-                            return node as OccNode;
+                            return node;
                         }
                     }
                 }

@@ -252,7 +252,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 OccOrientedControlPoint start_cp, end_cp;
                 GetRealEndPoints(out start_cp, out end_cp);
 
-                if ((Object)start_cp == cp || (Object)end_cp == cp)
+                if (start_cp == cp || end_cp == cp)
                 {
                     // check for relation
                     if (_organizer.GetRelations(this, cp, false).IsEmpty())

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             // Cloned so that this wire never shares a ValueHolder with the caller; a later edit to
             // one would otherwise change the other.
             if (length != null)
-                _vh  = length.Clone() as ValueHolder;
+                _vh  = length.Clone();
         }
         #endregion
 
@@ -261,7 +261,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             if (targetOccurrence is OccWireBaseEC targetWire)
             {
-                targetWire.Length_VH = Length_VH?.Clone() as ValueHolder;
+                targetWire.Length_VH = Length_VH?.Clone();
                 // Reading Imprint here may first fill the source's own imprint from the library.
                 targetWire.Imprint = Imprint;
             }

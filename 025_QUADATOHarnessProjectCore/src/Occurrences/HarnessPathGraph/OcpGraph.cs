@@ -80,7 +80,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.HarnessPathGraph
                 Log.WriteVerbose("Found suspicious bundle '{0}' (no endpoints or zero length)".FormatMe(b.ToString()));
                 return null;
             }
-            Edge result = AddEdge((OccControlPoint)endPoint1, (OccControlPoint)endPoint2, length);
+            Edge result = AddEdge(endPoint1, endPoint2, length);
             // The bundle ID is kept on the edge so CanUseEdge can find the bundle again during the
             // search.
             result.BundleID = b.ID;

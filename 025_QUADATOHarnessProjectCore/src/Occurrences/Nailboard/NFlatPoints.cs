@@ -78,7 +78,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         /// </summary>
         public OccNInlinePoint(FlexNailboard nailboard, Flex2DDrawingInputs inputs,
                                OccInLineSuperPin occInlinePt, OccFlatCable occFlatCbl)
-            : base(nailboard, occInlinePt.ID + "_" + occFlatCbl.ID, occInlinePt.Name, (PropertyList)occInlinePt.Properties.Clone(),
+            : base(nailboard, occInlinePt.ID + "_" + occFlatCbl.ID, occInlinePt.Name, occInlinePt.Properties.Clone(),
                    occInlinePt.RapidPrototype)
         {
             Init(occInlinePt.Center);
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
         public OccNFlatPinPoint(FlexNailboard nailboard, Flex2DDrawingInputs inputs, OccFlatSuperPin occFlatSuperpin,
                                 OccFlatCable occFlatCbl)
-            : base(nailboard, CreateIDW(occFlatSuperpin, occFlatCbl), occFlatSuperpin.Name, (PropertyList)occFlatSuperpin.Properties.Clone(),
+            : base(nailboard, CreateIDW(occFlatSuperpin, occFlatCbl), occFlatSuperpin.Name, occFlatSuperpin.Properties.Clone(),
                            occFlatSuperpin.RapidPrototype)
         {
             Init(occFlatSuperpin.Center);

@@ -808,7 +808,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 }
 
                 Nailboard.RemoveDrawingDerivationRootRelation(oldHarn, this);
-                Nailboard.RemoveOccRelations(oldPt as BaseOccurrence, this, RelationType.NailPointToNailboardOrComponent);
+                Nailboard.RemoveOccRelations(oldPt, this, RelationType.NailPointToNailboardOrComponent);
                 Nailboard.AddOccOccRelation(newPt, this, RelationType.NailPointToNailboardOrComponent,
                     orderingIndex, Nailboard.GetRelActs(RelationType.NailPointToNailboardOrComponent), orderingVisible);
                 Nailboard.AddDrawingDerivationRootRelation(newHarn, this, newPt, graphicalRelVisible);
@@ -867,7 +867,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                 if (masterNWBFound)
                 {
-                    Nailboard.RemoveOccRelations(oldOcc as BaseOccurrence, this, RelationType.ClassicClipping);
+                    Nailboard.RemoveOccRelations(oldOcc, this, RelationType.ClassicClipping);
                     Nailboard.AddOccOccRelation(newOcc, this, RelationType.ClassicClipping,
                         orderingIndex, Nailboard.GetRelActs(RelationType.ClassicClipping), graphicalRelVisible);
 
@@ -910,7 +910,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
                 if (masterGRep)
                 {
-                    Nailboard.RemoveOccRelations(oldOcc as BaseOccurrence, this, RelationType.GraphicalRepresentation);
+                    Nailboard.RemoveOccRelations(oldOcc, this, RelationType.GraphicalRepresentation);
                     Nailboard.AddOccOccRelation(newOcc, this, RelationType.GraphicalRepresentation,
                         orderingIndex, Nailboard.GetRelActs(RelationType.GraphicalRepresentation), graphicalRelVisible);
 
@@ -919,7 +919,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                     {
                         Point3 oldPos = oldOcc.GetHookUpDefaultPosition();
                         Point3 newPos = newOcc.GetHookUpDefaultPosition();
-                        this.TransformBy((Vector3)(newPos - oldPos));
+                        this.TransformBy(newPos - oldPos);
                     }
 
                     //adopt master if drawing level
@@ -979,12 +979,12 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             // Only nailboard items can belong to a harness.
             if (Nailboard == null) return false;
 
-            if ((occ as IDrawingGraphicalOccurrence) == GetSubHarness())
+            if (occ == GetSubHarness())
             {
                 return true;
             }
 
-            if ((occ as IDrawingGraphicalOccurrence) == GetHarness())
+            if (occ == GetHarness())
             {
                 return true;
             }
@@ -1650,7 +1650,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         protected void SetStyleWidthPatternColor(LineStyleSettingsItem styleSettings)
         {
             // Cloned so later changes to the item do not change the shared settings object.
-            Width_VH = styleSettings.LineWidth.Clone() as ValueHolder;
+            Width_VH = styleSettings.LineWidth.Clone();
             LinePattern = styleSettings.Pattern;
             LineColorSettingsItem lcSettings;
             // Only colour-aware settings set the colour; plain line styles keep the current

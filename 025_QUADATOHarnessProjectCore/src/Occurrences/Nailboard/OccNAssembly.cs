@@ -671,7 +671,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			QUADATO.Harness.Graphics.Renderables.Lib2D.R2DPrintFrameText r2DPrintFrameText = this.GetRenderable() as QUADATO.Harness.Graphics.Renderables.Lib2D.R2DPrintFrameText;
 			// This stores the current absolute position as an offset from the given parent
 			// translation. The next Update then keeps the text where it is now.
-			this._relPos = ((QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI)r2DPrintFrameText).Translation.ToPoint2() - parentTranslation.ToPoint2();
+			this._relPos = r2DPrintFrameText.Translation.ToPoint2() - parentTranslation.ToPoint2();
 		}
 		public override bool ShowProperty(string name)
 		{

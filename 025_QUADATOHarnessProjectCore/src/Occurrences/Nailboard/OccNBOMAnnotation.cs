@@ -1196,7 +1196,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 // computed around that pivot.
                 origOrigin -= translation;
 
-                var offset = (Vector3)(rndr.MarkPosition - origOrigin);
+                var offset = rndr.MarkPosition - origOrigin;
 
                 if (transform.TryGetValue("Rotate", out var rotateItem)
                     && rotateItem.OldValue is Vector3 oldRotate

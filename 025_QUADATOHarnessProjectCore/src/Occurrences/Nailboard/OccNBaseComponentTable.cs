@@ -81,7 +81,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 				var occSplice = GetSpecialComponentTableSource();
 				if (table != null && occSplice != null)
 				{
-					var tableConfigSettings = (TableSettings)table.TableConfigurationUI.TSettings;
+					var tableConfigSettings = table.TableConfigurationUI.TSettings;
 					// The sort column is remapped against the old column set before the new one is
 					// stored, because the saved index points into the old set.
 					tableConfigSettings.SortColumn = (value).GetNewSortColumn(tableConfigSettings.SortColumn, table.SpecialComponentsTableCols);
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 					// The flag is stored on the renderable before GetTableContent runs, because
 					// GetTableContent reads it back through this property's getter.
 					r2DtableRenderable.UnconnectedPins = value;
-					var tableConfigSettings = (TableSettings)r2DtableRenderable.TableConfigurationUI.TSettings;
+					var tableConfigSettings = r2DtableRenderable.TableConfigurationUI.TSettings;
 					var content = GetTableContent(occSplice, SpecialComponentsTableColsUi, tableConfigSettings.SortColumn, tableConfigSettings.SortOrder);
 					r2DtableRenderable.RefreshContent(content, GetTableContentData());
 					// Showing or hiding rows changes the row count, so the size is recomputed
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 				{
 					// Stored first, because GetTableContent reads it back through the getter.
 					r2DtableRenderable.UnconnectedWires = value;
-					var tableConfigSettings = (TableSettings)r2DtableRenderable.TableConfigurationUI.TSettings;
+					var tableConfigSettings = r2DtableRenderable.TableConfigurationUI.TSettings;
 					var content = GetTableContent(occSplice, SpecialComponentsTableColsUi, tableConfigSettings.SortColumn, tableConfigSettings.SortOrder);
 					r2DtableRenderable.RefreshContent(content, GetTableContentData());
 					r2DtableRenderable.UpdateTableSize();
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
 			{
 				var tableCols = r2DtableRenderable.SpecialComponentsTableCols;
 				var tableConfigSettings = r2DtableRenderable.TableConfigurationUI;
-				var sortColumn = ((TableColumns)tableCols).GetNewSortColumn(tableConfigSettings.TSettings.SortColumn, r2DtableRenderable.SpecialComponentsTableCols);
+				var sortColumn = tableCols.GetNewSortColumn(tableConfigSettings.TSettings.SortColumn, r2DtableRenderable.SpecialComponentsTableCols);
 				// Unlike the setters, this also pushes the caption (master name) and the note.
 				r2DtableRenderable.RefreshContent(GetTableContent(occSplice as ISpecialComponentTableSource, tableCols, sortColumn, tableConfigSettings.TSettings.SortOrder), GetTableContentData(), occSplice.Name, tableConfigSettings.Note);
 			}

@@ -278,7 +278,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 // The cross is built from _initCenter, so a position set before creation is kept;
                 // the size comes from the current display configuration.
-                R2DControlPoint crossLine = new R2DControlPoint((Point3)_initCenter, GetControlPointSize(), true);
+                R2DControlPoint crossLine = new R2DControlPoint(_initCenter, GetControlPointSize(), true);
                 parentRndr.Add(crossLine);
                 this.AddRenderable(crossLine);
                 // The layer is assigned after the renderable is attached, because the layer

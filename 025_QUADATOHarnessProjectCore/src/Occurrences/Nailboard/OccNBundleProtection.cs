@@ -121,7 +121,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public override LibEntity GetLibEntity()
 		{
 			// The lookup uses the protection library ID and version, not the bundle's.
-			return _organizer.LibraryPool.GetEntity(_libIDBP, _libVersionBP, true, false) as LibEntity;
+			return _organizer.LibraryPool.GetEntity(_libIDBP, _libVersionBP, true, false);
 		}
 		//------------------------------------------------------------------
 		public override MathLib.Point3 GetHookUpDefaultPosition()

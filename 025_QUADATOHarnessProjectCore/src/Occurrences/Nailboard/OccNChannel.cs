@@ -314,7 +314,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			segHatchCfg.SetDefaultUnits();
 
 			var rndrChannel = CreateNewRndr( segmentInfos, segHatchCfg, GetPattern(), true );
-			((BaseRenderable_NI)rndrChannel).Color = Color;
+			rndrChannel.Color = Color;
 			parentRndr.Add( rndrChannel );
 			AddRenderable( rndrChannel );
 			AssignLayer( zorderMan );
@@ -1066,7 +1066,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				len = 0;
 				List< R2DHSegment > normSegs = new List<R2DHSegment>();
 				List< R2DShrinkHSegment > shrSegs = new List<R2DShrinkHSegment>();
-				foreach ( var i in ((BaseRenderable_NI)rndrChannel).Children )
+				foreach ( var i in rndrChannel.Children )
 				{
 					var seg = i as R2DHSegment;
 					if ( seg != null )

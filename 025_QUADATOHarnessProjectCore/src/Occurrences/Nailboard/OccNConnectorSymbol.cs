@@ -477,7 +477,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     {
       var connOcc = GetConnector();
       if( connOcc == null ) return null;
-      return (connOcc as IConnectableOccurrence2D).GetConnectedPins();
+      return connOcc.GetConnectedPins();
     }
 
     #endregion

@@ -157,7 +157,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// On a nailboard an assembly master takes precedence over a plain connector master.
 			if (Nailboard != null)
 				return ParentOrganizer.GetMasterOccsFirstIs<OccNAssembly>(this) ??
-				       (BaseOccurrence) ParentOrganizer.GetMasterOccsFirst<OccNConnector>(this);
+				       ParentOrganizer.GetMasterOccsFirst<OccNConnector>(this);
 
 			if (CableDrawing != null)
 				return ParentOrganizer.GetMasterOccsFirst<OccCConnectableObject>(this);

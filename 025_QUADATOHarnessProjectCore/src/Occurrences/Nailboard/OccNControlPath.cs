@@ -86,7 +86,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             for (int i = 0; i < this._myPts.Count - 1; i++)
                 this._myLngs.Add((float)occCPath.GetLengthBetweenControlPointsReal(this._myPts[i], this._myPts[i + 1]));
 
-            this._BendR = (float)occCPath.MinBendCoeficient;
+            this._BendR = occCPath.MinBendCoeficient;
             // Obesity here is the diameter, twice the source radius. CheckMinBendRadius multiplies
             // it by _BendR.
             this._initObesity = 2.0f * occCPath.Radius;

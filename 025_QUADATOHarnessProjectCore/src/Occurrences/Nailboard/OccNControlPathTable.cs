@@ -57,7 +57,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             get
             {
                 if (GetRenderable() is R2DControlPathTable ncptr)
-                    return ((R2DControlPathTable) ncptr).ControlPathTableCols;
+                    return ncptr.ControlPathTableCols;
                 return null;
             }
             set

@@ -796,7 +796,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					{
 						// Moves the whole dimension, including the text, by one vector, so the
 						// leaders keep their distance from each other.
-						ren.TranslateBy((Vector3)(movedPnt - oriPnt));
+						ren.TranslateBy(movedPnt - oriPnt);
 						return;
 					}
 				}

@@ -49,7 +49,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
         {
             // The editor gets the whole occurrence rather than the list, and setting the property
             // has no effect.
-            get { return this as OccNDrawingHeader; }
+            get { return this; }
             set
             {
             }

@@ -591,7 +591,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 			if (this.Drawing.CurrentView != null && this.Drawing.CurrentView.SceneManager != null)
 			{
-				scnMng = this.Drawing.CurrentView.SceneManager as ControlSceneManager;
+				scnMng = this.Drawing.CurrentView.SceneManager;
 			}
 
 			UndoGuiHandler undoGuiHandler;

@@ -776,7 +776,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             fanPoint?.FanSupp.FanPins(fanPoint);
         }
 
-        public FanSupport FanSupport => GetFanPoint()?.FanSupp as FanSupport;
+        public FanSupport FanSupport => GetFanPoint()?.FanSupp;
 
         // Follows the pin to its first master fan-in wire, then from that wire to its first slaved
         // fan point. Returns null if either link is missing.

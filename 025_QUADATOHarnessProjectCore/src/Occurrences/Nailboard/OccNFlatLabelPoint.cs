@@ -436,9 +436,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			foreach (OccNLabelSymbol labelSymbOcc in Nailboard.GetSlavedOccs<OccNLabelSymbol, OccNLabelSymbol>(this))
 			{
 				// The symbols come first and this point is added last.
-				parentOccs.Add((IDrawingGraphicalOccurrence)labelSymbOcc);
+				parentOccs.Add(labelSymbOcc);
 			}
-			parentOccs.Add((IDrawingGraphicalOccurrence)this);
+			parentOccs.Add(this);
 			return parentOccs;
 		}
 	}

@@ -507,7 +507,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
             {
                 return 1f;
             }
-            return (float)_ratio1 / (float)_ratio2;
+            return _ratio1 / (float)_ratio2;
         }
     }
 #pragma warning restore 1591

@@ -96,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             TableUtilities.SetTableConfiguration(this, style.AsNailboardDisplayConfiguration.HarnessesTable);
             // Works on a clone so the style settings are applied to a copy. Assigning it through
             // the setter then refreshes the renderable.
-            TableColumns tcSettings = TableColumns.Clone() as TableColumns;
+            TableColumns tcSettings = TableColumns.Clone();
             tcSettings.InitiateFromTableColumnSettings(style.AsNailboardDisplayConfiguration.HarnessesTable.TableColumnSettings);
             TableColumns = tcSettings;
             // Fits the table after the columns change, so the size matches the new content.

@@ -266,7 +266,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 						this.LinePattern = FlexProject.CurrentProject.Settings.CustomDimensionPattern;
 						// The width is cloned so that later edits to this dimension's width cannot
 						// change the project-wide custom width setting.
-						this.Width_VH = (ValueHolder)FlexProject.CurrentProject.Settings.CustomDimensionWidth.Clone();
+						this.Width_VH = FlexProject.CurrentProject.Settings.CustomDimensionWidth.Clone();
 						this.FontUI = FlexProject.CurrentProject.Settings.CustomDimensionFont;
 						this.Color = FlexProject.CurrentProject.Settings.CustomDimensionColor;
 					}
@@ -674,7 +674,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				rt.TextSuffix = DisplayConfiguration.Dimension.Suffix;
 				rt.ShowUnits = DisplayConfiguration.Dimension.ShowUnits;
 				rt.TextFont = DisplayConfiguration.Dimension.Font;
-				((BaseRenderable_NI)rt).Color = DisplayConfiguration.Dimension.Color;
+				rt.Color = DisplayConfiguration.Dimension.Color;
 			}
 		}
 	}

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             {
                 if( pathUnderGrommet.MinBendCoeficient > _BendR )
                 {
-                    _BendR = ( Single ) pathUnderGrommet.MinBendCoeficient;
+                    _BendR = pathUnderGrommet.MinBendCoeficient;
                 }
             }
 

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public abstract float Radius { get; set; }
 
 		public OccNLocalGrid(FlexNailboard nailboard)
-			: base((Flex2DDrawing)nailboard)
+			: base(nailboard)
 		{
 			// Starts hidden until Initiate places it. It is flagged as already loaded and attached
 			// because its renderable is looked up in the view's environment objects.

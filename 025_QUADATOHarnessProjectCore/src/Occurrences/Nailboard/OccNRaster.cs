@@ -272,8 +272,8 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			{
 				// The cast to int truncates toward zero, so a point just left of the origin, such
 				// as -0.5, still gives index 0 and passes the bounds check below.
-				int xIdx = (int)((float)renderable.CountX * (pos2.X - renderable.Translation.X - renderable.Offset.X) / renderable.Size.X);
-				int yIdx = (int)((float)renderable.CountY * (pos2.Y - renderable.Translation.Y - renderable.Offset.Y) / renderable.Size.Y);
+				int xIdx = (int)(renderable.CountX * (pos2.X - renderable.Translation.X - renderable.Offset.X) / renderable.Size.X);
+				int yIdx = (int)(renderable.CountY * (pos2.Y - renderable.Translation.Y - renderable.Offset.Y) / renderable.Size.Y);
 				// Points outside the grid give the localized out-of-raster text instead of a
 				// label.
 				if (xIdx < 0 || yIdx < 0 || renderable.CountX <= xIdx || renderable.CountY <= yIdx)

@@ -976,7 +976,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                 // The first channel found through NBLCHL2SHRNLEG is cached. When no such relation
                 // exists any more, the last cached channel is returned.
                 OccNChannel channel = this.Nailboard.GetMasterRelationsOcc(this).Where(rel => rel.Type == RelationType.NBLCHL2SHRNLEG)
-                                           .Select(rel => (object)rel.GetObject()).OfType<OccNChannel>().FirstOrDefault();
+                                           .Select(rel => rel.GetObject()).OfType<OccNChannel>().FirstOrDefault();
 
                 if (channel != null)
                 {

@@ -408,7 +408,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					{
 						for (int j = contentArr.GetLowerBound(1); j <= maxRow; j++)
 						{
-							string text = (String)contentArr[i, j];
+							string text = contentArr[i, j];
 							strText += text;
 						}
 					}

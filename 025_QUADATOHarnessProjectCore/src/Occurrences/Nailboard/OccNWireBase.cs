@@ -564,13 +564,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		{
 			get
 			{
-				R2DWireStrip stripe = GetWireStripRenderable() as R2DWireStrip;
+				R2DWireStrip stripe = GetWireStripRenderable();
 				return stripe == null ? FlexColor.Invalid : stripe.Color;
 			}
 			set
 			{
 				R2DWire wire = GetRenderable() as R2DWire;
-				R2DWireStrip stripe = GetWireStripRenderable() as R2DWireStrip;
+				R2DWireStrip stripe = GetWireStripRenderable();
 				if (stripe != null)
 				{
 					// Any existing stripe is removed and disposed first, so the wire never holds

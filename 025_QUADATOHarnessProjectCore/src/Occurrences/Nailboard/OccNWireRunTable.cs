@@ -59,7 +59,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 					// The sort column index is mapped from the old column set to the new one
 					// before the content is rebuilt. Otherwise the index could point at a
 					// different column, or past the end, once columns are added or removed.
-					settings.SortColumn = ((TableColumns)value).GetNewSortColumn(settings.SortColumn, table.WireRunTableCols);
+					settings.SortColumn = value.GetNewSortColumn(settings.SortColumn, table.WireRunTableCols);
 					table.RefreshContent(GetTableContent(value, settings.SortColumn, settings.SortOrder), GetTableContentData());
 					// Content is built from value, but the columns are stored only after the
 					// refresh. Keep this order so the old columns are still available to

@@ -336,10 +336,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Workdesk
 
                     if (cpDims[cpFirst][cpLast] == null)
                     {
-                        OccActiveDimensionControlPath newDim = OccActiveDimensionControlPath.CreateDimension(((IOccurrence)path).ParentOrganizer, (BaseOccurrence)path, cpStartDim, cpEndDim);
+                        OccActiveDimensionControlPath newDim = OccActiveDimensionControlPath.CreateDimension(path.ParentOrganizer, (BaseOccurrence)path, cpStartDim, cpEndDim);
                         cpDims[cpFirst][cpLast] = newDim;
                         cpDims[cpLast][cpFirst] = newDim;
-                        newDim.CreateRenderable(((IOccurrence)path).ParentOrganizer.CurrentView.Scene);
+                        newDim.CreateRenderable(path.ParentOrganizer.CurrentView.Scene);
                         newDim.UpdateDimension();
                         yield return newDim;
                     }

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
             List<BaseReportEntry> repEntries = base.CreateRepEntry(occ);
             List<BaseReportEntry> retEntries = new List<BaseReportEntry>();
             //exclude child wires of cables from wire cutting (e.g. for subtype EAa2)
-            if (((IOccCablesSubpart)occ).GetTopCable() != null)
+            if (occ.GetTopCable() != null)
             {
                 // Returning null, not an empty list, for cable child wires; callers must accept a
                 // null result.

@@ -467,8 +467,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
                     if (annotationNumberBox.IsValid() && baseBox.IsValid())
                     {
                         //Move balloon nad slightly up above the first balloon so that they don't overlap
-                        var diffToFirstBalloon = (Vector3) (annotationNumberBox.CenterTopFront -
-                                                            baseBox.CenterBottomFront);
+                        var diffToFirstBalloon = annotationNumberBox.CenterTopFront -
+                                                            baseBox.CenterBottomFront;
                         bomRenderable.TextPosition += diffToFirstBalloon;
                     }
                 }

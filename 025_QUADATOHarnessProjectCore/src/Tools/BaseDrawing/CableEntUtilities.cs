@@ -20,7 +20,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
             var subCableEntitiesMap = new Dictionary<string, CableEntity>();
             // Duplicate IDs among the flattened children make Add throw, so IDs are expected to be
             // unique within one cable.
-            var subCableEntities = ((CableBase)cable).ChildrenEntitiesFlattened().ToList();
+            var subCableEntities = cable.ChildrenEntitiesFlattened().ToList();
             foreach (CableEntity subCableEntity in subCableEntities)
                 subCableEntitiesMap.Add(subCableEntity.ID, subCableEntity);
             return subCableEntitiesMap;

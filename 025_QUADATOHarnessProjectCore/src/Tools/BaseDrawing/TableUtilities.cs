@@ -54,7 +54,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.BaseDrawing
 
             table.TableConfigurationUI = tableConfig;
 
-            var tc = table.TableColumns.Clone() as TableColumns;
+            var tc = table.TableColumns.Clone();
             tc.InitiateFromTableColumnSettings(tableSettings.TableColumnSettings);
             // Columns must be assigned before sorting, because the sort index is looked up from
             // table.TableColumns.

@@ -1083,7 +1083,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                leadingPart.TranslateByWithoutEndNodes(entryPoint.Translation);
 
                // Apply translation according to position between entryPoint and leadingPart
-               Vector3 translationVector = new Vector3((Point3)entryPointLP.Position, (Point3)new Point2(0, 0));
+               Vector3 translationVector = new Vector3(entryPointLP.Position, (Point3)new Point2(0, 0));
 
                translationVector = translationVector.Rotate2D(leadingPartRotation);
                var relativePoint = Math2D.GetRelativePoint((Point3)entryPoint.Translation, translationVector);

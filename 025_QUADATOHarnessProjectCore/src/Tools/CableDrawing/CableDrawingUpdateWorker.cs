@@ -181,7 +181,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				{
 					CuLayoutGraph layoutGraph = cableUnitOccUpdates[idw].OverallGraph;
 					OccCCableUnit cuOccFromGraph = null;
-					foreach (CuLayoutGraphNode node in ((Graph<IIDentifiable, CuLayoutGraphNode, CuLayoutGraphEdge>)layoutGraph).GetNodes())
+					foreach (CuLayoutGraphNode node in layoutGraph.GetNodes())
 					{
 						BaseOccurrence occ = node.GetOccurrence(cableDrawing);
 						// The cable unit is taken from the first graph node that yields one. A
@@ -397,7 +397,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				// up by the control path name.
 				if (cableUnitOccurrences[i] is OccCCable cable)
 				{
-					cableUnitOccurrences[i] = (IUserBendableControlPath)cable.TopLayer;
+					cableUnitOccurrences[i] = cable.TopLayer;
 				}
 			}
 
@@ -1107,7 +1107,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			List<OccCControlPath> controlPaths = organizer.GetOrganizerOccurrencesIs<OccCControlPath, OccCControlPath>().ToList();
 			foreach (OccCControlPath controlPath in controlPaths)
 			{
-				OccCCableUnit cableUnitOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(controlPath);
+				OccCCableUnit cableUnitOcc = CableDrawingUtilities.GetCableUnit(controlPath);
 				if (cableUnitOcc != null && !removedCuIdws.Contains(cableUnitOcc.IDW) && !invalidCuIdws.Contains(cableUnitOcc.IDW))
 				{
 					foreach (OccCPoint controlPoint in controlPath.GetPathControlPoints())
@@ -1124,7 +1124,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			List<OccCControlPath> controlPaths2 = organizer.GetOrganizerOccurrencesIs<OccCControlPath, OccCControlPath>().ToList();
 			foreach (OccCControlPath controlPath in controlPaths)
 			{
-				OccCCableUnit cableUnitOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(controlPath);
+				OccCCableUnit cableUnitOcc = CableDrawingUtilities.GetCableUnit(controlPath);
 				if (cableUnitOcc != null && !removedCuIdws.Contains(cableUnitOcc.IDW) && !invalidCuIdws.Contains(cableUnitOcc.IDW))
 				{
 					foreach (OccCControlPath controlPath2 in controlPaths2)
@@ -1141,7 +1141,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			List<OccCControlPath> controlPaths = organizer.GetOrganizerOccurrencesIs<OccCControlPath, OccCControlPath>().ToList();
 			foreach (OccCControlPath controlPath in controlPaths)
 			{
-				OccCCableUnit cableUnitOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(controlPath);
+				OccCCableUnit cableUnitOcc = CableDrawingUtilities.GetCableUnit(controlPath);
 				if (cableUnitOcc != null && !removedCuIdws.Contains(cableUnitOcc.IDW) && !invalidCuIdws.Contains(cableUnitOcc.IDW))
 				{
 					List<OccCNode> nodes = organizer.GetSlavedOccsIs<OccCNode, OccCNode>(controlPath).ToList();
@@ -1158,7 +1158,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			List<OccCPin> pins = organizer.GetOrganizerOccurrencesIs<OccCPin, OccCPin>().ToList();
 			foreach (OccCPin pin in pins)
 			{
-				OccCCableUnit cableUnitOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(pin);
+				OccCCableUnit cableUnitOcc = CableDrawingUtilities.GetCableUnit(pin);
 				if (cableUnitOcc != null && !removedCuIdws.Contains(cableUnitOcc.IDW) && !invalidCuIdws.Contains(cableUnitOcc.IDW))
 				{
 					List<OccCNode> nodes = organizer.GetSlavedOccsIs<OccCNode, OccCNode>(pin).ToList();
@@ -1206,7 +1206,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			List<string> toRemove = new List<string>();
 			foreach (OccCSegment segment in organizer.GetOrganizerOccurrencesIs<OccCSegment, OccCSegment>())
 			{
-				OccCCableUnit cuOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(segment);
+				OccCCableUnit cuOcc = CableDrawingUtilities.GetCableUnit(segment);
 				if(cuOcc != null && (removedCuIdws.Contains(cuOcc.IDW) || invalidCuIdws.Contains(cuOcc.IDW)))
 				{
 					continue;
@@ -1215,7 +1215,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			}
 			foreach (OccCControlPathSegment cPathSeg in organizer.GetOrganizerOccurrencesIs<OccCControlPathSegment, OccCControlPathSegment>())
 			{
-				OccCCableUnit cuOcc = (OccCCableUnit)CableDrawingUtilities.GetCableUnit(cPathSeg);
+				OccCCableUnit cuOcc = CableDrawingUtilities.GetCableUnit(cPathSeg);
 				if (cuOcc == null || removedCuIdws.Contains(cuOcc.IDW) || invalidCuIdws.Contains(cuOcc.IDW))
 				{
 					continue;

@@ -73,7 +73,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
                 if (!graphOcc.LibPrevId.IsNullOrEmpty())
                 {
-                    LibPartLoader.LoadEntityGraphics2D(mgr, libPartId, ((ILibraryProviderRead)graphOcc.ParentOrganizer.LibraryPool.LibraryProvider).StorageRead, root,
+                    LibPartLoader.LoadEntityGraphics2D(mgr, libPartId, graphOcc.ParentOrganizer.LibraryPool.LibraryProvider.StorageRead, root,
                                                         true, out pixlePaths, guidVer.ToString(), graphOcc.LibPrevId);
                 }
             }

@@ -137,7 +137,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         {
             if (cPathSeg != null && cPathSeg.ParentOrganizer is FlexCableDrawing cd)
             {
-                return (OccCSegment)cd.GetMasterOccsFirst<OccCSegment>(cPathSeg);
+                return cd.GetMasterOccsFirst<OccCSegment>(cPathSeg);
             }
 
             return null;

@@ -362,7 +362,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                             else
                             {
                                 // If the positions are basicly the same we have to expect the sides of the occurrence and use them.
-                                bool? isOnOutwardDir = occ.ParentOrganizer is FlexCableDrawing ? graph.IsOnOutwardDirection(grfNode.ID, occ.ParentOrganizer as FlexCableDrawing) : (bool?)null;
+                                bool? isOnOutwardDir = occ.ParentOrganizer is FlexCableDrawing ? graph.IsOnOutwardDirection(grfNode.ID, occ.ParentOrganizer as FlexCableDrawing) : null;
                                 // An unknown direction keeps the node's own side. Only a confirmed
                                 // inward direction flips it.
                                 return isOnOutwardDir == null || isOnOutwardDir == true ? grfNode.Position.Side : ToOppositeDirection(grfNode.Position.Side);
@@ -470,7 +470,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                     if (!correctSideLoaded)
                     {
                         //rotate renderable taking into account actual connecting point rotation and target side
-                        var cpDirection = Vector2.UnitX.GetRotated((float)connectingPoint.Rotation);
+                        var cpDirection = Vector2.UnitX.GetRotated(connectingPoint.Rotation);
                         var targetDirection = side == DirectionEnum.Left ? Vector2.UnitX : Vector2.NegativeUnitX;
                         var vector = new Vector3(0, 0, cpDirection.GetMinimalAngleTo(targetDirection));
                         if (symbolRnd != null)

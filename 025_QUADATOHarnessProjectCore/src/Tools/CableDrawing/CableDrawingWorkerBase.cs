@@ -125,7 +125,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             .Case<OccCablesTwistGraph>((occTwist) => new OccCTwist(organizer2D))
             .Case<OccCablesInsulator>((occInsulator) => new OccCInsulator(organizer2D))
             .Case<OccCablesInsulatorGraph>((occInsulator) => new OccCInsulator(organizer2D))
-            .Case<OccWire>((occWire) => !occWire.IsPartofCable ? (BaseOccurrence)new OccCWire(organizer2D) : new OccCCableWire(organizer2D))
+            .Case<OccWire>((occWire) => !occWire.IsPartofCable ? new OccCWire(organizer2D) : new OccCCableWire(organizer2D))
             .Case<OccShieldWire>((cabShieldWire) => new OccCCableShieldWire(organizer2D))
             .Case<OccTwist>((occBundle) => new OccCTwistAH(organizer2D))
             .Case<OccBundle>((occBundle) => new OccCBundle(organizer2D))
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             .CaseIs<OccCavitySeal>((seal) => new OccCAttachedPart(organizer2D))
             .CaseIs<OccHousing>((housing) => new OccCAttachedPart(organizer2D))
             .CaseIs<OccBackShell>((backshell) => new OccCAttachedPart(organizer2D))
-            .Case<OccTerminalStrip>((occStrip) => new OccCTerminalStrip((FlexBaseOrganizer)organizer2D))            
+            .Case<OccTerminalStrip>((occStrip) => new OccCTerminalStrip(organizer2D))            
             .Default((object value) => null);
         }
 
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             if (this.ShouldDeriveAssembly(assembly))
             {
                 // Assemblies become connectable objects flagged with symbol use and BOM break-up.
-                return new OccCConnectableObject((FlexBaseOrganizer)cableDrawing) { IsAssembly = true, IsAssemblySymbol = assembly.UseDrawingInNBCD, IsBreakUpINBOM = assembly.ExpandPartNr };
+                return new OccCConnectableObject(cableDrawing) { IsAssembly = true, IsAssemblySymbol = assembly.UseDrawingInNBCD, IsBreakUpINBOM = assembly.ExpandPartNr };
             }
 
             return null;
@@ -345,7 +345,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                 {
                     // A virtual pin is tried only if no real pin masters the node.
                     var masterPin = designer.GetMasterOccsFirstIs<OccPin>(node) 
-                        ?? designer.GetMasterOccsFirstIs<OccVirtualPin>(node) as BaseOccurrence;
+                        ?? designer.GetMasterOccsFirstIs<OccVirtualPin>(node);
 
                     // At a shield end point with no pin, the pin is taken from the matching node
                     // of the shield wire.
@@ -369,11 +369,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                         if (masterPin.GetParentCableUnit()?.ID == cableUnit3d.ID 
                             || wt.PinCount <= 0)
                         {
-                            return new OccCWireTerminal((FlexBaseOrganizer)cableDrawing);
+                            return new OccCWireTerminal(cableDrawing);
                         }
                         else
                         {
-                            return new OccCConnectableObject((FlexBaseOrganizer)cableDrawing) { IsFromWireTerminal = true };
+                            return new OccCConnectableObject(cableDrawing) { IsFromWireTerminal = true };
                         }
                     }
                 }
@@ -455,7 +455,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             // connected. Otherwise null is returned and nothing is derived.
             if (!connector3D.IsGraphicalAccessory() || connector3D.Pins.Union(connector3D.SuperPins).Any(pin => pin.Connected))
             {
-                return new OccCConnectableObject((FlexBaseOrganizer)cableDrawing);
+                return new OccCConnectableObject(cableDrawing);
             }
 
             return null;
@@ -706,7 +706,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             // Copies necessary properties of BaseOccurrence to OccBaseA2dGraphical derivative type.
             BaseAdapter adapter = this.AdapterFactory.GetAdapter(occTo as BaseOccurrence);
             BaseOccurrence occTo2D = occTo as BaseOccurrence;
-            ((IDerivedDrawingOccurrence)occTo).IDW = occFrom.ID;
+            occTo.IDW = occFrom.ID;
             
             if (null != adapter && null != occTo2D)
             {

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         public BaseOccurrence GetAddedOccurrenceByIDW(string idw)
         {
-            var found = _organizerOccurences.FirstOrDefault(occ => { return ((IDerivedDrawingOccurrence)occ).IDW == idw; }) as BaseOccurrence;
+            var found = _organizerOccurences.FirstOrDefault(occ => { return occ.IDW == idw; }) as BaseOccurrence;
 
             if (found != null)
             {

@@ -107,7 +107,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         protected virtual IEnumerable<Point2> GetR2DEllipseIntersections(R2DEllipse ellipse)
         {
-            var matrix = ((BaseRenderable_NI)ellipse).Transform.Matrix;
+            var matrix = ellipse.Transform.Matrix;
             var ellipticalGeometry = new EllipticalGeometry(this, ellipse.Center, ellipse.Major, ellipse.Minor, matrix);
 
             yield break;
@@ -169,9 +169,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
         /// </summary>
         protected Matrix4 GetMatrix(ITransformRenderable transformRend)
         {
-            return ((IChildOf<IRenderable>)transformRend).Parent == null ?
+            return transformRend.Parent == null ?
                 ((Transform)transformRend.Position).Matrix :
-                (((IChildOf<IRenderable>)transformRend).Parent.Transform.Matrix * ((Transform)transformRend.Position).Matrix);
+                (transformRend.Parent.Transform.Matrix * ((Transform)transformRend.Position).Matrix);
         }
 
         protected IRenderable _root;

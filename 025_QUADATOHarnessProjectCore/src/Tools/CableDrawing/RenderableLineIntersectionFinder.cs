@@ -118,7 +118,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
         protected override IEnumerable<Point2> GetR2DEllipseIntersections(R2DEllipse ellipse)
         {
-            var matrix = ((BaseRenderable_NI)ellipse).Transform.Matrix;
+            var matrix = ellipse.Transform.Matrix;
 
             // The geometry is built but no points are produced, so ellipses never report
             // intersections.

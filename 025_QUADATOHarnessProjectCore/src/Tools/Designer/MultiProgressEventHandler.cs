@@ -71,13 +71,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.Designer {
                     // Level 0 is updated even when Caption is null. A Total of zero gives an
                     // infinite or NaN fraction rather than an exception, because this is float
                     // division.
-                    _progress.DoProgress((float)ctr.Current / (float)ctr.Total, text, 0);
+                    _progress.DoProgress(ctr.Current / (float)ctr.Total, text, 0);
                 } else if (_levelsIDs.TryGetValue(ctr.ID, out index)) {
                     var text = ctr.Caption;
                     if (text != null) {
                         // Lower levels are updated only when a caption is present. Events with
                         // unknown IDs are ignored.
-                        _progress.DoProgress((float)ctr.Current / (float)ctr.Total, text, index);
+                        _progress.DoProgress(ctr.Current / (float)ctr.Total, text, index);
                     }
                 }
             }

@@ -211,7 +211,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
                 Color = _color,
                 TextLocation = _textLocation,
                 Margin = _margin,
-                Rotation = (ValueHolderLight)Rotation.Clone(),
+                Rotation = Rotation.Clone(),
                 DecorationSet = _parentDecorationSet
             };
         #endregion

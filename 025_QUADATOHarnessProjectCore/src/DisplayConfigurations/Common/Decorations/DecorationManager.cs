@@ -148,7 +148,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
       // before aligning.
       if (_decorationMap.IsNullOrEmpty())
       {
-        if (((IDecorable)decoratedOcc).DecorationSet.IsNullOrEmpty())
+        if (decoratedOcc.DecorationSet.IsNullOrEmpty())
         {
           // nothing has changed, return
           return;
@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
     private Dictionary<Decoration, IRenderable> CreateDecorations(IDecorableOccurrence decoratedOcc)
     {
 
-      return ((IDecorable)decoratedOcc).DecorationSet.EmptyIfNull()
+      return decoratedOcc.DecorationSet.EmptyIfNull()
                                                       .Where(def => DoDisplayDecoration(def, decoratedOcc) && !decoratedOcc.AvoidDecorationCreation)
                                                       .ToDictionary(
                                                           (dec) => dec,

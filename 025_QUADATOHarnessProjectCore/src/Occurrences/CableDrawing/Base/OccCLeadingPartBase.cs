@@ -150,7 +150,7 @@ using QUADATO.Harness.ProjectCore.Organization;
         // returned symbol may be null when none loads.
         public override QUADATO.Harness.Graphics.Renderables.Common.IRenderable CreateRenderable(QUADATO.Harness.Graphics.Renderables.Common.IRenderable parent, QUADATO.Harness.Graphics.Operators.ZOrderManager zorderMan)
         {
-            R2DCSymbol symbol = this.LoadSymbolRenderable() as R2DCSymbol;
+            R2DCSymbol symbol = this.LoadSymbolRenderable();
             if (symbol != null)
                 AddRenderable(symbol, parent);
             SyncTransformationToRnd();

@@ -565,7 +565,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
                         // positions, not set to an absolute position. Z is dropped through
                         // ToPoint2, so for example a translation of (5,3,7) and a renderable
                         // origin of (2,1,0) give a shift of (3,2,0).
-                        rnd.TranslateBy((Vector3)((Point3)Translation.ToPoint2() - rnd.Origin));
+                        rnd.TranslateBy((Point3)Translation.ToPoint2() - rnd.Origin);
                     }
                 }
             }

@@ -482,7 +482,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base
                     return GetDrawingHookUpPosition();
                 }
 
-                return (Point3)rootRnd.Center + Math3D.GetUpperRightPoint(rootRnd.SymbolRndr.HookUpKeyPoints);
+                return rootRnd.Center + Math3D.GetUpperRightPoint(rootRnd.SymbolRndr.HookUpKeyPoints);
             }
 
             return base.GetHookUpDefaultPosition();

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers
                        
             var symbolCenter = (Point3)translationReq.GetNetTransform(true).Translation;
 
-            var tm = Matrix4.FromTranslation((Vector3) (occCenter - symbolCenter));
+            var tm = Matrix4.FromTranslation(occCenter - symbolCenter);
             
             if (connectionPointInfo != null)
             {

@@ -25,7 +25,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers
         public void Arrange()
         {
             _nailboard.GetOrganizerOccurrencesIs<OccNCommonTable, OccNCommonTable>().ForEach(tbl => tbl.FitTable());
-            _nailboard.GetOrganizerOccurrencesIs<IOccFanSpecialComponent, IOccFanSpecialComponent>().ForEach(fanSplicePoint => ((IFanPoint)fanSplicePoint).FanSupp.FanPins((IFanPoint)fanSplicePoint));
+            _nailboard.GetOrganizerOccurrencesIs<IOccFanSpecialComponent, IOccFanSpecialComponent>().ForEach(fanSplicePoint => fanSplicePoint.FanSupp.FanPins(fanSplicePoint));
             _nailboard.GetOrganizerOccurrencesIs<IFanPointBase, IFanPointBase>().ForEach(fanControlPoint => ArrangeFanPoint(fanControlPoint));
         }
 
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers
             {
 
                 var connector = pin.ParentOrganizer.GetMasterOccsFirstIs<OccNConnector>(pin) as OccNConnector;
-                var assembly = connector != null ? connector.Parents.SingleOrDefaultSafe(occ => occ is OccNAssembly) : null as OccNAssembly;
+                var assembly = connector != null ? connector.Parents.SingleOrDefaultSafe(occ => occ is OccNAssembly) : null;
 
                 if (connector != null || assembly != null)
                 {

@@ -117,7 +117,7 @@ using QUADATO.Harness.ProjectCore.CableUnitGraph;
             if (connector != null)
             {
                 // pro vsechny piny
-                occurences.AddRange(CreatePinsForTerminal(connector, designer3d, designer2d, cableUnit) as IEnumerable<BaseOccurrence>);
+                occurences.AddRange(CreatePinsForTerminal(connector, designer3d, designer2d, cableUnit));
 
                 var symbol = new OccCControlPathEndSymbol(designer2d);
                 // The symbol is registered in the drawing before its properties are set and before

@@ -200,8 +200,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                 // SingleOrDefaultSafe is used because a wire may have zero or several nodes of one
                 // kind; either case ends in null.
                 OccNode connectedNode = node is OccNodeStart ?
-                wire.Children.OfType<OccNodeStart>().SingleOrDefaultSafe() as OccNode :
-                wire.Children.OfType<OccNodeEnd>().SingleOrDefaultSafe() as OccNode;
+                wire.Children.OfType<OccNodeStart>().SingleOrDefaultSafe() :
+                wire.Children.OfType<OccNodeEnd>().SingleOrDefaultSafe();
 
                 if (connectedNode != null)
                 {

@@ -443,12 +443,12 @@ namespace QUADATO.Harness.ProjectCore.Tools.Designer.CableUnitValidation {
                     // The owner is the pin's connector, else its special component, else its
                     // master assembly. A connector inside an assembly with UseDrawingInNBCD is
                     // replaced by that assembly.
-                    var preNodeMaster = (pin.Connector as BaseOccurrence) ?? (pin.SpecialComponent as BaseOccurrence) ?? (pin.GetMasterAssembly() as BaseOccurrence);
+                    var preNodeMaster = (pin.Connector as BaseOccurrence) ?? (pin.SpecialComponent as BaseOccurrence) ?? pin.GetMasterAssembly();
                     var preNode2 = preNodeMaster as OccConnector;
                     if (preNode2 != null) {
                         var master = preNode2.GetMasterAssembly();
                         if (master != null && master.UseDrawingInNBCD) {
-                            preNodeMaster = master as BaseOccurrence;
+                            preNodeMaster = master;
                         }
                     }
                     if (preNodeMaster != null) {

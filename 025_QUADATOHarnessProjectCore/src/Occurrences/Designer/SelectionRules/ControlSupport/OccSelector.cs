@@ -287,7 +287,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
         private bool? GetUsersChoice(SelectionGroup g)
         {
             bool value;
-            return _userChoice.TryGetValue(g, out value) ? value : (bool?)null;
+            return _userChoice.TryGetValue(g, out value) ? value : null;
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
             IEnumerable<Tuple<SelectionGroup, bool>> toChange;
             if (!__cache.TryGetChangeSet(node, newState, out toChange))
             {
-                var group = (SelectionGroup)node.LinkedObject;
+                var group = node.LinkedObject;
                 var selGroups = _mapper.GetSelectedGroups();
                 toChange = this.PropagateSelectionChangeBFS(group, newState, selGroups);
                 __cache.Add(node, newState, toChange);
@@ -325,7 +325,7 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
             {
                 node = ((TreeNodeRef)node).Reference;
             }
-            var group = (SelectionGroup)node.LinkedObject;
+            var group = node.LinkedObject;
             this.SetUsersChoice(group, newState);
             IEnumerable<Tuple<SelectionGroup, bool>> toChange;
             if (!__cache.TryGetChangeSet(node, newState, out toChange))
@@ -395,10 +395,10 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
                 var definedMateState = recState.IsDefined(mate) ? curMateState : (bool?)null;
 
                 // user input
-                var userMateState = mateIsSuperior ? (bool?)null : GetUsersChoice(mate);
+                var userMateState = mateIsSuperior ? null : GetUsersChoice(mate);
 
                 // real optional state
-                var relMateChoice = mateIsSuperior ? newMateState : (bool?)null;
+                var relMateChoice = mateIsSuperior ? newMateState : null;
 
                 // priority only
                 if (definedMateState.HasValue)
@@ -527,8 +527,8 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.ControlSup
                 var curMateState = recState.IsSelected(mate);
                 var recMateState = recState.GetPreferedState(mate);
                 var definedMateState = recState.IsDefined(mate) ? curMateState : (bool?)null;
-                var userMateState = mateIsSuperior ? (bool?)null : GetUsersChoice(mate);
-                var relMateChoice = mateIsSuperior ? newMateState : (bool?)null;
+                var userMateState = mateIsSuperior ? null : GetUsersChoice(mate);
+                var relMateChoice = mateIsSuperior ? newMateState : null;
 
                 // A mate already fixed in this pass is consistent unless a mandatory rule demands
                 // the opposite, which refuses the whole change.

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.SelectionRules.Contro
 		public bool? GetPreferedState(SelectionGroup g)
 		{
 			bool state;
-			return _prefered.TryGetValue(g, out state) ? state : (bool?)null;
+			return _prefered.TryGetValue(g, out state) ? state : null;
 		}
 
 		/// <summary>

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Core.Utils
         /// </returns>
         private static ToleranceSettings GetToleranceSettings(OccControlPath path)
         {
-            return (path.HasCustomFixedLengthTolerance && (object)path.FixedLengthTolerance != null)
+            return (path.HasCustomFixedLengthTolerance && path.FixedLengthTolerance != null)
                        ? path.FixedLengthTolerance
                        : path.ParentOrganizer.Project.Settings.DefaultFixedLengthTolerance;
         }
