@@ -177,11 +177,11 @@ namespace QUADATO.Harness.ProjectCore
                                             newOccItem.TransformBy(moveV);
                                         }
                                         var slaves = GetSlavedOccs(newOccItem, RelationType.Slaved);
-                                        foreach (var item2 in slaves)
+                                        foreach (var slave in slaves)
                                         {
-                                            if (item2 is OccBaseNailboard)
+                                            if (slave is OccBaseNailboard)
                                             {
-                                                (item2 as OccBaseNailboard).TransformBy(moveV);
+                                                (slave as OccBaseNailboard).TransformBy(moveV);
                                             }
                                         }
                                     }
@@ -337,11 +337,11 @@ namespace QUADATO.Harness.ProjectCore
                                     {
                                         itemSlavedOcc.TransformBy(moveV);                                        
                                         var slaves = GetSlavedOccs(itemSlavedOcc, RelationType.Slaved);
-                                        foreach (var item2 in slaves)
+                                        foreach (var slave in slaves)
                                         {
-                                            if (item2 is OccBaseNailboard)
+                                            if (slave is OccBaseNailboard)
                                             {
-                                                (item2 as OccBaseNailboard).TransformBy(moveV);
+                                                (slave as OccBaseNailboard).TransformBy(moveV);
                                             }
                                         }
                                     }

@@ -772,20 +772,20 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public void ReloadWiresInTreeView(bool updateTreeview)
 		{
-			List<BaseOccurrence> list = new List<BaseOccurrence>();
+			List<BaseOccurrence> wires = new List<BaseOccurrence>();
 			foreach (KeyValuePair<IOccCablesSubpart, List<IOccCablesSubpart>> subpart in GetSubpartsStructure())
 			{
 				foreach (IOccCablesSubpart item in subpart.Value)
 				{
 					if (item is OccWire)
 					{
-						list.Add(item as BaseOccurrence);
+						wires.Add(item as BaseOccurrence);
 					}
 				}
 			}
-			foreach (BaseOccurrence item2 in list)
+			foreach (BaseOccurrence wire in wires)
 			{
-				_organizer.ReloadOccInTreeview(item2, updateTreeview);
+				_organizer.ReloadOccInTreeview(wire, updateTreeview);
 			}
 		}
 

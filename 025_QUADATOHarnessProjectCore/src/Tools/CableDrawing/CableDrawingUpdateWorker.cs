@@ -292,10 +292,10 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					if (savedVisibility.ContainsKey(occ.ID))
 					{
 						(bool vis, bool visByUser) tuple = savedVisibility[occ.ID];
-						bool item = tuple.vis;
-						bool item2 = tuple.visByUser;
-						occ.Visible = item;
-						occ.VisibleByUser = item2;
+						bool visible = tuple.vis;
+						bool visibleByUser = tuple.visByUser;
+						occ.Visible = visible;
+						occ.VisibleByUser = visibleByUser;
 					}
 				});
 				BaseOccurrence.AutoPropagateVisibility = true;
@@ -633,9 +633,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 					}
 				}
 			}
-			foreach (string item2 in idsToRemove)
+			foreach (string id in idsToRemove)
 			{
-				organizer2D.GetOccurrenceByID(item2)?.Dispose();
+				organizer2D.GetOccurrenceByID(id)?.Dispose();
 			}
 		}
 

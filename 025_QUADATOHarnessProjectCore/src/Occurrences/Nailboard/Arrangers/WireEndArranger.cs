@@ -76,18 +76,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard.Arrangers
                     OccNFanInPin p1 = null, p2 = null;
                     float prevAngle = 0;
 
-                    foreach (var item in kvp.Value)
+                    foreach (var firstPin in kvp.Value)
                     {
-                        foreach (var item2 in kvp.Value)
+                        foreach (var secondPin in kvp.Value)
                         {
-                            var angle = Math3D.GetAngleFrom3Points(fanPointBase.Center, item.Center, item2.Center);
+                            var angle = Math3D.GetAngleFrom3Points(fanPointBase.Center, firstPin.Center, secondPin.Center);
 
                             // The test is >=, so on equal angles the last pair wins; one pin pairs
                             // with itself at angle 0.
                             if (angle >= prevAngle)
                             {
-                                p1 = item;
-                                p2 = item2;
+                                p1 = firstPin;
+                                p2 = secondPin;
                                 prevAngle = angle;
                             }
                         }
