@@ -171,7 +171,7 @@ namespace QUADATO.Harness.ProjectCore
 
 				changed |= CorrectMissingCableWireSpliceRelation();
 				changed |= CorrectCableWireSpliceRelation();
-				changed |= Correct_TFS56458();
+				changed |= CorrectWireSpliceRelations();
 				changed |= CorrectSuperfluousCableTopLayerSpliceRelation();
 				changed |= CorrectSuperfluousCableWireSpliceRelation();
 				changed |= CorrectRemoveShortPolycylinders();
@@ -194,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore
 			/// <summary>
 			/// On delete only this one relation fix is applied, not the full migration chain.
 			/// </summary>
-			public void CorrectContentDataOnDelete() => Correct_TFS56458();
+			public void CorrectContentDataOnDelete() => CorrectWireSpliceRelations();
 
 			/// <summary>
 			/// Constraints between the EndPoints of connectors and leadingParts, are apparently saved as RelationType.LeadingPart.

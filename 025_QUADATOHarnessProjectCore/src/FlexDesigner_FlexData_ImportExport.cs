@@ -48,7 +48,7 @@ namespace QUADATO.Harness.ProjectCore
                 relcon.EndUpdate();
                 return true;
             }
-            private bool Correct_TFS56458()
+            private bool CorrectWireSpliceRelations()
             {
                 // Evaluated into a local first so both corrections always run; putting it inside
                 // the || would skip it when the type correction returns true.
