@@ -52,8 +52,8 @@ namespace QUADATO.Harness.ProjectCore
             {
                 // Evaluated into a local first so both corrections always run; putting it inside
                 // the || would skip it when the type correction returns true.
-                var s1 = CorrectSuperfluousWireSpliceRelation();
-                return CorrectWireSpliceRelationType() || s1;
+                var superfluousCorrected = CorrectSuperfluousWireSpliceRelation();
+                return CorrectWireSpliceRelationType() || superfluousCorrected;
             }
             /// <summary>
             /// Corrects Wire -> splice relations
