@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Core
         BackLeftBottom,
         LeftFrontBottom,
         Iso,
-        // Iso views that 025's preview camera (FlexDesigner's template export) asks for and no member above means:
+        // Iso views that 025's preview camera (FlexDesigner.CreatePreviewCamera) asks for and no member above means:
         BottomRightFrontIsometric,
         BottomRightTopIsometric,
         BottomRightSideIsometric
