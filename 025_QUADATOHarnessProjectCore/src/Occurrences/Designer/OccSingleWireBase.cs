@@ -1383,7 +1383,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         pin = pin.SpecialComponent;
       if (pin.SuperPin != null)
         pin = pin.SuperPin;
-      // Walking always starts at the pin's end, so the pointIDs is reversed when the pin is the last
+      // Walking always starts at the pin's end, so the list is reversed when the pin is the last
       // point.
       if (lastPoint.Equals(pin))
         pointIDs.Reverse();
