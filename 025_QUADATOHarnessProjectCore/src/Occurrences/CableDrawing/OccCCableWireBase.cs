@@ -669,7 +669,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
                 CableEntWire wireEntity = GetMyLibEntity() as CableEntWire;
                 // The cast to CableEntWireBase picks the base class's CoreSize_VH member.
-                return (wireEntity == null) ? ValueHolder.Invalid : wireEntity.CoreSize_VH;
+                return (wireEntity == null) ? ValueHolder.Invalid : ((CableEntWireBase)wireEntity).CoreSize_VH;
             }
         }
 
@@ -824,7 +824,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 			{
 				CableEntWire wireEntity = GetMyLibEntity() as CableEntWire;
 				// The cast to CableEntWireBase selects that class's MaterialCode member.
-				return (wireEntity == null) ? String.Empty : wireEntity.MaterialCode;
+				return (wireEntity == null) ? String.Empty : ((CableEntWireBase)wireEntity).MaterialCode;
 			}
         }
 
