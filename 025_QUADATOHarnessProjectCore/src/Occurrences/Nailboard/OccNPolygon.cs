@@ -88,14 +88,14 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard {
             // FlexFill.Default, never null.
             get {
                 R2DPolygon polygon = GetRenderable() as R2DPolygon;
-                return ((null != polygon) ? polygon.Fill : FlexFill.Default);
+                return ((null != polygon) ? ((BaseTransform2DFilledRenderable)polygon).Fill : FlexFill.Default);
             }
             // The fill is written through the base type as well, so reads and writes use the same
             // member. Without a polygon the fill is dropped.
             set {
                 R2DPolygon polygon = GetRenderable() as R2DPolygon;
                 if (null != polygon)
-                    polygon.Fill = value;
+                    ((BaseTransform2DFilledRenderable)polygon).Fill = value;
             }
         }
 
