@@ -607,7 +607,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 
 			bool dataSwapped = false;
 			// Zero, the Unset value in the cast used here, means no override is stored.
-			DirectionEnum calculatedDirection = (OverriddenDirection == 0) ? segment.CalculatedDirection : OverriddenDirection;
+			DirectionEnum calculatedDirection = ((int)OverriddenDirection == 0) ? segment.CalculatedDirection : OverriddenDirection;
 			// The points are ordered to follow the direction: Right puts the smaller x first, Left
 			// the larger. Equal x never swaps.
 			if ((calculatedDirection == DirectionEnum.Right && pointsInOcc[0].x > pointsInOcc[1].x)
