@@ -780,7 +780,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
         {
             // The cast assumes the drawing's current configuration is a DisplayConfiguration; any
             // other type throws here.
-            UpdateContent(CableDrawing.CurrentDisplayConfiguration, applyDisplayConfiguration);
+            UpdateContent((DisplayConfiguration)CableDrawing.CurrentDisplayConfiguration, applyDisplayConfiguration);
         }
         public void UpdateContent(DisplayConfiguration displayConfiguration, bool applyDisplayConfiguration)
         {
