@@ -66,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing.Adapters
                 if (connectableObject != null)
                 {
                     // Reference comparison through object, so only that very pin instance matches.
-                    if (connectableObject.Symbol?.Point == cPin)
+                    if ((object)connectableObject.Symbol?.Point == cPin)
                     {
                         var endPoint = ConnectableAdapter.CreateControlPathEndSymbolPoint(designer2D, connectableObject);
 
