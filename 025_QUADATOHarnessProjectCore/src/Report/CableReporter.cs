@@ -193,7 +193,7 @@ namespace QUADATO.Harness.ProjectCore.Report
                             {
                                 // Conductive shields are routed through the wire overload so they
                                 // get both end connections like a wire.
-                                var tmpCond = CreateRepEntry(condShield);
+                                var tmpCond = CreateRepEntry(condShield as IOccWire);
                                 subEntryEntries.AddRange(tmpCond);
                             }
                         }

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             {
                 // The double cast is needed because a single cast to OccSplice would pick the
                 // OccSplice override instead of the base-type builder.
-                repEntries.AddRange(CreateRepEntry((OccSplice)occ));
+                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccSplice)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccSpliceEC>(occ))
             {
@@ -83,7 +83,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccLight>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccLight)occ));
+                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccLight)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccLightEC>(occ))
             {
@@ -91,7 +91,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccFuse>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccFuse)occ));
+                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccFuse)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccFuseEC>(occ))
             {
@@ -99,7 +99,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccResistor>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccResistor)occ));
+                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccResistor)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccResistorEC>(occ))
             {
@@ -107,7 +107,7 @@ namespace QUADATO.Harness.ProjectCore.Report
             }
             else if (CoreUtils.Utils.IsTypeof<OccCapacitor>(occ))
             {
-                repEntries.AddRange(CreateRepEntry((OccCapacitor)occ));
+                repEntries.AddRange(CreateRepEntry((OccSpecialComponentBase)(OccCapacitor)occ));
             }
             else if (CoreUtils.Utils.IsTypeof<OccCapacitorEC>(occ))
             {
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccSplice occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry(occ));
+            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
 
             return entries;
         }
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccLight occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry(occ));
+            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
 
             return entries;
         }
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccFuse occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry(occ));
+            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
 
             return entries;
         }
@@ -223,7 +223,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccCapacitor occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry(occ));
+            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
 
             return entries;
         }
@@ -231,7 +231,7 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected override List<BaseReportEntry> CreateRepEntry(OccResistor occ)
         {
             List<BaseReportEntry> entries = new List<BaseReportEntry>();
-            entries.AddRange(CreateRepEntry(occ));
+            entries.AddRange(CreateRepEntry((OccSpecialComponentBase)occ));
 
             return entries;
         }
