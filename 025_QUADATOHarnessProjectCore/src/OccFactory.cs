@@ -593,7 +593,7 @@ namespace QUADATO.Harness.ProjectCore
             {
                 // The entity is cast unchecked to LibEntLinkHolder. This runs only when the dialog
                 // is requested or the link type is not None.
-                var links = lEnt.Links.GetLinksFlattened();
+                var links = ((LibEntLinkHolder)lEnt).Links.GetLinksFlattened();
                 var linksFiltered = FilterLinkedParts(links);
 
                 if (linksFiltered.Count > 0)

@@ -571,7 +571,7 @@ namespace QUADATO.Harness.ProjectCore
 			}
 			// Assumes every importer also implements IExchange; the cast yields null otherwise and
 			// this line throws.
-			cancelled = importer.OperationResult == Core.Exchange.ExchangeResult.Cancel;
+			cancelled = (importer as IExchange).OperationResult == Core.Exchange.ExchangeResult.Cancel;
 
 			// The writer is created lazily by the importer callback, so it stays null when the
 			// importer never asked for a stream.

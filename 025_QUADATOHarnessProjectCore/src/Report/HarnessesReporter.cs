@@ -57,8 +57,8 @@ namespace QUADATO.Harness.ProjectCore.Report
 			if (report != null && report.Count > 0)
 			{
 				// The occurrence must implement IPlatformIdentifiable, or this cast throws.
-				report[0].Properties.Add("P8FullDT", new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.FullDt)));
-				report[0].Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.NONE, new ValueHolder(occ.DisplayedDt)));
+				report[0].Properties.Add("P8FullDT", new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IPlatformIdentifiable)occ).FullDt)));
+				report[0].Properties.Add("P8DisplayedDT", new Property(Common.UNIT_CLASS.NONE, new ValueHolder(((IPlatformIdentifiable)occ).DisplayedDt)));
 				report[0].Properties.Add("P8FunctionText", new Property(Common.UNIT_CLASS.NONE, new ValueHolder((occ as BaseOccurrence).FunctionText.GetCurrent())));
 			}
 

@@ -158,7 +158,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
             // Compares by reference after casting to object, so an equality operator or Equals
             // override on the occurrence type is bypassed. Every entry holding that occurrence is
             // removed, not just the first.
-            list.RemoveAll(so => so.Occurrence == occ);
+            list.RemoveAll(so => (object)so.Occurrence == occ);
         }
 
         public static IEnumerable<Occurrences.BaseOccurrence> GetOccs<T>(this IEnumerable<T> sortedList) where T : SortedOccurrences

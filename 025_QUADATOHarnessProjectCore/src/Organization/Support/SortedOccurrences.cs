@@ -246,7 +246,7 @@ namespace QUADATO.Harness.ProjectCore.Organization.Support
 			// Matches by reference, not by equality, so a different instance with equal contents
 			// stays in the list. Removed entries are dropped before the walk, so their own
 			// children are never visited.
-			list.RemoveAll(so => so.Occurrence == occ2remove);
+			list.RemoveAll(so => (object) so.Occurrence == occ2remove);
 			// Recurses into every remaining entry, so an occurrence nested at any depth below this
 			// list is also removed.
 			list.ForEach(sub => sub.RemoveOccurrenceRec(occ2remove));

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
                             // Example: a harness scale of 1:5 gives a symbol scale of 0.2. Both
                             // ratios are cast to float so the division does not truncate to an
                             // integer.
-                            float scale = harness.HarnessScale.Ratio1 / ((float)harness.HarnessScale.Ratio2);
+                            float scale = ((float)harness.HarnessScale.Ratio1) / ((float)harness.HarnessScale.Ratio2);
 
                             connectorOcc.Scale_VH=new ValueHolder(scale);
                         }

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.ItemCreato
                 if (table != null)
                 {
                     _drawing.AddOccurrence(table);
-                    table.Create2DRenderable(RenderableRoot, ZOrderManager, specialComp);
+                    table.Create2DRenderable(RenderableRoot, ZOrderManager, (ISpecialComponentTableSource)specialComp);
                 }
             }
             return table;
