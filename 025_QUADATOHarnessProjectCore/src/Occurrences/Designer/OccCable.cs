@@ -468,10 +468,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                 if (a_cp1 != null) {
                     // The cast assumes outer points are graphical occurrences, and it throws
                     // otherwise.
-                    a_exportableChildren.Add(a_cp1);
+                    a_exportableChildren.Add((BaseGraphOccWsp)a_cp1);
                 }
                 if(a_cp2 != null) {
-                    a_exportableChildren.Add(a_cp2);
+                    a_exportableChildren.Add((BaseGraphOccWsp)a_cp2);
                 }
             }
             return a_exportableChildren;

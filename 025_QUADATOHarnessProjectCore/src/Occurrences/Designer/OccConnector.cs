@@ -1017,7 +1017,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 				return (ConnectorType)(int)connRes.ConnectorType.ValueHolder.NumVal;
 			}
 
-			return (int)Core.LibEntities.Enums.ConnectorType.None;
+			return (ConnectorType)(int)Core.LibEntities.Enums.ConnectorType.None;
 		}
 
 		public override bool Visible

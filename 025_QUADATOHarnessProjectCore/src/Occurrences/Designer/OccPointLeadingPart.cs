@@ -206,7 +206,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 		// implement IParentOf<IRenderable> or the cast throws.
 		public override IRenderable GetSpecialRenderable()
 		{
-			foreach (IRenderable r in GetRenderable().Children) {
+			foreach (IRenderable r in ((IParentOf<IRenderable>) GetRenderable()).Children) {
 				return r;
 			}
 			return null;

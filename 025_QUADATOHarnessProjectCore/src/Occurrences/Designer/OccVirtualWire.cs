@@ -194,7 +194,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
                     IOccCable cable = this.GetTopCable();
                     // This assumes that every top cable implements IOccRapidPrototypeable; a cable
                     // that does not makes this cast throw.
-                    return cable != null ? cable.RapidPrototype : false;
+                    return cable != null ? ((IOccRapidPrototypeable)cable).RapidPrototype : false;
                 }
             }
             set

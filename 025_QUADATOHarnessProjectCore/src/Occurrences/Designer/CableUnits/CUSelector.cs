@@ -37,7 +37,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer.CableUnits
                 return null;
             }
             // Returns null when the representative is not a BaseOccurrence.
-            return occ.GetCableUnitRepresentative();
+            return occ.GetCableUnitRepresentative() as BaseOccurrence;
         }
     }
 }
