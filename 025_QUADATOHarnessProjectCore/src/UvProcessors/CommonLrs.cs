@@ -1,7 +1,6 @@
 // The LRS keys shared by the value-processor
 // editors (column headers and the add row of ColorStringListView, the name/description columns of the
 // complex editor). Each key is looked up as its own section; LRS gives the key itself when a language lacks it.
-// It depends on nothing, so it is built now (019 asked for it); its users in 025 are still out.
 namespace QUADATO.Harness.ProjectCore.UvProcessors
 {
     public static class CommonLrs
