@@ -251,21 +251,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		// Nailboard and no CableDrawing, both lists come back empty.
 		private void GetData(out System.Collections.Generic.List<object> ptrns, out System.Collections.Generic.List<string> names)
 		{
-			System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
+			System.Collections.Generic.List<int> hashCodes = new System.Collections.Generic.List<int>();
 			ptrns = new System.Collections.Generic.List<object>();
 			names = new System.Collections.Generic.List<string>();
             if (Nailboard != null)
             {
-                foreach (OccNChannel current in Nailboard.GetOrganizerOccurrencesIs<OccNChannel, OccNChannel>())
+                foreach (OccNChannel channel in Nailboard.GetOrganizerOccurrencesIs<OccNChannel, OccNChannel>())
                 {
-                    Pattern pattern = current.GetPattern();
+                    Pattern pattern = channel.GetPattern();
                     if (pattern != null)
                     {
                         int hashCode = pattern.GetHashCode();
-                        string typeName = current.GetTypeName();
-                        if (list.Contains(hashCode))
+                        string typeName = channel.GetTypeName();
+                        if (hashCodes.Contains(hashCode))
                         {
-                            int index = list.IndexOf(pattern.GetHashCode());
+                            int index = hashCodes.IndexOf(pattern.GetHashCode());
                             // This is a substring test, so a type name contained in one already
                             // listed is not appended.
                             if (!names[index].Contains(typeName))
@@ -276,60 +276,60 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
                         }
                         else
                         {
-                            list.Add(hashCode);
+                            hashCodes.Add(hashCode);
                             ptrns.Add(pattern);
                             names.Add(typeName);
                         }
                     }
                 }
-                foreach (OccNFlatCable current2 in Nailboard.GetOrganizerOccurrencesIs<OccNFlatCable, OccNFlatCable>())
+                foreach (OccNFlatCable flatCable in Nailboard.GetOrganizerOccurrencesIs<OccNFlatCable, OccNFlatCable>())
                 {
-                    Pattern pattern2 = current2.GetPattern();
-                    if (pattern2 != null)
+                    Pattern pattern = flatCable.GetPattern();
+                    if (pattern != null)
                     {
-                        int hashCode2 = pattern2.GetHashCode();
-                        string typeName2 = current2.GetTypeName();
-                        if (list.Contains(hashCode2))
+                        int hashCode = pattern.GetHashCode();
+                        string typeName = flatCable.GetTypeName();
+                        if (hashCodes.Contains(hashCode))
                         {
-                            int index2 = list.IndexOf(pattern2.GetHashCode());
-                            if (!names[index2].Contains(typeName2))
+                            int index = hashCodes.IndexOf(pattern.GetHashCode());
+                            if (!names[index].Contains(typeName))
                             {
-                                names[index2] = string.Format("{0},{1}", names[index2], typeName2);
+                                names[index] = string.Format("{0},{1}", names[index], typeName);
                             }
-                            pattern2.Dispose();
+                            pattern.Dispose();
                         }
                         else
                         {
-                            list.Add(hashCode2);
-                            ptrns.Add(pattern2);
-                            names.Add(typeName2);
+                            hashCodes.Add(hashCode);
+                            ptrns.Add(pattern);
+                            names.Add(typeName);
                         }
                     }
                 }
             }
             else if (CableDrawing != null)
 			{
-				foreach (OccCBundleProtection current3 in CableDrawing.GetOrganizerOccurrencesIs<OccCBundleProtection, OccCBundleProtection>())
+				foreach (OccCBundleProtection protection in CableDrawing.GetOrganizerOccurrencesIs<OccCBundleProtection, OccCBundleProtection>())
 				{
-					Pattern pattern3 = current3.GetPattern();
-					if (pattern3 != null)
+					Pattern pattern = protection.GetPattern();
+					if (pattern != null)
 					{
-						int hashCode3 = pattern3.GetHashCode();
-						string typeName3 = current3.GetTypeName();
-						if (list.Contains(hashCode3))
+						int hashCode = pattern.GetHashCode();
+						string typeName = protection.GetTypeName();
+						if (hashCodes.Contains(hashCode))
 						{
-							int index3 = list.IndexOf(pattern3.GetHashCode());
-							if (!names[index3].Contains(typeName3))
+							int index = hashCodes.IndexOf(pattern.GetHashCode());
+							if (!names[index].Contains(typeName))
 							{
-								names[index3] = string.Format("{0},{1}", names[index3], typeName3);
+								names[index] = string.Format("{0},{1}", names[index], typeName);
 							}
-							pattern3.Dispose();
+							pattern.Dispose();
 						}
 						else
 						{
-							list.Add(hashCode3);
-							ptrns.Add(pattern3);
-							names.Add(typeName3);
+							hashCodes.Add(hashCode);
+							ptrns.Add(pattern);
+							names.Add(typeName);
 						}
 					}
 				}
