@@ -103,32 +103,32 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		// data rows plus a header with 2 columns gives a 2x4 array.
 		public override string[,] GetTableContent()
 		{
-			System.Collections.Generic.List<string[]> list = new System.Collections.Generic.List<string[]>();
+			System.Collections.Generic.List<string[]> rows = new System.Collections.Generic.List<string[]>();
 			R2DPatternLegendTable r2DPatternLegendTable = this.GetRenderable() as R2DPatternLegendTable;
 			int keysCount = 0;
 			string[,] result;
 			if (r2DPatternLegendTable != null)
 			{
 				TableConfiguration tableConfigurationUI = r2DPatternLegendTable.TableConfigurationUI;
-				foreach (string[] current in this.GetContent(this.TableColumns))
+				foreach (string[] row in this.GetContent(this.TableColumns))
 				{
-					list.Add(current);
+					rows.Add(row);
 				}
 				object[,] tableContentData = this.GetTableContentData();
 				// Rows and their pattern objects are sorted together, so row i keeps pattern i.
 				// The header is added only afterwards so that it is never sorted.
-				Tuple<System.Collections.Generic.List<string[]>, object[,]> tuple = TableUtilities.SortRowsAndContentData(list, tableContentData, tableConfigurationUI.TSettings.SortColumn, tableConfigurationUI.TSettings.SortOrder);
-				list = tuple.Item1;
+				Tuple<System.Collections.Generic.List<string[]>, object[,]> tuple = TableUtilities.SortRowsAndContentData(rows, tableContentData, tableConfigurationUI.TSettings.SortColumn, tableConfigurationUI.TSettings.SortOrder);
+				rows = tuple.Item1;
 				tableContentData = tuple.Item2;
 				if (this.TableConfigurationUI != null)
 				{
 					if (this.TableConfigurationUI.TSettings.HeaderOnBtm)
 					{
-						list.Add(r2DPatternLegendTable.TableColumns.GetHeader());
+						rows.Add(r2DPatternLegendTable.TableColumns.GetHeader());
 					}
 					else
 					{
-						list.Insert(0, r2DPatternLegendTable.TableColumns.GetHeader());
+						rows.Insert(0, r2DPatternLegendTable.TableColumns.GetHeader());
 					}
 				}
 				keysCount = r2DPatternLegendTable.TableColumns.ColsCount();
@@ -139,31 +139,31 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				// comes from TableColumns, which is null here, so this path depends on
 				// TableConfigurationUI also being null.
 				PatternLegendTableCols patternLegendTableCols = new PatternLegendTableCols(true);
-				foreach (string[] current2 in this.GetContent(patternLegendTableCols))
+				foreach (string[] row in this.GetContent(patternLegendTableCols))
 				{
-					list.Add(current2);
+					rows.Add(row);
 				}
 				if (this.TableConfigurationUI != null)
 				{
 					if (this.TableConfigurationUI.TSettings.HeaderOnBtm)
 					{
-						list.Add(this.TableColumns.GetHeader());
+						rows.Add(this.TableColumns.GetHeader());
 					}
 					else
 					{
-						list.Insert(0, this.TableColumns.GetHeader());
+						rows.Insert(0, this.TableColumns.GetHeader());
 					}
 				}
 				keysCount = patternLegendTableCols.ColsCount();
 			}
 			// Every row must have keysCount entries. Rows built with fewer visible columns than
 			// keysCount would overrun.
-			string[,] array = new string[keysCount, list.Count];
-			for (int i = 0; i < list.Count; i++)
+			string[,] array = new string[keysCount, rows.Count];
+			for (int i = 0; i < rows.Count; i++)
 			{
 				for (int j = 0; j < keysCount; j++)
 				{
-					array[j, i] = list[i][j];
+					array[j, i] = rows[i][j];
 				}
 			}
 			result = array;
