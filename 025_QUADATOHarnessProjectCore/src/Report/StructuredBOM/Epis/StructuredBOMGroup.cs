@@ -89,7 +89,7 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
         /// </summary>
         public string GetEpisPropertyValue(IEpisBOMProperty property)
         {
-            Property value2;
+            Property userDefinedValue;
             if (property.PropertyTypeParsed == EpisBOMPropertyType.Common)
             {
                 if (Properties.TryGetValue(property.QuadatoPropertyDescriptor, out Property value) && value != null)
@@ -97,9 +97,9 @@ namespace QUADATO.Harness.ProjectCore.Report.StructuredBOM.Epis
                     return value.GetDisplayValueWithoutUnits();
                 }
             }
-            else if (UserDefinedProperties.TryGetValue(property.QuadatoPropertyDescriptor, out value2))
+            else if (UserDefinedProperties.TryGetValue(property.QuadatoPropertyDescriptor, out userDefinedValue))
             {
-                return value2?.GetDisplayValue();
+                return userDefinedValue?.GetDisplayValue();
             }
 
             return null;
