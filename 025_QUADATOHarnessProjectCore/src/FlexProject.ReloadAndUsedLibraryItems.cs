@@ -625,14 +625,14 @@ namespace QUADATO.Harness.ProjectCore
         /// </summary>
         public FlexDesigner LoadDesignerMetadata(FlexBaseOrganizer designer)
         {
-            FlexDesigner designer2 = SelfControler<FlexBaseOrganizer>.FindInstance(designer.ID) as FlexDesigner;
-            if (designer2 == null)
+            FlexDesigner registeredDesigner = SelfControler<FlexBaseOrganizer>.FindInstance(designer.ID) as FlexDesigner;
+            if (registeredDesigner == null)
                 return null;
 
-            if (designer2.ReaderStatus != DataReaderStatus.Metadata && designer2.ReaderStatus != DataReaderStatus.Full)
-                designer2.Read(DataReaderRequest.Metadata);
+            if (registeredDesigner.ReaderStatus != DataReaderStatus.Metadata && registeredDesigner.ReaderStatus != DataReaderStatus.Full)
+                registeredDesigner.Read(DataReaderRequest.Metadata);
 
-            return designer2;
+            return registeredDesigner;
         }
 
         /// <summary>
