@@ -264,13 +264,13 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Drawing
 
             // Iterates over a copy because the loop appends to entries. Only one level is
             // followed: accessories of the accessories added here are not searched again.
-            foreach (ReportEntryLight entry2 in entries.ToList())
+            foreach (ReportEntryLight foundEntry in entries.ToList())
             {
-                var entry3 = cacheEntries.FirstOrDefault(e => e.Key == entry2.OrigID);
-                if (entry3 != null)
+                var accessories = cacheEntries.FirstOrDefault(e => e.Key == foundEntry.OrigID);
+                if (accessories != null)
                 {
-                    entries.AddRange(entry3);
-                    cacheEntries.Remove(entry3);
+                    entries.AddRange(accessories);
+                    cacheEntries.Remove(accessories);
                 }
             }
 
