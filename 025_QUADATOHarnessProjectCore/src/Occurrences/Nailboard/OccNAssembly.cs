@@ -61,9 +61,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 				ReportEntryLightList reportEntryLightList = new ReportEntryLightList();
 				// The report is the concatenation of the reports of all slaved connector-table
 				// sources, in the order the organizer returns them.
-				foreach (IConnectorTableSource current in this.ParentOrganizer.GetSlavedOccsIs<IConnectorTableSource, IConnectorTableSource>(this))
+				foreach (IConnectorTableSource source in this.ParentOrganizer.GetSlavedOccsIs<IConnectorTableSource, IConnectorTableSource>(this))
 				{
-					reportEntryLightList.AddRange(current.ConnectorReport);
+					reportEntryLightList.AddRange(source.ConnectorReport);
 				}
 				return reportEntryLightList;
 			}
@@ -224,9 +224,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 		public IEnumerable<IDrawingGraphicalOccurrence> GetBOMAnnParentOccs()
 		{
 			List<IDrawingGraphicalOccurrence> list = new List<IDrawingGraphicalOccurrence>();
-			foreach (OccNConnectorSymbol current in this.Nailboard.GetSlavedOccs<OccNConnectorSymbol, OccNConnectorSymbol>(this))
+			foreach (OccNConnectorSymbol symbol in this.Nailboard.GetSlavedOccs<OccNConnectorSymbol, OccNConnectorSymbol>(this))
 			{
-				list.Add(current);
+				list.Add(symbol);
 			}
 			return list;
 		}
@@ -236,9 +236,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// occurrences are kept.
 			List<IConnectableOccurrence2D> slavedOccsIs = this.ParentOrganizer.GetSlavedOccsIs<IConnectableOccurrence2D, IConnectableOccurrence2D>(this);
 			List<IDrawingPin> list = new List<IDrawingPin>();
-			foreach (IConnectableOccurrence2D current in slavedOccsIs)
+			foreach (IConnectableOccurrence2D connectable in slavedOccsIs)
 			{
-				list.AddRange(current.GetConnectedPins());
+				list.AddRange(connectable.GetConnectedPins());
 			}
 			return list;
 		}
@@ -262,21 +262,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// The array is sized from ColsCount, but only visible columns fill slots, and they
 			// fill them in order. Any slots left over at the end stay null.
 			string[] cells = new string[cols.ColsCount()];
-			foreach (TableColumnSetting current in cols)
+			foreach (TableColumnSetting column in cols)
 			{
-				if (current.Visible)
+				if (column.Visible)
 				{
 					string cellText = string.Empty;
 					// Report properties are checked before user-defined ones. A column found in
 					// neither gives an empty cell.
-					if (entry.Properties.ContainsKey(current.Name))
+					if (entry.Properties.ContainsKey(column.Name))
 					{
-						cellText = OccNTable.GetCellContent(entry, current.Name);
+						cellText = OccNTable.GetCellContent(entry, column.Name);
 					}
 					else
 					{
 						QUADATO.Harness.Core.Props.Property property;
-						if (entry.UserDefinedProperties.TryGetValue(current.Name, out property))
+						if (entry.UserDefinedProperties.TryGetValue(column.Name, out property))
 						{
 							cellText = OccNTable.FormatPropertyForUI(property);
 						}
@@ -294,11 +294,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 			// Slots are filled in the same way as for report rows: visible columns only, packed
 			// from the start.
 			string[] cells = new string[cols.ColsCount()];
-			foreach (TableColumnSetting current in cols)
+			foreach (TableColumnSetting column in cols)
 			{
-				if (current.Visible)
+				if (column.Visible)
 				{
-					cells[slot++] = this.GetValueForColumn(current.Name, conRonw);
+					cells[slot++] = this.GetValueForColumn(column.Name, conRonw);
 				}
 			}
 			return cells;
