@@ -862,9 +862,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			OccCCableUnit drawingCableUnit = (OccCCableUnit)organizer2D.GetOccurrenceByIDW(cableUnit3D.ID);
 			occTracker = new OccurrenceTracker(organizer2D, drawingCableUnit.ID);
 
-			foreach (BaseOccurrence current in cuOccurrences)
+			foreach (BaseOccurrence occurrence in cuOccurrences)
 			{
-				AdapterFactory.GetAdapter(current, this).CreateRelationsships(current, cableUnit2D, organizer3D, organizer2D, occTracker);
+				AdapterFactory.GetAdapter(occurrence, this).CreateRelationsships(occurrence, cableUnit2D, organizer3D, organizer2D, occTracker);
 			}
 			CreateAdditionalOccurences(organizer2D, cuOccurrences, cableUnit2D, organizer3D);
 			foreach (BaseOccurrence occurrence in cuOccurrences)
@@ -969,11 +969,11 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 			COccurrenceAdapterFactory factory = new COccurrenceAdapterFactory();
 			List<ICableDrawingDerrivedOcc> nonPointBasedOccurences = cableUnit2D.GetNonPointBasedOccurences();
 			Dictionary<string, BaseOccurrence> occs3d = new Dictionary<string, BaseOccurrence>();
-			foreach (BaseOccurrence current in from o in cableUnit3D.GetAllOccurrencesWithControlPoints()
+			foreach (BaseOccurrence occ3d in from o in cableUnit3D.GetAllOccurrencesWithControlPoints()
 				where !Utils.IsTypeof(o, typeof(OccNonOrientedControlPoint))
 				select o)
 			{
-				occs3d[current.ID] = current;
+				occs3d[occ3d.ID] = occ3d;
 			}
 			foreach (ICableDrawingDerrivedOcc occ2d in nonPointBasedOccurences)
 			{
