@@ -146,19 +146,19 @@ namespace QUADATO.Harness.ProjectCore
                 }
                 else
                 {
-                    var o2 = o as BaseGraphOcc;
-                    if (o2 == null)
+                    var graphOcc = o as BaseGraphOcc;
+                    if (graphOcc == null)
                     {
                         o = organizer.GetMasterOccsFirst(o);
                         continue;
                     }
-                    var renderable = o2.GetRenderable();
-                    if (renderable == null || !organizer.IsOccRegistered(o2))
+                    var renderable = graphOcc.GetRenderable();
+                    if (renderable == null || !organizer.IsOccRegistered(graphOcc))
                     {
                         o = organizer.GetMasterOccsFirst(o);
                         continue;
                     }
-                    organizer.SelectSet.Add(o2);
+                    organizer.SelectSet.Add(graphOcc);
                 }
                 break;
             }
