@@ -317,17 +317,17 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				List<BaseOccurrence> preparedOccsForDimensioning = ModifyAddedOccsForDimensionCreation(changedOccs);
 				cableDrawing.CreateAutoDimensions(preparedOccsForDimensioning, derivation: false, dimensionsPropertiesHolder);
 				DisplayConfiguration dispCfg = null;
-				foreach (CableDrawingWorkerBase.CableUnitWrapper cableUnit2 in EnumerateCableUnits(cableDrawing, inputs))
+				foreach (CableDrawingWorkerBase.CableUnitWrapper cableUnit in EnumerateCableUnits(cableDrawing, inputs))
 				{
 					// The display configuration is taken from the first cable unit whose 2D parent
 					// is a cable drawing, then reused for all later units.
 					DisplayConfiguration currentDisplayConfiguration = dispCfg;
 					if (dispCfg == null)
 					{
-						currentDisplayConfiguration = (cableUnit2.CableUnit2D?.ParentOrganizer as FlexCableDrawing)?.CurrentDisplayConfiguration;
+						currentDisplayConfiguration = (cableUnit.CableUnit2D?.ParentOrganizer as FlexCableDrawing)?.CurrentDisplayConfiguration;
 					}
 					dispCfg = currentDisplayConfiguration;
-					foreach (IStyleableOccurrence cpes in cableUnit2.CableUnit2D.ParentOrganizer.GetOrganizerOccurrencesIs<OccCControlPathEndSymbol, IStyleableOccurrence>())
+					foreach (IStyleableOccurrence cpes in cableUnit.CableUnit2D.ParentOrganizer.GetOrganizerOccurrencesIs<OccCControlPathEndSymbol, IStyleableOccurrence>())
 					{
 						if (changedOccs.Contains((BaseOccurrence)cpes))
 						{
