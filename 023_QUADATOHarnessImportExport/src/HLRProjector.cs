@@ -409,11 +409,11 @@ namespace QUADATO.Harness.ImportExport
             }
             foreach (Nurbs _nurbsCurve in this._nurbsCurves)
             {
-                float single = Convert.ToSingle(_nurbsCurve.first);
-                float single1 = Convert.ToSingle(_nurbsCurve.last);
+                float startParameter = Convert.ToSingle(_nurbsCurve.first);
+                float endParameter = Convert.ToSingle(_nurbsCurve.last);
                 // Rounding guards against a stored degree like 2.9999 truncating to 2.
-                int num = (int)Math.Round(_nurbsCurve.degree);
-                NurbsCurveHoops nurbsCurveHoop = new NurbsCurveHoops(_nurbsCurve.controlPoints, _nurbsCurve.weights, _nurbsCurve.knots, num, single, single1);
+                int degree = (int)Math.Round(_nurbsCurve.degree);
+                NurbsCurveHoops nurbsCurveHoop = new NurbsCurveHoops(_nurbsCurve.controlPoints, _nurbsCurve.weights, _nurbsCurve.knots, degree, startParameter, endParameter);
                 bool visible = _nurbsCurve.visible;
                 FlexColor lineColor = settings.GetLineColor(visible);
                 r2DGroup.Add(new R2DNurbs(nurbsCurveHoop, settings.GetLineWidth(visible), settings.GetLinePattern(visible), lineColor, false));
@@ -432,11 +432,11 @@ namespace QUADATO.Harness.ImportExport
         [return: MarshalAs(UnmanagedType.U1)]
         private bool CollinearSegments(LineSegment seg1, LineSegment seg2)
         {
-            Vector3 secondPoint = (Vector3)(seg1.secondPoint - seg1.firstPoint);
-            Vector3 vector3 = (Vector3)(seg2.secondPoint - seg2.firstPoint);
-            secondPoint.Normalize();
-            vector3.Normalize();
-            return MathUtils.Abs(secondPoint.DotProduct(vector3)).EqualsWithEps(1f);
+            Vector3 direction1 = (Vector3)(seg1.secondPoint - seg1.firstPoint);
+            Vector3 direction2 = (Vector3)(seg2.secondPoint - seg2.firstPoint);
+            direction1.Normalize();
+            direction2.Normalize();
+            return MathUtils.Abs(direction1.DotProduct(direction2)).EqualsWithEps(1f);
         }
 
         /// <summary>
@@ -445,22 +445,22 @@ namespace QUADATO.Harness.ImportExport
         /// </summary>
         private float GetPointParameterOnSegment(Point3 point, LineSegment segment)
         {
-            float single;
-            Vector3 secondPoint = (Vector3)(segment.secondPoint - segment.firstPoint);
-            Vector3 vector3 = (Vector3)(point - segment.firstPoint);
-            double length = vector3.Length;
+            float parameter;
+            Vector3 segmentVector = (Vector3)(segment.secondPoint - segment.firstPoint);
+            Vector3 pointVector = (Vector3)(point - segment.firstPoint);
+            double length = pointVector.Length;
             // Example: segment length 4 and point 2 units ahead gives 0.5; 2 units behind gives
             // -0.5.
-            float length1 = (float)(length / secondPoint.Length);
-            if (secondPoint.DotProduct(vector3) >= 0f)
+            float ratio = (float)(length / segmentVector.Length);
+            if (segmentVector.DotProduct(pointVector) >= 0f)
             {
-                single = length1;
+                parameter = ratio;
             }
             else
             {
-                single = -length1;
+                parameter = -ratio;
             }
-            return single;
+            return parameter;
         }
 
         /// <summary>
@@ -484,15 +484,15 @@ namespace QUADATO.Harness.ImportExport
         [return: MarshalAs(UnmanagedType.U1)]
         private bool EqualControlPoints(Point3[] points1, Point3[] points2)
         {
-            int num;
+            int index;
             int length = points1.Length;
             if (length != points2.Length)
             {
                 return false;
             }
-            for (num = 0; num < length; num++)
+            for (index = 0; index < length; index++)
             {
-                if (points1[num] == points2[num])
+                if (points1[index] == points2[index])
                 {
                     continue;
                 }
