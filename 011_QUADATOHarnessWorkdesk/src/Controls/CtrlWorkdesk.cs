@@ -142,17 +142,17 @@ namespace QUADATO.Harness.Workdesk.Controls
 
             // Segment move is allowed only when every selected item is a control point; an empty
             // selection leaves it enabled.
-            bool move1 = true;
+            bool allControlPoints = true;
             foreach (var item in _organizer.SelectSet)
             {
                 if (!(item).ObjectIs<OccControlPoint>())
                 {
-                    move1 = false;
+                    allControlPoints = false;
                     break;
                 }
             }
 
-            acMovePathSegment.Enabled = (move1);
+            acMovePathSegment.Enabled = (allControlPoints);
         }
 
         #region Методы обработки событий
