@@ -42,16 +42,16 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// hooks are reset here.
 			List<SceneNode> list = knownNode.AllSubNodesWithThis().ToList<SceneNode>();
 			DeleteItem((BaseIdentifiable)knownNode);
-			foreach (SceneNode sceneNode1 in list)
+			foreach (SceneNode subNode in list)
 			{
-				if (this._styleConnections.ContainsKey(sceneNode1))
-					this._styleConnections.Remove(sceneNode1);
+				if (this._styleConnections.ContainsKey(subNode))
+					this._styleConnections.Remove(subNode);
 				// Deleted geometries are reset too, because their ids would otherwise still point
 				// at segments that no longer exist.
-				foreach (BaseIdentifiable baseIdentifiable in sceneNode1.Geometries.Concat<Geometry>(sceneNode1.DeletedGeometries.EmptyIfNull<Geometry>()))
+				foreach (BaseIdentifiable baseIdentifiable in subNode.Geometries.Concat<Geometry>(subNode.DeletedGeometries.EmptyIfNull<Geometry>()))
 					baseIdentifiable.InternalId = 0L;
-				sceneNode1.InternalId = 0L;
-				sceneNode1.DisposeImplementation = null;
+				subNode.InternalId = 0L;
+				subNode.DisposeImplementation = null;
 			}
 		}
 
@@ -191,9 +191,9 @@ namespace QUADATO.Harness.Graphics.Hoops
 							this._nodeHandler.SetStyle(ctr.DefaultGeometryStyle.InternalId);
 						// A duplicate node only includes the segment of the node it duplicates. It
 						// returns at once, so its sub-nodes are never created here.
-						if (node is SceneNodeDuplicate sceneNodeDuplicate2)
+						if (node is SceneNodeDuplicate duplicate)
 						{
-							this._geomHandler.IncludeGeomPrimitive(((BaseIdentifiable)sceneNodeDuplicate2.DuplicatedNode).InternalId);
+							this._geomHandler.IncludeGeomPrimitive(((BaseIdentifiable)duplicate.DuplicatedNode).InternalId);
 							return;
 						}
 					}
@@ -452,12 +452,12 @@ namespace QUADATO.Harness.Graphics.Hoops
 					bool? isZoomable = this.CheckGeomType<IZoomableEdgeGeometry, IWindowFixedEdgeGeometry>(node);
 					if (isZoomable.HasValue)
 					{
-						float num = 0.0f;
+						float edgeWeight = 0.0f;
 						if (isZoomable.Value)
-							num = Enumerable.First<IZoomableEdgeGeometry>(Enumerable.OfType<IZoomableEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWeight;
+							edgeWeight = Enumerable.First<IZoomableEdgeGeometry>(Enumerable.OfType<IZoomableEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWeight;
 						else
-							num = Enumerable.First<IWindowFixedEdgeGeometry>(Enumerable.OfType<IWindowFixedEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWidth;
-						this._nodeHandler.SetEdgeWeight(this.GetLineWeight(num, isZoomable.Value));
+							edgeWeight = Enumerable.First<IWindowFixedEdgeGeometry>(Enumerable.OfType<IWindowFixedEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWidth;
+						this._nodeHandler.SetEdgeWeight(this.GetLineWeight(edgeWeight, isZoomable.Value));
 						this._nodeHandler.SetEdgePattern(this.GetEdgePattern(styl.EdgePattern.Value));
 					}
 				}
@@ -512,14 +512,14 @@ namespace QUADATO.Harness.Graphics.Hoops
 
 		private void UpdateStyle(HoopsControl ctr, Hoops3d hoops3d, SceneNode node)
 		{
-			long num;
+			long styleLinkId;
 			// A shared style link is kept per node in _styleConnections. The old link is deleted
 			// before a new one is made, so repeated updates do not stack style references.
 			if (node.IsUsingSharedStyle)
 			{
-				if (this._styleConnections.TryGetValue(node, out num))
+				if (this._styleConnections.TryGetValue(node, out styleLinkId))
 				{
-					this._nodeHandler.Delete(num);
+					this._nodeHandler.Delete(styleLinkId);
 					this._styleConnections.Remove(node);
 				}
 				QUADATO.Harness.Graphics.Geometrics.Style style = node.Style;
@@ -617,12 +617,12 @@ namespace QUADATO.Harness.Graphics.Hoops
 				{
 					// Gloss is scaled to the range 1 to 30. Example: 0.5 gives 15, and 0.01 gives
 					// 0.3, which is raised to 1. A gloss of zero is left out.
-					float num = s.Gloss.Value * 30f;
-					if (num < 1.0)
-						num = 1f;
-					if (num > 30.0)
-						num = 30f;
-					stringBuilder.AppendFormat(" gloss= {0}, ", (object)num.Real2Str());
+					float gloss = s.Gloss.Value * 30f;
+					if (gloss < 1.0)
+						gloss = 1f;
+					if (gloss > 30.0)
+						gloss = 30f;
+					stringBuilder.AppendFormat(" gloss= {0}, ", (object)gloss.Real2Str());
 				}
 				if (s.Alpha.HasValue)
 					stringBuilder.AppendFormat(" transmission= (r={0} g={0} b={0} ),", (object)(1f - s.Alpha.Value).Real2Str());
@@ -662,7 +662,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			{
 				if (zoomable.Value)
 				{
-					float num = font.Size;
+					float size = font.Size;
 					string str;
 					switch (font.Unit)
 					{
@@ -688,10 +688,10 @@ namespace QUADATO.Harness.Graphics.Hoops
 							str = "wsu";
 							// Units that are not listed are converted with ToOru at 72 per unit
 							// and written as wsu.
-							num = GraphUtil.ToOru(font.Size, 72f);
+							size = GraphUtil.ToOru(font.Size, 72f);
 							break;
 					}
-					stringBuilder.AppendFormat(", size={0}{1}", (object)num.Real2Str(), (object)str);
+					stringBuilder.AppendFormat(", size={0}{1}", (object)size.Real2Str(), (object)str);
 					if (greekLimit > 0)
 						stringBuilder.AppendFormat(", greeking limit={0}pt", (object)greekLimit);
 					else
