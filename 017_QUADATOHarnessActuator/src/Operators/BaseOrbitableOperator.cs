@@ -98,20 +98,20 @@ namespace QUADATO.Harness.Actuator.Operators
             {
                 // This is the signed roll between the camera's current right axis and the
                 // horizontal right axis, measured around the view direction.
-                float num = AngleUtils.CalculateSignedAngle(Vector3.Cross(camera.Up, vector), vector2, -vector);
+                float roll = AngleUtils.CalculateSignedAngle(Vector3.Cross(camera.Up, vector), vector2, -vector);
                 // A roll of 0 or pi already leaves the camera level, upright or upside down, so no
                 // correction is applied.
-                if (!MathUtils.IsZero(num) && !MathUtils.IsZero(num - 3.1415927f))
+                if (!MathUtils.IsZero(roll) && !MathUtils.IsZero(roll - 3.1415927f))
                 {
                     // Small angles are rolled back to zero. Angles past 90 degrees are rolled
                     // toward the upside-down level instead, which keeps the smaller correction.
-                    if (Math.Abs(num) < Math.PI / 2.0)
+                    if (Math.Abs(roll) < Math.PI / 2.0)
                     {
-                        camera.Roll(-AngleUtils.RadiansToDegrees(num));
+                        camera.Roll(-AngleUtils.RadiansToDegrees(roll));
                     }
                     else
                     {
-                        camera.Roll(-AngleUtils.RadiansToDegrees(num - 3.1415927f));
+                        camera.Roll(-AngleUtils.RadiansToDegrees(roll - 3.1415927f));
                     }
                 }
                 camera.Synchronize();
@@ -127,8 +127,8 @@ namespace QUADATO.Harness.Actuator.Operators
             Vector3 axis = Vector3.Cross(Vector3.UnitZ, vector);
             // If camera up is more than 90 degrees from world Z, the camera is upside down and
             // horizontal drags are reversed so the scene still follows the mouse.
-            double num = Math.Abs(AngleUtils.CalculateSignedAngle(Vector3.UnitZ, camera.Up, -axis));
-            if (num > Math.PI / 2.0)
+            double upAngle = Math.Abs(AngleUtils.CalculateSignedAngle(Vector3.UnitZ, camera.Up, -axis));
+            if (upAngle > Math.PI / 2.0)
             {
                 _azimuthRotationDirection = -1;
             }
@@ -149,14 +149,14 @@ namespace QUADATO.Harness.Actuator.Operators
             {
                 if (renderable != null)
                 {
-                    bool flag = true;
+                    bool counted = true;
                     if (onlySceneTopObjects)
                     {
                         // Only objects whose parent is the scene itself are counted, so nested
                         // children do not enlarge the bounds twice.
-                        flag = renderable?.Parent != null && renderable.Parent.Equals(_View.Scene);
+                        counted = renderable?.Parent != null && renderable.Parent.Equals(_View.Scene);
                     }
-                    if (flag && renderable.BoundingSphere.IsValid())
+                    if (counted && renderable.BoundingSphere.IsValid())
                     {
                         invalid.Add(renderable.BoundingSphere);
                         result = true;

@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override void TestDeleteCutCopy(bool en)
 		{
-			bool flag = true;
+			bool canDelete = true;
 
 			if (_cableDrawing.SelectSet != null)
 			{
@@ -222,15 +222,15 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 				{
 					bool bnd = (occ.DisabledActions & OccurrenceActionType.Delete) == 0;
 
-					flag = flag && bnd && !_blockDelete;
-					if (!flag) break;
+					canDelete = canDelete && bnd && !_blockDelete;
+					if (!canDelete) break;
 				}
 			}
 
-			flag &= en;
-			if (this.actDelete.Enabled != flag)
+			canDelete &= en;
+			if (this.actDelete.Enabled != canDelete)
 			{
-				this.actDelete.Enabled = flag;
+				this.actDelete.Enabled = canDelete;
 			}
 
 			en = false;

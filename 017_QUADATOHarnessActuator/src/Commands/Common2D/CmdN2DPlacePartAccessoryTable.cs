@@ -116,9 +116,9 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			_occ.AddRenderable(_CreatedEntity, _parentNode);
 			// The scale value is set only when the selection is a nailboard occurrence. Cable
 			// drawing selections leave it unchanged.
-			if (selOccurrence is OccBaseNailboard occBaseNailboard2)
+			if (selOccurrence is OccBaseNailboard selectedNailboard)
 			{
-				OccAsBaseNailboard.Scale_VH = new ValueHolder(occBaseNailboard2.GetHarness().HarnessScale.GetScaleRate());
+				OccAsBaseNailboard.Scale_VH = new ValueHolder(selectedNailboard.GetHarness().HarnessScale.GetScaleRate());
 			}
 			return (R2DPartAccessoryTable)_CreatedEntity;
 		}

@@ -229,13 +229,13 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 				UpdateOccContent();
 				if (_Harness != null)
 				{
-					if (_occ is OccBaseNailboard occBaseNailboard2)
+					if (_occ is OccBaseNailboard nailboardOcc)
 					{
 						HarnessScaleRatio harnessScale = _Harness.HarnessScale;
 						// Each ratio is cast to float before dividing, so 1 and 2 give 0.5 rather
 						// than integer 0.
-						float num = (float)harnessScale.Ratio1 / (float)harnessScale.Ratio2;
-						occBaseNailboard2.Scale_VH = new ValueHolder(num);
+						float scale = (float)harnessScale.Ratio1 / (float)harnessScale.Ratio2;
+						nailboardOcc.Scale_VH = new ValueHolder(scale);
 					}
 				}
 				// The table is moved to _position and the view is rendered again.

@@ -53,11 +53,11 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc
 		/// </summary>
 		private void actOffsetVal_Execute(object sender, EventArgs e)
 		{
-			float num = 0f;
-			num = ActHelper.ParseUpdateLength(_actOffsetVal, false);
+			float offset = 0f;
+			offset = ActHelper.ParseUpdateLength(_actOffsetVal, false);
 			if (Utils.ObjectIs<OpD3DPlaceLibPart>(_operator))
 			{
-				((OpD3DPlaceLibPart)(object)_operator).Offset = num;
+				((OpD3DPlaceLibPart)(object)_operator).Offset = offset;
 			}
 		}
 

@@ -164,9 +164,9 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                 // open here it is closed and the command saves without importing anything.
                 if (FlexProject.CurrentProject != null)
                 {
-                    CommandBase commandBase3 = new CmdCloseProject();
-                    commandBase3.Execute();
-                    if (commandBase3.IsCanceled)
+                    CommandBase closeProject = new CmdCloseProject();
+                    closeProject.Execute();
+                    if (closeProject.IsCanceled)
                     {
                         Break();
                         return;
@@ -214,13 +214,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                         var newProjectPath = FlexIOBase.GetFileNameWithoutExt(sourceFileName);
                         // The project file is expected at localRoot/name/name.hxproj, where name
                         // is the archive name without extension.
-                        CommandBase commandBase6 = new CmdOpenProject(FlexIOBase.CombinePath(new[] {
+                        CommandBase openProject = new CmdOpenProject(FlexIOBase.CombinePath(new[] {
                             localProjectsPath,
                             newProjectPath,
                             FlexIOBase.AddExtension(newProjectPath, "hxproj").ToString()
                          }));
-                        commandBase6.Execute();
-                        if (commandBase6.IsCanceled)
+                        openProject.Execute();
+                        if (openProject.IsCanceled)
                         {
                             FlexMessageBox.ShowText(FlexMessageBox.Type.ERROR, string.Format(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "OpeningProjectFailed", "Failed to open project {0}."], newProjectPath));
                             Break();
@@ -245,8 +245,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
                             // The import result is not checked; post processing runs even if the
                             // import fails.
-                            CommandBase commandBase5 = new CmdImportProjectPropertiesFromMetafile(metadataFilePath, dictionary, importEmptyProperties, EpisInfo.Config.Definition.BackupFiles);
-                            commandBase5.Execute();
+                            CommandBase importProperties = new CmdImportProjectPropertiesFromMetafile(metadataFilePath, dictionary, importEmptyProperties, EpisInfo.Config.Definition.BackupFiles);
+                            importProperties.Execute();
 
                             ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep] + " ...");
                             if (!_episActions.ProjectPdm2HpdPostProcess())

@@ -75,9 +75,9 @@ public class EpisCommandFactory : IEpisCommandFactory
 			case EpisCommandEnum.ProjectHeaderPdmToHpd:
 			{
 				// Without a non-empty path this action yields null.
-				if (data is FilePathAction filePathAction2 && filePathAction2.FilePath.IsNotNullOrEmpty())
+				if (data is FilePathAction headerFileAction && headerFileAction.FilePath.IsNotNullOrEmpty())
 				{
-					result = new CmdProjectHeaderPdmToHpdR(filePathAction2.FilePath);
+					result = new CmdProjectHeaderPdmToHpdR(headerFileAction.FilePath);
 				}
 				break;
 			}

@@ -556,7 +556,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         #region Convertions Primitives
         protected bool ConvertFromPolar(Action ActX, Action ActY, ref float XVal, ref float YVal)
         {
-            bool flag = false;
+            bool converted = false;
             // Both coordinates must parse, or neither is used. On failure the outputs become 0 and
             // _EnterPoint keeps its previous value.
             if (TryConvertToDistance(ActX.Text, ref XVal) && TryConvertToDistance(ActY.Text, ref YVal))
@@ -564,19 +564,19 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                 // Absolute coordinates are stored with Z fixed at 0, because all entry here is on
                 // the 2D plane.
                 _EnterPoint = new Point3(XVal, YVal, 0.0f);
-                flag = true;
+                converted = true;
             }
             else
             {
                 XVal = 0.0f;
                 YVal = 0.0f;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromAngular(Action ActDistance, Action ActAngle, ref float DVal, ref float AVal)
         {
-            bool flag = false;
+            bool converted = false;
             // Both the distance and the angle must parse. On failure both outputs become 0 and
             // _EnterPoint is not changed.
             if (TryConvertToDistance(ActDistance.Text, ref DVal) && TryConvertToAngle(ActAngle.Text, ref AVal))
@@ -585,50 +585,50 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                 // stage ended. That stage is recorded by Cmd2DCommand_StepFinished, so the result
                 // depends on which step the drawing has reached.
                 _EnterPoint = Math2D.GetRelativePoint(_StepPoint, DVal, AVal);
-                flag = true;
+                converted = true;
             }
             else
             {
                 DVal = 0.0f;
                 AVal = 0.0f;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromDistance(Action ActDistance, ref float DVal)
         {
-            bool flag = false;
+            bool converted = false;
             // Only the output value is set here, and _EnterPoint is left alone. Failure resets
             // DVal to 0.
             if (TryConvertToDistance(ActDistance.Text, ref DVal))
             {
-                flag = true;
+                converted = true;
             }
             else
             {
                 DVal = 0.0f;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromAngle(Action ActAngle, ref float AVal)
         {
-            bool flag = false;
+            bool converted = false;
             // Only AVal is set. Failure resets it to 0.
             if (TryConvertToAngle(ActAngle.Text, ref AVal))
             {
-                flag = true;
+                converted = true;
             }
             else
             {
                 AVal = 0.0f;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromText(Action ActFont, Action ActSize, ref float TextSize, ref FlexFont TextFont)
         {
-            bool flag = false;
+            bool converted = false;
             // The font always comes from the combo box, not from whatever was typed into ActFont.
             // _actComboFont is set only in AddTextActions, so that method must have run before
             // this one.
@@ -637,14 +637,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             {
                 TextFont.FamilyName = ActFont.Text;
                 TextFont.Size = TextSize;
-                flag = true;
+                converted = true;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromText(Action ActText, Action ActFont, Action ActSize, ref string Text, ref float TextSize, ref FlexFont TextFont)
         {
-            bool flag = false;
+            bool converted = false;
             // As in the other overload, the combo selection overwrites ActFont.Text first.
             // AddTextActions must have created _actComboFont before this runs.
             ActFont.Text = _actComboFont.SelectedItem?.ToString() ?? "";
@@ -655,27 +655,27 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                 Text = ActText.Text;
                 TextFont.FamilyName = ActFont.Text;
                 TextFont.Size = TextSize;
-                flag = true;
+                converted = true;
             }
-            return flag;
+            return converted;
         }
 
         protected bool ConvertFromCount(Action ActCount1, Action ActCount2, ref int Count1, ref int Count2)
         {
-            bool flag = false;
+            bool converted = false;
             // The count is truncated toward zero before the positive check, so "2.9" gives 2 and
             // "0.5" gives 0, which fails. On any failure both counts are reset to 0, even if one
             // of them parsed.
             if (TryConvertToNumber(ActCount1.Text, ref Count1) && TryConvertToNumber(ActCount2.Text, ref Count2) && Count1 > 0 && Count2 > 0)
             {
-                flag = true;
+                converted = true;
             }
             else
             {
                 Count1 = 0;
                 Count2 = 0;
             }
-            return flag;
+            return converted;
         }
 
         private bool TryConvertToDistance(string text, ref float distance)

@@ -169,10 +169,10 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                     return;
                 }
                 
-                bool flag = SynchronizePinsProperties(connectionPointsPattern, list, provider);
+                bool synchronized = SynchronizePinsProperties(connectionPointsPattern, list, provider);
                 // When no pin matched the pattern, nothing is serialized, so the stored data stays
                 // as it was.
-                if (!flag)
+                if (!synchronized)
                     return;
 
                 ISceneNodeSerializerBase std = SceneNodeSerializerFactory.GetSTDSerializer(masterDataProxyStorage, fid, "MainStruct");

@@ -253,8 +253,8 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     {
                         // Everything except this occurrence is hidden, so each file holds only one
                         // harness or cable unit.
-                        CommandBase commandBase1 = new CmdHideAllNotMeOcc(designer, occByID);
-                        commandBase1.Execute();
+                        CommandBase hideOthers = new CmdHideAllNotMeOcc(designer, occByID);
+                        hideOthers.Execute();
                         // The file name joins the document, the source type and the occurrence
                         // name. For example, document "D1", type Harness and occurrence "H7" give
                         // "D1_Harness_H7" before the name is made valid.
@@ -266,9 +266,9 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                             Break();
                             return false;
                         }
-                        CommandBase commandBase2 = new CmdD3DExportGraphics(designer, _outputFileName, false);
-                        commandBase2.Execute();
-                        if (!commandBase2.IsFinished)
+                        CommandBase exportGraphics = new CmdD3DExportGraphics(designer, _outputFileName, false);
+                        exportGraphics.Execute();
+                        if (!exportGraphics.IsFinished)
                         {
                             Break();
                             return false;

@@ -182,17 +182,17 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 						// marker is inserted.
 						if (_occShrink == null && _shrinkId == -1)
 						{
-							bool flag = false;
+							bool betweenEnds = false;
 							foreach (string myPoint in _occMyPath.MyPoints)
 							{
 								if (myPoint == _occAnchor.ID || myPoint == _occGrip.ID)
 								{
-									// Meeting the anchor or the grip toggles the flag, so only the
+									// Meeting the anchor or the grip toggles betweenEnds, so only the
 									// IDs strictly between the two ends are taken, whichever of
 									// them comes first in the channel.
-									flag = !flag;
+									betweenEnds = !betweenEnds;
 								}
-								else if (flag)
+								else if (betweenEnds)
 								{
 									OccNControlPoint occNControlPoint = SelfControler<BaseOccurrence>.FindInstance(myPoint) as OccNControlPoint;
 									if (occNControlPoint != null && _occNearParts.ContainsKey(occNControlPoint.ID))
@@ -311,16 +311,16 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				{
 					continue;
 				}
-				int num = -1;
+				int anchorIndex = -1;
 				for (int i = 0; i < occNChannel.MyPoints.Count; i++)
 				{
 					if (occNChannel.MyPoints[i] == _occAnchor.ID)
 					{
-						num = i;
+						anchorIndex = i;
 						break;
 					}
 				}
-				if (num < 0)
+				if (anchorIndex < 0)
 				{
 					continue;
 				}
@@ -329,10 +329,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				// inside one shrink group, where both neighbouring markers are equal and non-zero,
 				// are skipped; the walk stops at the edge of a group or at the first point that is
 				// not valid as a grip.
-				for (int j = num + 1; j < occNChannel.MyPoints.Count && occNChannel.MySegments[j - 1]; j++)
+				for (int j = anchorIndex + 1; j < occNChannel.MyPoints.Count && occNChannel.MySegments[j - 1]; j++)
 				{
-					bool flag = occNChannel.MyShrinks != null && j < occNChannel.MyPoints.Count - 1 && (occNChannel.MyShrinks[j - 1] != 0 || occNChannel.MyShrinks[j] != 0);
-					if (!flag || occNChannel.MyShrinks[j - 1] != occNChannel.MyShrinks[j])
+					bool touchesShrink = occNChannel.MyShrinks != null && j < occNChannel.MyPoints.Count - 1 && (occNChannel.MyShrinks[j - 1] != 0 || occNChannel.MyShrinks[j] != 0);
+					if (!touchesShrink || occNChannel.MyShrinks[j - 1] != occNChannel.MyShrinks[j])
 					{
 						occNControlPoint = CheckControlPointForGrip(occNChannel.MyPoints[j], checkLoop);
 						if (occNControlPoint == null)
@@ -348,7 +348,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 						// later points share its branch.
 						checkLoop = false;
 					}
-					if (flag && occNChannel.MyShrinks[j - 1] != occNChannel.MyShrinks[j])
+					if (touchesShrink && occNChannel.MyShrinks[j - 1] != occNChannel.MyShrinks[j])
 					{
 						break;
 					}
@@ -356,12 +356,12 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 				checkLoop = true;
 				// This is the same walk toward the start of the channel, with the marker indices
 				// mirrored.
-				for (int num2 = num - 1; num2 >= 0 && occNChannel.MySegments[num2]; num2--)
+				for (int j = anchorIndex - 1; j >= 0 && occNChannel.MySegments[j]; j--)
 				{
-					bool flag = occNChannel.MyShrinks != null && num2 != 0 && (occNChannel.MyShrinks[num2] != 0 || occNChannel.MyShrinks[num2 - 1] != 0);
-					if (!flag || occNChannel.MyShrinks[num2] != occNChannel.MyShrinks[num2 - 1])
+					bool touchesShrink = occNChannel.MyShrinks != null && j != 0 && (occNChannel.MyShrinks[j] != 0 || occNChannel.MyShrinks[j - 1] != 0);
+					if (!touchesShrink || occNChannel.MyShrinks[j] != occNChannel.MyShrinks[j - 1])
 					{
-						occNControlPoint = CheckControlPointForGrip(occNChannel.MyPoints[num2], checkLoop);
+						occNControlPoint = CheckControlPointForGrip(occNChannel.MyPoints[j], checkLoop);
 						if (occNControlPoint == null)
 						{
 							break;
@@ -373,7 +373,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 						}
 						checkLoop = false;
 					}
-					if (flag && occNChannel.MyShrinks[num2] != occNChannel.MyShrinks[num2 - 1])
+					if (touchesShrink && occNChannel.MyShrinks[j] != occNChannel.MyShrinks[j - 1])
 					{
 						break;
 					}

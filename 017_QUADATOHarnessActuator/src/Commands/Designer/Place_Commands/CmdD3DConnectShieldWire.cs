@@ -554,7 +554,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         return false;
       IOccPin termination1;
       IOccPin termination2;
-      bool flag = false;
+      bool mapped = false;
       // The match is tested in both directions, pin against a super pin's virtual pins and a
       // termination against pin's super pin, plus connection-pin equality either way. Any single
       // hit makes the result true.
@@ -568,28 +568,28 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         termination1 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Left);
         termination2 = CmdD3DPlaceCableForked.GetTerminationRecursive<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (Utils.IsTypeof<OccSuperPin>(termination1))
-          flag |= this.IsPinMappedToSuperPin(pin, termination1 as OccSuperPin);
+          mapped |= this.IsPinMappedToSuperPin(pin, termination1 as OccSuperPin);
         if (Utils.IsTypeof<OccSuperPin>(termination2))
-          flag |= this.IsPinMappedToSuperPin(pin, termination2 as OccSuperPin);
+          mapped |= this.IsPinMappedToSuperPin(pin, termination2 as OccSuperPin);
         if (Utils.IsTypeof<OccSuperPin>((object) pin))
         {
-          flag |= this.IsPinMappedToSuperPin(termination1, pin as OccSuperPin);
-          flag |= this.IsPinMappedToSuperPin(termination2, pin as OccSuperPin);
+          mapped |= this.IsPinMappedToSuperPin(termination1, pin as OccSuperPin);
+          mapped |= this.IsPinMappedToSuperPin(termination2, pin as OccSuperPin);
         }
         if (Utils.IsTypeof<OccConnectionPin>(termination1))
-          flag |= termination1 == pin.ConnectionPin;
+          mapped |= termination1 == pin.ConnectionPin;
         if (Utils.IsTypeof<OccConnectionPin>(termination2))
-          flag |= termination2 == pin.ConnectionPin;
+          mapped |= termination2 == pin.ConnectionPin;
         if (Utils.IsTypeof<OccConnectionPin>((object) pin))
         {
           if (termination1 != null)
-            flag |= termination1.ConnectionPin == pin;
+            mapped |= termination1.ConnectionPin == pin;
           if (termination2 != null)
-            flag |= termination2.ConnectionPin == pin;
+            mapped |= termination2.ConnectionPin == pin;
         }
         list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts(false));
       }
-      return flag;
+      return mapped;
     }
 
     private bool IsPinMappedToSuperPin(IOccPin pin, OccSuperPin superpin)

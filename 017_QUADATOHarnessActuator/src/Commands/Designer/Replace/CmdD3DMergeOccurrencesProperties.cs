@@ -54,11 +54,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         {
             set
             {
-                BaseOccurrence val;
+                BaseOccurrence occurrence;
                 // Input that is not an occurrence is ignored and the current NewOcc is kept.
-                if ((val = value as BaseOccurrence) != null)
+                if ((occurrence = value as BaseOccurrence) != null)
                 {
-                    NewOcc = val;
+                    NewOcc = occurrence;
                 }
             }
         }

@@ -109,18 +109,18 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             if (!(_wireOcc is OccWire))
             {
                 //reset radius
-                bool flag = true;
+                bool propagationWasEnabled = true;
 
                 if (_wireOcc is OccBundle)
                 {
-                    flag = ((OccBundle)_wireOcc).SetRadiusPropagationEnabled(false);
+                    propagationWasEnabled = ((OccBundle)_wireOcc).SetRadiusPropagationEnabled(false);
                 }
 
                 _wireOcc.Radius = radius;
 
                 if (_wireOcc is OccBundle)
                 {
-                    ((OccBundle)_wireOcc).SetRadiusPropagationEnabled(flag);
+                    ((OccBundle)_wireOcc).SetRadiusPropagationEnabled(propagationWasEnabled);
                 }
             }
 

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		protected override void AfterSSTest()
 		{
 			List<BaseOccurrence> list = new List<BaseOccurrence>(_organizer.SelectSet.GetSelectionArray());
-			int num = 0;
+			int pathIndex = 0;
 			// One slot per collected path, indexed in the same order as _occurrences; a slot stays
 			// null when neither end of that path is selected.
 			_firstPoints = new OccOrientedControlPoint[_occurrences.Count];
@@ -54,9 +54,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				OccOrientedControlPoint occOrientedControlPoint = list.Find((BaseOccurrence B) => B is OccOrientedControlPoint point && (((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)e).ID || ((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)d).ID)) as OccOrientedControlPoint;
 				if (occOrientedControlPoint != null)
 				{
-					_firstPoints[num] = occOrientedControlPoint;
+					_firstPoints[pathIndex] = occOrientedControlPoint;
 				}
-				num++;
+				pathIndex++;
 			}
 		}
 		protected override bool TestOcc(BaseOccurrence occ)
@@ -76,10 +76,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		public static bool TestOcc(FlexBaseOrganizer org, BaseOccurrence occ)
 		{
 			OccControlPath occControlPath = occ as OccControlPath;
-			OccControlPath occControlPath2 = (Utils.ObjectIs<IOccCablesSubpart>(occ) ? (((IOccCablesSubpart)occ).GetTopCable() as OccControlPath) : null);
+			OccControlPath topCablePath = (Utils.ObjectIs<IOccCablesSubpart>(occ) ? (((IOccCablesSubpart)occ).GetTopCable() as OccControlPath) : null);
 			// A path qualifies only if neither it nor its top cable is bundled anywhere and it has
 			// no slaved leading-part points.
-			if (occControlPath != null && !occControlPath.IsBundledAnywhere && (occControlPath2 == null || !occControlPath2.IsBundledAnywhere) && !org.GetSlavedOccsIs<OccPointLeadingPart, OccPointLeadingPart>(occControlPath).Any())
+			if (occControlPath != null && !occControlPath.IsBundledAnywhere && (topCablePath == null || !topCablePath.IsBundledAnywhere) && !org.GetSlavedOccsIs<OccPointLeadingPart, OccPointLeadingPart>(occControlPath).Any())
 			{
 				return true;
 			}
@@ -88,10 +88,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		public override void Undo()
 		{
 			base.Undo();
-			int num = 0;
+			int pathIndex = 0;
 			foreach (OccControlPath allCollectedOcc in _occurrences)
 			{
-				foreach (OccNonOrientedControlPoint item in _points[num])
+				foreach (OccNonOrientedControlPoint item in _points[pathIndex])
 				{
 					((OccControlPoint)item).UpdateCachedIRad();
 					((BaseOccurrence)item).DetachGraphics();
@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				// order.
 				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)e).ID);
 				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)d).ID);
-				foreach (OccControlPoint oldPoint in _oldpoints[num])
+				foreach (OccControlPoint oldPoint in _oldpoints[pathIndex])
 				{
 					// Only the intermediate points were removed from the organizer; the end points
 					// stayed, so only these are added back.
@@ -115,7 +115,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					}
 					allCollectedOcc.AddControlPointAndRelations(oldPoint, allCollectedOcc.GetPolycylinders().FirstOrDefault());
 				}
-				num++;
+				pathIndex++;
 			}
 			ADimHolder.RestoreOld();
 			_graphicsControl.Render();
@@ -130,10 +130,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				CreatePoints();
 				return;
 			}
-			int num = 0;
+			int pathIndex = 0;
 			foreach (OccControlPath allCollectedOcc in _occurrences)
 			{
-				foreach (OccControlPoint item in _oldpoints[num])
+				foreach (OccControlPoint item in _oldpoints[pathIndex])
 				{
 					if (item is OccNonOrientedControlPoint)
 					{
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)item);
 					}
 				}
-				foreach (OccNonOrientedControlPoint newPoint in _points[num])
+				foreach (OccNonOrientedControlPoint newPoint in _points[pathIndex])
 				{
 					_organizer.AddOccurrence((BaseOccurrence)newPoint);
 					((BaseOccurrence)newPoint).AttachGraphics(null);
@@ -152,14 +152,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					allCollectedOcc.InsertControlPointAndRelations(1, newPoint, allCollectedOcc.GetPolycylinders().FirstOrDefault(), true);
 					newPoint.UpdateStyle();
 				}
-				num++;
+				pathIndex++;
 			}
 			ADimHolder.RestoreNew();
 			_graphicsControl.Render();
 		}
 		private void CreatePoints()
 		{
-			int num = 0;
+			int pathIndex = 0;
 			foreach (OccControlPath allCollectedOcc in _occurrences)
 			{
 				List<OccNonOrientedControlPoint> newPoints = new List<OccNonOrientedControlPoint>();
@@ -184,47 +184,47 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 						_organizer.RemoveOccurrence(occControlPoint);
 					}
 				}
-				R3DPolycylinderBendChecking notHandled = allCollectedOcc.GetPolycylinders().FirstOrDefault();
+				R3DPolycylinderBendChecking polycylinder = allCollectedOcc.GetPolycylinders().FirstOrDefault();
 				OccOrientedControlPoint occ = e;
 				// A selected end point of this path overrides the default start e; without one,
 				// pasting starts from e.
-				if (_firstPoints[num] != null)
+				if (_firstPoints[pathIndex] != null)
 				{
-					occ = _firstPoints[num];
+					occ = _firstPoints[pathIndex];
 				}
-				// flag is true when the copy orientation differs from whether the paste starts at
-				// end d, so the points are inserted before the last point instead of after the
-				// first.
-				bool flag = (CmdD3DCopyRoute.DefaultOrientation ^ ((object)occ == d));
+				// insertBeforeLast is true when the copy orientation differs from whether the paste
+				// starts at end d, so the points are inserted before the last point instead of
+				// after the first.
+				bool insertBeforeLast = (CmdD3DCopyRoute.DefaultOrientation ^ ((object)occ == d));
 				foreach (Point3 pointsToPaste in CmdD3DCopyRoute.PointsToPaste)
 				{
-					OccNonOrientedControlPoint occNonOrientedControlPoint2 = new OccNonOrientedControlPoint(_organizer);
+					OccNonOrientedControlPoint pastedPoint = new OccNonOrientedControlPoint(_organizer);
 					// Each pasted point is offset from the chosen end point's centre, so the shape
 					// is placed relative to that end, not to its copied location.
-					_organizer.AddOccurrence(occNonOrientedControlPoint2);
-					((BaseGraphOcc)occNonOrientedControlPoint2).AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView as IRenderableParams), _organizer.CurrentView.Scene);
-					((BaseOccurrence)occNonOrientedControlPoint2).AttachGraphics(null);
-					if (flag)
+					_organizer.AddOccurrence(pastedPoint);
+					((BaseGraphOcc)pastedPoint).AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView as IRenderableParams), _organizer.CurrentView.Scene);
+					((BaseOccurrence)pastedPoint).AttachGraphics(null);
+					if (insertBeforeLast)
 					{
-						allCollectedOcc.InsertControlPointAndRelations(allCollectedOcc.CPCount - 1, occNonOrientedControlPoint2, notHandled, true);
+						allCollectedOcc.InsertControlPointAndRelations(allCollectedOcc.CPCount - 1, pastedPoint, polycylinder, true);
 						// When inserting before the last point, each new point lands nearest the
 						// far end, so it goes to the front of the list to keep the list ordered
 						// from the start of the path.
-						newPoints.Insert(0, occNonOrientedControlPoint2);
+						newPoints.Insert(0, pastedPoint);
 					}
 					else
 					{
-						allCollectedOcc.InsertControlPointAndRelations(1, occNonOrientedControlPoint2, notHandled, true);
-						newPoints.Add(occNonOrientedControlPoint2);
+						allCollectedOcc.InsertControlPointAndRelations(1, pastedPoint, polycylinder, true);
+						newPoints.Add(pastedPoint);
 					}
-					allCollectedOcc.SetRadiusAtPoint(occNonOrientedControlPoint2);
-					occNonOrientedControlPoint2.UpdateStyle();
+					allCollectedOcc.SetRadiusAtPoint(pastedPoint);
+					pastedPoint.UpdateStyle();
 				}
 				if (Designer.ActiveDimensionsEnabled(allCollectedOcc))
 				{
 					ADimHolder.AddNewAD(allCollectedOcc.CreateActiveDimensions(), false);
 				}
-				num++;
+				pathIndex++;
 			}
 			_graphicsControl.Render();
 		}

@@ -51,11 +51,11 @@ public class CmdCallErpPdmProgram : BaseEpisCommand
 		}
 		else
 		{
-			CmdExec cmdExec2 = new CmdExec(CmdExec.ExecTypeEnum.Run, text, CommandLineArgs)
+			CmdExec runExec = new CmdExec(CmdExec.ExecTypeEnum.Run, text, CommandLineArgs)
 			{
 				HiddenProcess = true
 			};
-			cmdExec2.Execute();
+			runExec.Execute();
 		}
 		Finish();
 	}

@@ -89,15 +89,15 @@ public class CmdExec : BaseProjectCmd
 		{
 			return;
 		}
-		ProcessStartInfo processStartInfo2 = new ProcessStartInfo();
-		processStartInfo2.FileName = _processExe;
-		processStartInfo2.Arguments = _args;
+		ProcessStartInfo startInfo = new ProcessStartInfo();
+		startInfo.FileName = _processExe;
+		startInfo.Arguments = _args;
 		// The program runs from its own folder.
-		processStartInfo2.WorkingDirectory = FlexIOBase.GetParentPath(processStartInfo2.FileName);
-		processStartInfo2.UseShellExecute = true;
+		startInfo.WorkingDirectory = FlexIOBase.GetParentPath(startInfo.FileName);
+		startInfo.UseShellExecute = true;
 		if (HiddenProcess)
 		{
-			processStartInfo2.WindowStyle = ProcessWindowStyle.Hidden;
+			startInfo.WindowStyle = ProcessWindowStyle.Hidden;
 		}
 		// A zero or negative timeout turns a timed wait into an unlimited wait.
 		if (_execType == ExecTypeEnum.RunAndWaintUntilTimeout && _timeout.TotalMilliseconds <= 0.0)
@@ -110,13 +110,13 @@ public class CmdExec : BaseProjectCmd
 			switch (_execType)
 			{
 			case ExecTypeEnum.Run:
-				LogInformation(processStartInfo2);
-				Process.Start(processStartInfo2);
+				LogInformation(startInfo);
+				Process.Start(startInfo);
 				break;
 			case ExecTypeEnum.FindOrRun:
 			{
 				// Looks for running processes by file name without extension.
-				Process[] processesByName = Process.GetProcessesByName(FlexIOBase.GetFileNameWithoutExt(processStartInfo2.FileName));
+				Process[] processesByName = Process.GetProcessesByName(FlexIOBase.GetFileNameWithoutExt(startInfo.FileName));
 				if (processesByName.Any())
 				{
 					ShowWindow(processesByName.First().MainWindowHandle, 1);
@@ -124,21 +124,21 @@ public class CmdExec : BaseProjectCmd
 				}
 				else
 				{
-					LogInformation(processStartInfo2);
-					Process.Start(processStartInfo2);
+					LogInformation(startInfo);
+					Process.Start(startInfo);
 				}
 				break;
 			}
 			case ExecTypeEnum.RunAndWait:
-				LogInformation(processStartInfo2);
-				process = Process.Start(processStartInfo2);
+				LogInformation(startInfo);
+				process = Process.Start(startInfo);
 				process.WaitForExit();
 				ExitCode = process.ExitCode;
 				break;
 			case ExecTypeEnum.RunAndWaintUntilTimeout:
-				LogInformation(processStartInfo2);
+				LogInformation(startInfo);
 				Log.Write("Waiting timeout: " + _timeout.TotalMilliseconds, Log.VerbosityLevel.High);
-				process = Process.Start(processStartInfo2);
+				process = Process.Start(startInfo);
 				process.WaitForExit(Convert.ToInt32(_timeout.TotalMilliseconds));
 				if (process.HasExited)
 				{
@@ -156,7 +156,7 @@ public class CmdExec : BaseProjectCmd
 		}
 		catch (Exception e)
 		{
-			Log.Error($"Process {processStartInfo2.FileName} cannot be started", Log.VerbosityLevel.High);
+			Log.Error($"Process {startInfo.FileName} cannot be started", Log.VerbosityLevel.High);
 			Log.WriteException(e, true);
 		}
 	}

@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
         ///<returns>None.</returns>
         protected override void DoTransform(FMouseEventArgs E)
         {
-            int flag;
+            int foldMode;
             Vector3 lAxis = default(Vector3);
             Vector3Pair v3PairIn, v3PairOut;
             Matrix4 lRotInMatOut;
@@ -80,11 +80,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
             {
                 foreach (OccFlatPoint fp in _organizer.SelectSet.GetSelectionArray())
                 {
-                    // The manipulator flag is read again for each point: 0 turns only the incoming
+                    // The manipulator foldMode is read again for each point: 0 turns only the incoming
                     // orientation, 1 only the outgoing one, 2 twists both about their own
                     // directions.
-                    flag = (_manip as R3DSimpleFoldManipulator).Flag;
-                    if (flag == 0)
+                    foldMode = (_manip as R3DSimpleFoldManipulator).Flag;
+                    if (foldMode == 0)
                     {
                         v3PairIn = MathLib.Matrix4.FromRotation(angleIncrement) * fp.OrientationIn;
                         // A point whose new orientations could not be folded is skipped and keeps
@@ -93,14 +93,14 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
                             continue;
                         fp.OrientationIn = v3PairIn;
                     }
-                    else if (flag == 1)
+                    else if (foldMode == 1)
                     {
                         v3PairOut = MathLib.Matrix4.FromRotation(angleIncrement) * fp.OrientationOut;
                         if (!OccFlatCable.CanFold(fp.OrientationIn, v3PairOut))
                             continue;
                         fp.OrientationOut = v3PairOut;
                     }
-                    else if (flag == 2)
+                    else if (foldMode == 2)
                     {
                         // The angle between the two grab vectors, with lAxis filled by the call.
                         var angle =(float)Math3D.GetAngleAndAxis(_ptLast - _origin, _ptNew - _origin, out lAxis, Vector3.Invalid);
