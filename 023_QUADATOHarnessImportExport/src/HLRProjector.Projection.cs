@@ -21,7 +21,7 @@ namespace QUADATO.Harness.ImportExport
             TopoDS_Shape* shape = (TopoDS_Shape*)NativeMethods.New(24UL);
             if (!NativeMethods.ReadSTEP(path, shape))
             {
-                NativeMethods.Delete((void*)shape);
+                NativeMethods.Delete(shape);
                 return false;
             }
             this._loadedShape = shape;

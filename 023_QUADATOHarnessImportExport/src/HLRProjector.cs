@@ -432,8 +432,8 @@ namespace QUADATO.Harness.ImportExport
         [return: MarshalAs(UnmanagedType.U1)]
         private bool CollinearSegments(LineSegment seg1, LineSegment seg2)
         {
-            Vector3 direction1 = (Vector3)(seg1.secondPoint - seg1.firstPoint);
-            Vector3 direction2 = (Vector3)(seg2.secondPoint - seg2.firstPoint);
+            Vector3 direction1 = seg1.secondPoint - seg1.firstPoint;
+            Vector3 direction2 = seg2.secondPoint - seg2.firstPoint;
             direction1.Normalize();
             direction2.Normalize();
             return MathUtils.Abs(direction1.DotProduct(direction2)).EqualsWithEps(1f);
@@ -446,8 +446,8 @@ namespace QUADATO.Harness.ImportExport
         private float GetPointParameterOnSegment(Point3 point, LineSegment segment)
         {
             float parameter;
-            Vector3 segmentVector = (Vector3)(segment.secondPoint - segment.firstPoint);
-            Vector3 pointVector = (Vector3)(point - segment.firstPoint);
+            Vector3 segmentVector = segment.secondPoint - segment.firstPoint;
+            Vector3 pointVector = point - segment.firstPoint;
             double length = pointVector.Length;
             // Example: segment length 4 and point 2 units ahead gives 0.5; 2 units behind gives
             // -0.5.
@@ -533,7 +533,7 @@ namespace QUADATO.Harness.ImportExport
             if (loadedShape != null)
             {
                 NativeMethods.DestroyShape(loadedShape);
-                NativeMethods.Delete((void*)loadedShape);
+                NativeMethods.Delete(loadedShape);
                 this._loadedShape = null;
             }
         }

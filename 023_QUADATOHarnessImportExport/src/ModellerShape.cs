@@ -32,7 +32,7 @@ namespace QUADATO.Harness.ImportExport
                 // If the copy throws, the raw memory is freed here so it does not leak.
                 if (!constructed)
                 {
-                    NativeMethods.Delete((void*)memory);
+                    NativeMethods.Delete(memory);
                 }
             }
             this._shape = copy;
@@ -52,7 +52,7 @@ namespace QUADATO.Harness.ImportExport
             if (mShape != null)
             {
                 NativeMethods.DestroyShape(mShape);
-                NativeMethods.Delete((void*)mShape);
+                NativeMethods.Delete(mShape);
                 this._shape = null;
             }
         }
