@@ -909,7 +909,7 @@ public override LOD LevelOfDetail
             {
                 // The cube camera only copies the view direction, scaled to a distance of 30 from
                 // the origin. The model's position and zoom do not affect it.
-                var cameraDir = (MathNetVector3)(CameraSegment.Camera.Position - CameraSegment.Camera.Target);
+                var cameraDir = CameraSegment.Camera.Position - CameraSegment.Camera.Target;
                 cameraDir.Normalize();
                 cameraDir *= 30;
                 _hoops3d.UpdateCubeCamera((MathNetPoint3)cameraDir, (MathNetPoint3)MathNetVector3.Zero, CameraSegment.Camera.Up);
@@ -1244,7 +1244,7 @@ public override LOD LevelOfDetail
                 var segment = ParseCubeSegment(resultString);
                 if (buttonDown && segment != NavigationCubeSegment.None)
                 {
-                    ((CameraBase)Camera).SetUpSTDView((ViewMode)segment);
+                    Camera.SetUpSTDView((ViewMode)segment);
                     Camera.Update(true, true);
                     _hoops3d.ClearCubeHighlight();
                     _lastButtonDown = false;

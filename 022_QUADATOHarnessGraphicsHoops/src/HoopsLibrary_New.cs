@@ -77,7 +77,7 @@ namespace QUADATO.Harness.Graphics.Hoops
           // The selection limit is lifted so every related segment is returned, and the previous
           // heuristics are kept to be restored afterwards.
           hoops.View.Heuristics = "no related selection limit";
-          List<QUADATO.Harness.Hoops.Segment> list = ((IEnumerable<QUADATO.Harness.Hoops.Segment>) hoops.ComputeSelection(hoops.View, shell.VertexArray, shell.FaceArray)).Distinct<QUADATO.Harness.Hoops.Segment>().ToList<QUADATO.Harness.Hoops.Segment>();
+          List<QUADATO.Harness.Hoops.Segment> list = hoops.ComputeSelection(hoops.View, shell.VertexArray, shell.FaceArray).Distinct<QUADATO.Harness.Hoops.Segment>().ToList<QUADATO.Harness.Hoops.Segment>();
           GraphicsControl_New gc_new = grControl as GraphicsControl_New;
           if (gc_new != null)
           {
@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Graphics.Hoops
             collisionPaths = list.Select<QUADATO.Harness.Hoops.Segment, SceneNode>(seg => snm.FindByKey(seg.KeyId)).Where<SceneNode>(s => (object) s != (object) node).WhereNotNull<SceneNode>().Distinct<SceneNode>().ToDictionary<SceneNode, SceneNode, Point3ListList>(sn => sn, sn => HoopsLibrary_New.ComputeIntersection(node, sn));
             // Heuristics are cleared before the saved value is reassigned, so the view returns to
             // its earlier state rather than merging the two settings.
-            hoops.View.Heuristics = (string) null;
+            hoops.View.Heuristics = null;
             hoops.View.Heuristics = heuristics;
           }
           hoops.View.Close();
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Graphics.Hoops
         /// </summary>
         private static Geometry1 Tesselate(SceneNode n, Geometry1 g)
         {
-          if (!QUADATO.Harness.Core.Utils.Utils.ObjectIs<PolycylinderGeometryBase>((object) g))
+          if (!QUADATO.Harness.Core.Utils.Utils.ObjectIs<PolycylinderGeometryBase>(g))
             return g;
           QUADATO.Harness.Hoops.Segment segment = new QUADATO.Harness.Hoops.Segment(n.InternalId);
           segment.Open();
@@ -129,24 +129,24 @@ namespace QUADATO.Harness.Graphics.Hoops
           Point3ListList b = new Point3ListList();
           ShellMerger sm1 = new ShellMerger(false);
           ShellMerger sm2 = new ShellMerger(false);
-          using (IEnumerator<QUADATO.Harness.Hoops.Segment> enumerator = n1.AllSubNodesWithThis().Where<SceneNode>((Func<SceneNode, bool>) (sn => sn.IsCreated)).Select<SceneNode, QUADATO.Harness.Hoops.Segment>((Func<SceneNode, QUADATO.Harness.Hoops.Segment>) (sn => new QUADATO.Harness.Hoops.Segment(sn.InternalId))).GetEnumerator())
+          using (IEnumerator<QUADATO.Harness.Hoops.Segment> enumerator = n1.AllSubNodesWithThis().Where<SceneNode>(sn => sn.IsCreated).Select<SceneNode, QUADATO.Harness.Hoops.Segment>(sn => new QUADATO.Harness.Hoops.Segment(sn.InternalId)).GetEnumerator())
           {
             while (enumerator.MoveNext())
             {
               QUADATO.Harness.Hoops.Segment s = enumerator.Current;
-              HoopsLibrary_New.GetShellGeometries(s).ForEach<QUADATO.Harness.Hoops.Shell>((Action<QUADATO.Harness.Hoops.Shell>) (g => sm1.MergeShell(s.NetMatrix * g.VertexArray, g.FaceArray, (TCoord[]) null)));
+              HoopsLibrary_New.GetShellGeometries(s).ForEach<QUADATO.Harness.Hoops.Shell>(g => sm1.MergeShell(s.NetMatrix * g.VertexArray, g.FaceArray, null));
             }
           }
-          using (IEnumerator<QUADATO.Harness.Hoops.Segment> enumerator = n2.AllSubNodesWithThis().Where<SceneNode>((Func<SceneNode, bool>) (sn => sn.IsCreated)).Select<SceneNode, QUADATO.Harness.Hoops.Segment>((Func<SceneNode, QUADATO.Harness.Hoops.Segment>) (sn => new QUADATO.Harness.Hoops.Segment(sn.InternalId))).GetEnumerator())
+          using (IEnumerator<QUADATO.Harness.Hoops.Segment> enumerator = n2.AllSubNodesWithThis().Where<SceneNode>(sn => sn.IsCreated).Select<SceneNode, QUADATO.Harness.Hoops.Segment>(sn => new QUADATO.Harness.Hoops.Segment(sn.InternalId)).GetEnumerator())
           {
             while (enumerator.MoveNext())
             {
               QUADATO.Harness.Hoops.Segment s = enumerator.Current;
-              HoopsLibrary_New.GetShellGeometries(s).ForEach<QUADATO.Harness.Hoops.Shell>((Action<QUADATO.Harness.Hoops.Shell>) (g => sm2.MergeShell(s.NetMatrix * g.VertexArray, g.FaceArray, (TCoord[]) null)));
+              HoopsLibrary_New.GetShellGeometries(s).ForEach<QUADATO.Harness.Hoops.Shell>(g => sm2.MergeShell(s.NetMatrix * g.VertexArray, g.FaceArray, null));
             }
           }
           if (sm1.Vertices.Count > 0 && sm2.Vertices.Count > 0)
-            b.AddRange(((IEnumerable<Point3[]>) QUADATO.Harness.Hoops.Algorithm.ComputeIntersection(sm1.Vertices.ToArray(), sm1.Faces.ToArray(), sm2.Vertices.ToArray(), sm2.Faces.ToArray())).Select<Point3[], Point3List>((Func<Point3[], Point3List>) (pl => pl.ToPoint3List())));
+            b.AddRange(QUADATO.Harness.Hoops.Algorithm.ComputeIntersection(sm1.Vertices.ToArray(), sm1.Faces.ToArray(), sm2.Vertices.ToArray(), sm2.Faces.ToArray()).Select<Point3[], Point3List>(pl => pl.ToPoint3List()));
           return b;
         }
 
@@ -166,19 +166,19 @@ namespace QUADATO.Harness.Graphics.Hoops
             RedPillMod.Fail("dev.owner", "Recursion limit exceeded - deadlock avoided. ", false);
             return Array.Empty<QUADATO.Harness.Hoops.Segment>();
           }
-          return segment.Includes.Select<QUADATO.Harness.Hoops.Include, QUADATO.Harness.Hoops.Segment>((Func<QUADATO.Harness.Hoops.Include, QUADATO.Harness.Hoops.Segment>) (i => i.IncludeSegment)).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Segment>((Func<QUADATO.Harness.Hoops.Segment, IEnumerable<QUADATO.Harness.Hoops.Segment>>) (seg => HoopsLibrary_New.SegmentsWithIncludesRec(seg, recursionLimit - 1))).Prepend<QUADATO.Harness.Hoops.Segment>(segment).Distinct<QUADATO.Harness.Hoops.Segment>();
+          return segment.Includes.Select<QUADATO.Harness.Hoops.Include, QUADATO.Harness.Hoops.Segment>(i => i.IncludeSegment).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Segment>(seg => HoopsLibrary_New.SegmentsWithIncludesRec(seg, recursionLimit - 1)).Prepend<QUADATO.Harness.Hoops.Segment>(segment).Distinct<QUADATO.Harness.Hoops.Segment>();
         }
 
         public static IEnumerable<QUADATO.Harness.Hoops.Shell> GetShellGeometries(
           QUADATO.Harness.Hoops.Segment seg)
         {
-          return HoopsLibrary_New.SegmentsWithIncludesRec(seg).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Geometry>((Func<QUADATO.Harness.Hoops.Segment, IEnumerable<QUADATO.Harness.Hoops.Geometry>>) (s => s.Geometries)).OfType<QUADATO.Harness.Hoops.Shell>();
+          return HoopsLibrary_New.SegmentsWithIncludesRec(seg).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Geometry>(s => s.Geometries).OfType<QUADATO.Harness.Hoops.Shell>();
         }
 
         public static IEnumerable<QUADATO.Harness.Hoops.Geometry> GetGeometriesRecursively(
           QUADATO.Harness.Hoops.Segment seg)
         {
-          return HoopsLibrary_New.SegmentsWithIncludesRec(seg).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Geometry>((Func<QUADATO.Harness.Hoops.Segment, IEnumerable<QUADATO.Harness.Hoops.Geometry>>) (s => s.Geometries));
+          return HoopsLibrary_New.SegmentsWithIncludesRec(seg).SelectMany<QUADATO.Harness.Hoops.Segment, QUADATO.Harness.Hoops.Geometry>(s => s.Geometries);
         }
 
         public void Print(

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// the kernel segments of all descendants. Only their ids, style links and dispose
 			// hooks are reset here.
 			List<SceneNode> list = knownNode.AllSubNodesWithThis().ToList<SceneNode>();
-			DeleteItem((BaseIdentifiable)knownNode);
+			DeleteItem(knownNode);
 			foreach (SceneNode subNode in list)
 			{
 				if (this._styleConnections.ContainsKey(subNode))
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			{
 				// A null value clears any earlier visibility on the segment. The settings that
 				// follow are then added from scratch.
-				this._nodeHandler.SetVisibility((string)null);
+				this._nodeHandler.SetVisibility(null);
 				if (n.LightsOff)
 					this._nodeHandler.SetVisibility("lights=off");
 				// A content override replaces the visibility strings from all geometry handlers of
@@ -117,13 +117,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 				}
 				else
 				{
-					foreach (string visibility in this.GetHandlerValues<string>(n, (Func<IGeometryHandler, string>)(gh => gh.Visibility)))
+					foreach (string visibility in this.GetHandlerValues<string>(n, gh => gh.Visibility))
 						this._nodeHandler.SetVisibility(visibility);
 				}
 			}
 			else
 			{
-				IEnumerable<string> strings = this.GetHandlerValues<string>(n, (Func<IGeometryHandler, string>)(gh => gh.Visibility));
+				IEnumerable<string> strings = this.GetHandlerValues<string>(n, gh => gh.Visibility);
 
 				// A hidden node turns everything off. Handler visibility strings are not applied
 				// in this case.
@@ -142,13 +142,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 				this._nodeHandler.SetRenderingOptions("general displacement=-8");
 			if ((n.Flags & SceneNodeFlags.DisplaceFront) != 0)
 				this._nodeHandler.SetRenderingOptions("general displacement=8");
-			foreach (string renderingOption in this.GetHandlerValues<string>(n, (Func<IGeometryHandler, string>)(gh => gh.RenderingOptions)))
+			foreach (string renderingOption in this.GetHandlerValues<string>(n, gh => gh.RenderingOptions))
 				this._nodeHandler.SetRenderingOptions(renderingOption);
 		}
 
 		private void SetHeuristics(SceneNode n)
 		{
-			foreach (string heuristic in this.GetHandlerValues<string>(n, (Func<IGeometryHandler, string>)(gh => gh.Heuristics)))
+			foreach (string heuristic in this.GetHandlerValues<string>(n, gh => gh.Heuristics))
 				this._nodeHandler.SetHeuristics(heuristic);
 			// The static model heuristic is set only where a MODELING or VIRTUAL subtree starts,
 			// meaning the parent has a different renderable type. Nested nodes of the same type
@@ -161,13 +161,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 		{
 			// Values from all handlers of the node's geometries, without nulls or duplicates. They
 			// are applied in order, so a later string can override an earlier one.
-			return (IEnumerable<T>)Enumerable.Distinct<T>(EnumerableExtension.WhereNotNull<T>(Enumerable.Select<IGeometryHandler, T>(this.GetHandlers(n), (Func<IGeometryHandler, T>)(gh => getVal(gh)))));
+			return Enumerable.Distinct<T>(EnumerableExtension.WhereNotNull<T>(Enumerable.Select<IGeometryHandler, T>(this.GetHandlers(n), gh => getVal(gh))));
 		}
 
 		private IEnumerable<IGeometryHandler> GetHandlers(SceneNode n)
 		{
 			GeometryHandlerFactory ghf = Singleton<GeometryHandlerFactory>.Instance;
-			return (IEnumerable<IGeometryHandler>)Enumerable.Distinct<IGeometryHandler>(EnumerableExtension.WhereNotNull<IGeometryHandler>(Enumerable.Select<Geometry, IGeometryHandler>((IEnumerable<Geometry>)n.Geometries, (Func<Geometry, IGeometryHandler>)(g => ghf.GetGeometryHandler(g)))));
+			return Enumerable.Distinct<IGeometryHandler>(EnumerableExtension.WhereNotNull<IGeometryHandler>(Enumerable.Select<Geometry, IGeometryHandler>(n.Geometries, g => ghf.GetGeometryHandler(g))));
 		}
 
 		public void Create(HoopsControl ctr, Hoops3d hoops3d, SceneNode node, bool isPartOfScene)
@@ -187,13 +187,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 						this.SetHeuristics(node);
 						this.SetRenderingOptions(node);
 						this.UpdateVisibility(node);
-						if (isPartOfScene && ctr.DefaultGeometryStyle != null && Enumerable.Any<Geometry>((IEnumerable<Geometry>)node.Geometries))
+						if (isPartOfScene && ctr.DefaultGeometryStyle != null && Enumerable.Any<Geometry>(node.Geometries))
 							this._nodeHandler.SetStyle(ctr.DefaultGeometryStyle.InternalId);
 						// A duplicate node only includes the segment of the node it duplicates. It
 						// returns at once, so its sub-nodes are never created here.
 						if (node is SceneNodeDuplicate duplicate)
 						{
-							this._geomHandler.IncludeGeomPrimitive(((BaseIdentifiable)duplicate.DuplicatedNode).InternalId);
+							this._geomHandler.IncludeGeomPrimitive(duplicate.DuplicatedNode.InternalId);
 							return;
 						}
 					}
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// existing parent still get created.
 			if (node.SubNodes.Count <= 0)
 				return;
-			foreach (SceneNode node1 in node.SubNodes.Where<SceneNode>((Func<SceneNode, bool>)(n => !n.IsCreated)))
+			foreach (SceneNode node1 in node.SubNodes.Where<SceneNode>(n => !n.IsCreated))
 			{
 				this.Create(ctr, hoops3d, node1, isPartOfScene);
 			}
@@ -233,9 +233,9 @@ namespace QUADATO.Harness.Graphics.Hoops
 				if (node.IsStyleChanged)
 				{
 					this.UpdateStyle(ctr, hoops3d, node);
-					Enumerable.Where<Geometry>((IEnumerable<Geometry>)node.Geometries, (Func<Geometry, bool>)(g => ghFactory.GetGeometryHandler(g).ReflectStyleChange)).ForEach<Geometry>((Action<Geometry>)(g => g.RaisePropertyChanged("Style")));
+					Enumerable.Where<Geometry>(node.Geometries, g => ghFactory.GetGeometryHandler(g).ReflectStyleChange).ForEach<Geometry>(g => g.RaisePropertyChanged("Style"));
 				}
-				foreach (SceneNode n in Enumerable.Where<SceneNode>((IEnumerable<SceneNode>)node.SubNodes, (Func<SceneNode, bool>)(n => n.IsDeleted)))
+				foreach (SceneNode n in Enumerable.Where<SceneNode>(node.SubNodes, n => n.IsDeleted))
 				{
 					// Sub-nodes parked in the zombie library by DeleteNode are moved back under
 					// this segment and lose their deleted mark.
@@ -249,7 +249,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 				}
 				if (node.HasDeletedSubNodes)
 				{
-					foreach (SceneNode n in Enumerable.Where<SceneNode>(node.DeletedNodes, (Func<SceneNode, bool>)(n => !n.IsDisposed)))
+					foreach (SceneNode n in Enumerable.Where<SceneNode>(node.DeletedNodes, n => !n.IsDisposed))
 					{
 						// A node in this node's deleted list whose Parent is now another node has
 						// been reparented, so its segment is moved rather than parked.
@@ -262,14 +262,14 @@ namespace QUADATO.Harness.Graphics.Hoops
 				if (isGeometryCountChanged)
 				{
 					this.ClearSegmentStyle();
-					this.UpdateSegmentStyle(ctr, node, node.Style, (string)null, (string)null);
+					this.UpdateSegmentStyle(ctr, node, node.Style, null, null);
 					this.UpdateVisibility(node);
 					this.SetRenderingOptions(node);
 				}
 				// This is also taken before geometries are created. It is true only when the
 				// geometry count changed and none of the geometries existed yet, so the style is
 				// applied again after they are all inserted.
-				bool tintGroupSync = node.IsGeometryCountChanged && node.Geometries.Count > 0 && Enumerable.All<Geometry>((IEnumerable<Geometry>)node.Geometries, (Func<Geometry, bool>)(g => !g.IsCreated));
+				bool tintGroupSync = node.IsGeometryCountChanged && node.Geometries.Count > 0 && Enumerable.All<Geometry>(node.Geometries, g => !g.IsCreated);
 				Matrix4? nullable = new Matrix4?();
 				if (node.IsGeometryChanged || node.IsGeometryCountChanged)
 				{
@@ -302,7 +302,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 				}
 				if (node.IsSubnodesChanged)
 				{
-					foreach (SceneNode node1 in Enumerable.Where<SceneNode>((IEnumerable<SceneNode>)node.SubNodes, (Func<SceneNode, bool>)(n => !n.IsDisposed)))
+					foreach (SceneNode node1 in Enumerable.Where<SceneNode>(node.SubNodes, n => !n.IsDisposed))
 					{
 						if (node1.IsModified && node1.IsCreated)
 						{
@@ -320,14 +320,14 @@ namespace QUADATO.Harness.Graphics.Hoops
 
 		private void OnDeleteNode(SceneNode node)
 		{
-			node.AllSubNodesWithThis().ForEach<SceneNode>((Action<SceneNode>)(n =>
+			node.AllSubNodesWithThis().ForEach<SceneNode>(n =>
 		   {
 			   n.InternalId = 0L;
-			   n.Geometries.ForEach<Geometry>((Action<Geometry>)(g => g.InternalId = 0L));
+			   n.Geometries.ForEach<Geometry>(g => g.InternalId = 0L);
 			   if (!this._styleConnections.ContainsKey(n))
 				   return;
 			   this._styleConnections.Remove(n);
-		   }));
+		   });
 		}
 
 		internal void UpdateSharedStyle(HoopsControl hoopsCtrl, Hoops3d hoops3d, SceneNode node, QUADATO.Harness.Graphics.Geometrics.Style style, string visibility = null, string renderingOptions = null, bool forceUpdate = false)
@@ -337,18 +337,18 @@ namespace QUADATO.Harness.Graphics.Hoops
 			if (!forceUpdate && style != null && (!style.IsModified && style.IsCreated))
 				return;
 			// Textures must be defined before the colour string refers to them by name.
-			style.Textures.ForEach<Texture>((Action<Texture>)(t =>
+			style.Textures.ForEach<Texture>(t =>
 		   {
 			   if (t == null || t.IsCreated)
 				   return;
 			   this.CreateTexture(hoopsCtrl, hoops3d, t, style.DiffuseTexture == t);
-		   }));
+		   });
 			if (!style.IsCreated)
 			{
 				// A shared style is created once as a segment in the style library. Nodes then
 				// reference it through SetStyle.
-				style.InternalId = (long)this._nodeHandler.CreateStyle(hoops3d.StyleLibrary.KeyId, 
-					NodeHandler.GetSegmentName(style.Name, "", style.ID), (string)null, (string)null, (string)null);
+				style.InternalId = this._nodeHandler.CreateStyle(hoops3d.StyleLibrary.KeyId, 
+					NodeHandler.GetSegmentName(style.Name, "", style.ID), null, null, null);
 				style.DisposeImplementation = new Action<object>(this.DisposeImplementation);
 			}
 			this._nodeHandler.Open(style.InternalId);
@@ -370,7 +370,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			string styleColor = this.GetStyleColor(ctr, styl);
 			// The colour is cleared first, so colour parts dropped from the style do not stay on
 			// the segment.
-			this._nodeHandler.SetColor((string)null);
+			this._nodeHandler.SetColor(null);
 			if (!styleColor.IsNullOrWhiteSpace())
 			{
 				this._nodeHandler.SetColor(styleColor);
@@ -383,13 +383,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 
 		private void ClearSegmentStyle()
 		{
-			this._nodeHandler.SetFont((string)null);
-			this._nodeHandler.SetLineWeight((string)null);
-			this._nodeHandler.SetLinePattern((string)null);
-			this._nodeHandler.SetEdgeWeight((string)null);
-			this._nodeHandler.SetEdgePattern((string)null);
-			this._nodeHandler.SetRenderingOptions((string)null);
-			this._nodeHandler.SetVisibility((string)null);
+			this._nodeHandler.SetFont(null);
+			this._nodeHandler.SetLineWeight(null);
+			this._nodeHandler.SetLinePattern(null);
+			this._nodeHandler.SetEdgeWeight(null);
+			this._nodeHandler.SetEdgePattern(null);
+			this._nodeHandler.SetRenderingOptions(null);
+			this._nodeHandler.SetVisibility(null);
 		}
 
 		internal void UpdateSegmentStyle(HoopsControl ctr, SceneNode node, QUADATO.Harness.Graphics.Geometrics.Style styl, string visibility = null, string renderingOpts = null)
@@ -403,11 +403,11 @@ namespace QUADATO.Harness.Graphics.Hoops
 					if (styl.Font.HasValue && node != null)
 					{
 						bool? nullable = this.CheckGeomType<IZoomableTextGeometry, IWindowFixedTextGeometry>(node);
-						if (Enumerable.Any<ITextGeometry>(Enumerable.OfType<ITextGeometry>((IEnumerable)node.Geometries)))
+						if (Enumerable.Any<ITextGeometry>(Enumerable.OfType<ITextGeometry>(node.Geometries)))
 						{
-							IAlignedTextGeometry alignedTextGeometry = (IAlignedTextGeometry)null;
+							IAlignedTextGeometry alignedTextGeometry = null;
 							StringBuilder stringBuilder = new StringBuilder();
-							foreach (ITextGeometry itextGeometry in Enumerable.OfType<ITextGeometry>((IEnumerable)node.Geometries))
+							foreach (ITextGeometry itextGeometry in Enumerable.OfType<ITextGeometry>(node.Geometries))
 							{
 								stringBuilder.Append(itextGeometry.Text);
 								if (alignedTextGeometry == null)
@@ -440,9 +440,9 @@ namespace QUADATO.Harness.Graphics.Hoops
 						float lw = 0.0f;
 						// The weight comes from the first geometry of the matching kind only.
 						if (isZoomable.Value)
-							lw = Enumerable.First<IZoomableLineGeometry>(Enumerable.OfType<IZoomableLineGeometry>((IEnumerable)node.Geometries)).LineWeight;
+							lw = Enumerable.First<IZoomableLineGeometry>(Enumerable.OfType<IZoomableLineGeometry>(node.Geometries)).LineWeight;
 						else
-							lw = Enumerable.First<IWindowFixedLineGeometry>(Enumerable.OfType<IWindowFixedLineGeometry>((IEnumerable)node.Geometries)).LineWidth;
+							lw = Enumerable.First<IWindowFixedLineGeometry>(Enumerable.OfType<IWindowFixedLineGeometry>(node.Geometries)).LineWidth;
 						this.SetLineWeight(lw, isZoomable.Value);
 						this._nodeHandler.SetLinePattern(this.GetLinePattern(styl.LinePattern.Value, LCap.None, LCap.None));
 					}
@@ -454,9 +454,9 @@ namespace QUADATO.Harness.Graphics.Hoops
 					{
 						float edgeWeight = 0.0f;
 						if (isZoomable.Value)
-							edgeWeight = Enumerable.First<IZoomableEdgeGeometry>(Enumerable.OfType<IZoomableEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWeight;
+							edgeWeight = Enumerable.First<IZoomableEdgeGeometry>(Enumerable.OfType<IZoomableEdgeGeometry>(node.Geometries)).EdgeWeight;
 						else
-							edgeWeight = Enumerable.First<IWindowFixedEdgeGeometry>(Enumerable.OfType<IWindowFixedEdgeGeometry>((IEnumerable)node.Geometries)).EdgeWidth;
+							edgeWeight = Enumerable.First<IWindowFixedEdgeGeometry>(Enumerable.OfType<IWindowFixedEdgeGeometry>(node.Geometries)).EdgeWidth;
 						this._nodeHandler.SetEdgeWeight(this.GetLineWeight(edgeWeight, isZoomable.Value));
 						this._nodeHandler.SetEdgePattern(this.GetEdgePattern(styl.EdgePattern.Value));
 					}
@@ -476,12 +476,12 @@ namespace QUADATO.Harness.Graphics.Hoops
 				this._nodeHandler.Open(hoops3d.ImageLibrary.KeyId);
 				// A non-shared texture is tagged with the control id in 32-digit "N" form. A
 				// shared texture goes into the shared image library instead.
-				t.Tag = (object)("ctrl_" + ((Guid)ctr.Id).ToString("N"));
+				t.Tag = "ctrl_" + ((Guid)ctr.Id).ToString("N");
 			}
 			else
 			{
 				this._nodeHandler.Open(hoops3d.SharedImageLibrary.KeyId);
-				t.Tag = (object)"shared";
+				t.Tag = "shared";
 			}
 			string imageIdentifier = t.Image.GetImageIdentifier();
 			// An image is inserted only once. Other textures that use the same image reuse its
@@ -491,7 +491,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 				t.Image.InternalId = this._geomHandler.InsertTextureImage(0.0f, 0.0f, 0.0f, imageIdentifier, t.Image.Bitmap);
 				t.Image.DisposeImplementation = new Action<object>(this.DisposeImplementation);
 			}
-			Log.WriteVerbose(((string)"Defined Texture, Name={0}, Tag={1}, with image {2}").FormatMe((object)t.Name, t.Tag, (object)imageIdentifier));
+			Log.WriteVerbose("Defined Texture, Name={0}, Tag={1}, with image {2}".FormatMe(t.Name, t.Tag, imageIdentifier));
 			this._geomHandler.DefineTexture(t.Name, this.GetTextureOptions(t, imageIdentifier));
 			t.DisposeImplementation = new Action<object>(this.DisposeTextureImplementation);
 			this._nodeHandler.Close();
@@ -528,7 +528,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 				this.UpdateSharedStyle(ctr, hoops3d, node, style);
 				// A node without geometry gets no style reference. Its link was already removed
 				// above.
-				if (!Enumerable.Any<Geometry>((IEnumerable<Geometry>)node.Geometries))
+				if (!Enumerable.Any<Geometry>(node.Geometries))
 					return;
 				long segmentKey = this._nodeHandler.SetStyle(style.InternalId);
 				this._styleConnections[node] = segmentKey;
@@ -589,30 +589,30 @@ namespace QUADATO.Harness.Graphics.Hoops
 			Color3 color3;
 			StringBuilder stringBuilder = new StringBuilder();
 			if (s.Ambient.HasValue)
-				stringBuilder.AppendFormat("Ambient = {0},", (object)s.Ambient.Value.ColorToString());
+				stringBuilder.AppendFormat("Ambient = {0},", s.Ambient.Value.ColorToString());
 			if (s.HasMainColor)
 			{
 				stringBuilder.AppendFormat(" Faces = (", Array.Empty<object>());
 				if (s.Diffuse.HasValue)
 				{
 					color3 = s.Diffuse.Value;
-					stringBuilder.AppendFormat(" diffuse color = {0},", (object)color3.ColorToString());
+					stringBuilder.AppendFormat(" diffuse color = {0},", color3.ColorToString());
 				}
 				if (s.DiffuseTexture != null)
-					stringBuilder.AppendFormat(" diffuse texture = {0},", (object)s.DiffuseTexture.Name);
+					stringBuilder.AppendFormat(" diffuse texture = {0},", s.DiffuseTexture.Name);
 				else
 					stringBuilder.Append(" diffuse texture = -,");
 
 				if (s.Specular.HasValue)
-					stringBuilder.AppendFormat(" specular= {0},", (object)s.Specular.Value.ColorToString());
+					stringBuilder.AppendFormat(" specular= {0},", s.Specular.Value.ColorToString());
 				if (s.BumpTexture != null)
-					stringBuilder.AppendFormat(" bump= {0}, ", (object)s.BumpTexture.Name);
+					stringBuilder.AppendFormat(" bump= {0}, ", s.BumpTexture.Name);
 				if (s.EnvTexture != null)
-					stringBuilder.AppendFormat(" environment= {0}, ", (object)s.EnvTexture.Name);
+					stringBuilder.AppendFormat(" environment= {0}, ", s.EnvTexture.Name);
 				if (s.Mirror.HasValue)
-					stringBuilder.AppendFormat(" mirror=(r={0} g={0} b={0}), ", (object)s.Mirror.Value.Real2Str());
+					stringBuilder.AppendFormat(" mirror=(r={0} g={0} b={0}), ", s.Mirror.Value.Real2Str());
 				if (s.Emissive.HasValue)
-					stringBuilder.AppendFormat(" emission= {0}, ", (object)s.Emissive.Value.ColorToString());
+					stringBuilder.AppendFormat(" emission= {0}, ", s.Emissive.Value.ColorToString());
 				if (s.Gloss.HasValue && !RealExtension.EqualsWithEps(s.Gloss.Value, 0.0f))
 				{
 					// Gloss is scaled to the range 1 to 30. Example: 0.5 gives 15, and 0.01 gives
@@ -622,10 +622,10 @@ namespace QUADATO.Harness.Graphics.Hoops
 						gloss = 1f;
 					if (gloss > 30.0)
 						gloss = 30f;
-					stringBuilder.AppendFormat(" gloss= {0}, ", (object)gloss.Real2Str());
+					stringBuilder.AppendFormat(" gloss= {0}, ", gloss.Real2Str());
 				}
 				if (s.Alpha.HasValue)
-					stringBuilder.AppendFormat(" transmission= (r={0} g={0} b={0} ),", (object)(1f - s.Alpha.Value).Real2Str());
+					stringBuilder.AppendFormat(" transmission= (r={0} g={0} b={0} ),", (1f - s.Alpha.Value).Real2Str());
 				else
 					stringBuilder.Append(" transmission= black, ");
 				// This drops the last character of the face list before the closing parenthesis.
@@ -634,17 +634,17 @@ namespace QUADATO.Harness.Graphics.Hoops
 				stringBuilder.Remove(stringBuilder.Length - 1, 1);
 				stringBuilder.Append(" ),");
 				if (s.Color.HasValue)
-					stringBuilder.AppendFormat(" markers = {0},", (object)s.Color.Value.ColorToString());
+					stringBuilder.AppendFormat(" markers = {0},", s.Color.Value.ColorToString());
 			}
 			if (s.LineColor.HasValue)
-				stringBuilder.AppendFormat(" lines = {0},", (object)s.LineColor.Value.ColorToString());
+				stringBuilder.AppendFormat(" lines = {0},", s.LineColor.Value.ColorToString());
 			if (s.EdgeColor.HasValue)
-				stringBuilder.AppendFormat(" edges = {0},", (object)s.EdgeColor.Value.ColorToString());
+				stringBuilder.AppendFormat(" edges = {0},", s.EdgeColor.Value.ColorToString());
 			if (s.FillColor.HasValue)
-				stringBuilder.AppendFormat(" face contrast = {0},", (object)s.FillColor.Value.ColorToString());
+				stringBuilder.AppendFormat(" face contrast = {0},", s.FillColor.Value.ColorToString());
 			if (s.FontColor.HasValue)
 			{
-				stringBuilder.AppendFormat(" text = {0},", (object)s.FontColor.Value.ColorToString());
+				stringBuilder.AppendFormat(" text = {0},", s.FontColor.Value.ColorToString());
 			}
 			// The trailing comma of the last entry is removed. An empty style gives an empty
 			// string, and no colour is set then.
@@ -691,16 +691,16 @@ namespace QUADATO.Harness.Graphics.Hoops
 							size = GraphUtil.ToOru(font.Size, 72f);
 							break;
 					}
-					stringBuilder.AppendFormat(", size={0}{1}", (object)size.Real2Str(), (object)str);
+					stringBuilder.AppendFormat(", size={0}{1}", size.Real2Str(), str);
 					if (greekLimit > 0)
-						stringBuilder.AppendFormat(", greeking limit={0}pt", (object)greekLimit);
+						stringBuilder.AppendFormat(", greeking limit={0}pt", greekLimit);
 					else
 						stringBuilder.Append(", no greeking limit");
 					stringBuilder.Append(", transform=on");
 				}
 				else
 				{
-					stringBuilder.AppendFormat(", size={0}pt", (object)font.Size.Real2Str());
+					stringBuilder.AppendFormat(", size={0}pt", font.Size.Real2Str());
 					stringBuilder.Append(", transform=off");
 				}
 			}
@@ -717,7 +717,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			else
 				stringBuilder.Append(", underline=off");
 			if (!RealExtension.EqualsWithEps(font.WidthFactor, 1f))
-				stringBuilder.Append(((string)", width scale={0}").FormatMe((object)font.WidthFactor.Real2Str()));
+				stringBuilder.Append(", width scale={0}".FormatMe(font.WidthFactor.Real2Str()));
 			return stringBuilder.ToString();
 		}
 
@@ -725,7 +725,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 		{
 			// Zoomable weights are in object-relative units (oru). Fixed weights are in pixels.
 			// Example: 0.5 and true give "0.5oru".
-			return string.Format("{0}{1}", (object)weight.Real2Str(), zoomable ? (object)"oru" : (object)"px");
+			return string.Format("{0}{1}", weight.Real2Str(), zoomable ? "oru" : "px");
 		}
 
 		private bool? CheckGeomType<TRUE, FALSE>(SceneNode node)
@@ -894,7 +894,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 				case FPattern.SquareDash:
 					return "[][]";
 				default:
-					return (string)null;
+					return null;
 			}
 		}
 
@@ -971,7 +971,7 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// replaced by a single dot, and the id is cut to its first seven characters. Example:
 			// name "Main Harness", type "MODELING" and id "3f2a9c71-..." give
 			// "Main.Harness_MODELING_3f2a9c7".
-			return string.Format("{0}_{1}_{2}", (object)input1, (object)input2, (object)(input3.Substring(0, Math.Min(7, input3.Length))));
+			return string.Format("{0}_{1}_{2}", input1, input2, input3.Substring(0, Math.Min(7, input3.Length)));
 		}
 	}
 }

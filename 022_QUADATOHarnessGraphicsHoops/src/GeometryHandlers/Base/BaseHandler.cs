@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Graphics.Hoops.GeometryHandlers.Base
         /// </summary>
         public static int GetNumSides(Quality q)
         {
-            return (int) (8 + ((int) q) * 4);
+            return 8 + ((int)q) * 4;
         }
 
         public virtual bool ReflectQualityChange => _reflectsQuality;
