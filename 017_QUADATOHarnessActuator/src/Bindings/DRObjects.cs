@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Actuator.Bindings
             // Any source type other than Harness produces a cable unit.
             return SourceType == DrawingSourceType.Harness
                        ? new WHarness(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Layout, true)
-                       : (IDrawingSourceInfo)new WCableUnit(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Layout, true, true);
+                       : new WCableUnit(SourceEntityName, SourceEntityID, string.Empty, DesignerID, ArrangeType.Layout, true, true);
         }
 
         /// <summary>

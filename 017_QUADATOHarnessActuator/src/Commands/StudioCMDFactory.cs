@@ -143,11 +143,11 @@ namespace QUADATO.Harness.Actuator.Commands
 
                         if (useRapidProtype)
                         {
-                            res = new CmdD3DPlaceRPCableForked(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl, environment);
+                            res = new CmdD3DPlaceRPCableForked(designOrg, bookmarks, fCallback, rndrCbl, environment);
                         }
                         else
                         {
-                            res = new CmdD3DPlaceCableForked(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl, environment);
+                            res = new CmdD3DPlaceCableForked(designOrg, bookmarks, fCallback, rndrCbl, environment);
                         }
                         break;
                     }
@@ -166,11 +166,11 @@ namespace QUADATO.Harness.Actuator.Commands
                         {
                             // The flat cable commands, unlike the forked ones, take no run
                             // environment.
-                            res = new CmdD3DPlaceRpFlatCable(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl);
+                            res = new CmdD3DPlaceRpFlatCable(designOrg, bookmarks, fCallback, rndrCbl);
                         }
                         else
                         {
-                            res = new CmdD3DPlaceFlatCable(designOrg as FlexDesigner, bookmarks, fCallback, rndrCbl);
+                            res = new CmdD3DPlaceFlatCable(designOrg, bookmarks, fCallback, rndrCbl);
                         }
 
                         break;
@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands
                     res = new CmdD3DPlaceLeadingPartR(org, bookmarks);
                     break;
                 case OCC_TYPE.wTIE:
-                    res = new CmdD3DPlaceTie(designOrg as FlexDesigner, bookmarks, libPartGV);
+                    res = new CmdD3DPlaceTie(designOrg, bookmarks, libPartGV);
                     break;
                 case OCC_TYPE.wSURFACE_PROTECTION:
                     res = new CmdD3DPlaceSurfaceProtection(org, bookmarks, libPartGV, environment);
@@ -204,7 +204,7 @@ namespace QUADATO.Harness.Actuator.Commands
                         res = new CmdD3DPlaceWireTerminalR(org, bookmarks, false);
                     break;
                 case OCC_TYPE.wLABEL:
-                    res = new CmdD3DPlaceLabel(designOrg as FlexDesigner, bookmarks, libPartGV);
+                    res = new CmdD3DPlaceLabel(designOrg, bookmarks, libPartGV);
                     break;
                 case OCC_TYPE.wCAVITY_PLUG:
                     res = new CmdD3DPlaceCavityPlugR(org, bookmarks, false);

@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Forms
             this.Controls.Add(this.lbExternalGroupName);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOk);
-            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimumSize = new System.Drawing.Size(321, 543);

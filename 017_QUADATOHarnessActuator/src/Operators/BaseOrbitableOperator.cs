@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Operators
         private void RepairCameraTilt()
         {
             Camera camera = _View.Camera;
-            Vector3 vector = (Vector3)(camera.Target - camera.Position);
+            Vector3 vector = camera.Target - camera.Position;
             vector.Normalize();
             Vector3 vector2 = Vector3.Cross(Vector3.UnitZ, vector);
             // When the view looks straight along Z the cross product is zero and no horizontal
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Operators
         private void DetermineAzimuthDirection()
         {
             Camera camera = _View.Camera;
-            Vector3 vector = (Vector3)(camera.Target - camera.Position);
+            Vector3 vector = camera.Target - camera.Position;
             vector.Normalize();
             Vector3 axis = Vector3.Cross(Vector3.UnitZ, vector);
             // If camera up is more than 90 degrees from world Z, the camera is upside down and
@@ -181,11 +181,11 @@ namespace QUADATO.Harness.Actuator.Operators
             Point3 point = (e.PixelLoc - _lastMousePosition) * 0.005f;
             _lastMousePosition = e.PixelLoc;
             Camera camera = _View.Camera;
-            Vector3 axis = Vector3.Cross(camera.Up, (Vector3)(camera.Target - camera.Position));
+            Vector3 axis = Vector3.Cross(camera.Up, camera.Target - camera.Position);
             axis.Normalize();
             // The horizontal drag rotates around the camera up vector, with its sign flipped by
             // _azimuthRotationDirection. The vertical drag rotates around the camera's right axis.
-            Quaternion quaternion = Quaternion.CreateFromAxisAngle(camera.Up, (0f - point.X) * (float)_azimuthRotationDirection) * Quaternion.CreateFromAxisAngle(axis, point.Y);
+            Quaternion quaternion = Quaternion.CreateFromAxisAngle(camera.Up, (0f - point.X) * _azimuthRotationDirection) * Quaternion.CreateFromAxisAngle(axis, point.Y);
             // Position and target are moved into orbit-point-relative space before rotating.
             // Without this step the quaternion would rotate the camera around the world origin
             // instead of the orbit point.

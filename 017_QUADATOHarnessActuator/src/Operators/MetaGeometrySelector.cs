@@ -119,7 +119,7 @@ namespace QUADATO.Harness.Actuator.Operators
             var transform = host.GetNetTransform(true);
             // For a coordinate-system host, scale is stripped from its own matrix before applying
             // the parent's net transform, so the host's scaling does not stretch helper distances.
-            if (isCoord) transform = ((IChildOf<IRenderable>)host).Parent.GetNetTransform(true) * host.Transform.Matrix.WithoutScale();
+            if (isCoord) transform = host.Parent.GetNetTransform(true) * host.Transform.Matrix.WithoutScale();
 
             PlanePoint = GetPlanePoint(e, pl, v.Camera);
             // No intersection with the helper plane (for example a ray parallel to it) leaves the
@@ -208,7 +208,7 @@ namespace QUADATO.Harness.Actuator.Operators
             // line width.
             var a = r.Children.FirstOrDefault() as BaseRenderable_New;
             if (a != null) return a;
-            a = new R3DEmpty(false, _visualizer.View as IRenderableParams);
+            a = new R3DEmpty(false, _visualizer.View);
             r.Add(a);
             a.Style = r.Style;
             return a;
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.Actuator.Operators
         {
             var mpos = GetMousePos(me);
             // The ray starts at the mouse world location and runs along the camera vector.
-            var cpos = ((CameraBase)cam).AsVector();
+            var cpos = cam.AsVector();
             var rot = new MathLib.Ray(mpos, cpos);
             return MathLib.Utils.Math3D.IntersectRayAndPlane(rot, pl, false);
         }

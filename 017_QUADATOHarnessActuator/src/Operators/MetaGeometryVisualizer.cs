@@ -220,7 +220,7 @@ namespace QUADATO.Harness.Actuator.Operators
             // renderable that carries the metageometry. The result is null if there is no such
             // parent.
             SceneNode par = node.Parents.FirstOrDefault(p => !p.HasFlag(SceneNodeFlags.IsSpecial));
-            return par?.Renderable as ITransformRenderable;
+            return par?.Renderable;
         }
 
         static IMetaGeometryProvider GetMGProvider(IRenderable rnd)

@@ -173,11 +173,11 @@ namespace QUADATO.Harness.Actuator.Tasks
                 // names.
                 if (subocc != null)
                 {
-                    (subocc as BaseOccurrence).Name = _targetID.OccName;
+                    subocc.Name = _targetID.OccName;
                     if (_targetID.IsP8IDFormat)
                     {
-                        (subocc as BaseOccurrence).FullDt = _targetID.P8FullDT;
-                        (subocc as BaseOccurrence).FullObjectId = new FullObjectId(_targetID.P8ObjectID);
+                        subocc.FullDt = _targetID.P8FullDT;
+                        subocc.FullObjectId = new FullObjectId(_targetID.P8ObjectID);
                     }
                 }
                 return;

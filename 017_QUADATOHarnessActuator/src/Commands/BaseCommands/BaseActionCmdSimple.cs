@@ -207,7 +207,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		public override void Suspend()
 		{
 			if (_OpWorker != null)
-				((Graphics.Operators.BaseOperator)_OpWorker).Detach();
+				_OpWorker.Detach();
 			_cmdStatus = CommandStatus.SUSPENDED;
 			DoHideActions();
 		}
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
 		public override void Awake()
 		{
 			if (_OpWorker != null)
-				((Graphics.Operators.BaseOperator)_OpWorker).Attach();
+				_OpWorker.Attach();
 			_cmdStatus = CommandStatus.WORKING;
 			DoShowActions();
 		}

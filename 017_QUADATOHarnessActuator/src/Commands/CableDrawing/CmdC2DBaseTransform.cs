@@ -57,11 +57,11 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 			{
 				// Changed items are grouped by parent renderable so each occurrence invokes its
 				// relations once with all of its changes.
-				if (!changedrenderablesDict.ContainsKey((ch  as ChangedItem).ParentObject as IRenderable))
+				if (!changedrenderablesDict.ContainsKey(ch.ParentObject as IRenderable))
 				{
-					changedrenderablesDict[(ch as ChangedItem).ParentObject as IRenderable] = new List<ChangedItem>();
+					changedrenderablesDict[ch.ParentObject as IRenderable] = new List<ChangedItem>();
 				}
-				changedrenderablesDict[(ch as ChangedItem).ParentObject as IRenderable].Add((ch as ChangedItem));
+				changedrenderablesDict[ch.ParentObject as IRenderable].Add(ch);
 			}
 			List<DynamicCommandItem> dcList = new List<DynamicCommandItem>();
 			foreach (IRenderable rendEd in changedrenderablesDict.Keys)

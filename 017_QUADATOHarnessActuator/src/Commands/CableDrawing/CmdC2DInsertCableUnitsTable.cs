@@ -33,7 +33,7 @@ public class CmdC2DInsertCableUnitsTable : CmdN2DInsertTableBase
 	/// </summary>
 	public override object Clone()
 	{
-		return new CmdC2DInsertCableUnitsTable((Flex2DDrawing)Nailboard, _parentNode);
+		return new CmdC2DInsertCableUnitsTable(Nailboard, _parentNode);
 	}
 
 	protected override string GetLrsKeyForDesc(int stage)

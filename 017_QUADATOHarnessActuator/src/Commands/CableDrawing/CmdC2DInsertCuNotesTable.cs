@@ -89,8 +89,8 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
         {
             // The copy gets a clone of the dialog, or, if it has none, the same position and notes.
             if (_wizzard == null)
-                return new CmdC2DInsertCuNotesTable<T>((Flex2DDrawing)Nailboard, _position, _notes);
-            return new CmdC2DInsertCuNotesTable<T>((Flex2DDrawing)Nailboard, _parentNode, _wizzard.Clone() as T);
+                return new CmdC2DInsertCuNotesTable<T>(Nailboard, _position, _notes);
+            return new CmdC2DInsertCuNotesTable<T>(Nailboard, _parentNode, _wizzard.Clone() as T);
         }
 
         #endregion

@@ -294,7 +294,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             if (!(_graphicsControl is GraphicsControl_New))
                 _graphobj = new BaseRenderable_NI();
             else
-                _graphobj = new BaseRenderable_New( (_graphicsControl as IRenderableParams));
+                _graphobj = new BaseRenderable_New( _graphicsControl);
 
             // The temporary scene holds clipboard copies under a separate root, so the live scene
             // graph is not saved.

@@ -32,7 +32,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			{//single only
 				this._grouptoDelete = grouptoDelete;
 				var i = grouptoDelete as IRenderable;
-				this._parentNode = ((IRenderable)grouptoDelete).Parent;
+				this._parentNode = grouptoDelete.Parent;
 				this._UndoDescription = $"Removing a group {i.Name}. Items {i.ChildCount}.";
 				// The child list is captured at construction time, so undo restores exactly these
 				// items even if the group changed later.
@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
 			base.Undo();
 
 			//add to parent
-			this._parentNode.Add((IRenderable)this._grouptoDelete);
+			this._parentNode.Add(this._grouptoDelete);
 
 			//add items to new group graphobj
 			this.AddGroup(this._grouptoDelete, ToReverse(this._itemsinGroup));

@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
             {
                 if (!_xOper.ContainsId(occId))
                 {
-                    var occ = SelfControler<BaseOccurrence>.FindInstance(occId) as BaseOccurrence;
+                    var occ = SelfControler<BaseOccurrence>.FindInstance(occId);
                     if ((occ != null)
                         && occ.VisibilityEditable())
                     {

@@ -287,9 +287,9 @@ namespace QUADATO.Harness.Actuator.Commands.Common
         }
         else
         {
-          rplace = new BaseRenderable_New(_graphicsControl as IRenderableParams);
+          rplace = new BaseRenderable_New(_graphicsControl);
         }
-        manager = new ControlSceneManager(rplace as IRenderable);
+        manager = new ControlSceneManager(rplace);
       }  
 
       

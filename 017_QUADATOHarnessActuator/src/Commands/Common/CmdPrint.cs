@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common
       };
 
       // A clone is changed so the on-screen camera stays as it is.
-      CameraBase camNew = _graphicsControl.Camera.Clone() as CameraBase;
+      CameraBase camNew = _graphicsControl.Camera.Clone();
       const bool keepAspectRatio = true;
 
       //scale profile camera so it fits into rectangle 

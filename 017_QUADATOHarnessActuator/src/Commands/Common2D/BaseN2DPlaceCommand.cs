@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
             if (_occ != null)
             {
                 (OccAsBaseNailboard).UpdateContent(true);
-                _depOccs = new List<OccBaseNailboard>() { (OccBaseNailboard)OccAsBaseNailboard.DecorationOccurrence };
+                _depOccs = new List<OccBaseNailboard>() { OccAsBaseNailboard.DecorationOccurrence };
             }
             base.Finish();
         }

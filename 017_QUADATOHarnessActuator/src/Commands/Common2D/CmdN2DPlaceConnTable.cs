@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
         {
             // The clone is built on the current view's scene rather than the original parent node,
             // so it places into whichever view is active when it runs.
-            return new CmdN2DPlaceConnTable(Drawing, ((FlexBaseOrganizer)Drawing).CurrentView.Scene);
+            return new CmdN2DPlaceConnTable(Drawing, Drawing.CurrentView.Scene);
         }
 
         /// <summary>

@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			float[] defaultColWidths = ((OccNPartAccessoryTable)_occ).GetDefaultColWidths(tableContent, tableContentData);
 			// The start size grows with the content dimensions: GetLength(0)=5 and GetLength(1)=4
 			// give (0.1, -0.032, 0). FitTable later adjusts the layout.
-			Point3 bottomPosition = new Point3((float)tableContent.GetLength(0) * 0.02f, (float)(-tableContent.GetLength(1)) * 0.008f, 0f);
+			Point3 bottomPosition = new Point3(tableContent.GetLength(0) * 0.02f, -tableContent.GetLength(1) * 0.008f, 0f);
 			// Unlike connector tables, part-accessory tables always show a caption and a note.
 			TableSettings settings = new TableSettings
 			{
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 		{
 			// The clone takes the current view's scene as its parent, not the original parent
 			// node.
-			return new CmdN2DPlacePartAccessoryTable(Drawing, ((FlexBaseOrganizer)Drawing).CurrentView.Scene);
+			return new CmdN2DPlacePartAccessoryTable(Drawing, Drawing.CurrentView.Scene);
 		}
     }
 }

@@ -109,14 +109,14 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			}
 			// The connector table settings are used here for every subclass that keeps this
 			// method.
-			cols.InitiateFromTableColumnSettings(((TableDisplayConfigurationSettings)Nailboard.CurrentDisplayConfiguration.ConnectorTable).TableColumnSettings);
+			cols.InitiateFromTableColumnSettings(Nailboard.CurrentDisplayConfiguration.ConnectorTable.TableColumnSettings);
 			// The table occurrence must derive from OccNBasePartTable or this cast throws.
 			string[,] tableContent = ((OccNBasePartTable)_occ).GetTableContent(occ, cols);
             object[,] tableContentData = ((OccNCommonTable)(OccNBasePartTable)_occ).GetTableContentData();
 			float[] defaultColWidths = ((OccNCommonTable)(OccNBasePartTable)_occ).GetDefaultColWidths(tableContent, tableContentData);
 			// Start size from the content dimensions: 5 and 4 give (0.1, -0.032, 0). FitTable then
 			// adjusts it.
-			Point3 bottomPosition = new Point3((float)tableContent.GetLength(0) * 0.02f, (float)(-tableContent.GetLength(1)) * 0.008f, 0f);
+			Point3 bottomPosition = new Point3(tableContent.GetLength(0) * 0.02f, -tableContent.GetLength(1) * 0.008f, 0f);
 			TableSettings settings = new TableSettings();
 			// Missing names and suppliers become empty strings so the caption and note are never
 			// null.
@@ -159,16 +159,16 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 			Drawing.AddOccurrence(_occ);
 			// The cable unit is stored for this placement and is read again from the point in
 			// PlaceCableDrawingTableDynamically.
-			_CableUnit = DrawingOccurrenceExtension.GetCableUnit((IDrawingOccurrence)occCConnectableObject);
+			_CableUnit = DrawingOccurrenceExtension.GetCableUnit(occCConnectableObject);
 			// Connector columns are always used here, whatever GetNewTableColumns returns in a
 			// subclass.
 			ConnectorTableCols cols = new ConnectorTableCols(assignEvent: true);
 			new ReportColumnService().UpdateColumnsListFromReport(cols, occCConnectableObject.ConnectorReport);
-			cols.InitiateFromTableColumnSettings(((TableDisplayConfigurationSettings)CableDrawing.CurrentDisplayConfiguration.ConnectorTable).TableColumnSettings);
+			cols.InitiateFromTableColumnSettings(CableDrawing.CurrentDisplayConfiguration.ConnectorTable.TableColumnSettings);
 			string[,] tableContent = ((OccNConnectorTable)_occ).GetTableContent(occCConnectableObject, cols);
-            object[,] tableContentData = ((OccNCommonTable)(OccNConnectorTable)_occ).GetTableContentData();
-			float[] defaultColWidths = ((OccNCommonTable)(OccNConnectorTable)_occ).GetDefaultColWidths(tableContent, tableContentData);
-			Point3 bottomPosition = new Point3((float)tableContent.GetLength(0) * 0.02f, (float)(-tableContent.GetLength(1)) * 0.008f, 0f);
+            object[,] tableContentData = ((OccNConnectorTable)_occ).GetTableContentData();
+			float[] defaultColWidths = ((OccNConnectorTable)_occ).GetDefaultColWidths(tableContent, tableContentData);
+			Point3 bottomPosition = new Point3(tableContent.GetLength(0) * 0.02f, -tableContent.GetLength(1) * 0.008f, 0f);
 			TableSettings settings = new TableSettings();
 			string caption = occCConnectableObject.Name ?? "";
 			string note = occCConnectableObject.Supplier ?? "";
@@ -295,7 +295,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 				SetTablePosition();
 				CableDrawing.AddOccOccRelation(_occSelected, _occ, RelationType.OccContainsOcc, 0, CableDrawing.GetRelActs(RelationType.OccContainsOcc), true);
 				// The table is tied to the cable unit and sub-unit of the selected point.
-				CableDrawing.AddCableUnitOccRelation(DrawingOccurrenceExtension.GetCableUnit((IDrawingOccurrence)_occSelected), DrawingOccurrenceExtension.GetSubCableUnitIndex((IDrawingOccurrence)_occSelected), _occ);
+				CableDrawing.AddCableUnitOccRelation(DrawingOccurrenceExtension.GetCableUnit(_occSelected), DrawingOccurrenceExtension.GetSubCableUnitIndex(_occSelected), _occ);
 				OccAsBaseNailboard.AssignLayer();
 				Finish();
 				return true;
@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 		{
 			// Only the translation is set. Rotation and scale are left unchanged.
 			_CreatedEntity.Translation = _position.ToVector3();
-			((FlexBaseOrganizer)Drawing).CurrentView.Render();
+			Drawing.CurrentView.Render();
 		}
 
 		private void UpdateOccContent()

@@ -346,14 +346,14 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D {
                 if (harness != null) {
                     // The parent relation is added before the derivation root relation and before
                     // the base creation handling.
-                    this.Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD, 0, ((Flex2DDrawing)this.Nailboard).GetRelActs(RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD), false);
-                    ((Flex2DDrawing)this.Nailboard).AddDrawingDerivationRootRelation(harness, OccAsBaseNailboard, _occParentPt, false);
+                    this.Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD, 0, this.Nailboard.GetRelActs(RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD), false);
+                    this.Nailboard.AddDrawingDerivationRootRelation(harness, OccAsBaseNailboard, _occParentPt, false);
                     base.Cmd2DCommand_ObjectCreated(sender, e);
                     return;
                 }
             };
             if (_occSelected != null) {
-                this.CableDrawing.AddOccOccRelation(_occSelected, _occ, RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD, 0, ((Flex2DDrawing)this.CableDrawing).GetRelActs(RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD), false);
+                this.CableDrawing.AddOccOccRelation(_occSelected, _occ, RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD, 0, this.CableDrawing.GetRelActs(RelationType.BASE_DRAWING_DERIVATION_ROOT_PARENT_NAILBOARD), false);
                 // This also ties the new occurrence to the cable unit and sub-unit of the
                 // selection.
                 CableDrawing.AddCableUnitOccRelation(_occSelected.GetCableUnit(), _occSelected.GetSubCableUnitIndex(), _occ);

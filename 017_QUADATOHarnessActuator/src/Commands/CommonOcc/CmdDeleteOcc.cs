@@ -84,7 +84,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
     }
 
     public CmdDeleteOcc(FlexBaseOrganizer wsp)
-      : this(wsp, (BaseOccurrence)null) {
+      : this(wsp, null) {
 
     }
     public CmdDeleteOcc(FlexBaseOrganizer wsp, BaseOccurrence occ)
@@ -500,7 +500,7 @@ namespace QUADATO.Harness.Actuator.Commands.CommonOcc {
         // takes care of the component.
         if (parentBundles.CountIs(2) && removeOccs.All(removeOcc => !parentBundles.Contains(removeOcc.Occurrence)))
           _cmdD3DRemoveSpecialComponentsFormBundle.Add (CmdD3dRemoveSpecialComponentFormBndl.RemoveFromBundle(
-              _organizer, specialComponent, ((OccControlPoint)specialComponent).Center));
+              _organizer, specialComponent, specialComponent.Center));
       });
     }
 

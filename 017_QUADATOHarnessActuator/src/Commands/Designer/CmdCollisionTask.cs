@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       // Only a renderer that implements IRenderableParams reaches the highlight; any other control
       // passes null.
-      _hlRend = new R3DCollisionHighlight(_intersection, _color, _graphicsControl as IRenderableParams);
+      _hlRend = new R3DCollisionHighlight(_intersection, _color, _graphicsControl);
       _wsp.CurrentView.EnvironmentObjects.Add(_hlRend);
 
       // Only the newer graphics control needs an explicit scene update before zooming; other

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Translation is chosen so the source point, carried through the new transform, lands
             // on the target point in parent coordinates.
             _finalTransformation.Translation = parentWorldMatrix.Inverse() * _finalDisplacementWithRespectToOrigin -
-                (Point3)(_finalTransformation * actualTransformationInParentCoords.Inverse() * _originalDisplacementWithRespectToOrigin);
+                _finalTransformation * actualTransformationInParentCoords.Inverse() * _originalDisplacementWithRespectToOrigin;
 
             _finalTransformation *= scaleMatrix;
 
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 Matrix4.FromRotation(_originalOrientation).Inverse());
 
             _finalGhostNodeTransformation.Translation = _finalDisplacementWithRespectToOrigin -
-                (Point3)(_finalGhostNodeTransformation * _originalDisplacementWithRespectToOrigin);
+                _finalGhostNodeTransformation * _originalDisplacementWithRespectToOrigin;
 
             // Returns false if either matrix is invalid, for example when an orientation is still
             // Invalid.

@@ -129,15 +129,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // Translation moves the source point, after the new rotation, onto the target point,
             // written in the parent's coordinates.
-            _finalTransformation.Translation = parentWorldMatrix.Inverse() * _translatedReferencePointPosition - (Point3)(_finalTransformation *
-                actualTransformationInParentCoords.Inverse() * _originalReferencePointPosition);
+            _finalTransformation.Translation = parentWorldMatrix.Inverse() * _translatedReferencePointPosition - _finalTransformation *
+                actualTransformationInParentCoords.Inverse() * _originalReferencePointPosition;
 
             _finalTransformation *= scaleMatrix;
 
             // For the ghost, its initial transform is undone first, so the source point is
             // measured where the ghost began.
-            _finalGhostNodeTransformation.Translation = _translatedReferencePointPosition - (Point3)(_finalGhostNodeTransformation *
-                _originalGhostNodeTransformation.Inverse() * _originalReferencePointPosition);
+            _finalGhostNodeTransformation.Translation = _translatedReferencePointPosition - _finalGhostNodeTransformation *
+                _originalGhostNodeTransformation.Inverse() * _originalReferencePointPosition;
 
             // Fails if either matrix is invalid, for example with Invalid directions, so nothing
             // is applied.

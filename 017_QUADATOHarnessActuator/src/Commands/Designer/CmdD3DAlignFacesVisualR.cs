@@ -127,15 +127,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // The target point is moved by Offset along the reversed normal; with Offset 2 and a
             // normal of (0,0,1) it becomes target plus (0,0,-2).
-            _finalTransformation.Translation = parentWorldMatrix.Inverse() * (_translatedReferencePointPosition + (float)renRefPosDir.Offset * _rotatedReferenceDirection) - (Point3)(_finalTransformation * 
-                actualTransformationInParentCoords.Inverse() * _originalReferencePointPosition);
+            _finalTransformation.Translation = parentWorldMatrix.Inverse() * (_translatedReferencePointPosition + (float)renRefPosDir.Offset * _rotatedReferenceDirection) - _finalTransformation * 
+                actualTransformationInParentCoords.Inverse() * _originalReferencePointPosition;
 
             _finalTransformation *= scaleMatrix;
 
             // The ghost uses the same offset target point, so the preview shows where the part
             // will be applied.
             _finalGhostNodeTransformation.Translation = _translatedReferencePointPosition + (float)renRefPosDir.Offset * _rotatedReferenceDirection -
-                (Point3)(_finalGhostNodeTransformation *  _originalGhostNodeTransformation.Inverse() * _originalReferencePointPosition);
+                _finalGhostNodeTransformation * _originalGhostNodeTransformation.Inverse() * _originalReferencePointPosition;
 
             // Fails if either matrix is invalid, so a degenerate pick is never applied.
             if (_finalTransformation.IsValid() && _finalGhostNodeTransformation.IsValid())

@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             _translatedReferencePointPosition = data.ReferencePointWorldCoordinates;
 
             // Example: a source at (10,0,5) and a target at (12,3,5) give an offset of (2,3,0).
-            Vector3 difference = (Vector3)(_translatedReferencePointPosition - _originalReferencePointPosition);
+            Vector3 difference = _translatedReferencePointPosition - _originalReferencePointPosition;
 
             // The offset is added to the start matrices, not to the current ones, so repeated
             // cursor moves do not add up.

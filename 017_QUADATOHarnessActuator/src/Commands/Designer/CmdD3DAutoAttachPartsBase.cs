@@ -732,7 +732,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                       if (node != null && oldNode == null || _forceReplaceExistingWireTerminal)
                       {
-                        nodes.Add((BaseOccurrence)node);
+                        nodes.Add(node);
                       }
                       if (nodes.Count > 0)
                       {

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer {
                 cable = ((IOccCablesSubpart)bo).GetTopCable() as OccCableForked;
             }
             if(cable != null) {
-                return ((OccCable)cable).GetTopCableEntity();
+                return cable.GetTopCableEntity();
             }
             return null;
         }

@@ -537,8 +537,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (lfp == null || prevPt == null)
                 return false;
 
-            var preLastPoint = lfp as OccFlatPoint;
-            var lastPoint = prevPt as OccFlatPoint;
+            var preLastPoint = lfp;
+            var lastPoint = prevPt;
             var normal = HelperType == Base3DConstructWithHelpers.HelperTypes.Face ? preLastPoint.OrientationIn.Normal : Vector3.Invalid;
             if (CheckAndTransformPoint(lfp, lastPoint.PathPoint))       // lfp may be changed
             {
@@ -587,7 +587,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // When the direction lies across the camera line, the normal is taken from the camera,
             // keeping the sign of the old normal, so a single bend faces the viewer.
             if( camDir.DotProduct(ovs.Direction).IsCloseToZero() )
-                ovs.Normal = (float)MathUtils.Sgn(camDir.DotProduct(ovs.Normal)) * camDir;
+                ovs.Normal = MathUtils.Sgn(camDir.DotProduct(ovs.Normal)) * camDir;
 
             // in case of face type specified through normal
             if (normal.IsValid())

@@ -221,9 +221,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     new List<OccControlPoint>(
                         new List<OccControlPoint>
                         {
-                            (pair.Key?.SuperPin as OccControlPoint),
-                            (pair.Key?.ConnectionPin as OccControlPoint),
-                            (pair.Key?.SpecialComponent as OccControlPoint)
+                            pair.Key?.SuperPin,
+                            pair.Key?.ConnectionPin,
+                            pair.Key?.SpecialComponent
                         }.WhereNotNull());
                 if (!listTemp.IsNullOrEmpty())
                 {
@@ -324,13 +324,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     // On place les node sur les pins.
                     foreach (OccNode node in (occ as IOccWire).GetNodes())
                     {
-                        OccNode occNode = node as OccNode;
+                        OccNode occNode = node;
                         if (listOldNode.ContainsKey(occNode.ID) && occNode.GetConnectedPin(false) == null)
                         {
                             if (shouldCreateTerminalSwictchCommands)
                             {
                                 _listCmdSwitchWireTerminal.Add(new CmdD3DSwitchTerminalBetweenPinAndNode(Designer,
-                                    GetOldPin(occ as BaseOccurrence), occNode, pin));
+                                    GetOldPin(occ), occNode, pin));
                             }
 
                             // Moves the end node onto the new pin. The switch command is recorded
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 foreach (OccNode node in wire.GetNodes())
                 {
-                    OccNode occNode = node as OccNode;
+                    OccNode occNode = node;
                     // One free, previously detached end of each such wire is parked on the master
                     // as a terminal. This keeps the end attached to the parent part.
                     if (listOldNode.ContainsKey(occNode.ID) && occNode.GetConnectedPin(false) == null)

@@ -75,10 +75,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 _cmdConvertS.PointFrom.UpdateColorRadius(true);
 
             if (origStart != null && origStart.IsTypeof<OccSharedPoint>())
-                (origStart as OccControlPoint).UpdateColorRadius(true);
+                origStart.UpdateColorRadius(true);
 
             if (origEnd != null && origEnd.IsTypeof<OccSharedPoint>())
-                (origEnd as OccControlPoint).UpdateColorRadius(true);
+                origEnd.UpdateColorRadius(true);
 
             _render = origRender;
             RenderControl();
@@ -109,9 +109,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (_splitCmdE != null)
                 (SelfControler<BaseOccurrence>.FindInstance(_splitCmdE.PointID) as OccControlPoint).UpdateColorRadius(true);
             if (_cmdConvertS != null)
-                (_cmdConvertS.PointTarget as OccControlPoint).UpdateColorRadius(true);
+                _cmdConvertS.PointTarget.UpdateColorRadius(true);
             if (_cmdConvertE != null)
-                (_cmdConvertE.PointTarget as OccControlPoint).UpdateColorRadius(true);
+                _cmdConvertE.PointTarget.UpdateColorRadius(true);
 
             // End points are read only after all redos, because before that the bundle's ends may
             // still refer to unconverted points.
@@ -120,10 +120,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 CreatedPath.GetRealEndPoints(out origStart, out origEnd);
                 if (origStart != null && origStart.IsTypeof<OccSharedPoint>())
-                    (origStart as OccControlPoint).UpdateColorRadius(true);
+                    origStart.UpdateColorRadius(true);
 
                 if (origEnd != null && origEnd.IsTypeof<OccSharedPoint>())
-                    (origEnd as OccControlPoint).UpdateColorRadius(true);
+                    origEnd.UpdateColorRadius(true);
             }
             _render = origRender;
             RenderControl();

@@ -629,7 +629,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 // connects to only one point.
                 BaseOccurrence connectedPoint = (BaseOccurrence)node1.GetConnectedCPoint() ?? node2.GetConnectedPin(false) as OccVirtualPin;
                 if (connectedPoint != null && connectedPoint != pin)
-                    _organizer.RemoveOccRelations(connectedPoint, (BaseOccurrence)node1);
+                    _organizer.RemoveOccRelations(connectedPoint, node1);
                 OccWireBase.AddWirePinRelation(_organizer, wire, pin, node1);
             };
             Action<OccNode, IOccWire> Reconnect = (node, wire) =>
@@ -637,7 +637,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 BaseOccurrence connectedPin = node.GetConnectedPin(false) as OccVirtualPin;
                 if (connectedPin != null)
                 {
-                    _organizer.RemoveOccRelations(connectedPin, (BaseOccurrence)node);
+                    _organizer.RemoveOccRelations(connectedPin, node);
                     OccWireBase.AddWirePinRelation(_organizer, wire, ((OccVirtualPin)connectedPin).MetaPin, node);
                 }
             };
@@ -647,7 +647,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 IOccWire wire = kv.Key;
                 OccNodeStart startNode;
                 OccNodeEnd endNode;
-                OccWireBase.SortNodes(((IOccCablesSubpart)kv.Key).GetNodes(), out startNode, out endNode);
+                OccWireBase.SortNodes(kv.Key.GetNodes(), out startNode, out endNode);
 
                 OccCablesShieldGraphCond cond;
                 // For a shielded conductor, the shield wire is connected instead when its own
@@ -679,7 +679,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 // The wire and nodes are reset because the start-side branch may have switched
                 // them to the shield.
                 wire = kv.Key;
-                OccWireBase.SortNodes(((IOccCablesSubpart)kv.Key).GetNodes(), out startNode, out endNode);
+                OccWireBase.SortNodes(kv.Key.GetNodes(), out startNode, out endNode);
                 {
                     if ((cond = kv.Key as OccCablesShieldGraphCond) != null)
                     {
@@ -826,7 +826,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Text that cannot be parsed leaves the offset as it was and no render is done.
             if (!ConvertProp.ParseLength(actFaceOffsetVal.Text, out val, out unit))
                 return false;
-            ActHelper.UpdateText(actFaceOffsetVal, val, QUADATO.Harness.Common.UNIT_CLASS.LENGTH, (int?)unit);
+            ActHelper.UpdateText(actFaceOffsetVal, val, QUADATO.Harness.Common.UNIT_CLASS.LENGTH, unit);
             FaceOffset = val;
             return true;
         }

@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 if (!_breaking)
                 {
                     if (_sideChange)
-                        SetStage((int)Stage);
+                        SetStage(Stage);
                     else
                         Break();
                 }
@@ -1313,7 +1313,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         // other than pins, points and nodes, and only those control points that
                         // the shield does not share.
                         List<BaseOccurrence> toRemove = new List<BaseOccurrence>() { sortedSubparts[shield].EndNode.Occurrence, sortedSubparts[shield].StartNode.Occurrence };
-                        IEnumerable<BaseOccurrence> cpToRemove = (sortedSubparts[shield] as SortedOccsControlPath).ControlPoints.EmptyIfNull().WhereNot((cp) => (sortedSubparts[ocsgc] as SortedOccsControlPath).ControlPoints.Any((pcp) => pcp.Occurrence.ID == cp.Occurrence.ID)).Select(so => so.Occurrence).EmptyIfNull();
+                        IEnumerable<BaseOccurrence> cpToRemove = sortedSubparts[shield].ControlPoints.EmptyIfNull().WhereNot((cp) => sortedSubparts[ocsgc].ControlPoints.Any((pcp) => pcp.Occurrence.ID == cp.Occurrence.ID)).Select(so => so.Occurrence).EmptyIfNull();
                         toRemove.AddRange(shield.GetSlaveOccs().WhereNot((occ) => occ is IOccPin || occ is OccControlPoint || occ is OccNode));
                         toRemove.AddRange(cpToRemove);
                         toRemove.Add(shield);
@@ -1322,7 +1322,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         toRemove.ForEach((occ) =>
                         {
                             if (occ != null)
-                                ((SelfControler<BaseOccurrence>)occ).Dispose();
+                                occ.Dispose();
                         });
                     }
                     OccCablesShieldGraph newNonCond = ocsgc.ToNonConductive(true);
@@ -1330,7 +1330,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                     // the new layering, and updates the sorted tree to the converted points.
                     foreach (var cmd in GetConvertPointCommandsForNonConductive(newNonCond))
                     {
-                        ((ICommand)cmd).Execute();
+                        cmd.Execute();
                         sortedOccs.ReplaceControlPointRec(new SortedOccsControlPoint() { Occurrence = (cmd as CmdD3DConvertPoint<OccEndPoint, R3DEndPoint>)?.PointFrom ?? (cmd as CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint>)?.PointFrom }, new SortedOccsControlPoint() { Occurrence = (cmd as CmdD3DConvertPoint<OccEndPoint, R3DEndPoint>)?.PointTarget ?? (cmd as CmdD3DConvertPoint<OccMultiLayerEndPoint, R3DEndPoint>)?.PointTarget });
                     }
                     if (validCmds.ContainsKey(ocsgc))
@@ -1347,7 +1347,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
                     sortedSubparts.Add(newNonCond, sortedSubparts[ocsgc]);
                     sortedSubparts.Remove(ocsgc);
-                    ((SelfControler<BaseOccurrence>)ocsgc).Dispose();
+                    ocsgc.Dispose();
                 }
             }
         }

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       // The connector itself comes first, followed by graphical pins and then super pins; OfType
       // drops any pin that is not a BaseGraphOccWsp.
-      return ((IEnumerable) conn.GraphicalPins.Concat<OccPin>((IEnumerable<OccPin>) conn.SuperPins)).OfType<BaseGraphOccWsp>().Prepend<BaseGraphOccWsp>((BaseGraphOccWsp) conn);
+      return conn.GraphicalPins.Concat<OccPin>(conn.SuperPins).OfType<BaseGraphOccWsp>().Prepend<BaseGraphOccWsp>(conn);
     }
   }
 }

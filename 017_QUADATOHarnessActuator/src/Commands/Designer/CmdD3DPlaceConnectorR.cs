@@ -24,10 +24,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     /// can be placed by this command.
     /// </summary>
     public CmdD3DPlaceConnectorR(FlexBaseOrganizer org, BookmarkList bookmarks)
-      : base(org, bookmarks, ((IEnumerable<CategoryType>) CategoryTypeExtension.GetTypes(new Func<CategoryType, bool>[1]
+      : base(org, bookmarks, CategoryTypeExtension.GetTypes(new Func<CategoryType, bool>[1]
       {
-        (Func<CategoryType, bool>) (ct => CategoryTypeExtension.IsInConnectorGroup(ct))
-      })).ToArray<CategoryType>())
+        ct => CategoryTypeExtension.IsInConnectorGroup(ct)
+      }).ToArray<CategoryType>())
     {
     }
 
@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       // A clone gets the same organizer and bookmarks but none of the loaded occurrences, which
       // the replay loads again.
-      return (BaseRecordableCommand) new CmdD3DPlaceConnectorR(this._org, this._bookmarks);
+      return new CmdD3DPlaceConnectorR(this._org, this._bookmarks);
     }
   }
 }

@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     public class CmdD3DPlaceConnectorWithoutBrowse : CmdD3DPlaceConnectorR, CmdD3DPlaceCableBase.ICableSubcmdDescription
     {
         public CmdD3DPlaceConnectorWithoutBrowse(FlexBaseOrganizer organizer, SortedOccsConnector sortedConn)
-            : base(organizer, (BookmarkList)null)
+            : base(organizer, null)
         {
             _occs = sortedConn;
             // The part identity is taken from the given occurrence, not from a library pick.
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             // The localized pattern has a {0} slot, filled with the connector's name, for example
             // "ConnE{0}" with J1 gives "ConnEJ1".
-            return string.Format(res, ((BaseOccurrence)Connector).Name);
+            return string.Format(res, Connector.Name);
         }
     }
 }

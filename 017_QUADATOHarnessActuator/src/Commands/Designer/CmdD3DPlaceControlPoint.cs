@@ -209,7 +209,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         private Trnd CreatePointRnd(Point3 coords, float rad, IRenderable parent)
         {
             Trnd _pRnd = new Trnd();
-            _pRnd.InitControlPoint(coords, rad, _graphicsControl as IRenderableParams);
+            _pRnd.InitControlPoint(coords, rad, _graphicsControl);
             _pRnd.Register();
 
             _pRnd.Radius = rad;
@@ -324,7 +324,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public CmdD3DPlaceControlPointDynamic(FlexDesigner designer, OccFlatCable toFCable, string branchId, Point3 pointPosition, int index, string controlPoint1, string controlPoint2) : base(designer)
         {
             // The first flat path renderable of the cable is used to project the click position.
-            _fpath = (toFCable.GetAllResponsibleRenderables() as IEnumerable<IRenderable>).OfType<R3DFlatPath>().FirstOrDefault();
+            _fpath = toFCable.GetAllResponsibleRenderables().OfType<R3DFlatPath>().FirstOrDefault();
             _branch = branchId;
             IFlatPoint pre = designer.GetOccurrenceByID(controlPoint1) as IFlatPoint;
             IFlatPoint post = designer.GetOccurrenceByID(controlPoint2) as IFlatPoint;

@@ -489,7 +489,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             else if (Stage == 1 && (isCyl || isFlat))
             {
                 // second find a cylinder that is neighbouring - only from wherever control point branches, neighbour cylinders are considered (no "going back" between branches)
-                int diff = GetIndicesDifference(_basePoint, isFlat ? (IRenderable)innerOper.FlatPath : innerOper.Cylinder, isFlat ? innerOper.FlatBranch : innerOper.Cylinder.ID, innerOper.PointIndex);
+                int diff = GetIndicesDifference(_basePoint, isFlat ? innerOper.FlatPath : innerOper.Cylinder, isFlat ? innerOper.FlatBranch : innerOper.Cylinder.ID, innerOper.PointIndex);
 
                 // Only the two segments next to the base point are accepted. int.MaxValue,
                 // returned for another path or branch, is also refused here.
@@ -499,7 +499,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 }
 
                 // selection of first polyline segment should be done
-                _pathOcc = Designer.GetOccurrenceByRndr(isFlat ? (IRenderable)innerOper.FlatPath : innerOper.Cylinder);
+                _pathOcc = Designer.GetOccurrenceByRndr(isFlat ? innerOper.FlatPath : innerOper.Cylinder);
                 // diff is 0 when the clicked segment starts at the base point's order, which means
                 // walking backwards along the path; diff 1 means walking forwards.
                 _directionAscending = (diff != 0); // if the the target index is at least 1 smaller than the point one, than descending, otherwise ascending

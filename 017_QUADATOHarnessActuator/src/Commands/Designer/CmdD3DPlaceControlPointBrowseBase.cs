@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// <summary>
         /// Returns the occurrence that is currently being placed
         /// </summary>
-        public BaseOccurrence CreatedOccurrence { get { return (BaseOccurrence)CreatedPoint; } }
+        public BaseOccurrence CreatedOccurrence { get { return CreatedPoint; } }
 
         protected bool LoadOccurrences()
         {

@@ -552,7 +552,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
          // The text is rewritten in the unit the user typed, and only then is the radius set,
          // which writes the text again through DiameterActionVal.
-         ActHelper.UpdateText(actDiamVal, actionVal, UNIT_CLASS.LENGTH, (int)rx);
+         ActHelper.UpdateText(actDiamVal, actionVal, UNIT_CLASS.LENGTH, rx);
          Radius = 0.5f*actionVal;
          return true;
       }
@@ -570,7 +570,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
          }
         
          // The offset may be negative or zero; unlike the diameter it is not clamped.
-         ActHelper.UpdateText(actFaceOffsetVal, actionVal, UNIT_CLASS.LENGTH, (int)rx);
+         ActHelper.UpdateText(actFaceOffsetVal, actionVal, UNIT_CLASS.LENGTH, rx);
 
          _offset = actionVal;
          return true;

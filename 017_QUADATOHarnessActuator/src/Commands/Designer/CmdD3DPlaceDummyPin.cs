@@ -90,15 +90,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         public override void Undo()
         {
             Occurrence.DetachGraphics();
-            ((FlexBaseOrganizer) this.Designer).RemoveOccurrence(Occurrence);
+            this.Designer.RemoveOccurrence(Occurrence);
             base.Undo();
             this.RenderControl();
         }
 
         public override void Redo()
         {
-            ((FlexBaseOrganizer) Designer).AddOccurrence(Occurrence);
-            Occurrence.AttachGraphics(((FlexBaseOrganizer) Designer).CurrentView.Scene);
+            Designer.AddOccurrence(Occurrence);
+            Occurrence.AttachGraphics(Designer.CurrentView.Scene);
             base.Redo();
             this.RenderControl();
         }

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
 		public override void Redo()
 		{
-			(_place as CmdD3DPlaceLabelR)?.Redo();
+			_place?.Redo();
             (_move as CmdD3DMoveControlPointToOffsetR)?.Redo();
             base.Redo();
 		}
@@ -60,13 +60,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 		public override void Undo()
 		{
 			(_move as CmdD3DMoveControlPointToOffsetR)?.Undo();
-            (_place as CmdD3DPlaceLabelR)?.Undo();
+            _place?.Undo();
             base.Undo();
 		}
 		public override void Dispose()
 		{
 			(_move as CmdD3DMoveControlPointToOffsetR)?.Dispose();
-			(_place as CmdD3DPlaceLabelR)?.Dispose();
+			_place?.Dispose();
 			base.Dispose();
 		}
 		protected override BaseRecordableCommand CreateClone()

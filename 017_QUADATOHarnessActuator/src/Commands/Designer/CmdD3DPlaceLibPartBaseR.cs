@@ -229,7 +229,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             });
             // The occurrences themselves are attached to no parent while only their graphic copies
             // are shown.
-            _occs.AllOccurrences.ForEach(gocc => gocc.AttachGraphics((IRenderable)null));
+            _occs.AllOccurrences.ForEach(gocc => gocc.AttachGraphics(null));
         }
 
         protected IEnumerable<IRenderable> GetTopRenderables()

@@ -144,7 +144,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
 					// Width direction runs from the next point to the previous one, so the loop
 					// lies across the path.
-					Vector3 witdhDirection = (Vector3)(previousPoint.Center - nextPoint.Center);
+					Vector3 witdhDirection = previousPoint.Center - nextPoint.Center;
 					// In the 2D schematic the direction is flattened to the XY plane before
 					// normalizing, and Z stays the fixed axis; a vertical segment would leave a
 					// zero vector here.

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         /// Unlike AfterLoadAttach, this has no null check, so it throws if Part is null.
         /// </summary>
         protected override void LoadGraphics()
-        { ((BaseGraphOcc)Part).LoadGraphics(); }
+        { Part.LoadGraphics(); }
 
         protected override IEnumerable<BaseGraphOccWsp> GetGraphOccs()
         { return GetGraphOccurrences(Part); }
@@ -57,7 +57,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             // Part can be null here, so finalizing is skipped instead of throwing; it runs before
             // the base attach step.
             if (Part != null)
-                ((BaseGraphOcc)Part).FinalizeLoadGraphic();
+                Part.FinalizeLoadGraphic();
 
             base.AfterLoadAttach();
         }

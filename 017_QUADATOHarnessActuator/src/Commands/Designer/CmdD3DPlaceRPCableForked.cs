@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (_ctrl == null)
                 _ctrl = CreateControlByName(CTRL_NAME);
 
-            _ctrl.SetValue(new object[] { DefaultDefinition.Clone() }, (object[])null);
+            _ctrl.SetValue(new object[] { DefaultDefinition.Clone() }, null);
 
             return (Control)_ctrl;
         }

@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     }
 
     public CmdD3DPlaceRPConnectorR(FlexBaseOrganizer organizer)
-      : this(organizer, (RPConnectorDefinition) null)
+      : this(organizer, null)
     {
     }
 
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     }
 
     public CmdD3DPlaceRPConnectorR(FlexDesigner organizer, int pinCount)
-      : this((FlexBaseOrganizer) organizer)
+      : this(organizer)
     {
       this._p8Place = true;
       this._rpPinCountFromP8 = pinCount;
@@ -60,7 +60,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       // An explicit definition takes precedence; otherwise the project-wide definition is shared,
       // not copied.
-      get => this._def ?? ((FlexBaseOrganizer) this._org).Project.Settings.RPConnectorDefinition;
+      get => this._def ?? this._org.Project.Settings.RPConnectorDefinition;
     }
 
     protected override IEnumerable<DataRequest> CreateDataRequests()
@@ -77,10 +77,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       if (this._p8Place)
       {
         creqDef.ShowBeforePlace = true;
-        creqDef.PinCount.ValueHolder.NumVal = (double) this._rpPinCountFromP8;
+        creqDef.PinCount.ValueHolder.NumVal = this._rpPinCountFromP8;
         editorName = P8_CRTL_NAME;
       }
-      yield return (DataRequest) new RPDefinitionRequest<RPConnectorDefinition>(this, "RPDef", new DataRequest<RPConnectorDefinition>.InputHandler(this.ProceedToConnector), new RPDefinitionRequestArgs()
+      yield return new RPDefinitionRequest<RPConnectorDefinition>(this, "RPDef", new DataRequest<RPConnectorDefinition>.InputHandler(this.ProceedToConnector), new RPDefinitionRequestArgs()
       {
         EditorName = editorName,
         DefaultValue = creqDef
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
     protected override BaseRecordableCommand CreateClone()
     {
-      return (BaseRecordableCommand) new CmdD3DPlaceRPConnectorR(this._org);
+      return new CmdD3DPlaceRPConnectorR(this._org);
     }
 
     protected override BaseRecordableCommand FillClone(BaseRecordableCommand brc)
@@ -117,17 +117,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       List<Input> preparedInputs = this.PreparedInputs;
       List<Input> inputList = new List<Input>()
       {
-        (Input) new LibraryPartInput(guidVer)
+        new LibraryPartInput(guidVer)
       };
       // Inputs prepared for this command follow the library part input, so the slave receives them
       // in their original order.
       inputList.AddRange(preparedInputs ?? new List<Input>());
       CommandBatch<Command> commandBatch = new CommandBatch<Command>(4);
-      commandBatch.AddCommand((Command) new CmdD3DPlaceConnectorR(this._org, (BookmarkList) null)
+      commandBatch.AddCommand(new CmdD3DPlaceConnectorR(this._org, null)
       {
         IsSlaveCommand = true,
         HandleTreeviewUpdate = this.HandleTreeviewUpdate
-      }, (IEnumerable<Input>) inputList);
+      }, inputList);
       this.RunCommandBatch(commandBatch);
     }
 
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
       {
         // Taken from the first finished slave command that creates an occurrence; null before the
         // batch has run.
-        return ((IEnumerable<Command>) this._finishedCmds).EmptyIfNull<Command>().OfType<ICreateOccCommand>().Select<ICreateOccCommand, BaseOccurrence>((Func<ICreateOccCommand, BaseOccurrence>) (c => c.CreatedOccurrence)).FirstOrDefault<BaseOccurrence>();
+        return this._finishedCmds.EmptyIfNull<Command>().OfType<ICreateOccCommand>().Select<ICreateOccCommand, BaseOccurrence>(c => c.CreatedOccurrence).FirstOrDefault<BaseOccurrence>();
       }
     }
 
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
     {
       get
       {
-        return ((IEnumerable<Command>) this._finishedCmds).EmptyIfNull<Command>().OfType<ICreateOccCommand>().Select<ICreateOccCommand, SortedOccurrences>((Func<ICreateOccCommand, SortedOccurrences>) (c => c.CreatedOccurrenceSorted)).FirstOrDefault<SortedOccurrences>();
+        return this._finishedCmds.EmptyIfNull<Command>().OfType<ICreateOccCommand>().Select<ICreateOccCommand, SortedOccurrences>(c => c.CreatedOccurrenceSorted).FirstOrDefault<SortedOccurrences>();
       }
     }
   }

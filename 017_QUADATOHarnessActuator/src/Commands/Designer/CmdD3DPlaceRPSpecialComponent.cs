@@ -173,7 +173,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             {
                 _ctrl = BaseActionCmd.CreateControlByName(CTRL_NAME);
             }
-            ((IPropertyBarControlBase)_ctrl).SetValue(new object[] { DefaultDefinition.Clone() }, null);
+            _ctrl.SetValue(new object[] { DefaultDefinition.Clone() }, null);
             return (Control)_ctrl;
         }
 

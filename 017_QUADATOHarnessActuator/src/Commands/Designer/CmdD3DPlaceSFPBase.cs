@@ -533,7 +533,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 // nothing is created.
                 _partGuidVer = new GUIDVer();
                 var filter = new[] { _category }.ToQueryFilter();
-                var part = LibrarySystem.PartBrowser.GetPart(filter, null, _bookmarks, true, false, StudioSettings.Instance.HideObsoletePart) as GenericPart;
+                var part = LibrarySystem.PartBrowser.GetPart(filter, null, _bookmarks, true, false, StudioSettings.Instance.HideObsoletePart);
                 Designer.CurrentView.Focus();
                 if (part != null)
                 {

@@ -109,7 +109,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         {
             // The name is asked for before the base placement data.
             return base.PlaceBaseRequestData().Prepend(
-                new NameRequest(this, "Name", ver => _occName = (string)(StringData)ver));
+                new NameRequest(this, "Name", ver => _occName = (string)ver));
         }
 
         protected override string CsdOccSel => "csdSurPro1";

@@ -232,7 +232,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             var partPin = pin.ConnectionPin;
             // Any ending pin, or the meta pin or part pin behind the candidate, rules it out, so
             // no end is picked twice through another pin.
-            if (pins.Contains((BaseOccurrence)occ) || (metaPin != null && pins.Contains((BaseOccurrence)metaPin)) || (partPin != null && pins.Contains(partPin)))
+            if (pins.Contains(occ) || (metaPin != null && pins.Contains((BaseOccurrence)metaPin)) || (partPin != null && pins.Contains(partPin)))
                 return false;
 
             return true;

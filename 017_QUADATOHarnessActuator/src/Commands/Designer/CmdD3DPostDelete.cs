@@ -163,7 +163,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private OccControlPoint CP
         {
-            get { return _occ as OccControlPoint; }
+            get { return _occ; }
         }
 
         protected override void NonRemovableExec()
@@ -199,7 +199,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
         private OccActiveDimensionControlPath ActiveDimension
         {
-            get { return _occ as OccActiveDimensionControlPath; }
+            get { return _occ; }
         }
 
         protected override void NonRemovableExec()

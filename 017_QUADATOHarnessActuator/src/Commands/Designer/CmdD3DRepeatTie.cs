@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
          
             // Only a single selected tie is used; any other selection ends the command.
-            _tie = ((BaseSelectionSet<BaseOccurrence>)_organizer.SelectSet).SelectedItem as OccTie;
+            _tie = _organizer.SelectSet.SelectedItem as OccTie;
             if (_tie == null)
             {
                 Break();

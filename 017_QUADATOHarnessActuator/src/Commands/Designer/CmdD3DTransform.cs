@@ -607,7 +607,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         _origRot = _setOccurrence.Rotation;
         _origScale = _setOccurrence.Scale;
 
-        _setRotationCenter = (((BaseGraphOcc)_setOccurrence).GetRenderable() as ITransformRenderable).Origin;
+        _setRotationCenter = (_setOccurrence.GetRenderable() as ITransformRenderable).Origin;
         _origTransformation = _setOccurrence.Transform;
 
         // vyrbime prikazy a pridavame do multi prikazu
@@ -627,7 +627,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
           var parentOcc = FlexBaseDesigner.GetParentGraphRepresentativeOcc(occ);
           if(parentOcc == parent && !(parentOcc is IRigidOccGroupMaster))
           {
-            organizerOccurrences.Remove((BaseGraphOcc)occ);
+            organizerOccurrences.Remove(occ);
           }
         }
 
@@ -2168,7 +2168,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         if(masterGraphOcc.GetRenderable()?.ChildCount == 0)
         {
           return occC.GetAllGraphicalSuborderedObjects().OfType<BaseGraphOcc>().Select(o =>
-            (T)(o.GetRenderable() as T));
+            o.GetRenderable() as T);
         }
       }
       if (occLP != null)
@@ -2176,7 +2176,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         if(masterGraphOcc.GetRenderable()?.ChildCount == 0) 
         { 
           return occLP.GetAllGraphicalSuborderedObjects().OfType<BaseGraphOcc>().Select(o =>
-            (T)(o.GetRenderable() as T));
+            o.GetRenderable() as T);
         }
       }
 

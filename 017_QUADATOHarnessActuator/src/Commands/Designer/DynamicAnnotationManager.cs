@@ -88,7 +88,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                 }
 
                 //add to list and then screen space renderables
-                var renderable = new R3DWindowAnnotation(GetFormatedText(occLine), Point3.Zero, GraphicsControl as IRenderableParams);
+                var renderable = new R3DWindowAnnotation(GetFormatedText(occLine), Point3.Zero, GraphicsControl);
                 renderable.Style.ChangeFont(FlexProject.CurrentProject.Settings.LengthAnnotationsFont, false);
                 renderable.Register();
                 renderable.BackgroundColor = col;

@@ -297,8 +297,8 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
         {
             // Example: TotalStep 2 of 8 steps, current step 3 and unpack progress 0.5 give 3/8 +
             // 0.25 * 0.5 = 0.5.
-            float currentStepProgressWeight = (float)CmdUnpackProject.TotalStep / (float)ProgressHolder.TotalSteps;
-            float totalProgress = (float)(ProgressHolder.CurrentStep) / (float)(ProgressHolder.TotalSteps) + currentStepProgressWeight * progress;
+            float currentStepProgressWeight = CmdUnpackProject.TotalStep / (float)ProgressHolder.TotalSteps;
+            float totalProgress = ProgressHolder.CurrentStep / (float)(ProgressHolder.TotalSteps) + currentStepProgressWeight * progress;
             ProgressHolder.UpdateProgress(totalProgress, Singleton< QUADATO.Harness.Common.LrsSystem.LRS >.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
         }
 

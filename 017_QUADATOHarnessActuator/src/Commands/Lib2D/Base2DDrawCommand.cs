@@ -237,13 +237,13 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             actBtnPolar = new Action();
             actBtnPolar.Name = "Point";
             actBtnPolar.Text = "Point";
-            actBtnPolar.Image = (System.Drawing.Image)Resources._16_Next_Point.ToBitmap();
+            actBtnPolar.Image = Resources._16_Next_Point.ToBitmap();
             actBtnPolar.Execute += new EventHandler(ActPolar_Execute);
             _actionListProvider.AddAction(actBtnPolar);
             actBtnAngular = new Action();
             actBtnAngular.Name = "Distance";
             actBtnAngular.Text = "Distance";
-            actBtnAngular.Image = (System.Drawing.Image)Resources._16_Next_DistanceAngle.ToBitmap();
+            actBtnAngular.Image = Resources._16_Next_DistanceAngle.ToBitmap();
             actBtnAngular.Execute += new EventHandler(ActAngular_Execute);
             _actionListProvider.AddAction(actBtnAngular);
         }
@@ -689,7 +689,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     distance = (float)_converttolength.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning((QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons)0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
             }
             return false;
         }
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     angle = (float)_converttoangle.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning((QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons)0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
             }
             return false;
         }
@@ -741,7 +741,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     number = (float)_converttodouble.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning((QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons)0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
             }
             return false;
         }
@@ -755,7 +755,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     number = (int)_converttodouble.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning((QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons)0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
             }
             return false;
         }

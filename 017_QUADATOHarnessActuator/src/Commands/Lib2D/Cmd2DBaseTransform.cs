@@ -165,7 +165,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
       List<ActionControlBase> ActionsToExpose = new List<ActionControlBase>();
       ActionsToExpose.AddRange(base.CreateExposedActionList());
       // The manipulator bar is exposed as a custom control ahead of anything a subclass adds.
-      ActionsToExpose.Add(new ActionControlCustom("stringid", (Control)_ctrlTransform));
+      ActionsToExpose.Add(new ActionControlCustom("stringid", _ctrlTransform));
       return ActionsToExpose;
     }
 

@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
 					bkgColor = FlexColor.Invalid;
 					break;
 			}
-			exporter.Export((BaseRenderable_NI)_graphicsControl.Scene, fileName, symboltype, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, bkgColor, true);
+			exporter.Export(_graphicsControl.Scene, fileName, symboltype, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, bkgColor, true);
 
 			return exporter.OperationResult;
 		}

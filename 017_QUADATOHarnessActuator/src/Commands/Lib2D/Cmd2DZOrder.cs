@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D {
     protected List<ZOrderItem> _ZOrderObjects;
 
     public Cmd2DBaseZOrder(IGraphicsControl GraphicsControl, IEnumerable<IRenderable> ZOrderObjects)
-      : base(GraphicsControl, (IRenderable)null) {
+      : base(GraphicsControl, null) {
       _repeatable = false;
       RequiresWaitCursor = true;
       

@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
             Current2DSymbol.ClearChildren();
             // The first loaded child is used when there is one. Otherwise the empty group itself is
             // added.
-            Current2DSymbol.Add(sceneGroup.ChildCount > 0 ? sceneGroup.Children.First() : (Graphics.Renderables.Common.IRenderable)sceneGroup);
+            Current2DSymbol.Add(sceneGroup.ChildCount > 0 ? sceneGroup.Children.First() : sceneGroup);
           };
           if (uiContext != null)
             uiContext.Send(_ => attachSymbol(), null);

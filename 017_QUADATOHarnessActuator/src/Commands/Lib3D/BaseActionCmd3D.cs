@@ -135,10 +135,10 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         {
             if (Operator != null &&
                 Operator.CreatedObject != null &&
-                ((IChildOf<IRenderable>)Operator.CreatedObject).Parent != null
+                Operator.CreatedObject.Parent != null
                 )
             {
-                ((IChildOf<IRenderable>)Operator.CreatedObject).Parent.Remove(Operator.CreatedObject);
+                Operator.CreatedObject.Parent.Remove(Operator.CreatedObject);
             }
 
             // The operator is released before rendering so its temporary graphics are no longer

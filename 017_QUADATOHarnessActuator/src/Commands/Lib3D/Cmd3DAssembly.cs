@@ -275,7 +275,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             Point3 ccoords = ((Op3DAssembly)_opConstruct).Center;
 
             // ccoords1 is the default point, so the translation equals the Center value.
-            transl2.TranslateBy((Vector3)(ccoords - ccoords1));
+            transl2.TranslateBy(ccoords - ccoords1);
             // Rotates the XY-plane normal onto the clip-plane normal around the center, so the
             // part faces perpendicular to the rotating plane.
             transl2.RotateBy(Matrix4.FromRotation(SPlane.Normal, RPlane.Normal).Rotation, ccoords);

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // instance, so undo and redo never create duplicates.
             if (_ng == null)
             {
-                _ng = new R3DAssemblyMemberNG(_part, true, (_graphicsControl as IRenderableParams));
+                _ng = new R3DAssemblyMemberNG(_part, true, _graphicsControl);
             }
             
             _graphicsControl.Scene.Add(_ng);

@@ -261,7 +261,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 _CreatedEntity = _opConstruct.CreatedObject;
                 // The parent is re-read from the created entity, because the label may have been
                 // attached under a different node than the one the command started with.
-                _parentNode = (_CreatedEntity as IChildOf<IRenderable>).Parent;
+                _parentNode = _CreatedEntity.Parent;
             }
             base.Finish();
         }

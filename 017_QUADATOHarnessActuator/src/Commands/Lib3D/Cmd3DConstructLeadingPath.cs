@@ -390,7 +390,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             // The offset is read before the point is inserted, while diameter and bend are read
             // after. Keep this order if the offset has to apply to the point being added.
             bool offsetValidChanged = GetOffsetVal();
-            LeadingPath.InsertControlPoint(LeadingPath.Count, ((IIDentifiable)e.CreatedObject).ID);
+            LeadingPath.InsertControlPoint(LeadingPath.Count, e.CreatedObject.ID);
             bool radValidChanged = GetRadVal();
             bool bendValidChanged = GetBendRadVal();
             if (radValidChanged || bendValidChanged || offsetValidChanged)
@@ -407,8 +407,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
         /// </summary>
         private void _opConstruct_BeforeFinish(object sender, OpCreateEventArgs<IRenderable> opArgs)
         {
-            LeadingPath.RemoveControlPoint(((IIDentifiable)opArgs.CreatedObject).ID);
-            ((IChildOf<IRenderable>)opArgs.CreatedObject).Parent.Remove(opArgs.CreatedObject);
+            LeadingPath.RemoveControlPoint(opArgs.CreatedObject.ID);
+            opArgs.CreatedObject.Parent.Remove(opArgs.CreatedObject);
         }
         /// <summary>
         /// Links both ends of the finished path to each other, each keyed by the path ID.

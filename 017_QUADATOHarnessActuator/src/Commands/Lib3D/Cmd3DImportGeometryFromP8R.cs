@@ -347,7 +347,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
                 Box boundingBox = importedGeometries.FirstOrDefault()?.BoundingBox ?? Box.Invalid;
                 if (boundingBox.IsValid())
                 {
-                    IRenderableParams par = _window3D as IRenderableParams;
+                    IRenderableParams par = _window3D;
                     // Draw handles
                     // MainHandle
                     if (quadatoMacro.IsMainHandleSet)

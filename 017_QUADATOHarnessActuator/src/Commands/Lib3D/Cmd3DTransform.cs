@@ -123,18 +123,18 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			{
 				case TransformType.Translation:
 					_OpWorker = new Op3DTranslate(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Translate;
+					_graphicsControl.HighLightSet.Actiontype = RenderableActionType.Translate;
 					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Translate;
 					((Op3DBaseTransform)_OpWorker).Manipulator.SetAxisUsability(true, true, true);
 					break;
 				case TransformType.Rotation:
 					_OpWorker = new Op3DRotate(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Rotate;
+					_graphicsControl.HighLightSet.Actiontype = RenderableActionType.Rotate;
 					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Rotate;
 					break;
 				case TransformType.Scale:
 					_OpWorker = new Op3DScale(_graphicsControl, this._propertyGrid);
-					((SelectionSet)_graphicsControl.HighLightSet).Actiontype = RenderableActionType.Scale;
+					_graphicsControl.HighLightSet.Actiontype = RenderableActionType.Scale;
 					_graphicsControl.SelectSet.Actiontype = RenderableActionType.Scale;
 					((Op3DBaseTransform)_OpWorker).Manipulator.SetAxisUsability(true, true, true);
 					break;
@@ -215,14 +215,14 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 			actGCS.Name = "GCS";
 			actGCS.Text = "Global";
 			actGCS.Execute += actGCS_Execute;
-			actGCS.Image=(System.Drawing.Image)Resources._16_GCS.ToBitmap();
+			actGCS.Image= Resources._16_GCS.ToBitmap();
 			_ActionListProvider.AddAction(actGCS);
 
 			actLCS = new Action();
 			actLCS.Name = "LCS";
 			actLCS.Text = "Local (object)";
 			actLCS.Execute += actLCS_Execute;
-			actLCS.Image = (System.Drawing.Image)Resources._16_LCS.ToBitmap();
+			actLCS.Image = Resources._16_LCS.ToBitmap();
 			_ActionListProvider.AddAction(actLCS);
 
 			actLblMove = new Action();

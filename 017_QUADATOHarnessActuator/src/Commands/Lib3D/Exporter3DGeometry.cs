@@ -140,7 +140,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Ratio in 0..1, e.g. Current 3 of Total 12 gives 0.25. Setting e.Cancel is how a user
             // cancel reaches Write, which then throws CanceledImportException.
-            _progress.DoProgress((float)e.Current / (float)e.Total, e.ItemText, 0);
+            _progress.DoProgress(e.Current / (float)e.Total, e.ItemText, 0);
             if (_progress.IsCancelled)
             {
                 e.Cancel = true;

@@ -134,7 +134,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
                     // The model is the first child of the root; a root with no children yields
                     // null for this file instead of stopping.
-                    importedNode = undoneNode.SubNodes.FirstOrDefault() as SceneNode;
+                    importedNode = undoneNode.SubNodes.FirstOrDefault();
 
                     if (importedNode != null)
                     {
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             {
                 // Fraction of files finished before this one, e.g. the third of four files shows
                 // 0.5.
-                _progress.DoProgress((float)filesProcessed / (float)filesTotal, IOTools.GetFile(filename), 0);
+                _progress.DoProgress(filesProcessed / (float)filesTotal, IOTools.GetFile(filename), 0);
             }
         }
 
@@ -269,7 +269,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Model progress goes to the sub-bar _progressID, which stays 0 when only one file is
             // imported.
-            _progress.DoProgress((float)e.Current / (float)e.Total, e.ItemText, _progressID);
+            _progress.DoProgress(e.Current / (float)e.Total, e.ItemText, _progressID);
             if (_progress.IsCancelled)
             {
                 e.Cancel = true;

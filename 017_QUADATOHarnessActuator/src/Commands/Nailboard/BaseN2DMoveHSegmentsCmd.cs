@@ -279,7 +279,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         protected virtual void CmdN2DMoveHSegments_PointSelected(object sender, OpSelectOccEventArgs<IDrawingOccurrence> e)
         {
             // The selected occurrence may be null, and the log prints "NULL" for it.
-            Log.WriteVerbose("CmdPtSelected: {0}, PtName: {1}, PtID: {2}", this.ToString(), e.SelectedOcc != null ? ((INameable)e.SelectedOcc).Name : "NULL", e.SelectedOcc != null ? ((IIDentifiable)e.SelectedOcc).ID : "NULL");
+            Log.WriteVerbose("CmdPtSelected: {0}, PtName: {1}, PtID: {2}", this.ToString(), e.SelectedOcc != null ? ((INameable)e.SelectedOcc).Name : "NULL", e.SelectedOcc != null ? e.SelectedOcc.ID : "NULL");
 
             // The action list is rebuilt only on the first selection after a start or an anchor
             // redefine. Later selections only refresh the description.

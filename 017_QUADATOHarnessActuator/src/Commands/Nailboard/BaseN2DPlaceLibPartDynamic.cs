@@ -47,7 +47,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     _occ = occ;
                     Log.WriteVerbose("BaseN2DPlaceLibPartDynamic, Type: {0}, Name: {1}, ID: {2}", _occ.ToString(), _occ.Name, _occ.ID);
 
-                    _drawing.AddOccurrence(_occ as BaseOccurrence);
+                    _drawing.AddOccurrence(_occ);
                     _occ.LoadGraphics(_placeViewId);
                     _occ.AttachGraphics(_parentNode);
                     _occ.FinalizeLoadGraphic();
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     _CreatedEntity = _occ.GetRenderable() as BaseTransform2DVHSyncRenderable;
                     if (_CreatedEntity != null)
                     {
-                        PlaceRenderableToScene(_CreatedEntity as IRenderable);
+                        PlaceRenderableToScene(_CreatedEntity);
                         occ.AssignLayer();
                         Finish();
                         return;

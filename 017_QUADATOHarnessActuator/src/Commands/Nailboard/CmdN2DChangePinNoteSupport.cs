@@ -52,7 +52,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 // A null offset stays null.
                 if (pin.VAlignOffset != null)
                 {
-                    VAlignOffset = (ValueHolder)pin.VAlignOffset.Clone();
+                    VAlignOffset = pin.VAlignOffset.Clone();
                 }
             }
         }

@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 		/// <param name="parent">The parent renderable group.</param>
 		/// <param name="displayConfiguration">The display configuration to access specified display options.</param>
 		public CmdN2DInsertDimension(Flex2DDrawing drawing, IRenderable parent, DisplayConfiguration displayConfiguration)
-			: base(((FlexBaseOrganizer)drawing).CurrentView, parent, FlexProject.CurrentProject.Settings.DefaultTextFont2D, drawing is FlexNailboard ? CmdRunEnv.Nailboard : CmdRunEnv.NODAS, displayConfiguration) {
+			: base(drawing.CurrentView, parent, FlexProject.CurrentProject.Settings.DefaultTextFont2D, drawing is FlexNailboard ? CmdRunEnv.Nailboard : CmdRunEnv.NODAS, displayConfiguration) {
 			// The drawing and parent are kept so the occurrence can be built later in
 			// CreateDimensionOccurrence and the command rebuilt by Clone.
 			this._drawing = drawing;
@@ -122,7 +122,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 			// A new occurrence replaces any earlier one held in this field; the command finishes
 			// after one dimension, so only one is expected.
 			this._occDimension = new OccNDimension(this._drawing);
-			((FlexBaseOrganizer)this._drawing).AddOccurrence(this._occDimension);
+			this._drawing.AddOccurrence(this._occDimension);
 			// The occurrence is registered with the drawing before it takes the renderable, so its
 			// layer assignment below can resolve against the drawing.
 			this._occDimension.AddRenderable(dimensionRndr, this._parent);
@@ -134,10 +134,10 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 			if (this.IsClipped()) {
 				// Index 0 ties the first clip end to the occurrence behind the first link; a
 				// lookup that finds no graphical occurrence passes null through the as-cast.
-				this._occDimension.AddClipRelation(((FlexBaseOrganizer)this._drawing).GetOccurrenceByRndr(this._rndrLink1) as IDrawingGraphicalOccurrence, this._clpIndex1, 0);
+				this._occDimension.AddClipRelation(this._drawing.GetOccurrenceByRndr(this._rndrLink1) as IDrawingGraphicalOccurrence, this._clpIndex1, 0);
 				// Index 1 is the second end; the two calls must keep this pairing with _rndrLink2
 				// and _clpIndex2.
-				this._occDimension.AddClipRelation(((FlexBaseOrganizer)this._drawing).GetOccurrenceByRndr(this._rndrLink2) as IDrawingGraphicalOccurrence, this._clpIndex2, 1);
+				this._occDimension.AddClipRelation(this._drawing.GetOccurrenceByRndr(this._rndrLink2) as IDrawingGraphicalOccurrence, this._clpIndex2, 1);
 			}
 			//we are done
 			this.Finish();
@@ -151,14 +151,14 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 			if (this.IsClipped()) {
 				// The relations are captured before the occurrence is removed, since removal drops
 				// the clip relations that Redo needs to restore.
-				this._relSnapshot = ((FlexBaseOrganizer)this._drawing).CreateRelationSnaphotOcc(this._occDimension, new Dictionary<BaseOccurrence, RelSnapshot>(), (FlexBaseOrganizer)this._drawing);
+				this._relSnapshot = this._drawing.CreateRelationSnaphotOcc(this._occDimension, new Dictionary<BaseOccurrence, RelSnapshot>(), this._drawing);
 			}
 
 			// Graphics are detached rather than disposed so Redo can attach the same occurrence
 			// again.
 			this._occDimension.DetachGraphics();
-			((FlexBaseOrganizer)this._drawing).RemoveOccurrence(this._occDimension);
-			((FlexBaseOrganizer)this._drawing).CurrentView.Render();
+			this._drawing.RemoveOccurrence(this._occDimension);
+			this._drawing.CurrentView.Render();
 		}
 
 		/// <summary>
@@ -167,13 +167,13 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 		public override void Redo() {
 			//To handle Clipped Clipping-dependency. (_clpIndex1, _clpIndex2)
 			if (this.IsClipped() && this._relSnapshot != null) {
-				((FlexBaseOrganizer)this._drawing).RestoreRelationSnapshotOcc(this._relSnapshot, (FlexBaseOrganizer)this._drawing);
+				this._drawing.RestoreRelationSnapshotOcc(this._relSnapshot, this._drawing);
 			}
 
-			((FlexBaseOrganizer)this._drawing).AddOccurrence(this._occDimension);
+			this._drawing.AddOccurrence(this._occDimension);
 			// Null lets the occurrence reattach to the parent it had before DetachGraphics.
 			this._occDimension.AttachGraphics(null);
-			((FlexBaseOrganizer)this._drawing).CurrentView.Render();
+			this._drawing.CurrentView.Render();
 		}
 
 		/// <summary>
@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 		public override object Clone() {
 			// The clone takes the current view's scene as parent, not the stored _parent, so it
 			// follows the view active at cloning time.
-			return new CmdN2DInsertDimension(this._drawing, ((FlexBaseOrganizer)this._drawing).CurrentView.Scene, this._displayConfiguration);
+			return new CmdN2DInsertDimension(this._drawing, this._drawing.CurrentView.Scene, this._displayConfiguration);
 		}
 		#endregion
 	}

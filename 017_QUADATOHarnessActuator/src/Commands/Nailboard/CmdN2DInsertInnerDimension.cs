@@ -268,7 +268,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard {
 				// returned and the pick is rejected.
 				bool added = this._parentNode.Add(newDimText);
 				if (added) {
-					((BaseTransform2DTextRenderable)newDimText).TextRotation = newDimText.AdjustText((float)angle);
+					newDimText.TextRotation = newDimText.AdjustText((float)angle);
 					return newDimText;
 				}
 			}

@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
         public override object Clone()
         {
-            return new CmdN2DInsertCustomPoint(Nailboard, _parentNode) as object;
+            return new CmdN2DInsertCustomPoint(Nailboard, _parentNode);
         }
 
         protected override string LrsKeyBase
@@ -457,7 +457,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
         public override object Clone()
         {
-            return new CmdN2DImportImage(_nailboard, _parentNode) as object;
+            return new CmdN2DImportImage(_nailboard, _parentNode);
         }
         #endregion
 

@@ -31,7 +31,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         public CmdN2DSelectSubHarness(FlexNailboard nailboard) : base(nailboard.CurrentView)
         {
             _repeatable = false;
-            _nailboard = nailboard as FlexNailboard;
+            _nailboard = nailboard;
         }
         /// <summary>
         /// Other running and suspended commands are killed before the select operator starts, and
@@ -43,7 +43,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
             _invoker.KillAllRunningAndSuspendedCommands(this);
 
             // The filter limits picking to nailboard occurrences that belong to a sub harness.
-            _OpWorker = new OpN2DSelectSubHarness(_nailboard as FlexNailboard, new Predicate<BaseOccurrence>(FilterOcc));
+            _OpWorker = new OpN2DSelectSubHarness(_nailboard, new Predicate<BaseOccurrence>(FilterOcc));
             (_OpWorker as OpN2DSelectSubHarness).OccHrnsSelected += new OpN2DSelectSubHarness.OpSelectOccEventHandler(CmdN2DSelectSubHarness_OccHrnsSelected);
             (_OpWorker as OpN2DSelectSubHarness).ConnectToSelectOcc();
 

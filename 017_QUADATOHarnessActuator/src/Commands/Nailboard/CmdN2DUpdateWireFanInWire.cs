@@ -24,7 +24,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         public CmdN2DUpdateWireFanInWire(FlexNailboard nailboard, string wireId, string pinConnId, bool render)
             : base(nailboard.CurrentView, null)
         {
-            _nailboard = nailboard as FlexNailboard;
+            _nailboard = nailboard;
             _pinConnId = pinConnId;
             _wireId = wireId;
             _forceRender = render;

@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                                 // released even when the export fails.
                                 bool exported = Export3DData(designerIDs, designer);
                                 if (designer.CurrentView != null)
-                                    ((IDisposable)designer.CurrentView).Dispose();
+                                    designer.CurrentView.Dispose();
                                 designer.CurrentView = null;
                                 // The read-only flag is read before it is cleared, because it
                                 // decides whether the backup is deleted.

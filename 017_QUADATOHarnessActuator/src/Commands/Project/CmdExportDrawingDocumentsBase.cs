@@ -414,7 +414,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
                     nailboard.FirstOpenAfterDerivation();
                 }
 
-                DoExport((BaseRenderable_NI)itemCtrl.Scene, outputPath, outputFormat, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, backgroundColor);
+                DoExport(itemCtrl.Scene, outputPath, outputFormat, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, backgroundColor);
 
                 ((IDisposable)tmpViewManager.CurrentView)?.Dispose();
 
@@ -434,7 +434,7 @@ namespace QUADATO.Harness.Actuator.Commands.Project
             }
             else
             {
-                DoExport((BaseRenderable_NI)drawing2D.CurrentView.Scene, outputPath, outputFormat, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, backgroundColor); 
+                DoExport(drawing2D.CurrentView.Scene, outputPath, outputFormat, Core.Settings.Settings.Common.DXFUseColorCompatibleMode, true, backgroundColor); 
             }
 
             return true;

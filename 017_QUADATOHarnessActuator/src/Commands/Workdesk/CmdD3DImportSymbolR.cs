@@ -91,7 +91,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk
 		protected override void LoadGraphics()
 		{
 			var symImportI = SimpleIoCContainer.GetInstance<IImportSymbol>();
-			_rnd = symImportI.Import3D(_file, View as IRenderableParams) as IFlatGeometryIn3D;
+			_rnd = symImportI.Import3D(_file, View) as IFlatGeometryIn3D;
 			// A failed import or a renderable that is not flat geometry ends the command here, so
 			// AttachGraphics later sees a null renderable and does nothing.
 			if (_rnd == null)

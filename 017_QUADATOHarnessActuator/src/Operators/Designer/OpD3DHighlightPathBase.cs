@@ -182,7 +182,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             this.RaiseMouseMove(sender, E);
-            return (EventResult)0;
+            return 0;
         }
 
         protected override void RaiseLMouseUp(object sender, FMouseEventArgs E)
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             R3DNonOrientedControlPoint r3DNonOrientedControlPoint = new R3DNonOrientedControlPoint();
             // Created hidden and non-pickable so the marker never becomes the object under the
             // mouse.
-            r3DNonOrientedControlPoint.InitControlPoint(Point3.Zero, 0.001f, this._View as IRenderableParams);
+            r3DNonOrientedControlPoint.InitControlPoint(Point3.Zero, 0.001f, this._View);
             r3DNonOrientedControlPoint.Highlightable = false;
             r3DNonOrientedControlPoint.Selectable = false;
             r3DNonOrientedControlPoint.Visible = false;
@@ -394,7 +394,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
         protected R3DFlatPoint CreateHighlightFlatPoint()
         {
-            return new R3DFlatPoint(Point3.Zero, 0.1f, 0.1f, Vector3Pair.UnitXZ, this._View as IRenderableParams)
+            return new R3DFlatPoint(Point3.Zero, 0.1f, 0.1f, Vector3Pair.UnitXZ, this._View)
             {
                 Highlightable = false,
                 Selectable = false,

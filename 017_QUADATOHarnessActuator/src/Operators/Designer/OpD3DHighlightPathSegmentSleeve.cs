@@ -106,12 +106,12 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         {
             // Starts with a near-zero radius; ShowHighlight4Cylinder sets the real radius before
             // it is made visible.
-            return new R3DPolycylinderHighlight(0.00001f, _View as IRenderableParams) { Highlightable = false, Selectable = false, Visible = false, TransferSelection = false, TreeNodeVisible = false };
+            return new R3DPolycylinderHighlight(0.00001f, _View) { Highlightable = false, Selectable = false, Visible = false, TransferSelection = false, TreeNodeVisible = false };
         }
 
         private R3DFlatPathHighlightSleeve CreateHighlightFlatSleeve()
         {
-            return new R3DFlatPathHighlightSleeve(FlexColor.DarkRed, _View as IRenderableParams) { Highlightable = false, Selectable = false, Visible = false, TreeNodeVisible = false};
+            return new R3DFlatPathHighlightSleeve(FlexColor.DarkRed, _View) { Highlightable = false, Selectable = false, Visible = false, TreeNodeVisible = false};
         }
 
         private void UpdateSleevePos()

@@ -465,7 +465,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                 }
                 else
                 {
-                    fillWCPForCurrentOCP(_organizer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>((BaseOccurrence)obc), wire);
+                    fillWCPForCurrentOCP(_organizer.GetSlavedOccsIs<OccControlPoint, OccControlPoint>(obc), wire);
                 }
             }
         }

@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
                     {
                         // With a bundle as end, it is accepted only if it does not cross the start
                         // point's top path.
-                        var lst = new System.Collections.Generic.List<BaseOccurrence>((topBo as OccBundle as OccControlPath).GetAllCrossingBundles());
+                        var lst = new System.Collections.Generic.List<BaseOccurrence>((topBo as OccBundle).GetAllCrossingBundles());
                         return !lst.Contains(start.GetTopPath_First() as BaseOccurrence);
                     }
                     if (topBo is OccVirtualLeadingPath)

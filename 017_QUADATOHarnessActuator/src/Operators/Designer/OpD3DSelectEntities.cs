@@ -38,13 +38,13 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
-            (_designer as FlexDesigner).CurrentView.HighLightByMouse(E.WindowLoc);
+            _designer.CurrentView.HighLightByMouse(E.WindowLoc);
             return EventResult.NOT_HANDLED;
         }
 
         public override EventResult OnLMouseUp(object sender, FMouseEventArgs E)
         {
-            (_designer as FlexDesigner).CurrentView.SelectByMouse(E.WindowLoc, E.CTRL, false);
+            _designer.CurrentView.SelectByMouse(E.WindowLoc, E.CTRL, false);
             return EventResult.NOT_HANDLED;
         }
 

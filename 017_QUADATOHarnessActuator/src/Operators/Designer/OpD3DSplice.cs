@@ -56,7 +56,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
             _View.HighLightSet.FilterTypeList = new List<Type>(){typeof(R3DPolycylinderBendChecking)};
             // The preview sphere starts hidden with zero radius; On_MouseMove sizes and shows it
             // once a path is hovered.
-            _nPoint = new R3DSphere(Point3.Zero, 0, false, _View as Graphics.Renderables.IRenderableParams);
+            _nPoint = new R3DSphere(Point3.Zero, 0, false, _View);
             _nPoint.Color = FlexColor.Red;
             _nPoint.Visible = false;
             _nPoint.TreeNodeVisible = false;

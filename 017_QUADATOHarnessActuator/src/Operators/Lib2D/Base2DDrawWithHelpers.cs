@@ -334,7 +334,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				// window, it spans the full view height.
 				winBoxPnt = new Point3(0.0025f, 5.0f, 0.0f);
 				R2DClipPoint vClippoint = null;
-				RenderableList vSelected = View.SelectByArea(((IGraphicsControl2D)_View).ClipPoints as IRenderable, new Rect(CutToWindow(winPoint - winBoxPnt).ToPoint2(), CutToWindow(winPoint + winBoxPnt).ToPoint2()));
+				RenderableList vSelected = View.SelectByArea(((IGraphicsControl2D)_View).ClipPoints, new Rect(CutToWindow(winPoint - winBoxPnt).ToPoint2(), CutToWindow(winPoint + winBoxPnt).ToPoint2()));
 				if(vSelected != null && vSelected.Count > 0)
 				{
 					minDist = 1e+9f;
@@ -364,7 +364,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
 				// the cursor's Y.
 				winBoxPnt = new Point3(5.0f, 0.0025f, 0.0f);
 				R2DClipPoint hClippoint = null;
-				RenderableList hSelected = View.SelectByArea(((IGraphicsControl2D)_View).ClipPoints as IRenderable, new Rect(CutToWindow(winPoint - winBoxPnt).ToPoint2(), CutToWindow(winPoint + winBoxPnt).ToPoint2()));
+				RenderableList hSelected = View.SelectByArea(((IGraphicsControl2D)_View).ClipPoints, new Rect(CutToWindow(winPoint - winBoxPnt).ToPoint2(), CutToWindow(winPoint + winBoxPnt).ToPoint2()));
 				if(hSelected != null && hSelected.Count > 0)
 				{
 					minDist = 1e+9f;

@@ -425,16 +425,16 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                 _View.HighLightSet.FilterType = SelectionFilterType.Custom;
                 _View.HighLightSet.CustomSelSetFilterMethod = _validateRndr;
 
-                ((BaseSelectionSet<IRenderable>)_View.SelectSet).ClearFilters();
-                ((BaseSelectionSet<IRenderable>)_View.SelectSet).FilterType = SelectionFilterType.Custom;
-                ((BaseSelectionSet<IRenderable>)_View.SelectSet).CustomSelSetFilterMethod = _validateRndr;
+                _View.SelectSet.ClearFilters();
+                _View.SelectSet.FilterType = SelectionFilterType.Custom;
+                _View.SelectSet.CustomSelSetFilterMethod = _validateRndr;
             }
             else
             {
                 // Removes every filter, including any set by other code, not only the one added by
                 // this operator.
                 _View.HighLightSet.ClearFilters();
-                ((BaseSelectionSet<IRenderable>)_View.SelectSet).ClearFilters();
+                _View.SelectSet.ClearFilters();
             }
         }
 
@@ -596,7 +596,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             _changedItems = new Dictionary<string, ChangedItem>();
             foreach (var rndr in _selRndrs)
             {
-                var transRndr = rndr as BaseTransform2DLayerRenderable;
+                var transRndr = rndr;
                 if (transRndr != null)
                 {
                     // Records the state before the move; EndTransform later adds the state after

@@ -112,7 +112,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
                     case Manipulator2DOptions.SelectionSet:
                         // The rotation that turns the previous radius vector into the new one
                         // about Z, so each call applies only the step since the last call.
-                        rotation = Matrix4.FromRotation(Vector3.UnitZ, (Vector3)(_ptLast - _manipulator.Origin), Vector3.UnitZ, (Vector3)(_ptNew - _manipulator.Origin)).Rotation;
+                        rotation = Matrix4.FromRotation(Vector3.UnitZ, _ptLast - _manipulator.Origin, Vector3.UnitZ, _ptNew - _manipulator.Origin).Rotation;
                         break;
                 }
 

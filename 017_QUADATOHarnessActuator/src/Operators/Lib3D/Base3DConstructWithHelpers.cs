@@ -349,7 +349,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         #region IRenderable Handling
         protected void SetRendDefColor(IRenderable br)
         {
-            br.Color = ((LibrarySettings)LibrarySettings.Instance).DefaultColor;
+            br.Color = LibrarySettings.Instance.DefaultColor;
         }
         #endregion
         #region Properties
@@ -701,7 +701,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         #region Construction Methods
         protected R3DLine InsertConstructionLine(Point3 a, Point3 b, int index)
         {
-            R3DLine nkl = new R3DLine(a, b, _View as IRenderableParams);
+            R3DLine nkl = new R3DLine(a, b, _View);
             _constrLines.Insert(index, nkl);
             _View.ConstructionLines.Add(nkl);
 
@@ -709,7 +709,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         }
         protected R3DLine AddConstructionLine(Point3 a, Point3 b)
         {
-            R3DLine nkl = new R3DLine(a, b, _View as IRenderableParams);
+            R3DLine nkl = new R3DLine(a, b, _View);
             _constrLines.Add(nkl);
             _View.ConstructionLines.Add(nkl);
 
@@ -717,7 +717,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         }
         protected R3DKeyPoint AddConstructionMarker(Point3 pos)
         {
-            R3DKeyPoint kp = new R3DKeyPoint(pos, _View as IRenderableParams);
+            R3DKeyPoint kp = new R3DKeyPoint(pos, _View);
             _constrMarkers.Add(kp);
             _View.ConstructionMarkers.Add(kp);
             return kp;

@@ -98,7 +98,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
         /// </summary>
         /// <param name="p">die umzudrehende Platte</param>
         private Plane flipPlaneNormal(Plane p) {
-            Vector3 dir0 = (Vector3)(base.View.Camera.Target - _View.Camera.Position);
+            Vector3 dir0 = base.View.Camera.Target - _View.Camera.Position;
             dir0.Normalize();
             if (dir0.DotProduct(p.Normal) > 0) {
                 p.Flip();

@@ -255,7 +255,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 		{
 			// If the segment points up relative to the camera, the label is shifted downward, and
 			// otherwise upward. This keeps it clear of the line.
-			if (((Vector3)(measure.To - measure.From)).DotProduct(this._View.Camera.Up) > 0)
+			if ((measure.To - measure.From).DotProduct(this._View.Camera.Up) > 0)
 				return -this._totalTxtEndShift;
 			else
 				return this._totalTxtEndShift;
@@ -286,7 +286,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 		private void AddMeasure(Point3 position)
 		{
-			R3DMeasure measure = new R3DMeasure(null, position, position, this._View as IRenderableParams)
+			R3DMeasure measure = new R3DMeasure(null, position, position, this._View)
 			{
 				Highlightable = false,
 				Selectable = false,
@@ -301,7 +301,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 		private void AddChainLengthText()
 		{
-			this._totalTxt.Add(new R3DAnnotation(string.Empty, Point3.Zero, this._View as IRenderableParams));
+			this._totalTxt.Add(new R3DAnnotation(string.Empty, Point3.Zero, this._View));
 			this._totalTxt[this._totalTxt.Count - 1].TreeNodeVisible = false;
 			this._totalTxt[this._totalTxt.Count - 1].TextColor = FlexColor.White;
 			this._totalTxt[this._totalTxt.Count - 1].BackgroundColor = FlexColor.Indigo;

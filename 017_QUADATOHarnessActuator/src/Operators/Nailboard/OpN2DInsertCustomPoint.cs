@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 		{
 			if (ControlPathSelected != null)
 			{
-				OpSelectOccEventArgs<OccNControlPath> e = new OpSelectOccEventArgs<OccNControlPath>((OccNControlPath)occPath);
+				OpSelectOccEventArgs<OccNControlPath> e = new OpSelectOccEventArgs<OccNControlPath>(occPath);
 				ControlPathSelected(this, e);
 				if (e.SelectedOcc == null) return false;
 				return true;

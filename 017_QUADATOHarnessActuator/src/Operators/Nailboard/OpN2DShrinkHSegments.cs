@@ -146,10 +146,10 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 					_diffAngle = Math2D.GetAngleFromXAxis(_occAnchor.Center, _occGrip.Center);
 					if (((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid != null)
 					{
-						((BaseRenderable_NI)((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid).BeginEdit();
-						((R2DLocalGrid)((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid).Radius = gridRadiusDirection;
+						((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid.BeginEdit();
+						((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid.Radius = gridRadiusDirection;
 						((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid.DirectionAngle = _diffAngle;
-						((BaseRenderable_NI)((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid).EndEdit();
+						((IGraphicsControl2D)_drawing.CurrentView).LocalShrinkGrid.EndEdit();
 						_drawing.CurrentView.Render();
 					}
 					// This is reset again because the first call, and the length lookup, mark
@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 						_shrinkId = _occMyPath.GetShrinkSegmentInd(_occAnchor.ID, _occGrip.ID);
 						_occShrink = _occAnchor.GetShrinkChannel(_occGrip);
 						Point3 point = _occGrip.Center;
-						_gridAngle = ((OccNLocalGrid)base.Nailboard.OccLocalShrinkGrid).Angle;
+						_gridAngle = Nailboard.OccLocalShrinkGrid.Angle;
 						_gridLength = base.Nailboard.OccLocalShrinkGrid.Ratio * gridRadiusDirection;
 						_gridRasterCnt = base.Nailboard.OccLocalShrinkGrid.Multipling * base.Nailboard.OccLocalShrinkGrid.Dividing;
 						_firstPosition = _occGrip.Center;
@@ -288,7 +288,7 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 					IFanPoint fanPoint = value as IFanPoint;
 					if (fanPoint != null)
 					{
-						fanPoint.FanSupp.PropageteFanSettings(((IFanPointBase)fanPoint).Center);
+						fanPoint.FanSupp.PropageteFanSettings(fanPoint.Center);
 					}
 				}
 				// The grips are rebuilt because the shrink may have changed the channel's points

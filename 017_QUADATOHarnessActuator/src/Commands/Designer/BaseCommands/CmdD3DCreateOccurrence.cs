@@ -155,7 +155,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.BaseCommands {
             get {
                 // Falls back to the sorted occurrence only when _occurrences is null, and returns
                 // null when both are null.
-                return _occurrences != null ? ((BaseOccurrence) _occurrences.FirstOrDefault()) : (_sortedOccs != null ? _sortedOccs.Occurrence : null);
+                return _occurrences != null ? _occurrences.FirstOrDefault() : (_sortedOccs != null ? _sortedOccs.Occurrence : null);
             }
         }
     }

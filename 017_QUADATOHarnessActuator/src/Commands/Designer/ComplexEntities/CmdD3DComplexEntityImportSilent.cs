@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
             // when the sub-commands form a multi-command handler.
             base.Execute();
 
-            var mc = _subCommands as CmdOccMultiCmdHandler;
+            var mc = _subCommands;
             var dynRecorder = mc == null ? null : mc.OfType<CmdD3DComplexEntityImportDynamicSilent>().FirstOrDefault();
             if (dynRecorder != null && dynRecorder.CreatedOccurrences.IsNotNullOrEmpty())
             {

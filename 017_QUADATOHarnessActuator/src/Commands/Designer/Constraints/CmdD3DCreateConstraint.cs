@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
             {
                 // Every selected occurrence is mapped to its constraint representative, so picking
                 // a child part constrains the owning parent.
-                _master = GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(((SelectedEntityInput)(OccurrenceInput)PreparedInputs[0]).ID));
+                _master = GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(((OccurrenceInput)PreparedInputs[0]).ID));
 
                 var l = new List<BaseOccurrence>();
                 // Inputs after the first may be a single occurrence or a group, and both kinds are
@@ -96,13 +96,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
                 {
                     if (PreparedInputs[oi] is OccurrenceInput)
                     {
-                        l.Add(GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(((SelectedEntityInput)(OccurrenceInput)PreparedInputs[oi]).ID)));
+                        l.Add(GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(((OccurrenceInput)PreparedInputs[oi]).ID)));
                     }
                     else if (PreparedInputs[oi] is OccurrencesInput)
                     {
                         foreach (var item in ((OccurrencesInput)PreparedInputs[oi]).Occurrences)
                         {
-                            l.Add(GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(((SelectedEntityInput)item).ID)));
+                            l.Add(GetConstrainableOccurrence(SelfControler<BaseOccurrence>.FindInstance(item.ID)));
                         }
                     }
                 }

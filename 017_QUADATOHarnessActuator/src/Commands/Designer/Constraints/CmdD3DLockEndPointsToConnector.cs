@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
                 var connector = endpoint.GetConnectorWithMostWires();
                 if (connector != null)
                 {
-                    var constraints = endpoint.ConstraintsAsSlave.Select(rel=> (object)rel.GetObject()).OfType<BaseOccConstraint>().ToList();
+                    var constraints = endpoint.ConstraintsAsSlave.Select(rel=> rel.GetObject()).OfType<BaseOccConstraint>().ToList();
                     // Nothing is done when the end point already has exactly one constraint and
                     // its master is that connector. Otherwise all of its constraints are removed
                     // before the new one is created.

@@ -224,7 +224,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
             where T : BaseOccurrence
         {
 
-            T toret = (T)null;
+            T toret = null;
 
             // The id and designation searches run only for ids in P8 format; any other id is
             // looked up by name alone.
@@ -344,7 +344,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         public static T FindOcc<T>(FlexDesigner dsg, Designer.Import.ImportItems.ItemID itemID, bool caseSensitive)
             where T : BaseOccurrence
         {
-            T toret = (T)null;
+            T toret = null;
 
             if (itemID.IsP8IDFormat)
             {
@@ -376,7 +376,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         {
             // An empty id never matches, so items with no object id are not all found by a blank
             // lookup.
-            if (String.IsNullOrEmpty(objID)) return (T)null;
+            if (String.IsNullOrEmpty(objID)) return null;
             return dsg.GetOrganizerOccurrences().OfType<T>().FirstOrDefault(bo => (string)bo.FullObjectId == objID);
         }
 
@@ -385,7 +385,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
         {
 
             if (String.IsNullOrEmpty(fullDT)) 
-                return (T)null;
+                return null;
 
             return ImportSearchHelper.FindOccurrencesByP8FullDT<T>(dsg, fullDT).FirstOrDefault();
         }

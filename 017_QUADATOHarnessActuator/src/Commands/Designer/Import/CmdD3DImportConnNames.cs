@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
         override protected CmdD3DImportBaseObsolete CreateWorker()
         {
-            return new Old.CmdD3DImportConnNames(Designer, (IImportForm)_fform, _studioTasks, ImportInfoTasks);
+            return new Old.CmdD3DImportConnNames(Designer, _fform, _studioTasks, ImportInfoTasks);
         }
     }
 }

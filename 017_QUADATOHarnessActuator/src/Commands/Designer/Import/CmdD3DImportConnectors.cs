@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
         override protected CmdD3DImportBaseObsolete CreateWorker()
         {
-            return new Old.CmdD3DImportConnectors(Designer, (IImportForm)_fform, _studioTasks, ImportInfoTasks);
+            return new Old.CmdD3DImportConnectors(Designer, _fform, _studioTasks, ImportInfoTasks);
         }
     }
 }

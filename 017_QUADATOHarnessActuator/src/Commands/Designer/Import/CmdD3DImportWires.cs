@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import
 
         override protected CmdD3DImportBaseObsolete CreateWorker()
         {
-            return new Old.CmdD3DImportWires(Designer, (IImportForm)_fform, _studioTasks, ImportInfoTasks);
+            return new Old.CmdD3DImportWires(Designer, _fform, _studioTasks, ImportInfoTasks);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       this._parentShieldNode = parentShieldNode;
       this._parentShieldId = parentShieldNode.GetCableSubpart().ID;
       OccCable occCable = parentShieldNode.GetCableSubpart().GetTopCable() as OccCable;
-      this._fCableOccurrences = occCable != null ? ((IEnumerable<string>) occCable.GetAllControlPoints()).Select<string, BaseOccurrence>(new Func<string, BaseOccurrence>(SelfControler<BaseOccurrence>.FindInstance)).Concat<BaseOccurrence>(occCable.GetAllSubEntities().OfType<BaseOccurrence>()).ToList<BaseOccurrence>() : (List<BaseOccurrence>) null;
+      this._fCableOccurrences = occCable != null ? occCable.GetAllControlPoints().Select<string, BaseOccurrence>(new Func<string, BaseOccurrence>(SelfControler<BaseOccurrence>.FindInstance)).Concat<BaseOccurrence>(occCable.GetAllSubEntities().OfType<BaseOccurrence>()).ToList<BaseOccurrence>() : null;
     }
 
     public IOccCablesSubpart SubPart { get; set; }
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       // Only connect the node to the last point if choosing the end did not already bind it to a
       // pin.
       if(NodeToConnect.GetConnectedPin() == null) 
-        OccNode.ConnectToPoint(this.Designer, NodeToConnect, (BaseOccurrence)GetLastControlPoint());
+        OccNode.ConnectToPoint(this.Designer, NodeToConnect, GetLastControlPoint());
 
       this.CreatedPath.UpdateCPRadius(true);
 
@@ -300,7 +300,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
     protected override OccControlPoint GetPoint(int index)
     {
-      OccControlPoint occControlPoint = (OccControlPoint) null;
+      OccControlPoint occControlPoint = null;
       if (this.CreatedPath != null && this.CreatedPath.Indexer != null && this._rCPath != null && this.CreatedPath.HasCylinder(this._rCPath.ID))
       {
         // A negative index counts from the end, so -1 is the last point and -2 the one before it.
@@ -347,7 +347,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
     protected override CmdD3DBaseWithOp CloneCommand()
     {
-      return (CmdD3DBaseWithOp) null;
+      return null;
     }
 
     protected override Point3[] Get3PointsForDimHelper()
@@ -356,21 +356,21 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       // the neighbour of the start point on the path that owns that point, so the first angle can
       // be measured.
       if (this.CurrentControlPoints.Count > 2)
-        return this.CurrentControlPoints.Select<string, OccControlPoint>((Func<string, OccControlPoint>) (id => SelfControler<BaseOccurrence>.FindInstance(id) as OccControlPoint)).WhereNotNull<OccControlPoint>().GetLast<OccControlPoint>(3).Select<OccControlPoint, Point3>((Func<OccControlPoint, Point3>) (cp => cp.Center)).ToArray<Point3>();
+        return this.CurrentControlPoints.Select<string, OccControlPoint>(id => SelfControler<BaseOccurrence>.FindInstance(id) as OccControlPoint).WhereNotNull<OccControlPoint>().GetLast<OccControlPoint>(3).Select<OccControlPoint, Point3>(cp => cp.Center).ToArray<Point3>();
       if (this.CurrentControlPoints.Count > 1)
       {
         OccControlPath topPathFirst;
         if ((topPathFirst = this.GetPoint(0).GetTopPath_First() as OccControlPath) == null)
-          return (Point3[]) null;
+          return null;
         List<OccControlPoint> controlPoints = topPathFirst.GetControlPoints(topPathFirst.GetCylinderbyControlPoint(this.GetPoint(0)).ID);
         return new OccControlPoint[3]
         {
           controlPoints[0].ID == this.GetPoint(0).ID ? controlPoints[1] : controlPoints[controlPoints.Count - 2],
           this.GetPoint(0),
           this.GetPoint(1)
-        }.Select<OccControlPoint, Point3>((Func<OccControlPoint, Point3>) (cp => cp.Center)).ToArray<Point3>();
+        }.Select<OccControlPoint, Point3>(cp => cp.Center).ToArray<Point3>();
       }
-      return (Point3[]) null;
+      return null;
     }
 
     protected override void HandleLMouse(BaseOccurrence occ, SnappedPositionData snapped)
@@ -386,7 +386,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
     protected override SortedOccsControlPath CreatePathOcc()
     {
       this.ClearDescription();
-      SortedOccsCableSubpart occsCableSubpart = (SortedOccsCableSubpart) null;
+      SortedOccsCableSubpart occsCableSubpart = null;
       IOccCablesSubpart cableSubpart = this._parentShieldNode.GetCableSubpart();
       OccCablesShieldGraphCond shieldGraphCond;
       // A shield that is already conductive either reuses its existing wire, which is then handled
@@ -406,13 +406,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
           occsCableSubpart = shieldGraphCond.AddShieldWire();
           shieldWire1 = occsCableSubpart.Occurrence as OccShieldWire;
         }
-        this.SubPart = (IOccCablesSubpart) shieldWire1;
+        this.SubPart = shieldWire1;
         this._startRelSnapshot = this._organizer.CreateRelationSnaphotOccNLevel(shieldWire1, 2);
       }
       else
       {
         OccCablesShieldGraph occCablesShieldGraph;
-        if ((object) (occCablesShieldGraph = cableSubpart as OccCablesShieldGraph) != null)
+        if ((occCablesShieldGraph = cableSubpart as OccCablesShieldGraph) != null)
         {
           if(!occCablesShieldGraph.CanTransformToConductive())
             RedPillMod.Fail("dev.author", "Non-conductive shield shouldn't be transformed to conductive, is it okay?", false);
@@ -451,10 +451,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
       BaseOccurrence occ,
       SnappedPositionData snapped = null)
     {
-      OccControlPoint ocp = (OccControlPoint) null;
-      if (Utils.ObjectIs<OccControlPoint>((object) occ))
+      OccControlPoint ocp = null;
+      if (Utils.ObjectIs<OccControlPoint>(occ))
         ocp = (OccControlPoint) occ;
-      else if (Utils.ObjectIs<OccVirtualPin>((object) occ))
+      else if (Utils.ObjectIs<OccVirtualPin>(occ))
         ocp = ((OccVirtualPin) occ).MetaPin as OccControlPoint;
       if (ocp == null)
         return;
@@ -473,8 +473,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         OccVirtualPin virtualPin = occ as OccVirtualPin;
         if (virtualPin != null)
         {
-          OccNode.ConnectToPoint(this.Designer, NodeToConnect, (BaseOccurrence)virtualPin);
-          OccWireBase.AddWirePinRelation(this._organizer, (IOccWire)this.ShieldWire, (IOccPin)virtualPin, null);
+          OccNode.ConnectToPoint(this.Designer, NodeToConnect, virtualPin);
+          OccWireBase.AddWirePinRelation(this._organizer, this.ShieldWire, virtualPin, null);
         }
         // A preset end point that differs from the end pin means the node is rerouted: the
         // connection made so far is dropped and the node is bound to _endPin with a wire-pin
@@ -484,7 +484,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
           this.NodeToConnect.DisconnectFromAllPins();
           OccNode.ConnectToPoint(this.Designer, this.NodeToConnect, this._endPin as BaseOccurrence);
 
-          OccWireBase.AddWirePinRelation(this._organizer, (IOccWire)this.ShieldWire, this._endPin, null);
+          OccWireBase.AddWirePinRelation(this._organizer, this.ShieldWire, this._endPin, null);
         }
 
         // The terminal switch runs before Finish so that it is created and executed as part of
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
 
       IOccPin occPin = occ as IOccPin;
       if (this.HelperType == Base3DConstructWithHelpers.HelperTypes.Face)
-        return (this._fCableOccurrences == null || !this._fCableOccurrences.Contains(occ)) && !this.CreatedPath.HasControlPoint(occ.ID) && (!Utils.ObjectIs<OccControlPoint>((object) occ) || occPin != null && !EndsWithPoint(SubPart, occPin) && CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ));
+        return (this._fCableOccurrences == null || !this._fCableOccurrences.Contains(occ)) && !this.CreatedPath.HasControlPoint(occ.ID) && (!Utils.ObjectIs<OccControlPoint>(occ) || occPin != null && !EndsWithPoint(SubPart, occPin) && CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ));
 
       if (!CmdD3DCableConstructor.IsHighlightableOcc(this.Designer, SubPart, occ))
         return false;
@@ -571,7 +571,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
           mapped |= this.IsPinMappedToSuperPin(pin, termination1 as OccSuperPin);
         if (Utils.IsTypeof<OccSuperPin>(termination2))
           mapped |= this.IsPinMappedToSuperPin(pin, termination2 as OccSuperPin);
-        if (Utils.IsTypeof<OccSuperPin>((object) pin))
+        if (Utils.IsTypeof<OccSuperPin>(pin))
         {
           mapped |= this.IsPinMappedToSuperPin(termination1, pin as OccSuperPin);
           mapped |= this.IsPinMappedToSuperPin(termination2, pin as OccSuperPin);
@@ -580,14 +580,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
           mapped |= termination1 == pin.ConnectionPin;
         if (Utils.IsTypeof<OccConnectionPin>(termination2))
           mapped |= termination2 == pin.ConnectionPin;
-        if (Utils.IsTypeof<OccConnectionPin>((object) pin))
+        if (Utils.IsTypeof<OccConnectionPin>(pin))
         {
           if (termination1 != null)
             mapped |= termination1.ConnectionPin == pin;
           if (termination2 != null)
             mapped |= termination2.ConnectionPin == pin;
         }
-        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts(false));
+        list.AddRange(list[index].GetSubparts(false));
       }
       return mapped;
     }
@@ -618,12 +618,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Place_Commands
         IOccPin termination4 = CmdD3DPlaceCableForked.GetTermination<IOccPin>(list[index], OccCablesSubpartGraph.SIDE.Right);
         if (termination4 != null && !source.Contains(termination4))
           source.Add(termination4);
-        list.AddRange((IEnumerable<IOccCablesSubpart>) list[index].GetSubparts(false));
+        list.AddRange(list[index].GetSubparts(false));
       }
       // Both recursive ends go in front of the collected terminations, and every pin is widened to
       // itself, its MetaPin and its ConnectionPin; nulls and repeats are dropped. A pin counts as
       // an existing end if it, its MetaPin or its ConnectionPin is in this list.
-      List<IOccPin> existingEnds = EnumerableExtension.Prepend<IOccPin>((IEnumerable<IOccPin>) source, termination1, termination2).SelectMany<IOccPin, IOccPin>((Func<IOccPin, IEnumerable<IOccPin>>) (iop => iop == null ? (IEnumerable<IOccPin>) new IOccPin[0] : ((IEnumerable<IOccPin>) new IOccPin[3]{ iop, iop.MetaPin, iop.ConnectionPin }))).WhereNotNull<IOccPin>().Distinct<IOccPin>().ToList<IOccPin>();
+      List<IOccPin> existingEnds = EnumerableExtension.Prepend<IOccPin>(source, termination1, termination2).SelectMany<IOccPin, IOccPin>(iop => iop == null ? (IEnumerable<IOccPin>) new IOccPin[0] : ((IEnumerable<IOccPin>) new IOccPin[3]{ iop, iop.MetaPin, iop.ConnectionPin })).WhereNotNull<IOccPin>().Distinct<IOccPin>().ToList<IOccPin>();
       IOccPin metaPin = pin.MetaPin;
       IOccPin connectionPin = pin.ConnectionPin;
       if (!existingEnds.Contains(pin))

@@ -122,7 +122,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
         // A finished inner placement is undone so its occurrence is removed; an unfinished one is
         // only broken.
         if (((ICommand)_placeCommand)?.Status == CommandStatus.FINISHED_SUCCESSFUL)
-            ((IUndoable)_placeCommand).Undo();
+            _placeCommand.Undo();
         else
             ((ICommand)_placeCommand)?.Break();
 
@@ -143,7 +143,7 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
     {
         // Looks up the picked entity, then asks the factory for the place command that matches its
         // occurrence type.
-        var ent = ((LibPoolBase)Organizer.FlexLibraryPool).GetEntity(guidver, true, false);
+        var ent = Organizer.FlexLibraryPool.GetEntity(guidver, true, false);
         var occType = StudioCMDFactory.GetOccType(ent.CategoryType);
 
 
@@ -186,15 +186,15 @@ public  class CmdD3DPlaceGraphicalAccessoryR : BaseRecordableOccCommand, ICreate
                 cmdGraphical.AllowRender = false;
             };
         }
-        ((ICommand)_placeCommand).AfterExecute += AfterOccurrencePlaceCommand;
-        ((ICommand)_placeCommand).Execute();
+        _placeCommand.AfterExecute += AfterOccurrencePlaceCommand;
+        _placeCommand.Execute();
     }
 
     private void AfterOccurrencePlaceCommand(object sender, EventArgs e)
     {
         // If the inner placement did not finish, this command is broken too and no master is
         // requested.
-        if (((ICommand)_placeCommand).Status != CommandStatus.FINISHED_SUCCESSFUL)
+        if (_placeCommand.Status != CommandStatus.FINISHED_SUCCESSFUL)
         {
             base.Break();
             return;

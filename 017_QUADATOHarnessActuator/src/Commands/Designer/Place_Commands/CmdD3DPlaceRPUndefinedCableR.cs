@@ -88,8 +88,8 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
             return;
         }
         // Only the first wire's ends give the flat cable its source and target control points.
-        ControlPointReference sourceCp = new ControlPointReference((OccControlPoint)list[0].SourceConnectablePartCp);
-        ControlPointReference targetCp = new ControlPointReference((OccControlPoint)list[0].TargetConnectablePartCp);
+        ControlPointReference sourceCp = new ControlPointReference(list[0].SourceConnectablePartCp);
+        ControlPointReference targetCp = new ControlPointReference(list[0].TargetConnectablePartCp);
         Command cmd = new CmdD3DPlaceRpFlatCableDynamic((FlexDesigner)_org, _cable as FlatCable, sourceCp, targetCp, LinkType.None, _cable.GUID, _model, _dataSearcher);
         CommandBatch<Command> batch = new CommandBatch<Command>(4);
         batch.AddCommand(cmd, Enumerable.Empty<Core.Commands.Recordable.Recorder.Serializer.Input>());
@@ -117,7 +117,7 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
 		RPFlatCableDefinition rPFlatCableDefinition = (RPFlatCableDefinition)_org.Project.Settings.RPFlatCableDefinition.Clone();
 		// The wire count equals the model's child wire count, for example 12 wires give WireCount
 		// 12.0.
-		rPFlatCableDefinition.WireCount.ValueHolder = new ValueHolder((double)_model.ChildrenWires.Count);
+		rPFlatCableDefinition.WireCount.ValueHolder = new ValueHolder(_model.ChildrenWires.Count);
 		rPFlatCableDefinition.ShowBeforePlace = false;
 		// A fresh GUID at version 1 makes the pool build a new flat cable entity, not reuse one.
 		rPFlatCableDefinition.ID = new GUIDVer(QUADATO.Harness.MathLib.Utils.GuidUtils.GenerateGUID(), 1);
@@ -126,7 +126,7 @@ public class CmdD3DPlaceRPUndefinedCableR : BaseRecordableOccMulticommand, ICrea
 
 	private void ChangeCableToFlatInP8Model()
 	{
-		Article article = ((BaseLine)_model).GetDataObject()?.Articles.FirstOrDefault();
+		Article article = _model.GetDataObject()?.Articles.FirstOrDefault();
 		if (article != null)
 		{
 			article.ProductSubGroup = ProductSubGroups.Flat;

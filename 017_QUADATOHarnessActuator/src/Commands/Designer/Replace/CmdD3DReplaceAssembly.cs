@@ -289,7 +289,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     if (oldConnectionPin != null)
                     {
                         OccConnectionPin newConnectionPin = occConnectionPin;
-                        MergeUserDefinedProperties(((BaseOccurrence)oldConnectionPin).Properties, ((BaseOccurrence)newConnectionPin).Properties, oldConnectionPin, newConnectionPin);
+                        MergeUserDefinedProperties(oldConnectionPin.Properties, newConnectionPin.Properties, oldConnectionPin, newConnectionPin);
                     }
                 }
             }
@@ -297,7 +297,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
             //left over processing for Generalized child struct, to maintain Harness and CableUnit association
             CopyHarnessAndCableUnitRelationsAndProperties((BaseOccurrence)sortedAsm1, (BaseOccurrence)sortedAsm2);
-            MergeUserDefinedProperties(((BaseOccurrence)asmOld).Properties, ((BaseOccurrence)asmNew).Properties, asmOld, asmNew);
+            MergeUserDefinedProperties(asmOld.Properties, asmNew.Properties, asmOld, asmNew);
             // Self-assignment is deliberate: reading ElOptions pulls it from the merged properties
             // and writing stores it again.
             asmNew.ElOptions = asmNew.ElOptions;        //taking eloptions values from properties
@@ -305,7 +305,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
             // Every sub-occurrence is added to the harness the new assembly sits in, so harness
             // membership follows the replace.
-            OccHarness pg_Harness = ((BaseOccurrence)asmNew).GetParentHarness();
+            OccHarness pg_Harness = asmNew.GetParentHarness();
             if (pg_Harness != null)
             {
                 foreach (var child in asmNew.GetSuborderdOccurrences())

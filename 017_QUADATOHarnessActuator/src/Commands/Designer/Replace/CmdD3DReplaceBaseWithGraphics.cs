@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 // whole pattern is swapped together; with null the list stays empty and is filled
                 // from the selection later.
                 _oldParts =
-                    EnrichByPatternedOccurrences(new List<T>() { partToReplace }).Select((Func<T, SortedOccurrences>)(o => o.GetStructure())).ToList();
+                    EnrichByPatternedOccurrences(new List<T>() { partToReplace }).Select(o => o.GetStructure()).ToList();
             }
         }
 
@@ -378,7 +378,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 _newParts.Add(occs);
                 // Relations and attribute parts are set up before the graphics load, and
                 // AfterSetUpRelationsAndAttParts runs only once the graphics are attached.
-                SetUpRelationsAndAttParts((SortedOccurrences) occs);
+                SetUpRelationsAndAttParts(occs);
                 occ.LoadGraphics();
                 //Occurrence attachen damit Part geloescht werden kann bevor die KoGa geladen ist (dann geht der Detach nicht da _hostdocument null ist)
                 occ.AttachGraphics(_parentNode);

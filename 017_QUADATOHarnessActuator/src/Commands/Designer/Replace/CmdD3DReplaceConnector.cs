@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
         private static IControlPathModifiable GetGraphicalPathOnPin(BaseOccurrence path, IOccPin pin)
         {
             // A free wire is its own rendered path.
-            if (path.ObjectIs<OccWire>() && ((OccWire) path as OccWire).IsFreeWire)
+            if (path.ObjectIs<OccWire>() && ((OccWire) path).IsFreeWire)
             {
                 return path as IControlPathModifiable;
             }

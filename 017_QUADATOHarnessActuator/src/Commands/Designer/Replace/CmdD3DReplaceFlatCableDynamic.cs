@@ -195,8 +195,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             var outputDict = new Dictionary<IOccWire, Pair<IOccPin, IOccPin>>();
             foreach (var wire in _oldFlatCable.Wires)
             {
-                var start = ((OccNode)wire.GetStartNode()).GetConnectedIOccPin();
-                var end = ((OccNode)wire.GetEndNode()).GetConnectedIOccPin();
+                var start = wire.GetStartNode().GetConnectedIOccPin();
+                var end = wire.GetEndNode().GetConnectedIOccPin();
                 // Only wires connected at both ends are recorded, so half-connected wires are not
                 // reconnected.
                 if (start != null && end != null)
@@ -493,7 +493,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             {
                 // For example, a branch of 4 wires on a 10-wire cable that is 20 wide is 4 * 20 /
                 // 10 = 8 wide.
-                return b.Count * newCable.Width / (float)newCable.WireCount;
+                return b.Count * newCable.Width / newCable.WireCount;
             }
         }
 
@@ -518,7 +518,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 return 0f;
             }
 
-            var oneItemWidth = newCable.Width / (float)newCable.WireCount;
+            var oneItemWidth = newCable.Width / newCable.WireCount;
             // For example, with a per-wire width of 2, a branch starting at 4 with 6 wires and a
             // parent starting at 0 with 10 wires, the result is -(4*2 + 0.5*6*2 - 0.5*10*2) = -(8
             // + 6 - 10) = -4.

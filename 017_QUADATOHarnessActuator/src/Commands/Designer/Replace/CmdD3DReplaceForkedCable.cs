@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                     path.GetEndingPoints(out OccControlPoint sp1, out OccControlPoint sp2);
                     // The lookup is indexed by the normalised key, as in the check above; that
                     // check already proved the name exists, so First() does not throw.
-                    var newPartName = ((CableEntWire)cableWires[GetStringKey(oldWire.Name)].First()).Parent.Name;
+                    var newPartName = cableWires[GetStringKey(oldWire.Name)].First().Parent.Name;
                     var newPath = oldWire.GetTopCable().GetAllSubEntities().OfType<OccControlPath>().FirstOrDefault(s => s.Name == newPartName);
                     // When the new cable has no path with that name, the wire is not checked and
                     // the replace is still allowed.

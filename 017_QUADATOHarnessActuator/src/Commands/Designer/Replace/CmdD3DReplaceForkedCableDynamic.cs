@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
             layer.ControlPath.CreateRoot(ParentRenderable);
             layer.Points.ForEach(cpl =>
             {
-                ((R3DPolycylinderInterpolated)layer.ControlPath.CreatePolycylinder(cpl.Select(cpPool.GetPoint))).CheckCPLines();
+                layer.ControlPath.CreatePolycylinder(cpl.Select(cpPool.GetPoint)).CheckCPLines();
             });
 
             ConnectNodes(layer, cpPool);
@@ -432,7 +432,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                         .GetParentIBundles<IOccBundle>()
                         .Where(b => !(b is IOccCablesSubpart)));
 
-                    cl.Labels.AddRange(((BaseOccurrence)cpath).Children.OfType<OccLabel>());
+                    cl.Labels.AddRange(cpath.Children.OfType<OccLabel>());
                 }
 
                 layer.GetNodes().ForEach(n =>

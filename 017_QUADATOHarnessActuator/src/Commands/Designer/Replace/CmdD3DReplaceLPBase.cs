@@ -45,11 +45,11 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
       {
         if (what is OccPointLeadingPart)
         {
-          return (OccLeadingPart)((what as OccPointLeadingPart).LeadingPart as T);
+          return (what as OccPointLeadingPart).LeadingPart as T;
         }
         if (what is OccEndPointLeadingPart)
         {
-          return (OccLeadingPart)((what as OccEndPointLeadingPart).LeadingPart as T);
+          return (what as OccEndPointLeadingPart).LeadingPart as T;
         }
       }
       return lp;

@@ -134,32 +134,32 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
 
                     // prepare graphics
                     newPart.LoadGraphics();
-                    ((BaseOccurrence)newPart).AttachGraphics(_organizer.CurrentView.Scene);
+                    newPart.AttachGraphics(_organizer.CurrentView.Scene);
                     // The new part takes over the old part's transform and name before Replace
                     // copies constraints and relations, so these are set against the final
                     // placement.
                     var oldPart = _occurrences[i];
                     // copy transform and name from old part
-                    ((BaseGraphOcc)newPart).Transform = ((BaseGraphOcc)oldPart).Transform;
-                    ((BaseOccurrence)newPart).Name = ((BaseOccurrence)oldPart).Name;
+                    newPart.Transform = oldPart.Transform;
+                    newPart.Name = oldPart.Name;
                     Replace(oldPart, newPart);
 
                     newPart.FinalizeLoadGraphic();
 
-                    ((BaseGraphOcc)newPart).GetRenderable()?.ForEach(r =>
+                    newPart.GetRenderable()?.ForEach(r =>
                     {
                         // The new renderables inherit the old part's highlight and selection
                         // state, so selection behaviour does not change on replace.
                         if (r != null)
                         {
-                            ((ISelectableHl<IRenderable>)r).Highlightable = ((BaseOccurrence)oldPart).Highlightable;
-                            ((ISelectable<IRenderable>)r).Selectable = ((BaseOccurrence)oldPart).Selectable;
+                            ((ISelectableHl<IRenderable>)r).Highlightable = oldPart.Highlightable;
+                            ((ISelectable<IRenderable>)r).Selectable = oldPart.Selectable;
                         }
                     });
 
                     // After loading, the graphics of every created occurrence are attached with a
                     // null scene.
-                    sortedOccurrences.AllOccurrences.OfType<BaseGraphOcc>().ForEach(bo => ((BaseOccurrence)bo).AttachGraphics(null));
+                    sortedOccurrences.AllOccurrences.OfType<BaseGraphOcc>().ForEach(bo => bo.AttachGraphics(null));
                 }
             }
         }

@@ -290,7 +290,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 // constructor or by Execute.
                 _path1.Dispose();
                 _delCPSlaves?.Dispose();
-                _cpsDel?.ForEach((OccControlPoint cp) => ((SelfControler<BaseOccurrence>)cp).Dispose());
+                _cpsDel?.ForEach((OccControlPoint cp) => cp.Dispose());
             }
             base.Dispose();
         }
@@ -372,7 +372,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             // endpoint that is the path's own start, that piece gets no renderable and stays null.
             if (cps2.Count > 1)
             {
-                path2 = new R3DPolycylinderBendChecking(path1.Radius, path1.Algorithm, _graphicsControl as IRenderableParams);
+                path2 = new R3DPolycylinderBendChecking(path1.Radius, path1.Algorithm, _graphicsControl);
                 path2.Style = path1.Style;
                 path2.CheckCPLines();
                 AddPointsToCyl(path2, cps2);
@@ -386,7 +386,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             if (cps3.Count > 1)
             {
-                path3 = new R3DPolycylinderBendChecking(path1.Radius, path1.Algorithm, _graphicsControl as IRenderableParams);
+                path3 = new R3DPolycylinderBendChecking(path1.Radius, path1.Algorithm, _graphicsControl);
                 path3.Style = path1.Style;
                 path3.CheckCPLines();
                 AddPointsToCyl(path3, cps3);
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 if (bundle != null)
                 {
                     OccOrientedControlPoint e1, e2;
-                    ((IControlPath)bundle).GetRealEndPoints(out e1, out e2);
+                    bundle.GetRealEndPoints(out e1, out e2);
                     if ((e1 != null && e1.ID == cp.ID) || (e2 != null && e2.ID == cp.ID))
                     {
                         return true;
@@ -502,7 +502,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 pathOcc.AddPolycylinder(cyl);
                 foreach (OccControlPoint cp in pts)
                 {
-                    ((BaseOccurrence)cp).ParentOrganizer.TryAddOccurrence(cp);
+                    cp.ParentOrganizer.TryAddOccurrence(cp);
                     pathOcc.AddRelationToCylinder(cp, cyl);
                 }
             }

@@ -229,7 +229,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 if (cpvlpsFirst.Contains(vlp))
                 {
-                    return vlp as IOccBundle;
+                    return vlp;
                 }
             }
 

@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         public override BaseOccurrence Occurrence
         {
             // After undo the latent wire is the live occurrence again.
-            get { return _unDone ? (BaseOccurrence)LatentWire : Wire; }
+            get { return _unDone ? LatentWire : Wire; }
             set { }
         }
 

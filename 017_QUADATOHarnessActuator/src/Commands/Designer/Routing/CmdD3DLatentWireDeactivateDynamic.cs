@@ -78,8 +78,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             _spin = _wire.OuterPoint1;
             _epin = _wire.OuterPoint2;
             GetParentEndpoints(_wire, out _spoint, out _epoint);
-            _snode = OccNode.GetNode(_wire, (BaseOccurrence)_spin);
-            _enode = OccNode.GetNode(_wire, (BaseOccurrence)_epin);
+            _snode = OccNode.GetNode(_wire, _spin);
+            _enode = OccNode.GetNode(_wire, _epin);
             _svpin = _snode.GetConnectedPin(false);
             _evpin = _enode.GetConnectedPin(false);
 

@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             List<OccControlPoint> branch = new List<OccControlPoint>(0);
             foreach (var cyl in _bundles[0].GetSpecialRenderables())
             {
-                List<OccControlPoint> cps = (_bundles[0] as IControlPathIndexable).GetControlPoints(cyl.ID);
+                List<OccControlPoint> cps = _bundles[0].GetControlPoints(cyl.ID);
                 if (cps.Contains(oncp))
                 {
                     // Path 1 is turned so it ends at the shared point, and path 2 so it starts
@@ -204,7 +204,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             }
             foreach (var cyl in _bundles[1].GetSpecialRenderables())
             {
-                List<OccControlPoint> cps = (_bundles[1] as IControlPathIndexable).GetControlPoints(cyl.ID);
+                List<OccControlPoint> cps = _bundles[1].GetControlPoints(cyl.ID);
                 if (cps.Contains(oncp))
                 {
                     if (cps[0] != oncp)

@@ -106,7 +106,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             OccSpecialComponentBase splice = SelfControler<BaseOccurrence>.FindInstance(spliceID) as OccSpecialComponentBase;
             OccSharedPoint point = new OccSharedPoint(_org);
             // The point is placed at the splice center and uses the splice radius.
-            R3DControlPoint render = new R3DOrientedControlPoint(splice.Center, splice.Radius, _graphicsControl as IRenderableParams);
+            R3DControlPoint render = new R3DOrientedControlPoint(splice.Center, splice.Radius, _graphicsControl);
 
             _org.CurrentView.Scene.Add(render);
             render.Translation = splice.Center.ToVector3();

@@ -80,14 +80,14 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     // reinserted.
                     foreach (var kvp in _data.cylinderIndices)
                     {
-                        ((IControlPathModifiable)_path).InsertControlPointAndRelations(kvp.Value, _data.controlPointID, kvp.Key);
+                        _path.InsertControlPointAndRelations(kvp.Value, _data.controlPointID, kvp.Key);
                     }
                     break;
                 case RelationAction.Rotation:
-                    ((IControlPathModifiable)_path).BeginEditSpecialRenderables();
+                    _path.BeginEditSpecialRenderables();
                     _path.OnControlPointTranslated(_data);
                     _path.OnControlPointRotated(_data);
-                    ((IControlPathModifiable)_path).EndEditSpecialRenderables();
+                    _path.EndEditSpecialRenderables();
                     break;
                 case RelationAction.Deleted:
                     //nothing
@@ -116,7 +116,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                                 cylId = ActiveSession.TranslateID(pair.Key);
                             dict.Add(cylId, pair.Value);
                             // add polycylinder information to message
-                            var points = ((IControlPathIndexable)_path).Indexer.GetPointsOfCyl(cylId, true);
+                            var points = _path.Indexer.GetPointsOfCyl(cylId, true);
                             CmdSessionManager.Instance.ActiveSession.SendMessage(
                             new CmdSessionMessage(_path.ID,
                                 CmdSessionMessage.SubjectType.Reconnect,
@@ -126,13 +126,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     }
                     // This overwrites the translated dictionary built above with the indices
                     // returned by the removal, which Undo then uses to reinsert the point.
-                    _data.cylinderIndices = ((IControlPathModifiable)_path).RemoveControlPointAndRelations(_data.controlPointID);
+                    _data.cylinderIndices = _path.RemoveControlPointAndRelations(_data.controlPointID);
                     break;
                 case RelationAction.Rotation:
-                    ((IControlPathModifiable)_path).BeginEditSpecialRenderables();
+                    _path.BeginEditSpecialRenderables();
                     _path.OnControlPointTranslated(_data);
                     _path.OnControlPointRotated(_data);
-                    ((IControlPathModifiable)_path).EndEditSpecialRenderables();
+                    _path.EndEditSpecialRenderables();
                     break;
                 case RelationAction.Deleted:
                     //nothing

@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
 				// Only an oriented control point whose ID matches either end of this path counts
 				// as the chosen start.
-				OccOrientedControlPoint occOrientedControlPoint = list.Find((BaseOccurrence B) => B is OccOrientedControlPoint point && (((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)e).ID || ((SelfControler<BaseOccurrence>)point).ID == ((SelfControler<BaseOccurrence>)d).ID)) as OccOrientedControlPoint;
+				OccOrientedControlPoint occOrientedControlPoint = list.Find((BaseOccurrence B) => B is OccOrientedControlPoint point && (point.ID == e.ID || point.ID == d.ID)) as OccOrientedControlPoint;
 				if (occOrientedControlPoint != null)
 				{
 					_firstPoints[pathIndex] = occOrientedControlPoint;
@@ -61,7 +61,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 		}
 		protected override bool TestOcc(BaseOccurrence occ)
 		{
-			return TestOcc((FlexBaseOrganizer)Designer, occ);
+			return TestOcc(Designer, occ);
 		}
 		protected override OccControlPath GetItemFromSeleSet(BaseOccurrence occ)
 		{
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			// one branch.
 			if (Utils.ObjectIs<OccCableForked>(occ))
 			{
-				return ((OccCable)(OccCableForked)occ).GetTopCableEntity() as OccCableForked;
+				return ((OccCableForked)occ).GetTopCableEntity() as OccCableForked;
 			}
 			return base.GetItemFromSeleSet(occ);
 		}
@@ -93,17 +93,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			{
 				foreach (OccNonOrientedControlPoint item in _points[pathIndex])
 				{
-					((OccControlPoint)item).UpdateCachedIRad();
-					((BaseOccurrence)item).DetachGraphics();
-					allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
+					item.UpdateCachedIRad();
+					item.DetachGraphics();
+					allCollectedOcc.RemoveControlPoint(item.ID);
 					_organizer.RemoveOccurrence(item);
 				}
 				allCollectedOcc.GetEndingPoints<OccOrientedControlPoint>(out var e, out var d);
 				// Both end points are removed and then added again from _oldpoints, which still
 				// holds them in their original order, so the path is rebuilt in its first point
 				// order.
-				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)e).ID);
-				allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)d).ID);
+				allCollectedOcc.RemoveControlPoint(e.ID);
+				allCollectedOcc.RemoveControlPoint(d.ID);
 				foreach (OccControlPoint oldPoint in _oldpoints[pathIndex])
 				{
 					// Only the intermediate points were removed from the organizer; the end points
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					if (oldPoint is OccNonOrientedControlPoint)
 					{
 						_organizer.AddOccurrence(oldPoint);
-						((BaseOccurrence)oldPoint).AttachGraphics(null);
+						oldPoint.AttachGraphics(null);
 					}
 					allCollectedOcc.AddControlPointAndRelations(oldPoint, allCollectedOcc.GetPolycylinders().FirstOrDefault());
 				}
@@ -137,15 +137,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				{
 					if (item is OccNonOrientedControlPoint)
 					{
-						((BaseOccurrence)item).DetachGraphics();
-						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)item).ID);
+						item.DetachGraphics();
+						allCollectedOcc.RemoveControlPoint(item.ID);
 						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)item);
 					}
 				}
 				foreach (OccNonOrientedControlPoint newPoint in _points[pathIndex])
 				{
-					_organizer.AddOccurrence((BaseOccurrence)newPoint);
-					((BaseOccurrence)newPoint).AttachGraphics(null);
+					_organizer.AddOccurrence(newPoint);
+					newPoint.AttachGraphics(null);
 					// Inserting each point at index 1 in list order works because the list is kept
 					// from the start of the path; each insertion pushes the earlier ones toward
 					// the end.
@@ -179,8 +179,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					if (occControlPoint is OccNonOrientedControlPoint occNonOrientedControlPoint)
 					{
 						occNonOrientedControlPoint.UpdateCachedIRad();
-						((BaseOccurrence)occControlPoint).DetachGraphics();
-						allCollectedOcc.RemoveControlPoint(((SelfControler<BaseOccurrence>)occControlPoint).ID);
+						occControlPoint.DetachGraphics();
+						allCollectedOcc.RemoveControlPoint(occControlPoint.ID);
 						_organizer.RemoveOccurrence(occControlPoint);
 					}
 				}
@@ -202,8 +202,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 					// Each pasted point is offset from the chosen end point's centre, so the shape
 					// is placed relative to that end, not to its copied location.
 					_organizer.AddOccurrence(pastedPoint);
-					((BaseGraphOcc)pastedPoint).AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView as IRenderableParams), _organizer.CurrentView.Scene);
-					((BaseOccurrence)pastedPoint).AttachGraphics(null);
+					pastedPoint.AddRenderable(new R3DNonOrientedControlPoint(occ.Center - pointsToPaste, 0.001f, _organizer.CurrentView), _organizer.CurrentView.Scene);
+					pastedPoint.AttachGraphics(null);
 					if (insertBeforeLast)
 					{
 						allCollectedOcc.InsertControlPointAndRelations(allCollectedOcc.CPCount - 1, pastedPoint, polycylinder, true);
@@ -237,7 +237,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				IEnumerable<OccControlPoint> enumerable = _unDone ? _points.SelectMany((List<OccNonOrientedControlPoint> l) => l.Cast<OccControlPoint>()) : _oldpoints.SelectMany((List<OccControlPoint> l) => l.Cast<OccControlPoint>());
 				foreach (OccControlPoint item in enumerable.Where((OccControlPoint cp) => Utils.ObjectIs<OccNonOrientedControlPoint>(cp)))
 				{
-					((SelfControler<BaseOccurrence>)(OccNonOrientedControlPoint)item).Dispose();
+					((OccNonOrientedControlPoint)item).Dispose();
 				}
 			}
 			base.Dispose();

@@ -263,7 +263,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 				return false;
 
 			if (IsSrcSelected())
-				return IsValidP2PCombination(_srcCP, _srcLoc, _cyl != null ? (IRenderable)_cyl : _fpath, cp);
+				return IsValidP2PCombination(_srcCP, _srcLoc, _cyl != null ? _cyl : _fpath, cp);
 
 			return Core.Utils.Utils.ObjectIs<OccEndPointLeadingPart>(cp) || Core.Utils.Utils.ObjectIs<OccPointLeadingPart>(cp) ||
 				IsSpecialComponentForDst(cp) || Core.Utils.Utils.ObjectIs<OccInLineSuperPin>(cp);

@@ -118,12 +118,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
                     Matrix4Transform mtrn = new Matrix4Transform(OccInLineSuperPin.ComputeTransform((IFlatPoint)_destPoint, srcPoint, srcOrientation));
 
-                    _transCmds.Add(new CmdD3DTransform(_organizer, (BaseGraphOccWsp)_destPoint, mtrn, false, false, true));
+                    _transCmds.Add(new CmdD3DTransform(_organizer, _destPoint, mtrn, false, false, true));
                     _transCmds[_transCmds.Count - 1].Execute();
                 }
                 else if (!_destPoint.IsAssemblySubpart())
                 {
-                    _transCmds.Add(new CmdD3DTransform(_organizer, (BaseGraphOccWsp)_destPoint, trns, Core.Commands.Interfaces.TransformTypeDesigner.Translation, false, false, true));
+                    _transCmds.Add(new CmdD3DTransform(_organizer, _destPoint, trns, Core.Commands.Interfaces.TransformTypeDesigner.Translation, false, false, true));
                     _transCmds[_transCmds.Count - 1].Execute();
                 }
                 else
@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                     {
                         if (sl is BaseGraphOccWsp)
                         {
-                            Vector3 tr = ((BaseGraphOccWsp)((sl) as BaseGraphOccWsp)).Translation - dstTrns;
+                            Vector3 tr = ((sl) as BaseGraphOccWsp).Translation - dstTrns;
                             _transCmds.Add(new CmdD3DTransform(_organizer, (sl) as BaseGraphOccWsp, tr, Core.Commands.Interfaces.TransformTypeDesigner.Translation, false, false, true));
                             _transCmds[_transCmds.Count - 1].Execute();
                         }
@@ -146,17 +146,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 // otherwise to the destination itself.
                 if ((leadingPoint = _destPoint as OccPointLeadingPart) != null)
                 {
-                    destPart = (BaseOccurrence)leadingPoint.LeadingPart;
+                    destPart = leadingPoint.LeadingPart;
                 }
                 else
                 {
-                    destPart = (BaseOccurrence)_destPoint;
+                    destPart = _destPoint;
                 }
                 // ToList materializes the swap commands once, so Redo and Undo act on the same
                 // command instances.
                 _moveConstraints = _srcPoint.ConstraintsRelations.Select(rel => rel.GetObject() as BaseOccurrence)
                                                                  .Select(cstr => new CmdOccSwapMasterInRelation(_organizer)
-                                                                                                           .WithInput((BaseOccurrence)_srcPoint)
+                                                                                                           .WithInput(_srcPoint)
                                                                                                            .WithInput(cstr)
                                                                                                            .WithInput(destPart).AsSlaveCommand())
                                                                 .ToList();

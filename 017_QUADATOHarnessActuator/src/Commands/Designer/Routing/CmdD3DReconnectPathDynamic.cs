@@ -330,7 +330,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
         /// <param name="center">The center<see cref="Point3"/></param>
         /// <param name="addRelations">The addRelations<see cref="bool"/></param>
         private void ReconnectPath(string occPathID, string rndPathID, string ptFromID, string ptToID, out Point3 center, bool addRelations) {
-            var occPath = BaseOccurrence.FindInstance(occPathID) as BaseOccurrence;
+            var occPath = BaseOccurrence.FindInstance(occPathID);
             var rndPath = RenderableConfig.Find(rndPathID) as R3DPolycylinderBendChecking;
 
             var pointFrom = BaseOccurrence.FindInstance(ptFromID);
@@ -429,8 +429,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             var flatPoint = flatPath.GetPoint(pointFrom as IFlatPoint);
             // The old flat point position is returned as center before it is overwritten with the
             // new point's path position.
-            center = (flatPoint as OrientedPoint).Coordinates;
-            (flatPoint as OrientedPoint).Coordinates = (pointTo as IFlatPoint).PathPoint;
+            center = flatPoint.Coordinates;
+            flatPoint.Coordinates = (pointTo as IFlatPoint).PathPoint;
             Designer.RemoveOccRelations(flatPath, pointFrom);
             if (addRelations) {
                 Designer.AddOccOccRelation(flatPath, pointTo, RelationType.GEOMETRY_INFLUENCE, 0, RelationActionDefaults.ControlPoint, false);

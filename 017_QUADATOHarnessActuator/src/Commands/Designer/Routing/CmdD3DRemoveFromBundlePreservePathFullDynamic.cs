@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 Log.WriteVerbose(Utils.ToString(o));
                 // put the wire back into the bundle
-                _organizer.AddOccOccRelation((BaseOccurrence)o, (BaseOccurrence)masterCp,
+                _organizer.AddOccOccRelation(o, masterCp,
                             RelationType.OccRelation, 0, RelationActionDefaults.BundleWire, true);
                 CmdD3DRouteBase.UpdateBundle(o as IOccBundle);
             }
@@ -234,7 +234,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             if (masterCp is OccWire)
             {
-                ((BaseOccurrence)masterCp).ReloadInTreeView(HandleTreeviewUpdate);
+                masterCp.ReloadInTreeView(HandleTreeviewUpdate);
             }
 
             // update bundle sizes
@@ -299,7 +299,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             OccOrientedControlPoint ep2;
             foreach (var o in masters)
             {
-                ((IControlPath)((IOccBundle)(object)o)).GetRealEndPoints(out ep1, out ep2);
+                ((IOccBundle)(object)o).GetRealEndPoints(out ep1, out ep2);
 
                 if (!counter.ContainsKey(ep1))
                 {
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             foreach (var vp in splices)
             {
-                OccWireBase.AddWirePinRelation(_organizer, Occurrence as IOccWire, vp, (OccNode)null);
+                OccWireBase.AddWirePinRelation(_organizer, Occurrence as IOccWire, vp, null);
             }
 
             if (HandleActiveDimensions)
@@ -412,7 +412,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             {
                 Log.WriteVerbose(Utils.ToString(o));
                 // remove master bundle bundle relation
-                _organizer.RemoveOccRelations((BaseOccurrence)o, (BaseOccurrence)masterCp, RelationType.OccRelation);
+                _organizer.RemoveOccRelations(o, masterCp, RelationType.OccRelation);
                 CmdD3DRouteBase.UpdateBundle(o as IOccBundle);
             }
             Log.DecreaseIndentationLevel();
@@ -423,7 +423,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
             if (masterCp is OccWire)
             {
-                ((BaseOccurrence)masterCp).ReloadInTreeView(HandleTreeviewUpdate);
+                masterCp.ReloadInTreeView(HandleTreeviewUpdate);
             }
 
             // update the master cps
@@ -531,7 +531,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 cps3.Add(p);
             }
 
-            path3 = new Graphics.Renderables.Lib3D.R3DPolycylinderBendChecking(rad, alg, this._graphicsControl as Graphics.Renderables.IRenderableParams);
+            path3 = new Graphics.Renderables.Lib3D.R3DPolycylinderBendChecking(rad, alg, this._graphicsControl);
             path3.Style = color;
             path3.CheckCPLines();
             CmdD3DAddToBundlePreservePathDynamic.AddPointsToCyl(path3, cps3);

@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       }
       else if (b is OccVirtualLeadingPath)
       {
-        var loops = ((IOccurrence)b).ParentOrganizer.GetMasterOccs(b as BaseOccurrence).OfType<OccLoop>().ToArray();
+        var loops = b.ParentOrganizer.GetMasterOccs(b as BaseOccurrence).OfType<OccLoop>().ToArray();
         if (loops.Length != 0)
         {
           RedPillMod.Assert(loops.Length == 1, "developer.one", "Too many loops (>1) on the virtual leading path.");
@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
     {
       foreach (OccBundle b in bs)
       {
-        UpdateBundle(b as IOccBundle);
+        UpdateBundle(b);
       }
     }
 
@@ -207,7 +207,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       // A wire whose two ends are the same point, or pins on the same connector, is not routed and
       // yields no command.
       if(beg == end || (beg is OccPin && end is OccPin && (beg as OccPin).Connector != null && (end as OccPin).Connector != null
-        && (object)(beg as OccPin).Connector == (object)(end as OccPin).Connector))
+        && (beg as OccPin).Connector == (end as OccPin).Connector))
       {
         return null;
       }
@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       }
       AddBundlesToUsed(bestRoute.Bundles);
       return new CmdD3DAddWireToMultipleBundles(Designer,
-        ((IControlPath)path).GetForRouting_RelationPath<OccControlPath>(), bestRoute.Bundles, beg, start_p1, start_p2, end);
+        path.GetForRouting_RelationPath<OccControlPath>(), bestRoute.Bundles, beg, start_p1, start_p2, end);
     }
 
     private static List<BaseOccurrence> GetEndingPinsGraph(OccControlPath path)
@@ -239,7 +239,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       OccCableAH cableAH = path as OccCableAH;
       if (cableAH != null)
       {
-        return ((IControlPath)cableAH).GetRealEndPoints().Cast<BaseOccurrence>().ToList();
+        return cableAH.GetRealEndPoints().Cast<BaseOccurrence>().ToList();
       }
       OccCable cable = path as OccCable;
       IOccCablesSubpart subpart = cable != null ? cable.GetTopCableEntity() as IOccCablesSubpart : path as IOccCablesSubpart;
@@ -247,7 +247,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       {
         return new List<BaseOccurrence>(0);
       }
-      return new List<BaseOccurrence>() { (BaseOccurrence)subpart.OuterPoint1, (BaseOccurrence)subpart.OuterPoint2 };
+      return new List<BaseOccurrence>() { subpart.OuterPoint1, subpart.OuterPoint2 };
     }
 
     private static Boolean GetEndingPoints<T>(OccControlPath path, out T end1, out T end2) where T : OccControlPoint
@@ -258,7 +258,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       {
         path = cable.GetTopCableEntity() as OccControlPath ?? path;
       }
-      return ((IControlPathBase)path).GetEndingPoints(out end1, out end2);
+      return path.GetEndingPoints(out end1, out end2);
     }
 
     protected Route GetBestRoute1(OccOrientedControlPoint start, OccOrientedControlPoint end, out OccOrientedControlPoint ocpstart, out OccOrientedControlPoint ocpend)
@@ -415,7 +415,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
       HashSet<OccOrientedControlPoint> ePts = new HashSet<OccOrientedControlPoint>();
       bundles.ForEach(b =>
       {
-        (b as IControlPathBase).GetEndingPoints(out ep1, out ep2);
+        b.GetEndingPoints(out ep1, out ep2);
         if (ePts.Contains(ep1))
         {
           ePts.Remove(ep1);

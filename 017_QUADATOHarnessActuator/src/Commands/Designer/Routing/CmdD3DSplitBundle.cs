@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             RegisterSelectHighlight(CanSelectOcc, CanSelectOcc);
             // A point already selected when the command starts is handled at once, without waiting
             // for a new pick, when it passes the same check as a pick.
-            if (_organizer.SelectSet.Count > 0 && CanSelectOcc(_organizer.SelectSet.SelectedItem as BaseOccurrence))
+            if (_organizer.SelectSet.Count > 0 && CanSelectOcc(_organizer.SelectSet.SelectedItem))
                 op_ObjectSelected(this, new SelectedEventArgs(_organizer.SelectSet.SelectedItem));
         }
 
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
             if (masterOccs.Any())
             {
                 // Only the first owning bundle is split.
-                _dCmd = new CmdD3DSplitBundleDynamic(_organizer, e.Selected as OccControlPoint, masterOccs.FirstOrDefault() as OccControlPath);
+                _dCmd = new CmdD3DSplitBundleDynamic(_organizer, e.Selected as OccControlPoint, masterOccs.FirstOrDefault());
                 _dCmd.Execute();
                 Finish();
                 _organizer.CurrentView.Render();

@@ -586,7 +586,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
                 while (mworkable != null)
                 {
                     OccOrientedControlPoint ourcp, otheroccp;
-                    (mworkable as IControlPath).GetRealEndPoints(out ourcp, out otheroccp);
+                    mworkable.GetRealEndPoints(out ourcp, out otheroccp);
                     mworkable = this.GetMaster(path2split, ourcp, blocc);
                     if (mworkable == null)
                     {

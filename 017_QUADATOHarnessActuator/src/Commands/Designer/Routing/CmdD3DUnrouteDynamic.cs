@@ -34,7 +34,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing {
             _realRouted = (obj2Deroute is OccCableForked) ? ((OccCableForked)obj2Deroute).GetTopCableEntity() as OccControlPath : obj2Deroute;
             _wireRnd = new List<R3DPolycylinderBendChecking>(_realRouted.GetPolycylinders());
             
-            _cps = _org.GetSlavedOccsIs<OccOrientedControlPoint, OccOrientedControlPoint>((BaseOccurrence)_realRouted);
+            _cps = _org.GetSlavedOccsIs<OccOrientedControlPoint, OccOrientedControlPoint>(_realRouted);
 
             _rndDict = new Dictionary<R3DPolycylinderBendChecking, List<OccControlPoint>>();
             foreach (var wrnd in _wireRnd) {

@@ -50,12 +50,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
 		public override void Undo()
 		{
-			_cp.InsertControlPointAndRelations(_index, Occurrence as OccControlPoint, _rend, true);
+			_cp.InsertControlPointAndRelations(_index, Occurrence, _rend, true);
 
 			if (Designer.ActiveDimensionEnabled)
 				CmdD3DPlaceControlPointBase.ActiveDimension_OnPointInserted(
 					_ptPrev,
-					Occurrence as OccControlPoint,
+					Occurrence,
 					_ptNext,
 					_cp, ref _adim);
 
@@ -87,7 +87,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			if (Designer.ActiveDimensionEnabled)
 				CmdD3DPlaceControlPointBase.ActiveDimension_OnPointRemoved(
 					_ptPrev,
-					Occurrence as OccControlPoint,
+					Occurrence,
 					_ptNext,
 					_cp);
 

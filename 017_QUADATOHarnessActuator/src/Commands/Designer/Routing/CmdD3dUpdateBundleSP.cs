@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 
         private readonly OccSurfaceProtectionBase _sp;
 
-        public CmdD3dUpdateBundleSP(OccBundle B, OccSurfaceProtectionBase SP) : base((IGraphicsControl)null, (IRenderable)null)
+        public CmdD3dUpdateBundleSP(OccBundle B, OccSurfaceProtectionBase SP) : base(null, null)
         {
             _b = B;
             _sp = SP;

@@ -313,17 +313,17 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
         private void _actAxisX_Execute(object sender, System.EventArgs e)
         {
             // Flips only an unlocked axis; a locked axis stays null.
-            NegX = _negX.HasValue ? (bool?)!_negX : null;
+            NegX = _negX.HasValue ? !_negX : null;
         }
 
         private void _actAxisY_Execute(object sender, System.EventArgs e)
         {
-            NegY = _negY.HasValue ? (bool?)!_negY : null;
+            NegY = _negY.HasValue ? !_negY : null;
         }
 
         private void _actAxisZ_Execute(object sender, System.EventArgs e)
         {
-            NegZ = _negZ.HasValue ? (bool?)!_negZ : null;
+            NegZ = _negZ.HasValue ? !_negZ : null;
         }
 
         private void _actLockX_Execute(object sender, System.EventArgs e)

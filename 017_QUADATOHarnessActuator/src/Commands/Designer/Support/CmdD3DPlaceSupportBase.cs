@@ -288,8 +288,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
                     // The in-plane directions A→B and A→D are normalized and summed into the
                     // diagonal. The rotation about the plane normal turns the reference diagonal
                     // (UnitX + UnitY, in the plane's rotation) onto it.
-                    Vector3 np = (Vector3)(Support.B - Support.A);
-                    Vector3 np2 = (Vector3)(Support.D - Support.A);
+                    Vector3 np = Support.B - Support.A;
+                    Vector3 np2 = Support.D - Support.A;
                     np.Normalize();
                     np2.Normalize();
                     var rawRuckguninRot = Matrix4.FromRotation(Support.Plane.Rotation);

@@ -373,7 +373,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 
 			return new R3DPolycylinderInterpolated(radius,
 			                                       algorithm,
-			                                       this.Designer.CurrentView as IRenderableParams)
+			                                       this.Designer.CurrentView)
 				{
 					Highlightable = false, Selectable = false, Visible = true, TransferSelection = false, TreeNodeVisible = false
 				};
@@ -387,13 +387,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 			switch (pointType)
 			{
 				case RENDERABLE_TYPE.r_NonOriented_Control_Point:
-					result = new R3DNonOrientedControlPoint(center, radius, this.Designer.CurrentView as IRenderableParams)
+					result = new R3DNonOrientedControlPoint(center, radius, this.Designer.CurrentView)
 						{
 							Selectable = false, Highlightable = false, TransferSelection = false, TreeNodeVisible = false
 						};
 					break;
 				case RENDERABLE_TYPE.r_Oriented_Control_Point:
-					result = new R3DOrientedControlPoint(center, radius, this.Designer.CurrentView as IRenderableParams)
+					result = new R3DOrientedControlPoint(center, radius, this.Designer.CurrentView)
 						{
 							Selectable = false, Highlightable = false, TransferSelection = false, TreeNodeVisible = false
 						};

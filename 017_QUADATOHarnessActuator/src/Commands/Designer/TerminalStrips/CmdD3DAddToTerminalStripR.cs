@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.TerminalStrips
                 // occurrence are stored, because adding the pattern may change each of them.
                 if (occToAdd is OccSupportPattern)
                 {
-                    ((occToAdd as OccSupportPattern).GroupedOccurrences() as IEnumerable<BaseOccurrence>).ForEach(occ =>
+                    (occToAdd as OccSupportPattern).GroupedOccurrences().ForEach(occ =>
                     {
                         NameCache.Add(occ, occ.Name);
                         // Grouped members that are not connectors are skipped by the null check in

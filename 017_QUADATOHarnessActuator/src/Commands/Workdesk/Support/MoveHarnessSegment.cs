@@ -81,7 +81,7 @@ namespace QUADATO.Harness.Actuator.Commands.Workdesk.Support
 				{
 					var assembly = cp.GetMasterAssembly();
 					if (assembly != null)
-						objs = ((BaseAssemblyOcc)assembly).GetAllGraphicalSuborderedObjects();
+						objs = assembly.GetAllGraphicalSuborderedObjects();
 					else
 						objs = new BaseOccurrence[] { ((OccPin)cp).Connector };
 				}

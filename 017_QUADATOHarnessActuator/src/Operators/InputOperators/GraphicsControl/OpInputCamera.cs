@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             // Copies the view camera into a new object, so later camera moves do not change a
             // value that was already raised.
             var cam = new CameraBase();
-            cam.Set((CameraBase)View.Camera);
+            cam.Set(View.Camera);
             return ConvertInput(cam);
         }
 

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             // The label starts at the origin and only gets its real position on the first mouse
             // move or click after it is attached.
-            _annotation = new R3DAnnotation(DefaultText, Point3.Zero, _View as RenderParams);
+            _annotation = new R3DAnnotation(DefaultText, Point3.Zero, _View);
             _annotation.Font = font;
             _annotation.TextColor = FlexColor.White;
             _annotation.BackgroundColor = new FlexColor(70, 70, 70, 255);

@@ -148,7 +148,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                             {
                                 // The plane normal is flipped to the side facing the camera and
                                 // becomes the X axis, skipping stage 1 unless CTRL is held.
-                                Vector3 clipDir = _clipPlane.Normal * (float)Math.Sign(_clipPlane.Normal.DotProduct(new Vector3(_View.Camera.Target, _View.Camera.Position)));
+                                Vector3 clipDir = _clipPlane.Normal * Math.Sign(_clipPlane.Normal.DotProduct(new Vector3(_View.Camera.Target, _View.Camera.Position)));
                                 HandleClick_Stage1(clipDir);
                             }
                         }
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             _center = Point2Add;
 
-            IRenderableParams rp = _View as IRenderableParams;
+            IRenderableParams rp = _View;
 
             _cs = CreateRenderable(rp);
             _parentNode.Add(_cs);

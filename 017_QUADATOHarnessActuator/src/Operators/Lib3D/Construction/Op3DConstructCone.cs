@@ -226,7 +226,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         /// <returns>Construction object</returns>
         protected virtual R3DCone CreateObj(Point3 center, float radius, float height, Vector3 orientation)
         {
-            return new R3DCone(center, radius, height, orientation, true, _View as IRenderableParams);
+            return new R3DCone(center, radius, height, orientation, true, _View);
         }
 
         #endregion

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             _View.HighLightSet.ColoredSelect = true;
 
             // Hidden preview sphere, made visible only while a path segment lies under the cursor.
-            _nPoint = new R3DSphere(Point3.Zero, 0.00001f, false, _View as IRenderableParams) { Color = new FlexColor(FlexColor.Green, COL_ALPHA), Visible = false, TreeNodeVisible = false };
+            _nPoint = new R3DSphere(Point3.Zero, 0.00001f, false, _View) { Color = new FlexColor(FlexColor.Green, COL_ALPHA), Visible = false, TreeNodeVisible = false };
             AddConstructionVolume(_nPoint);
             _ptNew = Point3.Invalid;
         }
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                 _index = _pCyl.GetNearestSegment(E.PixelLoc, out _ptNew, WindowToPixel, WindowToWorld, WorldToPixel, PixelToWorld);
                 if (_index >= 0)
                 {
-                    R3DNonOrientedControlPointLib cp = new R3DNonOrientedControlPointLib(_ptNew, _pCyl.Radius * GetCPRatio(), _View as IRenderableParams) { Color = Settings.Common.DefaultColor };
+                    R3DNonOrientedControlPointLib cp = new R3DNonOrientedControlPointLib(_ptNew, _pCyl.Radius * GetCPRatio(), _View) { Color = Settings.Common.DefaultColor };
 
                     _parentNode.Add(cp);
                     ClearConstructionElements();

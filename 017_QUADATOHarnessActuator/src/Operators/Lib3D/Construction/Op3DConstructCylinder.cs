@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             // The returned cylinder must be an R3DCone subtype so the base stages can set Radius
             // and Height on it.
-            return new R3DCylinder(center, radius, height, orientation, true, _View as IRenderableParams);
+            return new R3DCylinder(center, radius, height, orientation, true, _View);
         }
 
         #endregion

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         protected override IPlanar CreatePlanarInstance(Point3 p1, Point3 p2, Point3 p3, Point3 p4)
         {
-            return new R3DGrid(p1, p2, p3, p4, 0.01f, 0.01f, _View as IRenderableParams);
+            return new R3DGrid(p1, p2, p3, p4, 0.01f, 0.01f, _View);
         }
     }
 }

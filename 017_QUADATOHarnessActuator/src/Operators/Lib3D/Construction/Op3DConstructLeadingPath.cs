@@ -147,7 +147,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         private R3DLeadingPath CreateControlPath(float radius)
         {
-            _controlPath = new R3DLeadingPath(radius, _View as IRenderableParams) {Color = _color, Constructing = true};
+            _controlPath = new R3DLeadingPath(radius, _View) {Color = _color, Constructing = true};
             _createdEntities.Add(_controlPath);
             _parentNode.Add(_controlPath);
             // A bend radius set before the path existed is applied here; the -1 default is
@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         private R3DEndPointLib CreateEndPoint(Point3 center, float radius)
         {
-            return new R3DEndPointLib(center, radius,_View as IRenderableParams)
+            return new R3DEndPointLib(center, radius,_View)
             {
                 Color = LibrarySettings.Instance.DefaultEndPointColor
             };
@@ -168,7 +168,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         private R3DNonOrientedControlPointLib CreateMiddlePoint(Point3 center, float radius)
         {
-            return new R3DNonOrientedControlPointLib(center, radius, _View as IRenderableParams)
+            return new R3DNonOrientedControlPointLib(center, radius, _View)
             {
                 Color = _color
             };

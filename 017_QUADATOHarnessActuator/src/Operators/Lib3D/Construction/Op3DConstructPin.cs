@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         protected virtual void CreatePin(Point3 Point2Add, Vector3 norm)
         {
             // Here we need rotation around Z axis (no support)
-            _pin = new R3DPin(Point2Add, _pinRad, GetRotation(norm), _View as IRenderableParams, _pinType);
+            _pin = new R3DPin(Point2Add, _pinRad, GetRotation(norm), _View, _pinType);
         }
 
         protected Vector3 GetRotation(Vector3 norm)
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         protected override void CreatePin(Point3 point2Add, Vector3 norm)
         {
-            _pin = new R3DSuperPin(point2Add, _pinRad, GetRotation(norm), _View as IRenderableParams, _pinType, _pinCount);
+            _pin = new R3DSuperPin(point2Add, _pinRad, GetRotation(norm), _View, _pinType, _pinCount);
         }
     }
 
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         protected override void CreatePin(Point3 point2Add, Vector3 norm)
         {
             // _size stays zero unless PinSize was set before the click.
-            _pin = new R3DFlatSuperPin(point2Add, _size, GetRotation(norm), _View as IRenderableParams, _pinType, _pinCount);
+            _pin = new R3DFlatSuperPin(point2Add, _size, GetRotation(norm), _View, _pinType, _pinCount);
         }
 
         public Vector3 PinSize
@@ -164,7 +164,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
         protected override void CreatePin(Point3 Point2Add, Vector3 norm)
         {
-            _pin = new R3DConnectionPin(Point2Add, _pinRad, GetRotation(norm), _View as IRenderableParams);
+            _pin = new R3DConnectionPin(Point2Add, _pinRad, GetRotation(norm), _View);
         }
     }
 }

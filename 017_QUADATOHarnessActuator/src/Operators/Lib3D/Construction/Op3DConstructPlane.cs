@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         #region Overrides to BaseConstruction
         protected override IPlanar CreatePlanarInstance(Point3 p1, Point3 p2, Point3 p3, Point3 p4)
         {
-            return new R3DSupportPlane(p1, p2, p3, p4, _View as RenderParams);
+            return new R3DSupportPlane(p1, p2, p3, p4, _View);
         }
         #endregion
     }

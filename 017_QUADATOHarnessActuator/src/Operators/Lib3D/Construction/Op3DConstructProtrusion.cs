@@ -228,7 +228,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
                 Matrix4 matrix = Matrix4.FromRotation(Vector3.UnitX, Vector3.UnitZ, new Vector3(CrossSection[0], CrossSection[1]), ClipRay.Direction);
                 // The small starting height keeps the preview solid non-degenerate until stage 2
                 // sets the real one.
-                _prot = new R3DProtrusion(CrossSection, 2e-5f, matrix.Rotation, CrossSection[0], _View as IRenderableParams);
+                _prot = new R3DProtrusion(CrossSection, 2e-5f, matrix.Rotation, CrossSection[0], _View);
                 CreatedObject = _prot;
                 SetRendDefColor(_prot);
                 _parentNode.Add(_prot);

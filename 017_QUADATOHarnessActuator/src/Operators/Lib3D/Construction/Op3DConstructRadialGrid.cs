@@ -236,7 +236,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
             // Aligns the grid's local Z axis with the plane normal.
             Vector3 axis = Matrix4.FromRotation(Vector3.UnitZ, _clipPlane.Normal).Rotation;
             // The radius starts at 0 and grows with the mouse in step 1.
-            _rGrid = new R3DRadialGrid(point, axis, 0, _cDist, _rCount, (_View as RenderParams));
+            _rGrid = new R3DRadialGrid(point, axis, 0, _cDist, _rCount, _View);
             CreatedObject = _rGrid;
             _parentNode.Add(_rGrid);
             RaiseStageFinished(1);

@@ -18,7 +18,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
         {
             // The tiny radius 1e-05 makes the clip start as a near-zero sphere. Its direction is
             // the selected plane's normal, or else the view direction.
-            return new R3DLeadingClip(Point2Add, 1e-05f, _bPlaneSelected ? _clipPlane.Normal : new Vector3(_View.Camera.Target, _View.Camera.Position), _View as IRenderableParams);
+            return new R3DLeadingClip(Point2Add, 1e-05f, _bPlaneSelected ? _clipPlane.Normal : new Vector3(_View.Camera.Target, _View.Camera.Position), _View);
         }
     }
 }

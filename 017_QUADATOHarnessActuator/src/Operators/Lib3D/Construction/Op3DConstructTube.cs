@@ -195,7 +195,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 
 			// Starts with zero radii and a tiny nonzero height so a tube object exists to preview
 			// on the next steps.
-			_tube = new R3DTube(_center, 0.0f, 0, 2e-05f, R3DBaseTransformRenderable.GetRotation(_clipPlane.Normal), _View as IRenderableParams);
+			_tube = new R3DTube(_center, 0.0f, 0, 2e-05f, R3DBaseTransformRenderable.GetRotation(_clipPlane.Normal), _View);
 			SetRendDefColor(_tube);
 			_parentNode.Add(_tube);
 			CreatedObject = _tube;

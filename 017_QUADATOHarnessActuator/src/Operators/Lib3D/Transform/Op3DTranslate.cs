@@ -136,7 +136,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
         /// <param name="wTrans">The <see cref="Vector3"/> world translation vector.</param>
         private void TranslateRend(ITransformRenderable rnd, Vector3 wTrans)
         {
-            Matrix4 m = ((IChildOf<IRenderable>)rnd).Parent.GetNetTransform();
+            Matrix4 m = rnd.Parent.GetNetTransform();
             // The world move is converted into the parent's local frame, because TranslateBy takes
             // a local translation.
             Matrix4 lTrans = ComputeLocalTransformation(Matrix4.FromTranslation(wTrans), m);

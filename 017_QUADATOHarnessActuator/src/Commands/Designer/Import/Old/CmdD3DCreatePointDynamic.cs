@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             // Register is called after InitControlPoint, so the renderable is registered with its
             // coordinates and radius already set.
-            pointRnd.InitControlPoint(coords, rad, _graphicsControl as IRenderableParams);
+            pointRnd.InitControlPoint(coords, rad, _graphicsControl);
 
             pointRnd.Register();
 

@@ -307,7 +307,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             // conversion, because both change bundle geometry.
             foreach (var b in _bndlDict.Values)
             {
-                OccControlPath path = (OccControlPath)b;
+                OccControlPath path = b;
                 path.SetStartEndVectors(true);
                 path.UpdateDimensions();
             }
@@ -664,7 +664,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 ep2 = _cpDict[ep2];
 
                 // Uses the IDs of the absorbed bundle's own end points, as recorded in this run.
-                cmd = new CmdD3DAddToBundlePreservePathDynamic(_organizer, (OccControlPath)ToOccBundle(name), new OccBundle[] { b }, ep1, ep2);
+                cmd = new CmdD3DAddToBundlePreservePathDynamic(_organizer, ToOccBundle(name), new OccBundle[] { b }, ep1, ep2);
                 cmd.Execute();
                 _subcmds.AddCommand(cmd, true);
             }
@@ -675,7 +675,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
                 ep1 = _cpDict[ep1];
                 ep2 = _cpDict[ep2];
 
-                cmd = new CmdD3DAddToBundlePreservePathDynamic(_organizer, (OccControlPath)b, new OccBundle[] { ToOccBundle(name) }, ep1, ep2);
+                cmd = new CmdD3DAddToBundlePreservePathDynamic(_organizer, b, new OccBundle[] { ToOccBundle(name) }, ep1, ep2);
                 cmd.Execute();
                 _subcmds.AddCommand(cmd, true);
             }

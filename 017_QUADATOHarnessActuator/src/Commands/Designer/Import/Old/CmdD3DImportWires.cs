@@ -407,7 +407,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             if (w == null || from == null || to == null || fromp == null || top == null) return;
 
             var node = w.GetNode(fromp);
-            if (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(from) && ((OccSpecialComponentBase)from).IsBundled && !((OccControlPath)w).HasControlPoint(from.ID))
+            if (Core.Utils.Utils.ObjectIs<OccSpecialComponentBase>(from) && ((OccSpecialComponentBase)from).IsBundled && !w.HasControlPoint(from.ID))
             {
                 var unroutecmd = new CmdD3DUnrouteDynamic(_organizer, w, _organizer.GetMasterOccs<OccBundle, IOccBundle>(w));
                 unroutecmd.Execute();

@@ -118,7 +118,7 @@ namespace QUADATO.Harness.Nailboard.Commands
                         BaseTransform2DVHSyncRenderable r = _occ.GetRenderable() as BaseTransform2DVHSyncRenderable;
                         // Links the symbol to its parent point for graphics so that it follows
                         // that point.
-                        CableDrawing.AddOccOccRelation(_occCParentPt, _occ, RelationType.Graphics, 0, ((Flex2DDrawing)CableDrawing).GetRelActs(RelationType.Graphics), true);
+                        CableDrawing.AddOccOccRelation(_occCParentPt, _occ, RelationType.Graphics, 0, CableDrawing.GetRelActs(RelationType.Graphics), true);
 
                         if (r != null)
                         {
@@ -179,7 +179,7 @@ namespace QUADATO.Harness.Nailboard.Commands
                         _occ.FinalizeLoadGraphic();
 
                         BaseTransform2DVHSyncRenderable r = _occ.GetRenderable() as BaseTransform2DVHSyncRenderable;
-                        ((Flex2DDrawing)Nailboard).AddOccOccRelation(_occParentPt, _occ, RelationType.Graphics, 0, ((Flex2DDrawing)Nailboard).GetRelActs(RelationType.Graphics), true);
+                        Nailboard.AddOccOccRelation(_occParentPt, _occ, RelationType.Graphics, 0, Nailboard.GetRelActs(RelationType.Graphics), true);
 
                         OccNHarness htmp = _occParentPt.GetHarness();
                         if (htmp != null)

@@ -358,11 +358,11 @@ namespace QUADATO.Harness.Nailboard.Commands
 
             if (this.Nailboard != null)
             {
-                diagSet = (SpiderDiagramSettings)this.Nailboard.CurrentDisplayConfiguration.SpiderDiagram;
+                diagSet = this.Nailboard.CurrentDisplayConfiguration.SpiderDiagram;
             }
             else if (this.CableDrawing != null)
             {
-                diagSet = (SpiderDiagramSettings)this.CableDrawing.CurrentDisplayConfiguration.SpiderDiagram;
+                diagSet = this.CableDrawing.CurrentDisplayConfiguration.SpiderDiagram;
             }
 
             var font = diagSet.Font;

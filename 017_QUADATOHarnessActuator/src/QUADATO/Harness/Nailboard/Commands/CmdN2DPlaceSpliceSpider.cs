@@ -28,11 +28,11 @@ namespace QUADATO.Harness.Nailboard.Commands
 
             if (this.Nailboard != null)
             {
-                diagSet = (SpiderDiagramSettings)this.Nailboard.CurrentDisplayConfiguration.SpiderDiagram;
+                diagSet = this.Nailboard.CurrentDisplayConfiguration.SpiderDiagram;
             }
             else if (this.CableDrawing != null)
             {
-                diagSet = (SpiderDiagramSettings)this.CableDrawing.CurrentDisplayConfiguration.SpiderDiagram;
+                diagSet = this.CableDrawing.CurrentDisplayConfiguration.SpiderDiagram;
             }
 
             this._CreatedEntity = new R2DSpliceSpider(Point3.Zero, angles, texts, (float)diagSet.LegLength.NumVal, spiderCols, diagSet.Font, true);

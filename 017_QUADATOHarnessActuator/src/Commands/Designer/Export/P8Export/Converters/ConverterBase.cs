@@ -338,7 +338,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 			// article built from the occurrence replaces it.
 			if (originalMainArticle.PartNumber.Match(occArticle.PartNumber))
 			{
-				res = (Article?) originalMainArticle.Clone();
+				res = originalMainArticle.Clone();
 				UpdateMainArticleProperties(res);
 			}
 

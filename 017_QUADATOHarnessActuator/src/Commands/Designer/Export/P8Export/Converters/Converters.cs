@@ -99,7 +99,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         {
             // Connectable-object pins are named by PlugDT; connector pins use PinDesignation
             // instead.
-            return _master.Name + P8Separators.BetweenDeviceAndPin + ((IPinDesignation)Occurrence).PlugDT; // PlugDt only for Connectable object for Connector is set PinDesignation
+            return _master.Name + P8Separators.BetweenDeviceAndPin + Occurrence.PlugDT; // PlugDt only for Connectable object for Connector is set PinDesignation
         }
     }
     internal class RelayContactorConverter : PinCarrierConverter<OccConnector>
@@ -354,7 +354,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
         protected override string GetPinFullName()
         {
-            return $"{_master.Name}{P8Separators.BetweenDeviceAndPin}{((IPinDesignation)Occurrence).PinDesignation}";
+            return $"{_master.Name}{P8Separators.BetweenDeviceAndPin}{Occurrence.PinDesignation}";
         }
 
     }
@@ -408,7 +408,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             {
                 // FullDt is preferred over the name as the device part; the pin designation is
                 // always appended.
-                return (_master.FullDt ?? _master.Name) + P8Separators.BetweenDeviceAndPin + ((IPinDesignation)Occurrence).PinDesignation;
+                return (_master.FullDt ?? _master.Name) + P8Separators.BetweenDeviceAndPin + Occurrence.PinDesignation;
             }
 
             var deviceName = string.Empty;
@@ -420,7 +420,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
                 deviceName = StringExtension.FirstNonEmptyString(new[] { conn.FullDt, conn.GetParentTerminalStrip() != null ? conn.GetParentTerminalStrip().Name : conn.Name });
             }
 
-            return deviceName + P8Separators.BetweenDeviceAndPin + ((IPinDesignation)Occurrence).PinDesignation;
+            return deviceName + P8Separators.BetweenDeviceAndPin + Occurrence.PinDesignation;
         }
     }
 }

@@ -105,22 +105,22 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
 
         protected void FillTerminalPinDesignation(PxfDevice pxfItem)
         {
-            pxfItem.AddAttribute(P8PropertyIds.TerminalPinDesignation, ((IPinDesignation)Occurrence).PinDesignation ?? string.Empty);
+            pxfItem.AddAttribute(P8PropertyIds.TerminalPinDesignation, Occurrence.PinDesignation ?? string.Empty);
         }
 
         protected void FillLevel(PxfDevice pxfItem)
         {
-            pxfItem.AddAttribute(P8PropertyIds.Level, ((IPinDesignation)Occurrence).Level ?? string.Empty);
+            pxfItem.AddAttribute(P8PropertyIds.Level, Occurrence.Level ?? string.Empty);
         }
 
         protected void FillPlugDt(PxfDevice pxfItem)
         {
-            pxfItem.AddAttribute(P8PropertyIds.PlugDT, ((IPinDesignation)Occurrence).PlugDT ?? string.Empty);
+            pxfItem.AddAttribute(P8PropertyIds.PlugDT, Occurrence.PlugDT ?? string.Empty);
         }
 
         protected void FillContactCoilIndex(PxfDevice pxfItem)
         {
-            pxfItem.AddAttribute(P8PropertyIds.ContactCoilIndex, ((IPinDesignation)Occurrence).ContactCoilIndex ?? string.Empty);
+            pxfItem.AddAttribute(P8PropertyIds.ContactCoilIndex, Occurrence.ContactCoilIndex ?? string.Empty);
         }
 
 
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         /// The result is the master name, then the device-to-pin separator, then the platform-style
         /// pin name, e.g. master "X1" with pin name "3" gives "X1" + separator + "3".
         /// </summary>
-        protected virtual string GetPinFullName() => "{0}{1}{2}".FormatMe(_master.Name, P8Separators.BetweenDeviceAndPin, ((IPinDesignation)Occurrence).ComposePlatformLikeFullPinName(P8Separators.InFullPinName));
+        protected virtual string GetPinFullName() => "{0}{1}{2}".FormatMe(_master.Name, P8Separators.BetweenDeviceAndPin, Occurrence.ComposePlatformLikeFullPinName(P8Separators.InFullPinName));
 
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         /// </summary>
         protected override FunctionDefinition GetDefaultFunctionDefinition()
         {
-            var fd = FunctionDefinitionFactory.GetFunctionDefinition(((IOccPin)Occurrence).PinInfo, true);
+            var fd = FunctionDefinitionFactory.GetFunctionDefinition(Occurrence.PinInfo, true);
             if (fd != null) return fd;
             RedPillMod.Assert(_master is IPinCarrier||_master is BaseAssemblyOcc, "dev.user", $"Oh my {nameof(IPinCarrier)} god, master occurrence does not implement {nameof(IPinCarrier)} interface and it is not an assembly. ");
             RedPillMod.Assert(OccCategory != CategoryType.None, "dev.user", $"Oh my Function definitions god, occurrence type is not set, which is needed to get default Function definition. ");
@@ -166,13 +166,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
             // If no pin list is available, the method falls back to the connector plug definition
             // instead of failing the export.
             if (pins == null) return StandardFunctionDefinitions.ConnectorPlug; // return at least something
-            var groups = MasterDataStorage.GetGroupedPins(pins.OfType<IOccPinDesignation>().Select(p => ((IOccPin)p).PinInfo), OccCategory, ProductGroups.Undefined);
+            var groups = MasterDataStorage.GetGroupedPins(pins.OfType<IOccPinDesignation>().Select(p => p.PinInfo), OccCategory, ProductGroups.Undefined);
             // This stays -1 when this pin is found in no group, and the -1 is then passed on to
             // the lookup as is.
             var pinsCount = -1;
             foreach (var group in groups)
             {
-                if (group.AsEnumerable().FirstOrDefault(pi=>pi.ID == ((IOccPin)Occurrence).PinInfo.ID)!=null)
+                if (group.AsEnumerable().FirstOrDefault(pi=>pi.ID == Occurrence.PinInfo.ID)!=null)
                 {
                     pinsCount = group.Count();
                     break;
@@ -190,7 +190,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters
         {
             pxfItem.AddAttribute(
                 P8PropertyIds.HarnessName,
-                ((IOccPin)Occurrence).PinParentPart?.GetParentHarness()?.Name ?? ((BaseOccurrence)((IDesignerOccurrence)Occurrence).GetParentHarness())?.Name
+                Occurrence.PinParentPart?.GetParentHarness()?.Name ?? ((BaseOccurrence)Occurrence.GetParentHarness())?.Name
                 ?? string.Empty);
         }
 

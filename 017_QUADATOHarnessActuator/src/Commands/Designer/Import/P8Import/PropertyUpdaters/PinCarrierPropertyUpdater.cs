@@ -65,7 +65,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import.PropertyUpd
                                 BaseOccurrence pinOccurrence = (BaseOccurrence)(object)occPinTuple.Item1;
                                 // Pins without an object id are never given one here, and only
                                 // existing ids are compared.
-                                if ((FullObjectId)null != pinOccurrence.FullObjectId)
+                                if (null != pinOccurrence.FullObjectId)
                                 {
                                     if (!pinOccurrence.FullObjectId.Equals(platformObjectId))
                                     {
