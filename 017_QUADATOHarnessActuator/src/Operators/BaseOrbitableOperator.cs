@@ -89,16 +89,16 @@ namespace QUADATO.Harness.Actuator.Operators
         private void RepairCameraTilt()
         {
             Camera camera = _View.Camera;
-            Vector3 vector = camera.Target - camera.Position;
-            vector.Normalize();
-            Vector3 vector2 = Vector3.Cross(Vector3.UnitZ, vector);
+            Vector3 viewDirection = camera.Target - camera.Position;
+            viewDirection.Normalize();
+            Vector3 horizontalRight = Vector3.Cross(Vector3.UnitZ, viewDirection);
             // When the view looks straight along Z the cross product is zero and no horizontal
             // axis exists, so the tilt is left unchanged.
-            if (!MathUtils.IsZero(vector2.Length))
+            if (!MathUtils.IsZero(horizontalRight.Length))
             {
                 // This is the signed roll between the camera's current right axis and the
                 // horizontal right axis, measured around the view direction.
-                float roll = AngleUtils.CalculateSignedAngle(Vector3.Cross(camera.Up, vector), vector2, -vector);
+                float roll = AngleUtils.CalculateSignedAngle(Vector3.Cross(camera.Up, viewDirection), horizontalRight, -viewDirection);
                 // A roll of 0 or pi already leaves the camera level, upright or upside down, so no
                 // correction is applied.
                 if (!MathUtils.IsZero(roll) && !MathUtils.IsZero(roll - 3.1415927f))
@@ -122,9 +122,9 @@ namespace QUADATO.Harness.Actuator.Operators
         private void DetermineAzimuthDirection()
         {
             Camera camera = _View.Camera;
-            Vector3 vector = camera.Target - camera.Position;
-            vector.Normalize();
-            Vector3 axis = Vector3.Cross(Vector3.UnitZ, vector);
+            Vector3 viewDirection = camera.Target - camera.Position;
+            viewDirection.Normalize();
+            Vector3 axis = Vector3.Cross(Vector3.UnitZ, viewDirection);
             // If camera up is more than 90 degrees from world Z, the camera is upside down and
             // horizontal drags are reversed so the scene still follows the mouse.
             double upAngle = Math.Abs(AngleUtils.CalculateSignedAngle(Vector3.UnitZ, camera.Up, -axis));

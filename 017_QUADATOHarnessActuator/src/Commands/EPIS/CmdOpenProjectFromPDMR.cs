@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     }
                 }
                 ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Studio", "StudioProcRestoringProject", "Restoring project"] + " ...");
-                string fileDropPath2 = EpisInfo.Config.Definition.TransferpathPdm2HpdProjects;
+                string transferFolder = EpisInfo.Config.Definition.TransferpathPdm2HpdProjects;
                 string localProjectsPath = EpisInfo.Config.Definition.LocalProjectsPath;
                 // When no local projects path is configured, the default projects root from studio
                 // settings is used.
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                     // files.
                     CmdUnpackProject cmdUnpackProject = new CmdUnpackProject(FlexIOBase.CombinePath(new string[]
                     {
-                        fileDropPath2,
+                        transferFolder,
                         sourceFileName
                     }), localProjectsPath, OverwriteMode.DoOverwriteReadOnly, true, false, false, null);
                     cmdUnpackProject.OnProgressChanged += Unpack_OnProgressChanged;
@@ -230,7 +230,7 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
                             var dictionary = new EpisProjectPropertyMappingDict();
                             ProgressHolder.UpdateProgress(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Epis", "ImportData", "Import data"] + " ...");
                             // Metadata is looked up at transferFolder/archiveName/archiveName.xml.
-                            var metadataFilePath = FlexIOBase.CombinePath(new[] { fileDropPath2, sourceFileName, sourceFileName + ".xml" });
+                            var metadataFilePath = FlexIOBase.CombinePath(new[] { transferFolder, sourceFileName, sourceFileName + ".xml" });
                             EpisInfo.Config.Metadata.ForEach(metadata => {
                             
                                 if (!dictionary.ContainsKey(metadata.PropertyName))

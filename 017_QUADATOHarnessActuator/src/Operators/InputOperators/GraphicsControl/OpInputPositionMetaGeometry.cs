@@ -1067,11 +1067,11 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             // occurrence into that owner's frame.
             if (occurrence != parentConstraintOcc && parentConstraintOcc != null && occurrence != null)
             {
-                var matrix4 = Occurrences.Constraints.BaseOccConstraint.GetTransform(occurrence);
-                var matrix42 = Occurrences.Constraints.BaseOccConstraint.GetTransform(parentConstraintOcc).Inverse() * matrix4;
+                var occurrenceTransform = Occurrences.Constraints.BaseOccConstraint.GetTransform(occurrence);
+                var toOwnerFrame = Occurrences.Constraints.BaseOccConstraint.GetTransform(parentConstraintOcc).Inverse() * occurrenceTransform;
 
-                pl = matrix42 * pl;
-                planePt = matrix42 * planePt;
+                pl = toOwnerFrame * pl;
+                planePt = toOwnerFrame * planePt;
 
                 occurrence = parentConstraintOcc;
             }
