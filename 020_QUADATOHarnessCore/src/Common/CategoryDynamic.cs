@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Core.Common
                 // each read.
                 if (base.Type == CategoryType.None)
                 {
-                    var clauses = PartQuery.SelectMany(term => (IEnumerable<Clause>) term)
+                    var clauses = PartQuery.SelectMany(term => term)
                         .Where(clause => clause.Property.PropDef == FLEX_PROPERTY.PART_TYPE).ToArray();
 
                     if (clauses.Length == 1)

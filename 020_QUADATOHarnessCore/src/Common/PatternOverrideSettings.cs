@@ -314,47 +314,47 @@ namespace QUADATO.Harness.Core.Common
             patternOverrideSettings._flatCableOverrideEnable = _flatCableOverrideEnable;
             if (_surfaceProtectionPattern != null)
             {
-                patternOverrideSettings._surfaceProtectionPattern = (Pattern)_surfaceProtectionPattern.CloneAs<Pattern>();
+                patternOverrideSettings._surfaceProtectionPattern = _surfaceProtectionPattern.CloneAs<Pattern>();
             }
 
             if (_loomPattern != null)
             {
-                patternOverrideSettings._loomPattern = (Pattern)_loomPattern.CloneAs<Pattern>();
+                patternOverrideSettings._loomPattern = _loomPattern.CloneAs<Pattern>();
             }
 
             if (_wrapTapePattern != null)
             {
-                patternOverrideSettings._wrapTapePattern = (Pattern)_wrapTapePattern.CloneAs<Pattern>();
+                patternOverrideSettings._wrapTapePattern = _wrapTapePattern.CloneAs<Pattern>();
             }
 
             if (_flexTubingPattern != null)
             {
-                patternOverrideSettings._flexTubingPattern = (Pattern)_flexTubingPattern.CloneAs<Pattern>();
+                patternOverrideSettings._flexTubingPattern = _flexTubingPattern.CloneAs<Pattern>();
             }
 
             if (_braidedSleevePattern != null)
             {
-                patternOverrideSettings._braidedSleevePattern = (Pattern)_braidedSleevePattern.CloneAs<Pattern>();
+                patternOverrideSettings._braidedSleevePattern = _braidedSleevePattern.CloneAs<Pattern>();
             }
 
             if (_shrinkTubingPattern != null)
             {
-                patternOverrideSettings._shrinkTubingPattern = (Pattern)_shrinkTubingPattern.CloneAs<Pattern>();
+                patternOverrideSettings._shrinkTubingPattern = _shrinkTubingPattern.CloneAs<Pattern>();
             }
 
             if (_bundlePattern != null)
             {
-                patternOverrideSettings._bundlePattern = (Pattern)_bundlePattern.CloneAs<Pattern>();
+                patternOverrideSettings._bundlePattern = _bundlePattern.CloneAs<Pattern>();
             }
 
             if (_cablePattern != null)
             {
-                patternOverrideSettings._cablePattern = (Pattern)_cablePattern.CloneAs<Pattern>();
+                patternOverrideSettings._cablePattern = _cablePattern.CloneAs<Pattern>();
             }
 
             if (_flatCablePattern != null)
             {
-                patternOverrideSettings._flatCablePattern = (Pattern)_flatCablePattern.CloneAs<Pattern>();
+                patternOverrideSettings._flatCablePattern = _flatCablePattern.CloneAs<Pattern>();
             }
 
             return patternOverrideSettings;

@@ -40,8 +40,8 @@ namespace QUADATO.Harness.Core.DataStructures
             Color = Color,
             ID = ID,
             ShowBeforePlace = ShowBeforePlace,
-            CoreSize = (Property)CoreSize.Clone(),
-            OuterDiameter = (Property)OuterDiameter.Clone()
+            CoreSize = CoreSize.Clone(),
+            OuterDiameter = OuterDiameter.Clone()
          };
       }
 

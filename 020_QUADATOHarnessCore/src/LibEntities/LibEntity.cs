@@ -428,7 +428,7 @@ namespace QUADATO.Harness.Core.LibEntities {
     public virtual GenericPart ExportGenericPart() {
       GenericPart p = new GenericPart(this.GUID, this.VersionNum);
 
-      p.Category = (Category)this.Category;
+      p.Category = this.Category;
       // The stored properties go in first and the dedicated fields are added after them. Cost and
       // weight go in only when BOM info is allowed.
       p.Properties.AddRange(this.Properties.Values);

@@ -26,7 +26,7 @@ namespace QUADATO.Harness.Core.Library
         {
             // A category with an empty name and no query stands in as the root when no parent is
             // given. It is never yielded itself.
-            var fakeRoot = parentCat ?? new CategoryDynamic(string.Empty, (PartQueryExpression)null);
+            var fakeRoot = parentCat ?? new CategoryDynamic(string.Empty, null);
             var parentDict = new Dictionary<CategoryDynamic, List<GenericPart>>()
             {
                 { fakeRoot, parts.EmptyIfNull().ToList()}
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.Core.Library
         {
             return values.Select(val =>
                 parentCategory.CreateSubCategory(GetCategoryName(val),
-                    new Clause(val, Comparation.C_EQUAL, (ClauseGroup)null))).ToArray();
+                    new Clause(val, Comparation.C_EQUAL, null))).ToArray();
         }
 
         public static bool HasEmptyStrval(this Property prop)

@@ -374,7 +374,7 @@ namespace QUADATO.Harness.Core.Library
                 else
                 {
                     c2 = item;
-                    s += (char)(item);
+                    s += item;
                 }
             }
             return output;

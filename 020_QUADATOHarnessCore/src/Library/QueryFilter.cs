@@ -103,7 +103,7 @@ namespace QUADATO.Harness.Core.Library
         public bool Equals(QueryFilter other)
         {
             if (other != null && SelectedCategoryTypes.ContentEquals(other.SelectedCategoryTypes) && Clauses.Equals(other.Clauses))
-                return Operator.Equals((object)other.Operator);
+                return Operator.Equals(other.Operator);
 
             return false;
         }

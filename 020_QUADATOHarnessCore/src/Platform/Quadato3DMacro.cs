@@ -183,7 +183,7 @@ namespace QUADATO.Harness.Core.Platform
         {
             // The result is macroPosition moved by the offset between the two corners; e.g. hpd
             // (0.3, 0, 0) and quadato (0.1, 0, 0) shift the macro position by +0.2 in X.
-            Vector3 diff = (Vector3)(hpdLowerLeftBack - quadatoLowerLeftBack);
+            Vector3 diff = hpdLowerLeftBack - quadatoLowerLeftBack;
             return macroPosition + diff;
         }
 

@@ -62,7 +62,7 @@ namespace QUADATO.Harness.Core.Props
 		{
 			distance = 0;
 			// The unit is preset so callers always get a valid unit, even when parsing fails.
-			unit = (int)Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
+			unit = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH);
 			if (text != "")
 			{
 				if (LengthConverter.Parse(text))
@@ -96,7 +96,7 @@ namespace QUADATO.Harness.Core.Props
 		public static bool TryParseAngle(string text, out float angle, out int unit)
 		{
 			angle = 0;
-			unit = (int)Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE);
+			unit = Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.ANGLE);
 			if (text != "")
 			{
 				if (AngleCoverter.Parse(text))

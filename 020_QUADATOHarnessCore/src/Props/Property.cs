@@ -1032,11 +1032,11 @@ namespace QUADATO.Harness.Core.Props
                 {
                     if (i > 0)
                     {
-                        br = (int)((inp % _maskFactors[i]) / (_maskFactors[i - 1]));
+                        br = (inp % _maskFactors[i]) / (_maskFactors[i - 1]);
                     }
                     else
                     {
-                        br = (int)((inp % _maskFactors[i]));
+                        br = (inp % _maskFactors[i]);
                     }
 
                     val = val + (br * _maskFactors[i - 1]);
@@ -1084,7 +1084,7 @@ namespace QUADATO.Harness.Core.Props
                     value = value + _maskFactors[_maskFactors.Count - 3] * int.Parse(ver[1]);
                 }
 
-                vh.SetUp((double)value, VersionPropGenerator.CreateDisplayValue(value));
+                vh.SetUp(value, VersionPropGenerator.CreateDisplayValue(value));
             }
             catch (Exception)
             {
@@ -1188,11 +1188,11 @@ namespace QUADATO.Harness.Core.Props
             {                    
                 if(i > 0)
                 {
-                    val = (int)((value % _maskFactors[i]) / (_maskFactors[i - 1]));
+                    val = (value % _maskFactors[i]) / (_maskFactors[i - 1]);
                 }
                 else
                 {
-                    val = (int)((value % _maskFactors[i]));
+                    val = (value % _maskFactors[i]);
                 }
 
                 sb.Append(val);

@@ -497,7 +497,7 @@ namespace QUADATO.Harness.Core.Props
             {
                 if (Core.Utils.FlexColors.GetNames().ContainsKey(inputValue))
                 {
-                    valueHolder.NumVal = ((System.Drawing.Color)Core.Utils.FlexColors.GetNames()[inputValue]).ToArgb();
+                    valueHolder.NumVal = Core.Utils.FlexColors.GetNames()[inputValue].ToArgb();
                 }
                 else
                 {

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Core.Props
 			Y.SIValue = y;
 			Z.SIValue = z;
 			if (unit.HasValue)
-				X.Unit = Y.Unit = Z.Unit = (int)unit.Value;
+				X.Unit = Y.Unit = Z.Unit = unit.Value;
 		}
 
 		public void SetFrom(Point3 p, int? unit)
@@ -92,7 +92,7 @@ namespace QUADATO.Harness.Core.Props
 			Y.SIValue = p.y;
 			Z.SIValue = p.z;
 			if (unit.HasValue)
-				X.Unit = Y.Unit = Z.Unit = (int)unit.Value;
+				X.Unit = Y.Unit = Z.Unit = unit.Value;
 		}
 
 		public void SetFrom(Vector3 p, int? unit)
@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Core.Props
 			Y.SIValue = p.y;
 			Z.SIValue = p.z;
 			if (unit.HasValue)
-				X.Unit = Y.Unit = Z.Unit = (int)unit.Value;
+				X.Unit = Y.Unit = Z.Unit = unit.Value;
 		}
 
 		public override string ToString()

@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Core.Serialization
             public IEnumerable<string> GetLoadIDs(LoadType? byLoadType)
             {
                 return byLoadType == null
-                    ? (IEnumerable<string>)_loadList.Keys
+                    ? _loadList.Keys
                     : (from li in _loadList.Values where li.Type == (LoadType)byLoadType select li.Name);
             }
             #endregion
@@ -412,8 +412,8 @@ namespace QUADATO.Harness.Core.Serialization
 
             var wstream = this.CreateContent(loadID, LoadType.AttachedDoc);
             var bt_data = FileManager.SerializeObject(sb.ToString());
-            wstream.BeginUpdateChunk(TEXT_CHUNK, (int)bt_data.Length);
-            wstream.UpdateChunk(TEXT_CHUNK, bt_data, (int)bt_data.Length);
+            wstream.BeginUpdateChunk(TEXT_CHUNK, bt_data.Length);
+            wstream.UpdateChunk(TEXT_CHUNK, bt_data, bt_data.Length);
             wstream.EndUpdateChunk(TEXT_CHUNK);
 
             this.ReleaseContent(loadID);

@@ -1019,7 +1019,7 @@ namespace QUADATO.Harness.Core.Serialization
         /// <summary>Windows an Int32 offset can address.</summary>
         public int MaxWindows
         {
-            get { return (int)((int.MaxValue - MiniHeader.LENGTH) / _windowSize); }
+            get { return (int.MaxValue - MiniHeader.LENGTH) / _windowSize; }
         }
 
         #endregion

@@ -1254,9 +1254,9 @@ namespace QUADATO.Harness.Core.Settings
             designSet.ControlPointTakeoverColor = ControlPointTakeoverColor;
             designSet.SharePointColor = SharePointColor;
             designSet.DummyPinColor = DummyPinColor;
-            designSet.DummyPinRadius = DummyPinRadius.Clone() as ValueHolder;
+            designSet.DummyPinRadius = DummyPinRadius.Clone();
 
-            designSet.CableEndOffset = CableEndOffset.Clone() as ValueHolder;
+            designSet.CableEndOffset = CableEndOffset.Clone();
 
             designSet.AutoPropagetHarnessID = AutoPropagetHarnessID;
             designSet.AutoPropagetElOptions = AutoPropagetElOptions;

@@ -382,17 +382,17 @@ namespace QUADATO.Harness.Core.Settings
 			// This line and the other unconditional Clone calls throw if their field is null. Only
 			// the obsolete hatch style uses "?." and may be null.
 			t_Newone._unitSettings = _unitSettings.Clone();
-			t_Newone.GridCellWidth2D = GridCellWidth2D.Clone() as ValueHolder;
-			t_Newone.GridCellHeight2D = GridCellHeight2D.Clone() as ValueHolder;
+			t_Newone.GridCellWidth2D = GridCellWidth2D.Clone();
+			t_Newone.GridCellHeight2D = GridCellHeight2D.Clone();
 			t_Newone.GridLineWidth2D = GridLineWidth2D;
 			t_Newone.GridLinePattern2D = GridLinePattern2D;
 			t_Newone.GridLineColor2D = GridLineColor2D;
-			t_Newone.LRotGridAngleSpacing2D = LRotGridAngleSpacing2D.Clone() as ValueHolder;
+			t_Newone.LRotGridAngleSpacing2D = LRotGridAngleSpacing2D.Clone();
 			t_Newone.LRotGridLineWidth2D = LRotGridLineWidth2D;
 			t_Newone.LRotGridLinePattern2D = LRotGridLinePattern2D;
 			t_Newone.LRotGridLineColor2D = LRotGridLineColor2D;
-			t_Newone.LShrGridAngleSpacing2D = LShrGridAngleSpacing2D.Clone() as ValueHolder;
-			t_Newone.LShrGridPercentRatio2D = LShrGridPercentRatio2D.Clone() as ValueHolder;
+			t_Newone.LShrGridAngleSpacing2D = LShrGridAngleSpacing2D.Clone();
+			t_Newone.LShrGridPercentRatio2D = LShrGridPercentRatio2D.Clone();
 			t_Newone.LShrGridMultipleRatio2D = LShrGridMultipleRatio2D;
 			t_Newone.LShrGridLineWidth2D = LShrGridLineWidth2D;
 			t_Newone.LShrGridLinePattern2D = LShrGridLinePattern2D;
@@ -412,14 +412,14 @@ namespace QUADATO.Harness.Core.Settings
 			t_Newone.StylesheetCable = StylesheetCable;
 			t_Newone.StylesheetWireHarness = StylesheetWireHarness;
 			t_Newone.StylesheetCableUnit = StylesheetCableUnit;
-			t_Newone.GlobalGridSize = GlobalGridSize.Clone() as ValueHolder;
+			t_Newone.GlobalGridSize = GlobalGridSize.Clone();
 			t_Newone.GlobalGridLineColor = GlobalGridLineColor;
 			t_Newone.GlobalGridFaceColor = GlobalGridFaceColor;
 			t_Newone.LocalRadialCircCount = LocalRadialCircCount;
 			t_Newone.LocalRadialGridWedgeCnt = LocalRadialGridWedgeCnt;
 			t_Newone.LocalRadialGridFaceColor = LocalRadialGridFaceColor;
 			t_Newone.LocalRadialGridLineColor = LocalRadialGridLineColor;
-			t_Newone.LocalRadialCircDist = LocalRadialCircDist.Clone() as ValueHolder;
+			t_Newone.LocalRadialCircDist = LocalRadialCircDist.Clone();
 			t_Newone.LocalRadialMode = LocalRadialMode;
 			t_Newone.ActiveDimFont = ActiveDimFont;
 			t_Newone.ActiveDimLineColor = ActiveDimLineColor;
@@ -437,7 +437,7 @@ namespace QUADATO.Harness.Core.Settings
 			t_Newone.LoopDefinition = LoopDefinition.Clone() as RPLoopDefinition;
 			t_Newone.CustomDimensionColor = CustomDimensionColor;
 			t_Newone.CustomDimensionPattern = CustomDimensionPattern;
-			t_Newone.CustomDimensionWidth = CustomDimensionWidth.Clone() as ValueHolder;
+			t_Newone.CustomDimensionWidth = CustomDimensionWidth.Clone();
 			t_Newone.CustomDimensionFont = CustomDimensionFont;
 			t_Newone.FixedLengthsSettings = FixedLengthsSettings.Clone();
 			t_Newone.LengthsAnnotationsSettings = LengthsAnnotationsSettings.Clone();
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.Core.Settings
 			LocalRadialGridFaceColor = GlobalGridFaceColor;
 			// Cloned so the radial circle distance is its own holder. Editing it later does not
 			// change GlobalGridSize, and editing GlobalGridSize does not change it.
-			LocalRadialCircDist = GlobalGridSize.Clone() as ValueHolder;
+			LocalRadialCircDist = GlobalGridSize.Clone();
 			ActiveDimLineColor = FlexColor.Gray80;
 			ActiveDimFont = FlexFont.Default;
 			ActDimValueType = ActiveDimensionValueType.SegmentLength;

@@ -38,12 +38,12 @@ public static class DataCollectorUtilities
   /// </summary>
   public static List<PropertyInfo> GetUvpProperties(Type scannedType)
   {
-   if (scannedType == (Type) null)
-    return (List<PropertyInfo>) null;
+   if (scannedType == null)
+    return null;
    List<PropertyInfo> returnList = new List<PropertyInfo>();
    foreach (PropertyInfo property in scannedType.GetProperties())
    {
-    if (property.GetGetMethod() != (MethodInfo) null)
+    if (property.GetGetMethod() != null)
     {
      foreach (object attribute in property.GetCustomAttributes(true))
      {
@@ -59,7 +59,7 @@ public static class DataCollectorUtilities
   {
    List<PropertyInfo> properties = GetUvpProperties(ScannedType);
    if (properties == null)
-    return (List<UvpPropertyInfo>) null;
+    return null;
    List<UvpPropertyInfo> returnList = new List<UvpPropertyInfo>();
    foreach (PropertyInfo property in properties)
    {
@@ -72,7 +72,7 @@ public static class DataCollectorUtilities
   public static string[] ParseSerializationString(string SerializationString)
   {
    if (string.IsNullOrEmpty(SerializationString))
-    return (string[]) null;
+    return null;
    // Empty segments are dropped, so "A..B" gives two items.
    return SerializationString.Split(DelimiterArray, StringSplitOptions.RemoveEmptyEntries);
   }
@@ -151,7 +151,7 @@ public static class DataCollectorUtilities
   public static object FlattenArray(object Array)
   {
    if (Array == null)
-    return (object) null;
+    return null;
    // The result element type is the innermost element type, so a jagged int[][] becomes a flat
    // int[].
    Type enumType = Array.GetType().GetArrayOfArraysType();
@@ -161,7 +161,7 @@ public static class DataCollectorUtilities
    int i = 0;
    foreach (object value in flattenedValues)
     returnArray.SetValue(value, i++);
-   return (object) returnArray;
+   return returnArray;
   }
 
   /// <summary>
@@ -170,7 +170,7 @@ public static class DataCollectorUtilities
   /// </summary>
   public static DcAggregationFunctions[] AggregationsAvailable(Type Type)
   {
-   if (Type == (Type) null)
+   if (Type == null)
     return SharedObjects.AggregationFunctionEmptyArray;
    if (Type == QUADATO.Harness.Common.Uvp.SharedObjects.StringType)
     return new DcAggregationFunctions[2]

@@ -60,10 +60,10 @@ namespace QUADATO.Harness.Core.Commands.Recordable
                            { typeof(AbortData), d => new AbortInput() },
                            { typeof(ProceedData), _ => new ProceedInput() },
                            { typeof(FilePathData), fpd => new FilePathInput((string)(FilePathData)fpd) },
-                           { typeof(FilePathsData), fpsd => new FilePathsInput((IEnumerable<string>)(FilePathsData)fpsd) },
+                           { typeof(FilePathsData), fpsd => new FilePathsInput((FilePathsData)fpsd) },
 
                            { typeof(GUIDVer), gv => new LibraryPartInput((GUIDVer)gv) },
-                           { typeof(GUIDVerLinkEntryList), gvs => new LinkedPartsInput((IEnumerable<GUIDVerLinkEntry>)(GUIDVerLinkEntryList)gvs) },
+                           { typeof(GUIDVerLinkEntryList), gvs => new LinkedPartsInput((GUIDVerLinkEntryList)gvs) },
                            { typeof(AsmCompositionData), cname => new AsmCompositionInput((AsmCompositionData)cname) },
 
                            { typeof(Matrix4), m => new SnappedPositionInput((Matrix4)m) },

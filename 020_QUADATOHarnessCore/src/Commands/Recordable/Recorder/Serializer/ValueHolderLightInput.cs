@@ -15,7 +15,7 @@ namespace QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer
         public ValueHolderLightInput(Props.ValueHolderLight lvh)
         {
             SIValue = lvh.SIValue;
-            Unit = (int)lvh.Unit;
+            Unit = lvh.Unit;
         }
 
         /// <summary>
