@@ -257,7 +257,7 @@ namespace QUADATO.Harness.Common.Persistence.Serialization
                     {
                         Type t = TypeNames.FromName(node.Type);
                         long v = long.Parse(node.Text, Inv);
-                        return t == null ? (object)v : Enum.ToObject(t, v);
+                        return t == null ? v : Enum.ToObject(t, v);
                     }
                 case NodeKind.Type:
                     return TypeNames.FromName(node.Text);
