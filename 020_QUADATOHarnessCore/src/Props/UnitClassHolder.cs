@@ -466,15 +466,15 @@ namespace QUADATO.Harness.Core.Props
 
         private bool ParseBool(string inputValue, ValueHolder valueHolder)
         {
-            string value1 = inputValue.ToUpper();
+            string upperValue = inputValue.ToUpper();
             // Accepts TRUE/T/1 and FALSE/F/0 in any case and normalizes to
             // TRUE_STRING/FALSE_STRING with 1/0.
-            if (value1 == TRUE_STRING || value1 == "T" || value1 == "1")
+            if (upperValue == TRUE_STRING || upperValue == "T" || upperValue == "1")
             {
                 valueHolder.StrVal = TRUE_STRING;
                 valueHolder.NumVal = TRUE_VAL;
             }
-            else if (value1 == FALSE_STRING || value1 == "F" || value1 == "0")
+            else if (upperValue == FALSE_STRING || upperValue == "F" || upperValue == "0")
             {
                 valueHolder.StrVal = FALSE_STRING;
                 valueHolder.NumVal = FALSE_VAL;

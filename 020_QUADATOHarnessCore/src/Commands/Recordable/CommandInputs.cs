@@ -92,12 +92,12 @@ namespace QUADATO.Harness.Core.Commands.Recordable
         {
             value = null;
             input = inputs.FirstOrDefault<Input>();
-            object value2 = RecordableInputUtils.ConvertToObject(req, input, assertConversion);
-            if (!req.IsValueAcceptable(value2))
+            object converted = RecordableInputUtils.ConvertToObject(req, input, assertConversion);
+            if (!req.IsValueAcceptable(converted))
             {
                 return false;
             }
-            value = value2;
+            value = converted;
             if (removeFromQueue && input != null)
             {
                 inputs.RemoveFirst();
