@@ -333,22 +333,22 @@ namespace QUADATO.Harness.Graphics.Geometrics
                 FontColor = ReadColor(r)
             };
             var d = ReadColor(r);
-            s.Diffuse = d.HasValue ? new Color3(d.Value.R, d.Value.G, d.Value.B) : (Color3?)null;
+            s.Diffuse = d.HasValue ? new Color3(d.Value.R, d.Value.G, d.Value.B) : null;
             s.Gloss = NullIfNegative(r.ReadSingle());
             s.Mirror = NullIfNegative(r.ReadSingle());
             int line = r.ReadInt32();
-            s.LinePattern = line < 0 ? (LPattern?)null : (LPattern)line;
+            s.LinePattern = line < 0 ? null : (LPattern)line;
             int fill = r.ReadInt32();
-            s.FillPattern = fill < 0 ? (FPattern?)null : (FPattern)fill;
+            s.FillPattern = fill < 0 ? null : (FPattern)fill;
             int edge = r.ReadInt32();
-            s.EdgePattern = edge < 0 ? (EPattern?)null : (EPattern)edge;
+            s.EdgePattern = edge < 0 ? null : (EPattern)edge;
             if (r.ReadBoolean())
                 s.Font = new FlexFont(r.ReadString(), r.ReadSingle(), r.ReadBoolean(), r.ReadBoolean());
             s.ClearChanges();
             return s;
         }
 
-        private static float? NullIfNegative(float v) => v < 0f ? (float?)null : v;
+        private static float? NullIfNegative(float v) => v < 0f ? null : v;
 
         private static void WriteColor(BinaryWriter w, FlexColor? c)
         {
@@ -363,7 +363,7 @@ namespace QUADATO.Harness.Graphics.Geometrics
 
         private static FlexColor? ReadColor(BinaryReader r)
         {
-            return r.ReadBoolean() ? new FlexColor(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle()) : (FlexColor?)null;
+            return r.ReadBoolean() ? new FlexColor(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle()) : null;
         }
 
         public bool IsDisposed { get; private set; }

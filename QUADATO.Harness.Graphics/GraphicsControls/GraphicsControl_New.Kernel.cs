@@ -23,7 +23,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
     /// <summary>Scene nodes a view makes for its own layers, outside any loading context.</summary>
     public static class SceneNodeContextless
     {
-        public static SceneNode CreateNewNode(string name) => SceneNode.CreateNewNode(name, (LoadingContext)null);
+        public static SceneNode CreateNewNode(string name) => SceneNode.CreateNewNode(name, null);
     }
 
     /// <summary>Scene nodes a view hangs directly under its root (helper nodes when <c>isHelper</c>).</summary>

@@ -277,7 +277,7 @@ namespace QUADATO.Harness.Graphics.GraphicsControls
 
         protected virtual int GetCubeWindowSize() => 0;
 
-        protected virtual void DoFit(SceneNode node) => DoFit(node?.Renderable as IRenderable);
+        protected virtual void DoFit(SceneNode node) => DoFit(node?.Renderable);
 
         protected virtual void DoFit(IRenderable br)
         {

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.Graphics.Interfaces
         private BaseRenderable_New Build(SceneNode node)
         {
             var prms = new Renderables.RenderableParams { LoadingContext = _context };
-            BaseRenderable_New r = node.Geometries.Count > 0 ? (BaseRenderable_New)new R3DFileEntity(prms) : new R3DFileGroup(prms);
+            BaseRenderable_New r = node.Geometries.Count > 0 ? new R3DFileEntity(prms) : new R3DFileGroup(prms);
             var subs = node.SubNodes.ToList();
             r.BindNode(node);
             foreach (var sub in subs)

@@ -339,7 +339,7 @@ namespace QUADATO.Harness.Graphics.Serializers
             for (int i = 0; i < nd; i++)
             {
                 var key = (SceneNodeDataType)r.ReadInt32();
-                n.SetData(r.ReadBoolean() ? (object)new Guid(r.ReadBytes(16)) : r.ReadString(), key);
+                n.SetData(r.ReadBoolean() ? new Guid(r.ReadBytes(16)) : r.ReadString(), key);
             }
             if (version >= 2)
                 RenderableState.Read(r, n);

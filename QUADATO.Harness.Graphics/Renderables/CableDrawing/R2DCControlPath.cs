@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     {
         private List<Point3> _keyPoints = new List<Point3>();
 
-        public R2DCControlPath(FlexColor color) : base((IRenderableParams)null)
+        public R2DCControlPath(FlexColor color) : base(null)
         {
             Color = color;
         }
@@ -51,7 +51,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
             SecondaryHatchLines
         }
 
-        public R2DCHatchLines(Content content) : base((IRenderableParams)null)
+        public R2DCHatchLines(Content content) : base(null)
         {
             Lines = content;
             TransferSelection = true;
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
     /// <summary>The outline of a hatched segment (its parent).</summary>
     public class R2DCHatchOutline : BaseTransform2DLayerRenderable
     {
-        public R2DCHatchOutline() : base((IRenderableParams)null)
+        public R2DCHatchOutline() : base(null)
         {
             TransferSelection = true;
         }

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
         private Point2 _end;
         private List<Point2> _bends = new List<Point2>();
 
-        public R2DCControlPathSegment() : base((IRenderableParams)null) { }
+        public R2DCControlPathSegment() : base(null) { }
 
         public Point2 StartPoint => _start;
 

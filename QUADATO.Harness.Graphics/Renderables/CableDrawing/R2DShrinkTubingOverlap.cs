@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Graphics.Renderables.CableDrawing
         private bool _showInner;
         private float _lineWidth;
 
-        public R2DShrinkTubingOverlap(Box box, float lineWidth) : base((IRenderableParams)null)
+        public R2DShrinkTubingOverlap(Box box, float lineWidth) : base(null)
         {
             _box = box;
             _lineWidth = lineWidth;

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private readonly int[] _units = new int[4];
 
         public R2DImage(ImageBackground2D image, bool useAspectRatio, Point3 leftTop, Point3 rightTop, Point3 leftBottom, Point3 rightBottom, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             Image = image;
             UseAspectRatio = useAspectRatio;

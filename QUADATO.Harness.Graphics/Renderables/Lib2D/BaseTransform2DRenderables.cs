@@ -293,6 +293,6 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// </summary>
     public class EmptyTransformRenderable : BaseTransform2DVHSyncRenderable
     {
-        public EmptyTransformRenderable() : base((IRenderableParams)null) { }
+        public EmptyTransformRenderable() : base(null) { }
     }
 }

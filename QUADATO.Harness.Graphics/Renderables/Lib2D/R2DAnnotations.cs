@@ -79,7 +79,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public R2DLine(Point3 start, Point3 end, bool register) : this(start, end, 0f, LPattern.Solid, FlexColor.Black, register) { }
 
-        public R2DLine(Point3 start, Point3 end, float width, LPattern pattern, FlexColor color, bool register) : base((IRenderableParams)null)
+        public R2DLine(Point3 start, Point3 end, float width, LPattern pattern, FlexColor color, bool register) : base(null)
         {
             _start = start;
             _end = end;
@@ -193,7 +193,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
             : this(position, rotation, text, brackets, font, location, FlexColor.Black, register) { }
 
         public R2DText(Point3 position, float rotation, string text, TextBrackets brackets, FlexFont font, FlexLocation location, FlexColor color, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             TextPosition = position;
             TextRotation = rotation;

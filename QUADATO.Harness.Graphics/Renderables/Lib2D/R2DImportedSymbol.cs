@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// </summary>
     public class R2DImportedSymbol : BaseTransform2DFixedGripRenderable, IImportedVectorSymbol
     {
-        public R2DImportedSymbol() : base((IRenderableParams)null) { }
+        public R2DImportedSymbol() : base(null) { }
 
         public R2DImportedSymbol(IRenderableParams prms) : base(prms) { }
 

@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private float _size;
         private readonly Unit2List _centerUnits = new Unit2List();
 
-        public R2DPoint(Point3 center, float size, bool register) : base((IRenderableParams)null)
+        public R2DPoint(Point3 center, float size, bool register) : base(null)
         {
             _center = center;
             _size = size;

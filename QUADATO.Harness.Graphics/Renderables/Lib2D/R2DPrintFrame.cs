@@ -20,7 +20,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private bool _multipage;
         private int _columns = 1, _rows = 1;
 
-        public R2DPrintFrame(string name) : base((IRenderableParams)null)
+        public R2DPrintFrame(string name) : base(null)
         {
             Name = name;
             Add(new R2DInnerGrid(this));
@@ -125,7 +125,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         private readonly R2DPrintFrame _frame;
 
-        public R2DInnerGrid(R2DPrintFrame frame) : base((IRenderableParams)null)
+        public R2DInnerGrid(R2DPrintFrame frame) : base(null)
         {
             _frame = frame;
         }

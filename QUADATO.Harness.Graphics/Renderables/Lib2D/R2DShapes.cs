@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         private Point3[] _points;
 
-        protected R2DPointShape(IEnumerable<Point3> points, float width, LPattern pattern, FlexColor color, bool register) : base((IRenderableParams)null)
+        protected R2DPointShape(IEnumerable<Point3> points, float width, LPattern pattern, FlexColor color, bool register) : base(null)
         {
             _points = points.ToArray();
             Width = width;
@@ -342,7 +342,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// <summary>The background (paper) of a 2D view: a rectangle filled in its colour behind the drawing.</summary>
     public class R2DBackground : BaseTransform2DVHSyncRenderable
     {
-        public R2DBackground() : base((IRenderableParams)null)
+        public R2DBackground() : base(null)
         {
             Selectable = false;
         }
@@ -351,7 +351,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// <summary>A group of 2D renderables moved and selected together.</summary>
     public class R2DGroup : BaseTransform2DLayerRenderable
     {
-        public R2DGroup() : base((IRenderableParams)null) { }
+        public R2DGroup() : base(null) { }
 
         /// <summary>
         /// The member of the group (groups inside it opened up) nearest to where the group was last picked

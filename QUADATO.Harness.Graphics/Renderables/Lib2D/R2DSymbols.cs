@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     {
         private readonly SphereGeometry _circle;
 
-        public R2DConnectPoint(Point3 center, float radius, float angle, bool register) : base((IRenderableParams)null)
+        public R2DConnectPoint(Point3 center, float radius, float angle, bool register) : base(null)
         {
             _circle = new SphereGeometry(center, radius);
             Node.Add(_circle);
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     {
         public R2DRootSymbol() : this(false) { }
 
-        public R2DRootSymbol(bool register) : base((IRenderableParams)null)
+        public R2DRootSymbol(bool register) : base(null)
         {
             if (register)
                 Register();
@@ -97,7 +97,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
 
         public R2DSymbolPin() : this(Point3.Zero, null) { }
 
-        public R2DSymbolPin(Point3 center, string pinId) : base((IRenderableParams)null)
+        public R2DSymbolPin(Point3 center, string pinId) : base(null)
         {
             PinId = pinId;
             Center = center;

@@ -159,7 +159,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private Point3 _top;
 
         public R2DTable(Point3 topPosition, Point3 bottomPosition, string[,] content, string caption, string note, float[] colWidths, TableSettings settings, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             _configuration = new TableConfiguration(content, caption, note, colWidths, settings);
             _top = topPosition.IsValid() ? topPosition : Point3.Zero;
@@ -427,7 +427,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         {
             private Point3 _min = Point3.Invalid, _max = Point3.Invalid;
 
-            public R2DTableBorder() : base((IRenderableParams)null) { }
+            public R2DTableBorder() : base(null) { }
 
             /// <summary>Draws the frame from corner (x0, y0) to (x1, y1) at height z.</summary>
             public void SetRect(float x0, float y0, float x1, float y1, float z)

@@ -38,7 +38,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib3D
     /// <summary>A group of 3D renderables moved as one (its members are its children).</summary>
     public class R3DGroup : R3DBaseTransformRenderable
     {
-        public R3DGroup() : base((IRenderableParams)null) { }
+        public R3DGroup() : base(null) { }
 
         public R3DGroup(IRenderableParams prms) : base(prms) { }
 

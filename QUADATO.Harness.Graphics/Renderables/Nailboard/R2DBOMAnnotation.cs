@@ -188,7 +188,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>The frame of a BOM balloon: where its text stands and the point its leader marks.</summary>
     public class R2DAnnotationFrame : BaseTransform2DVHSyncRenderable
     {
-        public R2DAnnotationFrame(Point3 textPosition, Point3 markPosition) : base((IRenderableParams)null)
+        public R2DAnnotationFrame(Point3 textPosition, Point3 markPosition) : base(null)
         {
             TextPosition = textPosition;
             MPosition = markPosition;

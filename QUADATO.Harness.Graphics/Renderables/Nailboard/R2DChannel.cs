@@ -48,7 +48,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private List<HSegmentInfo> _normal;
         private List<HSegmentInfo> _shrink = new List<HSegmentInfo>();
 
-        protected R2DChannel(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base((IRenderableParams)null)
+        protected R2DChannel(List<HSegmentInfo> segmentInfos, SegHatchConfig segHatchCfg, Pattern fillPattern, bool register) : base(null)
         {
             _normal = segmentInfos ?? new List<HSegmentInfo>();
             SegmentHatchConfig = segHatchCfg;
@@ -246,7 +246,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>A drawn piece of a channel.</summary>
     public abstract class R2DHSegmentBase : BaseTransform2DVHSyncRenderable
     {
-        protected R2DHSegmentBase() : base((IRenderableParams)null) { }
+        protected R2DHSegmentBase() : base(null) { }
 
         /// <summary>Length of the piece as drawn (after <see cref="Update2DLength"/>).</summary>
         public float Drawn2DLength { get; protected set; }

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private Point3 _pin;
 
         public R2DFanInWire(Point3 fanPointCenter, Point3 fanInPinCenter, float length, float obesity, float coreObesity, LPattern pattern, FlexColor color, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             _fanPoint = fanPointCenter;
             _pin = fanInPinCenter;

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     {
         private List<HFlatInfo> _infos;
 
-        public R2DFlatCable(List<HFlatInfo> infos, SegHatchConfig hatchConfig, Pattern fillPattern, float wireOffset, bool register) : base((IRenderableParams)null)
+        public R2DFlatCable(List<HFlatInfo> infos, SegHatchConfig hatchConfig, Pattern fillPattern, float wireOffset, bool register) : base(null)
         {
             _infos = infos ?? new List<HFlatInfo>();
             SegmentHatchConfig = hatchConfig;

@@ -133,7 +133,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>A helper grid around a point of a drawing, drawn with a line pattern.</summary>
     public abstract class R2DLocalGrid : BaseTransform2DVHSyncRenderable
     {
-        protected R2DLocalGrid() : base((IRenderableParams)null)
+        protected R2DLocalGrid() : base(null)
         {
             Selectable = false;
         }
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
     /// <summary>The background grid of a drawing: cells of <see cref="Size_VH"/> (x, y).</summary>
     public class R2DGlobalGrid : BaseTransform2DVHSyncRenderable
     {
-        public R2DGlobalGrid() : base((IRenderableParams)null)
+        public R2DGlobalGrid() : base(null)
         {
             Selectable = false;
         }
@@ -209,7 +209,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Lib2D
         private readonly Point3[] _corners = new Point3[4];
         private readonly Unit2List[] _units = { new Unit2List(), new Unit2List(), new Unit2List(), new Unit2List() };
 
-        public R2DGrid(Point3 p1, Point3 p2, Point3 p3, Point3 p4, int dividing1, int dividing2, bool register) : base((IRenderableParams)null)
+        public R2DGrid(Point3 p1, Point3 p2, Point3 p3, Point3 p4, int dividing1, int dividing2, bool register) : base(null)
         {
             _corners[0] = p1;
             _corners[1] = p2;

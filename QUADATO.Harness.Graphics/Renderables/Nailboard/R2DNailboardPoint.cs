@@ -14,7 +14,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     {
         protected Point3 _center;
 
-        protected R2DNailboardPoint(Point3 center, float size) : base((IRenderableParams)null)
+        protected R2DNailboardPoint(Point3 center, float size) : base(null)
         {
             _center = center;
             Size = size;

@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private Point3[] _corners = new Point3[0];
         private Point3 _start, _end;
 
-        public R2DPatternFill(Pattern pattern) : base((IRenderableParams)null)
+        public R2DPatternFill(Pattern pattern) : base(null)
         {
             Pattern = pattern;
         }

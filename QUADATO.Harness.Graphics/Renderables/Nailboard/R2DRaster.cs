@@ -93,7 +93,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private int _countY;
 
         public R2DRaster(Point3 offset, Vector3 size, int countX, int countY, bool showBorder, bool showLabel, FlexFont labelFont,
-            LabelDescriptor labelType, float lineWidth, LPattern pattern, FlexColor color, bool register) : base((IRenderableParams)null)
+            LabelDescriptor labelType, float lineWidth, LPattern pattern, FlexColor color, bool register) : base(null)
         {
             Offset = offset;
             _size = size;

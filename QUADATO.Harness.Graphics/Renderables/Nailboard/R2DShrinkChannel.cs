@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private Point3 _p2;
 
         public R2DShrinkChannel(Point3 p1, Point3 p2, float realLength, float obesity, ShrinkLabelType labelType, FlexFont textFont, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             _p1 = p1;
             _p2 = p2;

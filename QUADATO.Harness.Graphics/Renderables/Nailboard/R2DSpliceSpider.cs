@@ -21,7 +21,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
         private FlexFont _textFont;
 
         public R2DSpliceSpider(Point3 center, float[] angles, string[] texts, float legLength, SpliceSpiderCols textDefinition, FlexFont textFont, bool register)
-            : base((IRenderableParams)null)
+            : base(null)
         {
             Center = center;
             _angles = angles ?? new float[0];

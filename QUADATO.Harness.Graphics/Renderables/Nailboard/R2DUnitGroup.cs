@@ -17,7 +17,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     {
         private readonly List<R2DGripPoint> _grips = new List<R2DGripPoint>();
 
-        public R2DUnitGroup(Point3 leftBottom, Point3 rightTop, bool register) : base((IRenderableParams)null)
+        public R2DUnitGroup(Point3 leftBottom, Point3 rightTop, bool register) : base(null)
         {
             LeftBottom = leftBottom;
             RightTop = rightTop;

@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     {
         private List<WSegmentInfo> _segments;
 
-        public R2DWire(List<WSegmentInfo> segments, float obesity, ValueHolder coreSize, LPattern pattern, FlexColor color, bool register) : base((IRenderableParams)null)
+        public R2DWire(List<WSegmentInfo> segments, float obesity, ValueHolder coreSize, LPattern pattern, FlexColor color, bool register) : base(null)
         {
             _segments = segments ?? new List<WSegmentInfo>();
             Obesity = obesity;
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Nailboard
     /// <summary>A part of a nailboard wire drawn over the wire's segments (its parent).</summary>
     public abstract class R2DWirePart : BaseTransform2DLayerRenderable
     {
-        protected R2DWirePart(bool register) : base((IRenderableParams)null)
+        protected R2DWirePart(bool register) : base(null)
         {
             TransferSelection = true;
             if (register)

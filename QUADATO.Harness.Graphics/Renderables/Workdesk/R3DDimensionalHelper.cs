@@ -27,7 +27,7 @@ namespace QUADATO.Harness.Graphics.Renderables.Workdesk
         private Point3 _end = Point3.Invalid;
         private DisplayStyle _style = DisplayStyle.Cartesian;
 
-        public R3DDimensionalHelper(IGraphicsControl3D view) : base((IRenderableParams)null)
+        public R3DDimensionalHelper(IGraphicsControl3D view) : base(null)
         {
             View = view;
             Selectable = false;
