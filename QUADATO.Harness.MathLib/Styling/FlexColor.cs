@@ -111,7 +111,7 @@ namespace QUADATO.Harness.MathLib.Styling
         }
 
         public FlexColor(Color c)
-            : this((int) c.R, c.G, c.B, c.A)
+            : this(c.R, c.G, c.B, c.A)
         {
         }
 
