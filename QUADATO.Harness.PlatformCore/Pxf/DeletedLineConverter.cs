@@ -26,7 +26,7 @@ namespace QUADATO.Harness.PlatformCore.Pxf
             var data = _line.GetDataObject();
             if (data?.FullObjectId == null || !data.FullObjectId.IsPlatformOrigin)
                 yield break;
-            PxfItemBase item = _line is ConnectionLine ? (PxfItemBase)new PxfConnection() : new PxfDevice();
+            PxfItemBase item = _line is ConnectionLine ? new PxfConnection() : new PxfDevice();
             item.AddAttribute(P8PropertyIds.P8Id, data.FullObjectId.ToString());
             item.AddAttribute(P8PropertyIds.FullName, data.FullName, true);
             item.AddAttribute(P8PropertyIds.FullDT, data.FullDt);
