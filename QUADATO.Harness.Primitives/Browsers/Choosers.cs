@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Primitives.Browsers
     {
         protected override string ShowDialog(string startFolder)
         {
-            using (FileDialog dlg = CheckFileExists ? (FileDialog)new OpenFileDialog() : new SaveFileDialog())
+            using (FileDialog dlg = CheckFileExists ? new OpenFileDialog() : new SaveFileDialog())
             {
                 dlg.Filter = Filter;
                 dlg.DefaultExt = DefaultExt;

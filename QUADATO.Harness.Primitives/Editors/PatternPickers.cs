@@ -37,7 +37,7 @@ namespace QUADATO.Harness.Primitives.Editors
         /// <summary>The picked value; null when none is picked.</summary>
         protected T? PickedValue
         {
-            get => SelectedItem is T v ? v : (T?)null;
+            get => SelectedItem is T v ? v : null;
             set => SelectedIndex = value.HasValue ? Items.IndexOf(value.Value) : -1;
         }
 
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
         public FPattern FillPattern
         {
             get => PickedValue ?? FPattern.Invalid;
-            set => PickedValue = value == FPattern.Invalid ? (FPattern?)null : value;
+            set => PickedValue = value == FPattern.Invalid ? null : value;
         }
 
         private static HatchStyle? HatchOf(FPattern p)
@@ -184,7 +184,7 @@ namespace QUADATO.Harness.Primitives.Editors.Patterns
         {
             var box = new Rectangle(r.Left, r.Top, Math.Min(40, r.Width), r.Height);
             HatchStyle? h = HatchOf(value);
-            using (Brush b = h.HasValue ? (Brush)new HatchBrush(h.Value, fore, BackColor) : new SolidBrush(fore))
+            using (Brush b = h.HasValue ? new HatchBrush(h.Value, fore, BackColor) : new SolidBrush(fore))
                 g.FillRectangle(b, box);
             TextRenderer.DrawText(g, value.ToString(), Font, new Rectangle(box.Right + 4, r.Top, r.Width - box.Width - 4, r.Height), fore,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
@@ -242,7 +242,7 @@ namespace QUADATO.Harness.Primitives.Editors.TextAlignment
             set
             {
                 int h = Array.IndexOf(H, value.HLocation), v = Array.IndexOf(V, value.VLocation);
-                PickedValue = h < 0 || v < 0 ? (Place?)null : (Place)(v * 3 + h);
+                PickedValue = h < 0 || v < 0 ? null : (Place)(v * 3 + h);
             }
         }
 

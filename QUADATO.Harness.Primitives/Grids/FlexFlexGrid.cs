@@ -152,7 +152,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         public void StoreSelectedRows()
         {
             _storedSelection.Clear();
-            foreach (Row r in GetSelectedRows()) _storedSelection.Add(r.UserData ?? (object)r.Index);
+            foreach (Row r in GetSelectedRows()) _storedSelection.Add(r.UserData ?? r.Index);
         }
 
         /// <summary>Selects the rows remembered by <see cref="StoreSelectedRows"/> that are still in the grid.</summary>
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
             var indexes = new List<int>();
             for (int i = Rows.Fixed; i < Rows.Count; i++)
             {
-                object key = Rows[i].UserData ?? (object)i;
+                object key = Rows[i].UserData ?? i;
                 if (_storedSelection.Any(k => Equals(k, key))) indexes.Add(i);
             }
             if (indexes.Count == 0) return;
