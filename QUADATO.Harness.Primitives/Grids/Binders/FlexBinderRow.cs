@@ -169,8 +169,8 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
 
         private void Grid_BeforeSort(object sender, SortColEventArgs e)
         {
-            int flag = e.Col - _grid.Cols.Fixed;
-            if (_allowSortingOnColumns != null && flag >= 0 && flag < _allowSortingOnColumns.Length && !_allowSortingOnColumns[flag])
+            int nonFixedIndex = e.Col - _grid.Cols.Fixed;
+            if (_allowSortingOnColumns != null && nonFixedIndex >= 0 && nonFixedIndex < _allowSortingOnColumns.Length && !_allowSortingOnColumns[nonFixedIndex])
             {
                 e.Cancel = true;
                 return;
