@@ -71,17 +71,17 @@ namespace QUADATO.Harness.Core.Extensions {
             var actualNewVersionGenPartRes = provider.GetPart(oldGuidVer);
             if (actualNewVersionGenPartRes != null) {
                 genericPartCopy.Version = actualNewVersionGenPartRes.Version;
-                var oldGuidVer1 = sourceEntity.GuidVer;
+                var sourceGuidVer = sourceEntity.GuidVer;
                 if (provider is IProviderWithInternalCopy providerWithInternalCopy) {
-                    providerWithInternalCopy.CopyPartInternal(oldGuidVer1, genpartcopy);
+                    providerWithInternalCopy.CopyPartInternal(sourceGuidVer, genpartcopy);
                 }
                 var storageReadWrite = provider.GetStorageReadWrite();
                 // Container storage takes the upgrade-aware copy. Any other storage gets a plain
                 // data copy. With no storage, no data is copied.
                 if (storageReadWrite is IFlexContainerStorage contStorage)
-                    contStorage.StorageCopyDataLibImportPartUpgrade(oldGuidVer1, entityCopy.GuidVer);
+                    contStorage.StorageCopyDataLibImportPartUpgrade(sourceGuidVer, entityCopy.GuidVer);
                 else if (storageReadWrite != null)
-                    storageReadWrite.StorageCopyData(oldGuidVer1, entityCopy.GuidVer);
+                    storageReadWrite.StorageCopyData(sourceGuidVer, entityCopy.GuidVer);
             }
             
             return (entityCopy, genericPartCopy, genpartcopy);

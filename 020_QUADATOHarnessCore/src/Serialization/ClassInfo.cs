@@ -85,8 +85,8 @@ namespace QUADATO.Harness.Core.Serialization
                 {
                     // GetExportedTypes only returns public types, so non-public classes carrying
                     // the attribute are never registered.
-                    var all2 = asm.GetExportedTypes();
-                    foreach (var t in all2)
+                    var exportedTypes = asm.GetExportedTypes();
+                    foreach (var t in exportedTypes)
                     {
                         var a = GetAttrib(t);
                         // An attribute id equal to a built-in id such as 0 or 20 replaces that

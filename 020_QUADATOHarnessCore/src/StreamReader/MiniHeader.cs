@@ -60,8 +60,8 @@ namespace QUADATO.Harness.Core.StreamReader
             bw.Write((int)FlexFileType);
             bw.Write(UncompressedHeaderLength);
             bw.Write(CompressedDataLength);
-            var utf8 = Encoding.ASCII.GetBytes(@"flexStream");
-            bw.Write(utf8, 0, utf8.Length);
+            var marker = Encoding.ASCII.GetBytes(@"flexStream");
+            bw.Write(marker, 0, marker.Length);
             bw.Flush();
             bw.Close();
             return buf;
