@@ -49,7 +49,7 @@ namespace IxreVio.BusinnesLogic
             }
 
             // A copy is stored so later changes by the caller do not affect the held scheme.
-            _filteringSchemes.FilterSchemes.Add(filterScheme.Clone() as StructureCriteriaFilterScheme);
+            _filteringSchemes.FilterSchemes.Add(filterScheme.Clone());
             WasModified = true;
         }
 
@@ -112,7 +112,7 @@ namespace IxreVio.BusinnesLogic
             _filteringSchemes.FilterSchemes.Sort((x, y) => { return x.Name.CompareTo(y.Name); });
             foreach (var scheme in _filteringSchemes.FilterSchemes)
             {
-                filterSchemes.Add(scheme.Clone() as IStructureCriteriaFilterScheme);
+                filterSchemes.Add(scheme.Clone());
             }
 
             return filterSchemes;

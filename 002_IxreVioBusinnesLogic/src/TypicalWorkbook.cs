@@ -286,7 +286,7 @@ namespace IxreVio.BusinnesLogic
                 var columnsCount = worksheet.Columns.Count - (startColumn - 1) + 1;
                 if (columnsCount > 0)
                 {
-                    cells = (IExcelRange)cells.Resize(columnsCount);
+                    cells = cells.Resize(columnsCount);
                 }
                 // find first empty cell from start column till the end
                 var result = cells.Find(string.Empty, LookAt.xlWhole, FindLookIn.xlValues);

@@ -63,7 +63,7 @@ namespace IxreVio.BusinnesLogic.TypicalConverters
                     var valuesFromRange = sheetContent.Value2;
                     var sheetValidationData = CellsValidationDataFactory.Build(sheetContent);
 
-                    var typicalRange = (object[,])sheetContent.Value2;
+                    var typicalRange = sheetContent.Value2;
 
                     // Passes the UsedRange values and the validation array from the same range, so
                     // their indexes line up.
