@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Project
     private Action acBackupProject;
 
     protected DocProject()
-      : this((BaseUIProvider) null, false)
+      : this(null, false)
     {
     }
 
@@ -79,12 +79,12 @@ namespace QUADATO.Harness.Project
       base.OnDI_CreateControls();
       this._structure = new CtrlStructure(this._UI, this._flexProject);
       this._structure.Dock = DockStyle.Fill;
-      this._controls.Add("Structure", (BaseControl) this._structure);
+      this._controls.Add("Structure", this._structure);
       this._structure.ProjectNameChanged += new ProjectNameChangedHandler(this.Structure_ProjectNameChanged);
       this._structure.BeforeProjectLocked += new BeforeProjectLockedEventHandler(this.Structure_BeforeProjectLocked);
       this._options = new CtrlOptions(this._UI, this._flexProject);
       this._options.Dock = DockStyle.Fill;
-      this._controls.Add("Options", (BaseControl) this._options);
+      this._controls.Add("Options", this._options);
       this._options.BeforeProjectLocked += new BeforeProjectLockedEventHandler(this.Options_BeforeProjectLocked);
     }
 
@@ -159,9 +159,9 @@ namespace QUADATO.Harness.Project
     protected override List<ActionControlBase> CreateExposedActionList()
     {
       List<ActionControlBase> controlBaseList = base.CreateExposedActionList();
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acSaveAsPrjTempl, "File", "SaveAsPrjTempl"));
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acCleanUpCache, "File", "CleanUpCache"));
-      controlBaseList.Add((ActionControlBase) new ActionControlButton(this.acBackupProject, "File", "BackupProject"));
+      controlBaseList.Add(new ActionControlButton(this.acSaveAsPrjTempl, "File", "SaveAsPrjTempl"));
+      controlBaseList.Add(new ActionControlButton(this.acCleanUpCache, "File", "CleanUpCache"));
+      controlBaseList.Add(new ActionControlButton(this.acBackupProject, "File", "BackupProject"));
       return controlBaseList;
     }
 
@@ -197,7 +197,7 @@ namespace QUADATO.Harness.Project
     public void ShowStructure()
     {
       this.SelectedID = "Structure";
-      this.OnControlSelected((Control) this._structure);
+      this.OnControlSelected(this._structure);
     }
 
     public void UpdateStructureRow(ICommonDocProps flexEntity)
@@ -335,7 +335,7 @@ namespace QUADATO.Harness.Project
     {
       get
       {
-        return (ICommonDocProps) this._flexProject;
+        return this._flexProject;
       }
       set
       {
@@ -350,7 +350,7 @@ namespace QUADATO.Harness.Project
     {
       get
       {
-        return (ICloneable) this._flexProject.Settings;
+        return this._flexProject.Settings;
       }
       set
       {
@@ -388,7 +388,7 @@ namespace QUADATO.Harness.Project
       }
       else
       {
-        this._commandInvoker.ExecuteCommand((ICommand)new CmdSaveAsPrjTempl(this._flexProject));
+        this._commandInvoker.ExecuteCommand(new CmdSaveAsPrjTempl(this._flexProject));
       }
     }
 
@@ -418,7 +418,7 @@ namespace QUADATO.Harness.Project
       FlexEventResult result = new FlexEventResult();
       foreach (IFlexStudioDocument flexStudioDocument in this._flexProject.GetAllDocuments<IFlexStudioDocument>())
       {
-        if (((IProjectFilesAgent) flexStudioDocument).IsOpened && !((IProjectFilesAgent) flexStudioDocument).IsOpenAsReadOnly)
+        if (flexStudioDocument.IsOpened && !flexStudioDocument.IsOpenAsReadOnly)
         {
           Singleton<EventProvider>.Instance.Invoke(NamedEvents.Entity_Backup, this, ref result, new object[1]
           {
@@ -427,7 +427,7 @@ namespace QUADATO.Harness.Project
           // A handler answering Remove marks the document for backup; only opened, writable
           // documents are asked.
           if (result == FlexEventResult.OK)
-            toBackup.Add((IProjectFilesAgent) flexStudioDocument);
+            toBackup.Add(flexStudioDocument);
           if (result == FlexEventResult.ABORT)
           {
             runBackup = false;
@@ -446,7 +446,7 @@ namespace QUADATO.Harness.Project
           });
           try
           {
-            ((Component) progressForm).Dispose();
+            progressForm.Dispose();
           }
           catch (Exception ex)
           {
@@ -568,7 +568,7 @@ namespace QUADATO.Harness.Project
         return null;
       // The progress total is workdesks plus workspaces plus nailboards plus files in the project
       // folder. For example, 2 + 1 + 3 + 10 gives a maximum of 16.
-      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) (flexProject.GetWorkdesks().Count + flexProject.GetWorkspaces().Count + flexProject.GetNailboards().Count + FlexIOBase.GetFiles(FlexIOBase.GetParentPath(flexProject.Path)).Count), 0.0);
+      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo(flexProject.GetWorkdesks().Count + flexProject.GetWorkspaces().Count + flexProject.GetNailboards().Count + FlexIOBase.GetFiles(FlexIOBase.GetParentPath(flexProject.Path)).Count, 0.0);
       if (!this.CheckSituationBeforeCacheCleanUp(false))
         return null;
       GUIDVerList usedLibraryItems = flexProject.GetListOfUsedLibraryItems(pi, true);
@@ -615,7 +615,7 @@ namespace QUADATO.Harness.Project
         progressForm.Run(Singleton<LRS>.Instance["Studio", "cleanin_up_project", "Project cleaning in progress"], new ProgressForm.ObjectDelegate(this.CleanUpCache), this.ParentForm, objs);
         try
         {
-          ((Component)progressForm).Dispose();
+          progressForm.Dispose();
         }
         catch (Exception ex)
         {
@@ -635,7 +635,7 @@ namespace QUADATO.Harness.Project
         // The backup refuses to run while any project document is open.
         foreach (IFlexStudioDocument flexStudioDocument in this._flexProject.GetAllDocuments<IFlexStudioDocument>())
         {
-          if (((IProjectFilesAgent) flexStudioDocument).IsOpened)
+          if (flexStudioDocument.IsOpened)
           {
             FlexMessageBox.Error(FlexMessageBox.Buttons.OK, "Studio", "close_documents_before_backup", "Close opened documents and start Backup process again.");
             return;
@@ -670,7 +670,7 @@ namespace QUADATO.Harness.Project
           FlexMessageBox.Info(FlexMessageBox.Buttons.OK, "Studio", "backup_project_failed");
         try
         {
-          ((Component) progressForm).Dispose();
+          progressForm.Dispose();
         }
         catch (Exception ex)
         {
@@ -690,7 +690,7 @@ namespace QUADATO.Harness.Project
         RedPillMod.Assert(false, "dev.owner", "Backup project has no project", true, false, false);
         return null;
       }
-      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo((double) flexProject.GetAllDocuments<IFlexStudioDocument>().Count, 0.0);
+      FlexProject.ProgressInfo pi = new FlexProject.ProgressInfo(flexProject.GetAllDocuments<IFlexStudioDocument>().Count, 0.0);
       CmdPackProject cmdPackProject = new CmdPackProject(FlexIOBase.GetParentPath(targetPath), FlexIOBase.GetFileName(targetPath), pi);
       cmdPackProject.Execute();
       this.FindForm().Cursor = Cursors.Default;

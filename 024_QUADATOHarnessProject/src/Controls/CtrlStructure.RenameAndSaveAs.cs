@@ -44,7 +44,7 @@ namespace QUADATO.Harness.Project.Controls
                         {
                             if (_flexPrj.RenameVariant(variant, newName))
                             {
-                                Log.WriteVerbose("RenameVariant, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (variant).ToString(), variant.Name, newName, ((SelfControler<FlexVariant>) variant).ID);
+                                Log.WriteVerbose("RenameVariant, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (variant).ToString(), variant.Name, newName, variant.ID);
                                 // On success the lock on the old-name instance is not released:
                                 // that instance goes into DeletedEntities and the renamed object
                                 // into AddedEntities.
@@ -135,7 +135,7 @@ namespace QUADATO.Harness.Project.Controls
                             }
                             if (renameResult)
                             {
-                                Log.WriteVerbose("RenameWSP, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (designer).ToString(), designer.Name, newName, ((SelfControler<FlexBaseOrganizer>) designer).ID);
+                                Log.WriteVerbose("RenameWSP, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (designer).ToString(), designer.Name, newName, designer.ID);
                                 // The locked old-name copy is recorded as deleted and the renamed
                                 // designer as added. The lock is kept on success.
                                 _flexPrj.DeletedEntities.Add(deletedDesigner);
@@ -218,7 +218,7 @@ namespace QUADATO.Harness.Project.Controls
                             }
                             if (renameResult)
                             {
-                                Log.WriteVerbose("RenameWSP, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (drawing).ToString(), drawing.Name, newName, ((SelfControler<FlexBaseOrganizer>) drawing).ID);
+                                Log.WriteVerbose("RenameWSP, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (drawing).ToString(), drawing.Name, newName, drawing.ID);
                                 // On success the old-name copy keeps its lock and is recorded as
                                 // deleted; the renamed drawing is recorded as added.
                                 _flexPrj.DeletedEntities.Add(deletedDrawing);
@@ -270,7 +270,7 @@ namespace QUADATO.Harness.Project.Controls
                         {
                             if (_flexPrj.RenameReport(report, newName))
                             {
-                                Log.WriteVerbose("RenameRep, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (report).ToString(), report.Name, newName, ((SelfControler<FlexReport>) report).ID);
+                                Log.WriteVerbose("RenameRep, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (report).ToString(), report.Name, newName, report.ID);
                                 _flexPrj.DeletedEntities.Add(deletedReport);
                                 _flexPrj.AddedEntities.Add(report);
                                 row[0] = newName;
@@ -318,7 +318,7 @@ namespace QUADATO.Harness.Project.Controls
                     {
                         if (_flexPrj.RenameAttachedDoc(attached, newName))
                         {
-                            Log.WriteVerbose("RenameRep, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (attached).ToString(), attached.Path, newName, ((SelfControler<FlexAttachedDoc>) attached).ID);
+                            Log.WriteVerbose("RenameRep, Type: {0}, OldName: {1}, NewName: {2}, ID: {3}", (attached).ToString(), attached.Path, newName, attached.ID);
                             _flexPrj.DeletedEntities.Add(deletedAttachedDoc);
                             _flexPrj.AddedEntities.Add(attached);
                             // The cell shows the full new file name, including the kept extension.

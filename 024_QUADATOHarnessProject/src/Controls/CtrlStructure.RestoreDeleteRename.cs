@@ -410,7 +410,7 @@ namespace QUADATO.Harness.Project.Controls
 						if (argsSure.Count == 0)
 						{
 							_flexPrj.RemoveDocument(item);
-							((IDisposable)item).Dispose();
+							item.Dispose();
 						}
 						else
 						{

@@ -200,11 +200,11 @@ namespace QUADATO.Harness.Project.Controls
 			// only the most recently created pair.
 			this._nvgGenInfo = new NvgGeneralInfoPrj(this._flexPrj);
 			this._nvgGenInfo.BeforeProjectLocked += this.nvgGenInfo_BeforeProjectLocked;
-			li.Add(new SideBarItem(NAV_GENERAL_INFO, "Structure", _generalinfoLabel, (Control)this._nvgGenInfo, 0, false, false, "PROJ_General_Info.htm"));
+			li.Add(new SideBarItem(NAV_GENERAL_INFO, "Structure", _generalinfoLabel, this._nvgGenInfo, 0, false, false, "PROJ_General_Info.htm"));
 			this._nvgProps = new NvgPropertiesPrj(this._flexPrj);
 			this._nvgProps.BeforeProjectLocked += this.nvgProps_BeforeProjectLocked;
 			this._nvgProps.ContentChanged += this.nvgProps_ContentChanged;
-			li.Add(new SideBarItem(NAV_PROPERTIES, "Structure", _propertiesLabel, (Control)this._nvgProps, 12, false, false, "Common_Properties.htm"));
+			li.Add(new SideBarItem(NAV_PROPERTIES, "Structure", _propertiesLabel, this._nvgProps, 12, false, false, "Common_Properties.htm"));
 			return li;
 		}
 
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.Project.Controls
 		{
 			// The requesting designer travels as the first element of the event data. If that
 			// element is not a FlexDesigner, the add receives null.
-			FlexDesigner designer = ((object[])e.Data)[0] as FlexDesigner;
+			FlexDesigner designer = e.Data[0] as FlexDesigner;
 			if (OnBeforeProjectLocked() == LockResult.Success)
 			{
 				AddNailboard(designer);
@@ -550,7 +550,7 @@ namespace QUADATO.Harness.Project.Controls
 		/// <param name="e">EPEventArg instance.</param>
 		private void OnReportAddRequest(object sender, EPEventArg e)
 		{
-			FlexDesigner designer = ((object[])e.Data)[0] as FlexDesigner;
+			FlexDesigner designer = e.Data[0] as FlexDesigner;
 			if (OnBeforeProjectLocked() == LockResult.Success)
 			{
 				this.AddReport(designer);
@@ -568,7 +568,7 @@ namespace QUADATO.Harness.Project.Controls
 		/// <param name="e">EPEventArg instance.</param>
 		private void OnCableDrawingAddRequest(object sender, EPEventArg e)
 		{
-			FlexDesigner designer = ((object[])e.Data)[0] as FlexDesigner;
+			FlexDesigner designer = e.Data[0] as FlexDesigner;
 			if (OnBeforeProjectLocked() == LockResult.Success)
 			{
 				this.AddCableDrawing(designer);
@@ -684,9 +684,9 @@ namespace QUADATO.Harness.Project.Controls
 		private void OnOpenDocument(object sender, EPEventArg e)
 		{
 			// Exactly one document is expected. Any other count leaves the event untouched.
-			if ((((object[])e.Data) != null) && (((object[])e.Data).GetLength(0) == 1))
+			if ((e.Data != null) && (e.Data.GetLength(0) == 1))
 			{
-				IFlexStudioDocument pProject = ((object[])e.Data)[0] as IFlexStudioDocument;
+				IFlexStudioDocument pProject = e.Data[0] as IFlexStudioDocument;
 				// A null document marks the event as failed, yet the open call below still runs
 				// with the null value.
 				if (pProject == null)
@@ -715,8 +715,8 @@ namespace QUADATO.Harness.Project.Controls
 		{
 			// The event data may carry zero, one or two documents. A missing entry becomes null,
 			// and the mix of nulls picks the update path below.
-			IFlexStudioDocument Doc1 = (e != null && ((object[])e.Data)?.Length > 0) ? ((object[])e.Data)[0] as IFlexStudioDocument : null; //Modified/Old
-			IFlexStudioDocument Doc2 = (e != null && ((object[])e.Data)?.Length > 1) ? ((object[])e.Data)[1] as IFlexStudioDocument : null; //new Document
+			IFlexStudioDocument Doc1 = (e != null && e.Data?.Length > 0) ? e.Data[0] as IFlexStudioDocument : null; //Modified/Old
+			IFlexStudioDocument Doc2 = (e != null && e.Data?.Length > 1) ? e.Data[1] as IFlexStudioDocument : null; //new Document
 			if (Doc1 != null)
 			{
 				FlexRevision revP;
