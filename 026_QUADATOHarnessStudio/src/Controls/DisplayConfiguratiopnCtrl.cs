@@ -227,7 +227,7 @@ namespace QUADATO.Harness.Studio.Controls
             // The exchange is enabled only when at least one selected object implements
             // IDecorationDefinition; a null selection counts as empty.
             var decorable =
-                     ((object[])propGrid.SelectedObjects)
+                     propGrid.SelectedObjects
                                 .EmptyIfNull()
                                 .OfType<IDecorationDefinition>()
                                 .Any();
@@ -243,7 +243,7 @@ namespace QUADATO.Harness.Studio.Controls
         private void btnExportDecorationSet_Click(object sender, EventArgs e)
         {
             var decorable =
-                ((object[])propGrid.SelectedObjects)
+                propGrid.SelectedObjects
                            .EmptyIfNull()
                            .OfType<IDecorationDefinition>()
                            .FirstOrDefault();
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.Studio.Controls
         private void btnImportDecorationSet_Click(object sender, EventArgs e)
         {
             var decorable =
-                ((object[])propGrid.SelectedObjects)
+                propGrid.SelectedObjects
                            .EmptyIfNull()
                            .OfType<IDecorationDefinition>()
                            .FirstOrDefault();

@@ -55,7 +55,7 @@ namespace QUADATO.Harness.Studio.Controls
 
             // The caption is looked up through the localisation service with the key given as
             // fallback text, so a missing entry shows the key rather than an empty label.
-            TreeNodeAdv specialParNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nSPECIAL_COMPONENTS, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"] as string);
+            TreeNodeAdv specialParNode = CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nSPECIAL_COMPONENTS, null, Singleton<LRS>.Instance["Core", "catSpecialComponents", "catSpecialComponents"]);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nFUSE, displayConfiguration.Fuse);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nRESISTOR, displayConfiguration.Resistor);
             CreateAddNode(specialParNode.Nodes, OCC_TYPE.nLIGHT, displayConfiguration.Light);
@@ -90,20 +90,20 @@ namespace QUADATO.Harness.Studio.Controls
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nBOM_ANNOTATION, displayConfiguration.BomAnnotation);
 
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nHARNESS, displayConfiguration.Harness);
-            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nWIRE_SYMBOL, displayConfiguration.WireSymbol, Singleton<LRS>.Instance["Library", "CategoryType.WireSymbol", "Wire symbol"] as string);
+            CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nWIRE_SYMBOL, displayConfiguration.WireSymbol, Singleton<LRS>.Instance["Library", "CategoryType.WireSymbol", "Wire symbol"]);
 
             // The occurrence type is reused from the plain control point, so the explicit caption
             // is what tells the two nodes apart in the tree.
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nCONTROL_POINT, displayConfiguration.FanPoint, Singleton<LRS>.Instance["Studio", "OccNFanControlPoint",
-                "OccNFanControlPoint"] as string);
+                "OccNFanControlPoint"]);
             // Same pattern as above: the fan-in pin shares the fan-out pin type and differs only
             // by its caption and style object.
             CreateAddNode(itemsTreeView.Nodes, OCC_TYPE.nPIN, displayConfiguration.FanInPin, Singleton<LRS>.Instance["Studio", "OccNFanInPin",
-                "OccFanInPin"] as string);
+                "OccFanInPin"]);
 
             // Built by hand instead of through the helper because this group node carries its own
             // style collection as data and a fixed image index.
-            TreeNodeAdv surfaceProtectionNode = new TreeNodeAdv(Singleton<LRS>.Instance["Studio", "dcOrganizers", "Organizers"] as string);
+            TreeNodeAdv surfaceProtectionNode = new TreeNodeAdv(Singleton<LRS>.Instance["Studio", "dcOrganizers", "Organizers"]);
             surfaceProtectionNode.DataKey = displayConfiguration.SurfaceProtections;
             // Index into the tree's image list; changing the list order would change the icon
             // shown.

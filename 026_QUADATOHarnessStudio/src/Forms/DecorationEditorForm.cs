@@ -360,7 +360,7 @@ namespace QUADATO.Harness.Studio.Forms
         private void btnBrowseLibrarySymbol_Click(object sender, EventArgs e)
         {
             CategoryType[] categories = new CategoryType[] { CategoryType.Symbol2D };
-            string title = Singleton<LRS>.Instance["PartBrowser", "Browse_parts", "Part navig"] as string;
+            string title = Singleton<LRS>.Instance["PartBrowser", "Browse_parts", "Part navig"];
             GenericPart part = LibrarySystem.PartBrowser.GetPart(categories.ToQueryFilter(), title, hideObsolete: StudioSettings.Instance.HideObsoletePart);
             if (part != null)
             {

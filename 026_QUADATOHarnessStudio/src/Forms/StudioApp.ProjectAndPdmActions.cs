@@ -162,8 +162,8 @@ namespace QUADATO.Harness.Studio.Forms
 	    {
 	        // Template mode only when the event carries exactly one non-null item; that item is
 	        // taken as the template file path.
-	        bool templateMode = (((object[])e.Data).GetLength(0) == 1) && ((object[])e.Data)[0] != null;
-	        string templateName = templateMode ? ((object[])e.Data)[0].ToString() : null;
+	        bool templateMode = (e.Data.GetLength(0) == 1) && e.Data[0] != null;
+	        string templateName = templateMode ? e.Data[0].ToString() : null;
 
 	        // A missing template file stops the command before the wizard is shown.
 	        if (templateMode && !FlexIOBase.FileExists(templateName))
@@ -233,7 +233,7 @@ namespace QUADATO.Harness.Studio.Forms
 	        Cursor = Cursors.AppStarting;
 	        // The project path is the first event item; a missing or null item throws here before
 	        // the cursor is reset.
-	        FlexProject proj = FlexProject.OpenProject(((object[])e.Data)[0].ToString());
+	        FlexProject proj = FlexProject.OpenProject(e.Data[0].ToString());
 	        Cursor = Cursors.Default;
 	        if (proj != null)
 	        {
@@ -306,7 +306,7 @@ namespace QUADATO.Harness.Studio.Forms
 
 		private void OnChangedProjectEntity(object sender, EPEventArg e)
 		{
-			_projectDoc?.UpdateStructureRow((ICommonDocProps)((object[])e.Data)[0]);
+			_projectDoc?.UpdateStructureRow((ICommonDocProps)e.Data[0]);
 		}
 
 		private void OnEntityBeforeOpen(object sender, EPCancelEventArg e)
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.Studio.Forms
 			// Cancel means "already open": the existing tab is activated and no second instance is
 			// created.
 			e.Cancel = false;
-			var instance = GetFlexDoc((ICommonDocProps) ((object[])e.Data)[0]) as BaseStudioDoc;
+			var instance = GetFlexDoc((ICommonDocProps) e.Data[0]) as BaseStudioDoc;
 			if (instance != null)
 			{
 				TabDocs.SelectedTab = _documents[instance];
@@ -332,7 +332,7 @@ namespace QUADATO.Harness.Studio.Forms
 			BaseStudioDoc doc;
 
 			// setting Entity props //
-			ICommonDocProps entityProp = ((ICommonDocProps) ((object[])e.Data)[0]);
+			ICommonDocProps entityProp = ((ICommonDocProps) e.Data[0]);
 			// Only the listed document types get a tab; attached files are handed to the shell and
 			// unknown types are ignored.
 			switch (entityProp.Type)
@@ -386,7 +386,7 @@ namespace QUADATO.Harness.Studio.Forms
 		{
 			// Backup outcome: unmodified docs report Last, modified docs SavedOnClose or
 			// NotSavedNotLast depending on AllowBackup, and docs not open report None.
-			BaseStudioDoc doc = GetFlexDoc((ICommonDocProps)((object[])e.Data)[0]) as BaseStudioDoc;
+			BaseStudioDoc doc = GetFlexDoc((ICommonDocProps)e.Data[0]) as BaseStudioDoc;
 			if (doc != null)
 			{
 				if (!doc.Modified)
@@ -406,15 +406,15 @@ namespace QUADATO.Harness.Studio.Forms
 
 		private void OnEntityDeposit(object sender, EPEventArg e)
 		{
-			bool modified = (bool)((object[])e.Data)[0];
+			bool modified = (bool)e.Data[0];
 			acSaveAll.Enabled = modified;
 		}
 
 		private void OnEntityClose(object sender, EPEventArg e)
 		{
 			// With no event data entityDoc stays null and there is nothing to close.
-			IFlexStudioDocument entityDoc = e != null && ((object[])e.Data)?.Length > 0
-				? (IFlexStudioDocument) ((object[])e.Data)[0]
+			IFlexStudioDocument entityDoc = e != null && e.Data?.Length > 0
+				? (IFlexStudioDocument) e.Data[0]
 				: null;
 			if (entityDoc == null)
 			{

@@ -22,7 +22,7 @@ namespace QUADATO.Harness.Studio.Forms
 	public partial class StudioApp : BaseApp
 	{
 		protected StudioApp()
-			: this((System.Windows.Forms.Form)null)
+			: this(null)
 		{
 			InitializeIoC();
 		}
@@ -37,8 +37,8 @@ namespace QUADATO.Harness.Studio.Forms
 			}
 			// The part library is opened read-only in this window.
 			QUADATO.Harness.Core.Library.LibrarySystem.ReadOnly = true;
-			alpFront.SetAction((System.ComponentModel.IComponent)mnHHelp, acHelp);
-			alpFront.SetAction((System.ComponentModel.IComponent)mnHContexHelp, acHelpArrow);
+			alpFront.SetAction(mnHHelp, acHelp);
+			alpFront.SetAction(mnHContexHelp, acHelpArrow);
 			_formTitle = "QUADATO Harness proD Studio";
 			Text = _formTitle;
 			DevComponents.DotNetBar.BaseItem baseItem = cmbSearch;
@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Studio.Forms
 				{
 					return flexProject;
 				}
-				return (((IEnumerable<IDocument>)base.OpenedDocuments)?.FirstOrDefault((IDocument doc) => doc is DocProject) as DocProject)?.FlexDataSource as FlexProject;
+				return (base.OpenedDocuments?.FirstOrDefault((IDocument doc) => doc is DocProject) as DocProject)?.FlexDataSource as FlexProject;
 			}
 		}
 
@@ -203,13 +203,13 @@ namespace QUADATO.Harness.Studio.Forms
 				{
 					if (!flexDoc.SaveDocument(true, view, details))
 					{
-						errorString.AppendLine(((Control)flexDoc).Text);
+						errorString.AppendLine(flexDoc.Text);
 						errorString.AppendLine(view.ToString());
 					}
 				}
 				catch (Exception ex)
 				{
-					errorString.AppendLine(((Control)flexDoc).Text);
+					errorString.AppendLine(flexDoc.Text);
 					errorString.AppendLine(ex.Message);
 				}
 				finally
