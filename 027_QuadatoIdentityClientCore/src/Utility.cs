@@ -206,12 +206,12 @@ namespace Quadato.IdentityClient.Core
             {
                 // Without a user name the current Windows credentials are sent; otherwise user,
                 // password and domain form an explicit credential.
-                proxy.Credentials = (string.IsNullOrWhiteSpace(proxyConfiguration.User)
+                proxy.Credentials = string.IsNullOrWhiteSpace(proxyConfiguration.User)
                     ? CredentialCache.DefaultNetworkCredentials
                     : new NetworkCredential(
                         proxyConfiguration.User,
                         proxyConfiguration.Password,
-                        proxyConfiguration.Domain)) as ICredentials;
+                        proxyConfiguration.Domain);
                 EAuthorization.GetInstance().Logger.Info("GetProxy - WebProxy object initialized successfully.");
             }
             else
