@@ -152,12 +152,12 @@ namespace Quadato.DorvaLix.Base
 
 			this.InitTracingAssemblies();
 			
-			IEnumerator enumerator1=m_TracingAssemblies.GetEnumerator();
+			IEnumerator enumerator=m_TracingAssemblies.GetEnumerator();
 
-			while (enumerator1.MoveNext())
+			while (enumerator.MoveNext())
 			{
 				// Names are compared case-insensitively in the invariant culture.
-				if (String.Equals(enumerator1.Current.ToString(), name, StringComparison.InvariantCultureIgnoreCase))
+				if (String.Equals(enumerator.Current.ToString(), name, StringComparison.InvariantCultureIgnoreCase))
 				{
 					return true;
 				}

@@ -29,12 +29,12 @@ namespace Quadato.DorvaLix.Base
 			// Disposes every cached exception, so Current must not be used after Dispose.
 			if (m_dicMessages != null)
 			{
-				IEnumerator enumerator1=m_dicMessages.Keys.GetEnumerator();
+				IEnumerator keyEnumerator=m_dicMessages.Keys.GetEnumerator();
 				try
 				{
 				    int key;
-				    while (enumerator1.MoveNext()) {
-				        key=(int)enumerator1.Current;
+				    while (keyEnumerator.MoveNext()) {
+				        key=(int)keyEnumerator.Current;
 						BaseException current=(BaseException)m_dicMessages[key];
 						if (current != null)
 						{
@@ -45,10 +45,10 @@ namespace Quadato.DorvaLix.Base
 				finally
 				{
 				    // The non-generic enumerator is disposed only if it implements IDisposable.
-				    IDisposable disposable1=enumerator1 as IDisposable;
-					if (disposable1 != null)
+				    IDisposable disposable=keyEnumerator as IDisposable;
+					if (disposable != null)
 					{
-						disposable1.Dispose();
+						disposable.Dispose();
 					}
 				}
 			}
