@@ -63,12 +63,12 @@ namespace Quadato.DorvaLix.DataModel
     [return: MarshalAs(UnmanagedType.U1)]
     public bool SetAsInternal()
     {
-      bool flag = false;
+      bool isSet = false;
       // A new object is never null, so the check below always passes.
       LockingVectorProxy lockingVectorProxy = new LockingVectorProxy();
       if (lockingVectorProxy != null)
-        flag = lockingVectorProxy.SetInternal((ILockingVector) this);
-      return flag;
+        isSet = lockingVectorProxy.SetInternal((ILockingVector) this);
+      return isSet;
     }
 
     public unsafe int LockingStepCount
