@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.Base
 			if (m_bDelete && m_pEContext != null)
 			{
 				Module1.DestroyContext((NativeContext*)m_pEContext);
-				Module1.delete((void*)m_pEContext, 152);
+				Module1.delete(m_pEContext, 152);
 			}
 			m_pEContext = null;
 		}

@@ -57,7 +57,7 @@ namespace Quadato.DorvaLix.Base
                 // release the memory if the native construction failed
                 if (!bConstructed)
                 {
-                    Module1.delete((void*)pNewContext, 152);
+                    Module1.delete(pNewContext, 152);
                 }
             }
             m_pEContext = (EContext*)pContext;

@@ -30,7 +30,7 @@ namespace Quadato.DorvaLix.Base
 		{
 			
 			// Defaults: an empty third string, false, and the exclamation icon.
-			return (EnumDecisionReturn) this.Decide(type, strText, strTitle, eDefaultDecision, eBatchDecision, "", false, EnumDecisionIcon.eEXCLAMATION);
+			return this.Decide(type, strText, strTitle, eDefaultDecision, eBatchDecision, "", false, EnumDecisionIcon.eEXCLAMATION);
 		}
 
 		// helper functions

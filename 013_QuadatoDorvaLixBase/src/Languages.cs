@@ -56,9 +56,9 @@ namespace Quadato.DorvaLix.Base
 				int nLang = 0;
 
 				ELanguage* pLang = Module1.GetLanguageSetting();
-				if ((void*)pLang != null)
+				if (pLang != null)
 				{
-					nLang = (int)Module1.GetGuiLanguage(pLang);
+					nLang = Module1.GetGuiLanguage(pLang);
 				}
 
 				return new ISOCode((ISOCode.Language)nLang);
@@ -77,9 +77,9 @@ namespace Quadato.DorvaLix.Base
 				int nLang = 0;
 
 				ELanguage* pLang = Module1.GetLanguageSetting();
-				if ((void*)pLang != null)
+				if (pLang != null)
 				{
-					nLang = (int)Module1.GetAlternativeLanguage(pLang);
+					nLang = Module1.GetAlternativeLanguage(pLang);
 				}
 
 				return new ISOCode((ISOCode.Language)nLang);
@@ -101,10 +101,10 @@ namespace Quadato.DorvaLix.Base
 				int nLang = 0;
 
 				ELanguage* pLang = Module1.GetLanguageSetting();
-				if ((void*)pLang != null)
+				if (pLang != null)
 				{
 					// Returns the GUI language, the same value as GuiLanguage.
-					nLang = (int)Module1.GetGuiLanguage(pLang);
+					nLang = Module1.GetGuiLanguage(pLang);
 				}
 
 				return new ISOCode((ISOCode.Language)nLang);

@@ -64,7 +64,7 @@ namespace Quadato.DorvaLix.Base
 				EParserParameter* pParserParameter = this.m_pParserParameter;
 				// Writes only when the group changes, so an unchanged group keeps the unit already
 				// chosen within it.
-				if (pParserParameter != null && (int)NativeMethods.GetGroup(pParserParameter) != (int)value)
+				if (pParserParameter != null && NativeMethods.GetGroup(pParserParameter) != (int)value)
 				{
 					// The unit ID is taken as the group number times 256, which is the first unit
 					// of that group. For example, group 3 gives unit ID 768.

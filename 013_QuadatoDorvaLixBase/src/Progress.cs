@@ -49,7 +49,7 @@ namespace Quadato.DorvaLix.Base
 		public unsafe void ShowLevel( int nPartLevelToBeShown )
 		{
 			// All methods silently do nothing when constructed with a null pointer.
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				Module1.ProgressShowLevel(m_pEProgress, nPartLevelToBeShown);
 			}
@@ -61,7 +61,7 @@ namespace Quadato.DorvaLix.Base
 		/// <seealso cref="EndPart"/>
 		public unsafe void EndPart()
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				Module1.ProgressEndPart(m_pEProgress);
 			}
@@ -73,7 +73,7 @@ namespace Quadato.DorvaLix.Base
 		/// <param name="neededParts">Needed parts to complete this operation.</param>
 		public unsafe void SetNeededParts( int neededParts )
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				// The int is cast to ulong, so a negative count becomes a huge value (-1 becomes
 				// 2^64-1).
@@ -87,7 +87,7 @@ namespace Quadato.DorvaLix.Base
 		/// <param name="bAllow">true if operation is able to abort by the user</param>
 		public unsafe void SetAllowCancel([MarshalAs(UnmanagedType.U1)]bool bAllow)
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				Module1.ProgressSetAllowCancel(m_pEProgress, bAllow);
 			}
@@ -99,7 +99,7 @@ namespace Quadato.DorvaLix.Base
 		/// <param name="bAsk">true, if the user should be asked prior to cancelling.</param>
 		public unsafe void SetAskOnCancel([MarshalAs(UnmanagedType.U1)]bool bAsk)
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				Module1.ProgressSetAskOnCancel(m_pEProgress, bAsk);
 			}
@@ -111,7 +111,7 @@ namespace Quadato.DorvaLix.Base
 		/// <param name="neededSteps">Needed steps to complete this operation.</param>
 		public unsafe void SetNeededSteps( int neededSteps )
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				Module1.ProgressSetNeededSteps(m_pEProgress, (ulong)neededSteps);
 			}
@@ -123,7 +123,7 @@ namespace Quadato.DorvaLix.Base
 		/// <param name="nSteps">The number of steps of the current operation</param>
 		public unsafe void Step( int nSteps )
 		{
-			if ((void*)m_pEProgress != null)
+			if (m_pEProgress != null)
 			{
 				// Same cast as above: a negative step count wraps into a huge unsigned value.
 				Module1.ProgressStep(m_pEProgress, (ulong)nSteps);
@@ -140,7 +140,7 @@ namespace Quadato.DorvaLix.Base
 			// A null native progress object reports not canceled.
 			bool bRet = false;
 			EProgress* pProg = m_pEProgress;
-			if ((void*)pProg != null)
+			if (pProg != null)
 			{
 				bRet = Module1.ProgressCanceled(pProg);
 			}
@@ -153,7 +153,7 @@ namespace Quadato.DorvaLix.Base
 		public unsafe void ShowImmediately()
 		{
 			EProgress* pProg = m_pEProgress;
-			if ((void*)pProg != null)
+			if (pProg != null)
 			{
 				Module1.ProgressShowImmediately(pProg);
 			}

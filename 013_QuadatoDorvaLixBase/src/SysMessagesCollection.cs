@@ -80,7 +80,7 @@ namespace Quadato.DorvaLix.Base
 		{
 			// A new enumerator, and so a new snapshot, is built on each call; messages raised
 			// later show up in the next enumeration.
-			return (IEnumerator)(new SysMessagesEnumerator(this.m_nBookmark, this.m_nBookmarkEnd, this.m_nErrLevel));
+			return new SysMessagesEnumerator(this.m_nBookmark, this.m_nBookmarkEnd, this.m_nErrLevel);
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Quadato.DorvaLix.Base
 				// Builds a full snapshot just to count it, and never disposes it; the cached
 				// exceptions wait for the finalizer.
 				SysMessagesEnumerator en = new SysMessagesEnumerator(this.m_nBookmark, this.m_nBookmarkEnd, this.m_nErrLevel);
-				return (int) en.GetCount();
+				return en.GetCount();
 			}
 		}
 		

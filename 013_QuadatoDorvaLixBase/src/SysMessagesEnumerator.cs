@@ -116,7 +116,7 @@ namespace Quadato.DorvaLix.Base
 		{
 			// Index 0 on an empty dictionary throws, so Reset needs at least one message.
 			m_nCurrentIndex=0;
-			m_pCurrent=(BaseException)((OrderedDictionary)m_dicMessages)[0];
+			m_pCurrent=(BaseException)m_dicMessages[0];
 		}
 
 		/*! 

@@ -47,7 +47,7 @@ namespace Quadato.DorvaLix.Base.Internal
 			uint n;
 			colConverted.Clear();		
 			// An empty vector leaves the collection cleared, and the do-while body never runs.
-			if ( Module1.GetVectorSize((std.VectorBase*)vecToConvert) > ((ulong)0) )
+			if ( Module1.GetVectorSize((std.VectorBase*)vecToConvert) > 0 )
 			{	
 				i = 0;
 				n = 0;
