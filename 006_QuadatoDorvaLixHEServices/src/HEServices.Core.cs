@@ -69,7 +69,7 @@ namespace Quadato.DorvaLix.HEServices
 
     public void Pages(string strPrinterName, ArrayList arrayPages, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
     {
-      Pages(strPrinterName, (PrinterSettings)null, arrayPages, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
+      Pages(strPrinterName, null, arrayPages, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
     }
 
     public void Pages(string strPrinterName, PrinterSettings pSettings, ArrayList arrayPages, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
@@ -81,7 +81,7 @@ namespace Quadato.DorvaLix.HEServices
 
     public void Pages(string strPrinterName, string strFullLinkFileName, StringCollection colPages, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
     {
-      Pages(strPrinterName, (PrinterSettings)null, strFullLinkFileName, colPages, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
+      Pages(strPrinterName, null, strFullLinkFileName, colPages, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
     }
 
     public void Pages(string strPrinterName, PrinterSettings pSettings, string strFullLinkFileName, StringCollection colPages, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
@@ -92,7 +92,7 @@ namespace Quadato.DorvaLix.HEServices
 
     public void Project(string strPrinterName, Project pProject, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
     {
-      Project(strPrinterName, (PrinterSettings)null, pProject, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
+      Project(strPrinterName, null, pProject, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
     }
 
     public void Project(string strPrinterName, PrinterSettings pSettings, Project pProject, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
@@ -103,7 +103,7 @@ namespace Quadato.DorvaLix.HEServices
 
     public void Project(string strPrinterName, string strFullLinkFileName, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
     {
-      Project(strPrinterName, (PrinterSettings)null, strFullLinkFileName, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
+      Project(strPrinterName, null, strFullLinkFileName, dNumber, bPrintCollate, bPrintReverse, strTargetFile, bPrintChangedPages);
     }
 
     public void Project(string strPrinterName, PrinterSettings pSettings, string strFullLinkFileName, int dNumber, bool bPrintCollate, bool bPrintReverse, string strTargetFile, bool bPrintChangedPages)
@@ -197,7 +197,7 @@ namespace Quadato.DorvaLix.HEServices
       uint nValue = nStartValue;
       foreach (Page page in arrPages)
       {
-        ((UniversalPropertyList)page.Properties).setProp((AnyPropertyId)propID, nIndex, nValue.ToString().PadLeft((int)nNumberOfDigits, '0'));
+        page.Properties.setProp((AnyPropertyId)propID, nIndex, nValue.ToString().PadLeft((int)nNumberOfDigits, '0'));
         nValue++;
       }
     }

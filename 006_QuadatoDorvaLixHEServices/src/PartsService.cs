@@ -177,7 +177,7 @@ namespace Quadato.DorvaLix.HEServices
         )
         {
             // The filter "1=1" exports all parts, with no config file given.
-            ExportPartsListFromSystem(strFilePath, strConverter, "1=1", (string)null);
+            ExportPartsListFromSystem(strFilePath, strConverter, "1=1", null);
         }
 
 
@@ -310,7 +310,7 @@ namespace Quadato.DorvaLix.HEServices
             ImportPartsListToSystem(
                 strFilePath,
                 strConverter,
-                (string)null,
+                null,
                 ImportMode.AppendNewRecords,
                 false,
                 ImportIdentifier.PartNumber,
