@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.MasterData
 	/// </summary>
 	public class MDPartsDatabaseItemPropertyList : PropertiesAndHandleObjectPropertyList
 	{
-		public MDPartsDatabaseItemPropertyList(MDPartsDatabaseItem obj) : base((PropertiesAndHandleObject) obj)
+		public MDPartsDatabaseItemPropertyList(MDPartsDatabaseItem obj) : base(obj)
 		{
 		}
 

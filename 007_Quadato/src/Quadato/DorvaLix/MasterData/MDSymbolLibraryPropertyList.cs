@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.MasterData
 	/// </summary>
 	public class MDSymbolLibraryPropertyList : PropertiesAndHandleObjectPropertyList
 	{
-		public MDSymbolLibraryPropertyList(MDSymbolLibrary obj) : base((PropertiesAndHandleObject) obj)
+		public MDSymbolLibraryPropertyList(MDSymbolLibrary obj) : base(obj)
 		{
 		}
 

@@ -10,7 +10,7 @@ namespace Quadato.DorvaLix.MasterData
 	/// </summary>
 	public class MDSymbolPropertyList : PropertiesAndHandleObjectPropertyList
 	{
-		public MDSymbolPropertyList(MDSymbol obj) : base((PropertiesAndHandleObject) obj)
+		public MDSymbolPropertyList(MDSymbol obj) : base(obj)
 		{
 		}
 

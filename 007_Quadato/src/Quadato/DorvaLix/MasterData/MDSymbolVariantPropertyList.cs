@@ -9,7 +9,7 @@ namespace Quadato.DorvaLix.MasterData
 	/// </summary>
 	public class MDSymbolVariantPropertyList : PropertiesAndHandleObjectPropertyList
 	{
-		public MDSymbolVariantPropertyList(MDSymbolVariant obj) : base((PropertiesAndHandleObject) obj)
+		public MDSymbolVariantPropertyList(MDSymbolVariant obj) : base(obj)
 		{
 		}
 

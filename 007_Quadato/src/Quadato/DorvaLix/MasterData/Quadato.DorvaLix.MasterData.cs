@@ -50,7 +50,7 @@ public sealed partial class MDPropertyValue : IDisposable
       // null value.
       if (!constructed)
       {
-        NativeMethods.delete((void*)pIPropertyValue, 40ul);
+        NativeMethods.delete(pIPropertyValue, 40ul);
       }
     }
     m_pPropValue = pv;

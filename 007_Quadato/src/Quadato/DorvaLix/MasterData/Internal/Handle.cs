@@ -21,11 +21,11 @@ namespace Quadato.DorvaLix.MasterData.Internal
         /// </summary>
         public unsafe static BaseHandle* Fetch(MDPartsDatabaseItem @object)
         {
-            return (BaseHandle*)@object.getHandle();
+            return @object.getHandle();
         }
         public unsafe BaseHandle* Fetch()
         {
-            return (BaseHandle*)@object.getHandle();
+            return @object.getHandle();
         }
         public unsafe static void Set(MDPartsDatabaseItem @object, BaseHandle* handle)
         {
