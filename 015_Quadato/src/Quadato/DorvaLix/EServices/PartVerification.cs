@@ -44,7 +44,7 @@ namespace Quadato.DorvaLix.EServices
     public virtual void DoErrorMessage(MDPartsDatabaseItem oMDPartItem)
     {
       // A null text parameter means the message carries no extra text.
-      this.DoErrorMessage(oMDPartItem, (string) null);
+      this.DoErrorMessage(oMDPartItem, null);
     }
 
     public IMessage.Region Region

@@ -20,7 +20,7 @@ namespace Quadato.DorvaLix.EServices
     {
       get
       {
-        return (IEnumerable<InternalTypeIds.TypeIds>) null;
+        return null;
       }
     }
 
@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.EServices
     {
       get
       {
-        return (IEnumerable<Type>) new System.Type[1]
+        return new System.Type[1]
         {
           typeof (PotentialDefinition)
         };
@@ -43,7 +43,7 @@ namespace Quadato.DorvaLix.EServices
       get
       {
         // Null means no additional object type is checked.
-        return (Type) null;
+        return null;
       }
     }
 

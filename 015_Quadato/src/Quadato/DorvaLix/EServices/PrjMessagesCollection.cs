@@ -77,7 +77,7 @@ namespace Quadato.DorvaLix.EServices
         StorableObject object2 = item.GetObject2();
         additionalInfo = item.GetAdditionalInfo();
         // Creation type 3 is the same value the public AddMessage overloads pass.
-        this.AddMessage(group, id, textParameter, object1, immediately2, object2, additionalInfo, (short) 3);
+        this.AddMessage(group, id, textParameter, object1, immediately2, object2, additionalInfo, 3);
       }
       else
       {
@@ -88,7 +88,7 @@ namespace Quadato.DorvaLix.EServices
         group = item.GetGroup();
         immediately1 = this.m_showImmediately;
         additionalInfo = item.GetAdditionalInfo();
-        this.AddMessage(group, id, textParameter, partNumber, variant, immediately1, additionalInfo, (short) 3);
+        this.AddMessage(group, id, textParameter, partNumber, variant, immediately1, additionalInfo, 3);
       }
     }
 
@@ -161,7 +161,7 @@ namespace Quadato.DorvaLix.EServices
       [MarshalAs(UnmanagedType.U1)] bool bImmediateShow,
       string strAdditionalInfo)
     {
-      return this.AddMessage(eRegion, nErrNr, strErrTextParam, strPartNumber, strPartVariant, bImmediateShow, strAdditionalInfo, (short) 3);
+      return this.AddMessage(eRegion, nErrNr, strErrTextParam, strPartNumber, strPartVariant, bImmediateShow, strAdditionalInfo, 3);
     }
 
     public ProjectMessage AddMessage(
@@ -173,7 +173,7 @@ namespace Quadato.DorvaLix.EServices
       string strAdditionalInfo)
     {
       // Same default variant "1" as the overload above, with creation type 3.
-      return this.AddMessage(eRegion, nErrNr, strErrTextParam, strPartNumber, "1", bImmediateShow, strAdditionalInfo, (short) 3);
+      return this.AddMessage(eRegion, nErrNr, strErrTextParam, strPartNumber, "1", bImmediateShow, strAdditionalInfo, 3);
     }
 
     public ProjectMessage AddMessage(
@@ -185,7 +185,7 @@ namespace Quadato.DorvaLix.EServices
       StorableObject oObject2,
       string strAdditionalInfo)
     {
-      return this.AddMessage(eRegion, nErrNr, strErrTextParam, oObject1, bImmediateShow, oObject2, strAdditionalInfo, (short) 3);
+      return this.AddMessage(eRegion, nErrNr, strErrTextParam, oObject1, bImmediateShow, oObject2, strAdditionalInfo, 3);
     }
 
     public bool ReuseMessages

@@ -15,7 +15,7 @@ namespace Quadato.DorvaLix.EServices
   {
     public virtual IEnumerator GetEnumerator()
     {
-      return (IEnumerator) this.GetRegisteredPrjMsgsEnumerator();
+      return this.GetRegisteredPrjMsgsEnumerator();
     }
 
     public PrjMessagesRegisteredEnumerator GetRegisteredPrjMsgsEnumerator()
@@ -30,7 +30,7 @@ namespace Quadato.DorvaLix.EServices
     public PrjMessagesRegisteredCollection([MarshalAs(UnmanagedType.U1)] bool bOnlyLicensed)
     {
       this.m_bOnlyLicensed = bOnlyLicensed;
-      this.m_oProject = (Project) null;
+      this.m_oProject = null;
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ namespace Quadato.DorvaLix.EServices
     public PrjMessagesRegisteredCollection()
     {
       this.m_bOnlyLicensed = true;
-      this.m_oProject = (Project) null;
+      this.m_oProject = null;
     }
 
     private bool m_bOnlyLicensed;

@@ -48,7 +48,7 @@ namespace Quadato.DorvaLix.EServices
 
     public void Init([MarshalAs(UnmanagedType.U1)] bool bOnlyLicensed)
     {
-      this.Init(bOnlyLicensed, (Project) null);
+      this.Init(bOnlyLicensed, null);
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace Quadato.DorvaLix.EServices
     /// </summary>
     public void Init()
     {
-      this.Init(true, (Project) null);
+      this.Init(true, null);
     }
 
     public PrjMessagesRegisteredEnumerator()

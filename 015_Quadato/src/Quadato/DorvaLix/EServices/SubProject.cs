@@ -25,7 +25,7 @@ namespace Quadato.DorvaLix.EServices
     {
       get
       {
-        return (int) this.m_nSubProjectNumber;
+        return this.m_nSubProjectNumber;
       }
     }
 

@@ -16,7 +16,7 @@ namespace Quadato.DorvaLix.EServices
     /// </summary>
     public virtual IEnumerator GetEnumerator()
     {
-      return (IEnumerator) this.GetEnumerator2();
+      return this.GetEnumerator2();
     }
 
     public Project Project

@@ -19,10 +19,10 @@ namespace Quadato.DorvaLix.EServices.Ged
       this.m_pBaseInteraction = null;
       this.m_pInteractionProxy = null;
       this.m_pEventProcessor = null;
-      this.m_pMainObject = (StorableObject) null;
-      this.m_pPage = (Page) null;
-      this.m_pProject = (Project) null;
-      this.m_pStartPosition = (Position) null;
+      this.m_pMainObject = null;
+      this.m_pPage = null;
+      this.m_pProject = null;
+      this.m_pStartPosition = null;
     }
 
     public virtual Project Project
@@ -59,7 +59,7 @@ namespace Quadato.DorvaLix.EServices.Ged
         StorableObject pMainObject = this.m_pMainObject;
         if (pMainObject != null)
           return pMainObject as Placement3D;
-        return (Placement3D) null;
+        return null;
       }
     }
 

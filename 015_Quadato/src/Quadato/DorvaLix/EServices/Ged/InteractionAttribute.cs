@@ -81,8 +81,8 @@ namespace Quadato.DorvaLix.EServices.Ged
     /// </summary>
     public InteractionAttribute()
     {
-      this.m_strName = (string) null;
-      this.m_strNameOfBaseInteraction = (string) null;
+      this.m_strName = null;
+      this.m_strNameOfBaseInteraction = null;
       this.m_iOrdinal = 20;
       this.m_iPrio = 20;
     }

@@ -13,7 +13,7 @@ namespace Quadato.DorvaLix.EServices.Ged
     {
       get
       {
-        Placement[] placements = (Placement[]) null;
+        Placement[] placements = null;
         XGedInteractionContext* nativeContext = this.getNativeContext();
         // When there is no native context the result is null, not an empty array.
         if (nativeContext != null)
