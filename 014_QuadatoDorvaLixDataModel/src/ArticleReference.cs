@@ -52,7 +52,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         public unsafe void StoreToObject()
         {
-            this.SetPropertiesTo((BaseHandle*)this.getHandle());
+            this.SetPropertiesTo(this.getHandle());
             this.Properties.clearSeparateWritePropsList();
         }
         /// <summary>
@@ -61,7 +61,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToArticleReferenceHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToArticleReferenceHandle(handle, 144u));
         }
         internal static ushort getStaticTypeId()
         {

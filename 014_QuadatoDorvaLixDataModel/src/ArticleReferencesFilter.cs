@@ -58,7 +58,7 @@ namespace Quadato.DorvaLix.DataModel
 				// Null is refused; ResetFilter is the way to clear the part number.
 				if (value == null)
 				{
-					throw new ArgumentNullException("partNr", string.Format(NativeInterop.GetResourceString(112u), (object)"partNr"));
+					throw new ArgumentNullException("partNr", string.Format(NativeInterop.GetResourceString(112u), "partNr"));
 				}
 				// State changes before the value is stored, so a rejected null never changes the
 				// filter type.
@@ -78,7 +78,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			configFilterState(FilterType.Properties);
 			setFilteredPropertyList(searchedPropList.getPropList());

@@ -39,7 +39,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToBlockHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToBlockHandle(handle, 144u));
         }
         internal static ushort getStaticTypeId()
         {

@@ -25,7 +25,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            base.useHandle((BaseHandle*) NativeMethods.ToCommunicationEntityHandle(handle, 144u));
+            base.useHandle(NativeMethods.ToCommunicationEntityHandle(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()

@@ -35,7 +35,7 @@ namespace Quadato.DorvaLix.DataModel
 
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            base.useHandle((BaseHandle*) NativeMethods.ToConnectionHandle(handle, 144u));
+            base.useHandle(NativeMethods.ToConnectionHandle(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()

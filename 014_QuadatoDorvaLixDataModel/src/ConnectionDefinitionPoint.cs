@@ -48,7 +48,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToConnectionDefinitionPointHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToConnectionDefinitionPointHandle(handle, 144u));
         }
         internal static ushort getStaticTypeId()
         {

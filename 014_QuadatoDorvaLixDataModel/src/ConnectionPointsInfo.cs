@@ -24,7 +24,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            base.useHandle((BaseHandle*) NativeMethods.ToConnectionPointsInfoHandle(handle, 144u));
+            base.useHandle(NativeMethods.ToConnectionPointsInfoHandle(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()

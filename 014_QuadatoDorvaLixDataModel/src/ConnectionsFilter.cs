@@ -40,7 +40,7 @@ namespace Quadato.DorvaLix.DataModel
 				// Null is refused, so a set page can only be cleared by disposal or a new filter.
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				configFilterState(FilterType.Page);
 				m_pPage = value;
@@ -60,7 +60,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("func", string.Format(NativeInterop.GetResourceString(112u), (object)"func"));
+					throw new ArgumentNullException("func", string.Format(NativeInterop.GetResourceString(112u), "func"));
 				}
 				configFilterState(FilterType.Function);
 				m_pFunction = value;
@@ -118,7 +118,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			// The type changes before the native list is handed over.
 			configFilterState(FilterType.Properties);

@@ -110,7 +110,7 @@ namespace Quadato.DorvaLix.DataModel
 
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)Module1.ojl(handle, 144u));
+			useHandle(Module1.ojl(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -35,7 +35,7 @@ namespace Quadato.DorvaLix.DataModel
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToDeletedObjectInfoHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToDeletedObjectInfoHandle(handle, 144u));
         }
         internal static ushort getStaticTypeId()
         {

@@ -65,7 +65,7 @@ namespace Quadato.DorvaLix.DataModel
       {
         // The property list is created on first access and cached. The cast relies on
         // createPropertyList below building a DeviceGroupPropertyList.
-        return (DeviceGroupPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (DeviceGroupPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -75,7 +75,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the device group type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToDeviceGroupHandle(handle, 144U));
+      this.useHandle(Module1.CastToDeviceGroupHandle(handle, 144U));
     }
 
     /// <summary>
@@ -102,8 +102,8 @@ namespace Quadato.DorvaLix.DataModel
       DeviceGroupPropertyList groupPropertyList = new DeviceGroupPropertyList(this);
       // The list is cached in the shared properties field, which hides the base group's list type
       // for this object.
-      this.properties = (UniversalPropertyList) groupPropertyList;
-      return (UniversalPropertyList) groupPropertyList;
+      this.properties = groupPropertyList;
+      return groupPropertyList;
     }
 
     private void DisposeManaged()

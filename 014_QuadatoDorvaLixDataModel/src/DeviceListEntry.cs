@@ -48,7 +48,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (DeviceListEntryPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (DeviceListEntryPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -67,7 +67,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the device list entry type before the wrapper adopts
       // it.
-      this.useHandle((BaseHandle*) Module1.CastToDeviceListEntryHandle(handle, 144U));
+      this.useHandle(Module1.CastToDeviceListEntryHandle(handle, 144U));
     }
 
     /// <summary>
@@ -93,8 +93,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       DeviceListEntryPropertyList entryPropertyList = new DeviceListEntryPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) entryPropertyList;
-      return (UniversalPropertyList) entryPropertyList;
+      this.properties = entryPropertyList;
+      return entryPropertyList;
     }
 
     private void DisposeManaged()

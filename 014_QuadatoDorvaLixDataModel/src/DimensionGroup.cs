@@ -63,7 +63,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (DimensionGroupPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (DimensionGroupPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -73,7 +73,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the dimension group type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToDimensionGroupHandle(handle, 144U));
+      this.useHandle(Module1.CastToDimensionGroupHandle(handle, 144U));
     }
 
     /// <summary>
@@ -99,8 +99,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       DimensionGroupPropertyList groupPropertyList = new DimensionGroupPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) groupPropertyList;
-      return (UniversalPropertyList) groupPropertyList;
+      this.properties = groupPropertyList;
+      return groupPropertyList;
     }
 
     private void DisposeManaged()

@@ -25,7 +25,7 @@ namespace Quadato.DorvaLix.DataModel
     /// overwrites the setting for all of them.
     /// </summary>
     private static bool m_bUpdateCreatedConns = false;
-    private static List<Connection> m_lstConns2Update = (List<Connection>) null;
+    private static List<Connection> m_lstConns2Update = null;
     private bool m_bDisposeCalled;
 
     /// <summary>
@@ -74,7 +74,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       this.Dispose(true);
       // Finalization is suppressed only after the release has completed.
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }

@@ -65,7 +65,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (DocumentBasePropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (DocumentBasePropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -82,10 +82,10 @@ namespace Quadato.DorvaLix.DataModel
       {
         // The null format provider means the current culture is used. The message names the
         // operation and the type.
-        throw new ForbiddenOperationException(string.Format((IFormatProvider) null, "Cannot \"{0}\" \"Location\" property on an instance of {1}.", new object[2]
+        throw new ForbiddenOperationException(string.Format(null, "Cannot \"{0}\" \"Location\" property on an instance of {1}.", new object[2]
         {
-          (object) "set",
-          (object) "DocumentBase"
+          "set",
+          "DocumentBase"
         }));
       }
     }
@@ -96,7 +96,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the document type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToDocumentHandle(handle, 144U));
+      this.useHandle(Module1.CastToDocumentHandle(handle, 144U));
     }
 
     /// <summary>
@@ -122,8 +122,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       DocumentBasePropertyList documentBasePropertyList = new DocumentBasePropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) documentBasePropertyList;
-      return (UniversalPropertyList) documentBasePropertyList;
+      this.properties = documentBasePropertyList;
+      return documentBasePropertyList;
     }
 
     private void DisposeManaged()

@@ -68,7 +68,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (DynamicConnectionLinePropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (DynamicConnectionLinePropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -79,7 +79,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the dynamic connection line type before the wrapper
       // adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToDynamicConnectionLineHandle(handle, 144U));
+      this.useHandle(Module1.CastToDynamicConnectionLineHandle(handle, 144U));
     }
 
     /// <summary>
@@ -105,8 +105,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       DynamicConnectionLinePropertyList connectionLinePropertyList = new DynamicConnectionLinePropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) connectionLinePropertyList;
-      return (UniversalPropertyList) connectionLinePropertyList;
+      this.properties = connectionLinePropertyList;
+      return connectionLinePropertyList;
     }
 
     private void DisposeManaged()

@@ -52,7 +52,7 @@ namespace Quadato.DorvaLix.DataModel
         internal override unsafe void setHandle(BaseHandle* handle)
         {
             // Converts the handle to the function base handle type before storing it.
-            this.useHandle((BaseHandle*)Module1.rhy(handle, 144u));
+            this.useHandle(Module1.rhy(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()
@@ -69,8 +69,8 @@ namespace Quadato.DorvaLix.DataModel
         private protected override UniversalPropertyList createPropertyList()
         {
             FunctionBasePropertyList functionBasePropertyList = new FunctionBasePropertyList(this);
-            this.properties = (UniversalPropertyList)functionBasePropertyList;
-            return (UniversalPropertyList)functionBasePropertyList;
+            this.properties = functionBasePropertyList;
+            return functionBasePropertyList;
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace Quadato.DorvaLix.DataModel
       : base(null)
     {
       // Project therefore returns null for instances created through this constructor.
-      this.m_pProject = (Project) null;
+      this.m_pProject = null;
     }
 
     /// <summary>
@@ -79,7 +79,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       get
       {
-        return (FunctionDefinitionPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (FunctionDefinitionPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -108,7 +108,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the function definition type before the wrapper adopts
       // it.
-      this.useHandle((BaseHandle*) Module1.CastToFunctionDefinitionHandle(handle, 144U));
+      this.useHandle(Module1.CastToFunctionDefinitionHandle(handle, 144U));
     }
 
     /// <summary>
@@ -126,8 +126,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       FunctionDefinitionPropertyList definitionPropertyList = new FunctionDefinitionPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) definitionPropertyList;
-      return (UniversalPropertyList) definitionPropertyList;
+      this.properties = definitionPropertyList;
+      return definitionPropertyList;
     }
 
     private void DisposeManaged()

@@ -39,9 +39,9 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
       try
       {
         if (page == null)
-          throw new ArgumentNullException(nameof (page), Resources.GetString(Resources.ENC_ARG_NULL, (object) nameof (page)));
+          throw new ArgumentNullException(nameof (page), Resources.GetString(Resources.ENC_ARG_NULL, nameof(page)));
         if (functionDefinition == null)
-          throw new ArgumentNullException(nameof (functionDefinition), Resources.GetString(Resources.ENC_ARG_NULL, (object) nameof (functionDefinition)));
+          throw new ArgumentNullException(nameof (functionDefinition), Resources.GetString(Resources.ENC_ARG_NULL, nameof(functionDefinition)));
         // Both arguments are checked for null before this call, so Create never sees a null page
         // or definition.
         this.Create(page, functionDefinition);
@@ -115,7 +115,7 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The handle is cast to the native function type before use; 144U is passed as given.
-      this.useHandle((BaseHandle*) Module.DMFunction_cast(handle, 144U));
+      this.useHandle(Module.DMFunction_cast(handle, 144U));
     }
 
     internal static ushort getStaticTypeId() => Module.DMFunction_getStaticTypeId();
@@ -127,9 +127,9 @@ public partial class Function : FunctionBase, IArticleUser, IWriteProtection
 
     private protected override UniversalPropertyList createPropertyList()
     {
-      FunctionPropertyList functionPropertyList = new FunctionPropertyList((StorableObject) this);
-      this.properties = (UniversalPropertyList) functionPropertyList;
-      return (UniversalPropertyList) functionPropertyList;
+      FunctionPropertyList functionPropertyList = new FunctionPropertyList(this);
+      this.properties = functionPropertyList;
+      return functionPropertyList;
     }
 
     [HandleProcessCorruptedStateExceptions]

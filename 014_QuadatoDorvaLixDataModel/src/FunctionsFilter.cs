@@ -79,7 +79,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if (value == null)
 				{
-					throw new ArgumentNullException("name", string.Format(NativeInterop.GetResourceString(112u), (object)"name"));
+					throw new ArgumentNullException("name", string.Format(NativeInterop.GetResourceString(112u), "name"));
 				}
 				// Type is updated before the name is stored, after the null check.
 				configFilterState(FilterType.Name);
@@ -97,7 +97,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			// Base-class lists and function lists both set the same Properties kind.
 			configFilterState(FilterType.Properties);
@@ -115,7 +115,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			configFilterState(FilterType.Properties);
 			setFilteredPropertyList(searchedPropList.getPropList());
@@ -162,7 +162,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				// Base setter also updates the placement and storable types, so the page sits in
 				// three type fields.

@@ -86,7 +86,7 @@ namespace Quadato.DorvaLix.DataModel
       {
         // The property list is created on first access and cached in the properties field, so
         // later calls return the same instance.
-        return (GroupPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (GroupPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -177,7 +177,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against this wrapper's type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToGroupHandle(handle, 144U));
+      this.useHandle(Module1.CastToGroupHandle(handle, 144U));
     }
 
     /// <summary>
@@ -203,8 +203,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       GroupPropertyList groupPropertyList = new GroupPropertyList(this);
       // The list is stored before it is returned, so the lazy getter builds it only once.
-      this.properties = (UniversalPropertyList) groupPropertyList;
-      return (UniversalPropertyList) groupPropertyList;
+      this.properties = groupPropertyList;
+      return groupPropertyList;
     }
 
     private void DisposeManaged()

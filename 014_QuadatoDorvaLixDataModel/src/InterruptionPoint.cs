@@ -71,7 +71,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (InterruptionPointPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (InterruptionPointPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -82,7 +82,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the interruption point type before the wrapper adopts
       // it.
-      this.useHandle((BaseHandle*) Module1.CastToInterruptionPointHandle(handle, 144U));
+      this.useHandle(Module1.CastToInterruptionPointHandle(handle, 144U));
     }
 
     /// <summary>
@@ -108,8 +108,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       InterruptionPointPropertyList interruptionPointPropertyList = new InterruptionPointPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) interruptionPointPropertyList;
-      return (UniversalPropertyList) interruptionPointPropertyList;
+      this.properties = interruptionPointPropertyList;
+      return interruptionPointPropertyList;
     }
 
     private void DisposeManaged()

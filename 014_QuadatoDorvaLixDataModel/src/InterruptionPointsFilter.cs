@@ -54,7 +54,7 @@ namespace Quadato.DorvaLix.DataModel
 				// Null is refused; ResetFilter clears the name.
 				if (value == null)
 				{
-					throw new ArgumentNullException("name", string.Format(NativeInterop.GetResourceString(112u), (object)"name"));
+					throw new ArgumentNullException("name", string.Format(NativeInterop.GetResourceString(112u), "name"));
 				}
 				configFilterState(FilterType.Name);
 				m_pInterPointName = value;
@@ -68,7 +68,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			// Takes a function property list, not an interruption point one.
 			configFilterState(FilterType.Properties);
@@ -92,7 +92,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				// The base setter records the page in the placement and storable type fields too.
 				configFilterState(FilterType.Page);

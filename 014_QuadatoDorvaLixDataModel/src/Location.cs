@@ -73,7 +73,7 @@ namespace Quadato.DorvaLix.DataModel
         internal override unsafe void setHandle(BaseHandle* handle)
         {
             // Converts the handle to the location handle type before storing it.
-            this.useHandle((BaseHandle*)Module1.ozd(handle, 144u));
+            this.useHandle(Module1.ozd(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()
@@ -90,8 +90,8 @@ namespace Quadato.DorvaLix.DataModel
         private protected override UniversalPropertyList createPropertyList()
         {
             LocationPropertyList locationPropertyList = new LocationPropertyList(this);
-            this.properties = (UniversalPropertyList)locationPropertyList;
-            return (UniversalPropertyList)locationPropertyList;
+            this.properties = locationPropertyList;
+            return locationPropertyList;
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (LocationBoxPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (LocationBoxPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -74,7 +74,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the location box type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToLocationBoxHandle(handle, 144U));
+      this.useHandle(Module1.CastToLocationBoxHandle(handle, 144U));
     }
 
     /// <summary>
@@ -100,8 +100,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       LocationBoxPropertyList locationBoxPropertyList = new LocationBoxPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) locationBoxPropertyList;
-      return (UniversalPropertyList) locationBoxPropertyList;
+      this.properties = locationBoxPropertyList;
+      return locationBoxPropertyList;
     }
 
     private void DisposeManaged()

@@ -34,7 +34,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // Dispose ends the locking step. Without it the lock stays active.
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     private void DisposeManaged()

@@ -67,7 +67,7 @@ namespace Quadato.DorvaLix.DataModel
       // A new object is never null, so the check below always passes.
       LockingVectorProxy lockingVectorProxy = new LockingVectorProxy();
       if (lockingVectorProxy != null)
-        isSet = lockingVectorProxy.SetInternal((ILockingVector) this);
+        isSet = lockingVectorProxy.SetInternal(this);
       return isSet;
     }
 
@@ -90,7 +90,7 @@ namespace Quadato.DorvaLix.DataModel
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     [HandleProcessCorruptedStateExceptions]

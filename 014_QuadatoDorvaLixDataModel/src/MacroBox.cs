@@ -62,7 +62,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (MacroBoxPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (MacroBoxPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -72,7 +72,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the macro box type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToMacroBoxHandle(handle, 144U));
+      this.useHandle(Module1.CastToMacroBoxHandle(handle, 144U));
     }
 
     /// <summary>
@@ -98,8 +98,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       MacroBoxPropertyList macroBoxPropertyList = new MacroBoxPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) macroBoxPropertyList;
-      return (UniversalPropertyList) macroBoxPropertyList;
+      this.properties = macroBoxPropertyList;
+      return macroBoxPropertyList;
     }
 
     private void DisposeManaged()

@@ -48,7 +48,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (MacroEntryPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (MacroEntryPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -66,7 +66,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the macro entry type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToMacroEntryHandle(handle, 144U));
+      this.useHandle(Module1.CastToMacroEntryHandle(handle, 144U));
     }
 
     /// <summary>
@@ -92,8 +92,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       MacroEntryPropertyList macroEntryPropertyList = new MacroEntryPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) macroEntryPropertyList;
-      return (UniversalPropertyList) macroEntryPropertyList;
+      this.properties = macroEntryPropertyList;
+      return macroEntryPropertyList;
     }
 
     private void DisposeManaged()

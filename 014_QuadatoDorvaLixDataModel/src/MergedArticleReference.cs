@@ -63,7 +63,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (MergedArticleReferencePropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (MergedArticleReferencePropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -74,7 +74,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the merged article reference type before the wrapper
       // adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToMergedArticleReferenceHandle(handle, 144U));
+      this.useHandle(Module1.CastToMergedArticleReferenceHandle(handle, 144U));
     }
 
     /// <summary>
@@ -92,8 +92,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       MergedArticleReferencePropertyList referencePropertyList = new MergedArticleReferencePropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) referencePropertyList;
-      return (UniversalPropertyList) referencePropertyList;
+      this.properties = referencePropertyList;
+      return referencePropertyList;
     }
 
     private void DisposeManaged()

@@ -88,7 +88,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (MergedConnectionPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (MergedConnectionPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -99,7 +99,7 @@ namespace Quadato.DorvaLix.DataModel
     {
       // The cast checks the handle against the merged connection type before the wrapper adopts
       // it.
-      this.useHandle((BaseHandle*) Module1.CastToMergedConnectionHandle(handle, 144U));
+      this.useHandle(Module1.CastToMergedConnectionHandle(handle, 144U));
     }
 
     /// <summary>
@@ -117,8 +117,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       MergedConnectionPropertyList connectionPropertyList = new MergedConnectionPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) connectionPropertyList;
-      return (UniversalPropertyList) connectionPropertyList;
+      this.properties = connectionPropertyList;
+      return connectionPropertyList;
     }
 
     private void DisposeManaged()

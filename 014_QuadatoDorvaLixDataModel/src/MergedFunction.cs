@@ -112,7 +112,7 @@ namespace Quadato.DorvaLix.DataModel
       get
       {
         // The property list is created lazily and cached. The cast depends on the override below.
-        return (MergedFunctionPropertyList) ((UniversalPropertyList) this.properties ?? this.createPropertyList());
+        return (MergedFunctionPropertyList) (this.properties ?? this.createPropertyList());
       }
     }
 
@@ -122,7 +122,7 @@ namespace Quadato.DorvaLix.DataModel
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // The cast checks the handle against the merged function type before the wrapper adopts it.
-      this.useHandle((BaseHandle*) Module1.CastToMergedFunctionHandle(handle, 144U));
+      this.useHandle(Module1.CastToMergedFunctionHandle(handle, 144U));
     }
 
     /// <summary>
@@ -140,8 +140,8 @@ namespace Quadato.DorvaLix.DataModel
     {
       MergedFunctionPropertyList functionPropertyList = new MergedFunctionPropertyList(this);
       // The list is cached so that repeated Properties calls return the same instance.
-      this.properties = (UniversalPropertyList) functionPropertyList;
-      return (UniversalPropertyList) functionPropertyList;
+      this.properties = functionPropertyList;
+      return functionPropertyList;
     }
 
     private void DisposeManaged()

@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.DataModel
     /// Copy constructor; the name string is cloned and a null name stays null.
     /// </summary>
     public PagesFilter(PagesFilter rOther)
-      : base((AbstractDMObjectFilter)rOther)
+      : base(rOther)
     {
       m_type = rOther.m_type;
       string name = ((rOther.m_pName != null) ? (rOther.m_pName.Clone() as string) : null);
@@ -100,7 +100,7 @@ namespace Quadato.DorvaLix.DataModel
       configFilterState(FilterType.Properties);
       // The property list is passed on as a UniversalPropertyList; a null list throws before the
       // state changes.
-      setFilteredPropertyList((UniversalPropertyList)searchedPropList);
+      setFilteredPropertyList(searchedPropList);
     }
 
     /// <summary>

@@ -140,7 +140,7 @@ namespace Quadato.DorvaLix.DataModel
     
     unsafe internal override void setHandle(BaseHandle* handle)
     {
-      useHandle((BaseHandle*)DMExtTextHandle.getHandle(handle));
+      useHandle(DMExtTextHandle.getHandle(handle));
     }
     
     // getStaticTypeId

@@ -42,7 +42,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				// An installation space also counts as the parent, so both getters return it.
 				m_pInstallationSpace = value;
@@ -87,7 +87,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			// The list is stored before the type changes, unlike the other filters.
 			setFilteredPropertyList(searchedPropList.getPropList());

@@ -27,7 +27,7 @@ namespace Quadato.DorvaLix.DataModel
 			{
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				// Base setter also updates the base type, so the page is recorded in two type
 				// fields.
@@ -76,7 +76,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			// Only this class's type is updated; the base type keeps its own value.
 			configFilterState(FilterType.Properties);

@@ -26,7 +26,7 @@ public class PlanningSegmentsFilter : StorableObjectsFilter
     /// The copy constructor copies the filter kind and the name.
     /// </summary>
     public unsafe PlanningSegmentsFilter(PlanningSegmentsFilter rOther)
-        : base((StorableObjectsFilter)rOther)
+        : base(rOther)
     {
         m_type = rOther.m_type;
         m_strName = rOther.m_strName;

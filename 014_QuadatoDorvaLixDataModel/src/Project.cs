@@ -147,8 +147,8 @@ namespace Quadato.DorvaLix.DataModel
         private protected override UniversalPropertyList createPropertyList()
         {
             ProjectPropertyList projectPropertyList = new ProjectPropertyList(this);
-            this.properties = (UniversalPropertyList)projectPropertyList;
-            return (UniversalPropertyList)projectPropertyList;
+            this.properties = projectPropertyList;
+            return projectPropertyList;
         }
 
         [HandleProcessCorruptedStateExceptions]

@@ -90,7 +90,7 @@ namespace Quadato.DorvaLix.DataModel
         {
             this.Dispose(true);
             // Suppresses finalization because explicit disposal has already run the cleanup.
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>Version of a project database.</summary>
@@ -134,7 +134,7 @@ namespace Quadato.DorvaLix.DataModel
             public void Dispose()
             {
                 this.Dispose(true);
-                GC.SuppressFinalize((object)this);
+                GC.SuppressFinalize(this);
             }
 
             /// <summary>State of the accuracy of the data that will be exported.</summary>

@@ -97,7 +97,7 @@ namespace Quadato.DorvaLix.DataModel
 
 		public string ToString(Language language)
 		{
-			return ToString(language, (string)null);
+			return ToString(language, null);
 		}
 
 		public PropertyValue this[int index] => new PropertyValue(this, index);
@@ -118,7 +118,7 @@ namespace Quadato.DorvaLix.DataModel
 				PropertyUserHandle* ptr = m_pPUH;
 				if (ptr != null)
 				{
-					return ((StorableObject)InternalObjectFactory.CreateStorableObject((BaseHandle*)ptr)).Properties;
+					return InternalObjectFactory.CreateStorableObject((BaseHandle*)ptr).Properties;
 				}
 				return null;
 			}

@@ -19,7 +19,7 @@ public class SegmentDefinitionsFilter : StorableObjectsFilter
     private FilterType m_type;
 
     public unsafe SegmentDefinitionsFilter(SegmentDefinitionsFilter rOther)
-        : base((StorableObjectsFilter)rOther)
+        : base(rOther)
     {
         m_type = rOther.m_type;
     }

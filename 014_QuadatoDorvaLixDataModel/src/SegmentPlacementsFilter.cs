@@ -20,7 +20,7 @@ public class SegmentPlacementsFilter : PlacementsFilter
     private FilterType m_type;
 
     public unsafe SegmentPlacementsFilter(SegmentPlacementsFilter rOther)
-        : base((PlacementsFilter)rOther)
+        : base(rOther)
     {
         m_type = rOther.m_type;
     }

@@ -19,7 +19,7 @@ public class SegmentTemplatesFilter : StorableObjectsFilter
     private FilterType m_type;
 
     public unsafe SegmentTemplatesFilter(SegmentTemplatesFilter rOther)
-        : base((StorableObjectsFilter)rOther)
+        : base(rOther)
     {
         m_type = rOther.m_type;
     }

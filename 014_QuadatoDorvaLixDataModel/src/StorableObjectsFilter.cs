@@ -42,7 +42,7 @@ namespace Quadato.DorvaLix.DataModel
 				// Page.
 				if ((object)value == null)
 				{
-					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), (object)"p"));
+					throw new ArgumentNullException("p", string.Format(NativeInterop.GetResourceString(112u), "p"));
 				}
 				configFilterState(FilterType.Page);
 				m_pPage = value;
@@ -89,7 +89,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			if (searchedPropList == null)
 			{
-				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), (object)"searchedProperties"));
+				throw new ArgumentNullException("searchedProperties", string.Format(NativeInterop.GetResourceString(112u), "searchedProperties"));
 			}
 			configFilterState(FilterType.Properties);
 			setFilteredPropertyList(searchedPropList.getPropList());

@@ -27,7 +27,7 @@ namespace Quadato.DorvaLix.DataModel
             {
                 throw new InvalidArgumentException(strName);
             }
-            BaseHandle* hProject = (BaseHandle*)pProject.getHandle();
+            BaseHandle* hProject = pProject.getHandle();
             List<UserDefinedPropertyState> definitions = Module1.GetAttribute<List<UserDefinedPropertyState>>(hProject, "UserDefinedProperties", null);
             if (definitions == null)
             {

@@ -75,7 +75,7 @@ namespace Quadato.DorvaLix.DataModel
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Quadato.DorvaLix.DataModel
 		{
 			// The handle is moved by a fixed offset before use; a change in native layout would
 			// need this offset to change with it.
-			useHandle((BaseHandle*)NativeInterop.OffsetHandle(handle, 144u));
+			useHandle(NativeInterop.OffsetHandle(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

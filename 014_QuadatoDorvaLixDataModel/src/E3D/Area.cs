@@ -63,7 +63,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToAreaHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToAreaHandle(handle, 144u));
         }
         /// <summary>
         /// new hides the Function3D lookup so Area objects are matched by their own type id.

@@ -52,7 +52,7 @@ public class AuxiliaryLine : Placement3D
     /// </summary>
     internal override unsafe void setHandle(BaseHandle* handle)
     {
-        useHandle((BaseHandle*)Module.ogr(handle, 144u));
+        useHandle(Module.ogr(handle, 144u));
     }
 
     internal static ushort getStaticTypeId()

@@ -47,8 +47,8 @@ public class BarBase :
   /// Caches the list in properties; the Properties getter of a derived class casts the same cached
   /// field.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new BarBasePropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new BarBasePropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

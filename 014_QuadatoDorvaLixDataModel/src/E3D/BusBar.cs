@@ -45,8 +45,8 @@ public class BusBar :
   /// <summary>
   /// The cached list is of the busbar type, so the Properties cast holds.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new BusBarPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new BusBarPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -93,7 +93,7 @@ public partial class Cabinet : Function3D
     /// </summary>
     internal override unsafe void setHandle(BaseHandle* handle)
     {
-        useHandle((BaseHandle*)Module.rjm(handle, 144u));
+        useHandle(Module.rjm(handle, 144u));
     }
 
     internal static ushort getStaticTypeId()

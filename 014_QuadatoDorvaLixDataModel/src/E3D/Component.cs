@@ -59,7 +59,7 @@ public class Component : Function3D
     /// </summary>
     internal override unsafe void setHandle(BaseHandle* handle)
     {
-        useHandle((BaseHandle*)Module.rjw(handle, 144u));
+        useHandle(Module.rjw(handle, 144u));
     }
 
     internal static ushort getStaticTypeId()

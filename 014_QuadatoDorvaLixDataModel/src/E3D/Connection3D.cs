@@ -38,7 +38,7 @@ public partial class Connection3D :
   /// <summary>Creates a new 3D Object in the database.</summary>
   /// <param name="pStartObject">Link to the start object.</param>
   /// <param name="pEndObject">Link to the end object.</param>
-  public void Create(Placement3D pStartObject, Placement3D pEndObject) => this.Create(pStartObject, (short) -1, pEndObject, (short) -1);
+  public void Create(Placement3D pStartObject, Placement3D pEndObject) => this.Create(pStartObject, -1, pEndObject, -1);
 
   /// <summary>Unused - shuoldn't be used.</summary>
   [EditorBrowsable(EditorBrowsableState.Never)]
@@ -70,8 +70,8 @@ public partial class Connection3D :
   /// Caches the list in properties, so Properties builds it once and returns that same list on
   /// later reads.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new Connection3DPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new Connection3DPropertyList(
+      this);
 
   /// <summary>
   /// Both branches release this class's resources first and call the base in finally, so the base

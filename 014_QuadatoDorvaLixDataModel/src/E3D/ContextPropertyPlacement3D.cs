@@ -42,8 +42,8 @@ public class ContextPropertyPlacement3D :
   /// <summary>
   /// Stores the new list in properties, so later reads of Properties return the same instance.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new ContextPropertyPlacement3DPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new ContextPropertyPlacement3DPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so the native object is released even if the local release

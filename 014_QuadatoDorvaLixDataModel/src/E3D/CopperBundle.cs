@@ -46,8 +46,8 @@ public class CopperBundle :
   /// <summary>
   /// Caches the property list, so it is built at most once for each wrapper.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new CopperBundlePropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new CopperBundlePropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -528,7 +528,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
         /// the given project.
         /// </summary>
         public void Create(Project pProject) {
-            Create(pProject, new FunctionDefinition(pProject, Function.Enums.Category.PLCTerminal, (short)4, (short)1));
+            Create(pProject, new FunctionDefinition(pProject, Function.Enums.Category.PLCTerminal, 4, 1));
         }
 
         internal static ushort getStaticTypeId() {
@@ -628,7 +628,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
           : base(handle) {
             bool succeeded = false;
             try {
-                testCategory(handle, (short)400, 127U);
+                testCategory(handle, 400, 127U);
                 succeeded = true;
             }
             finally {
@@ -753,7 +753,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
             // test fails, and the exception still reaches the caller.
             bool succeeded = false;
             try {
-                testCategory(handle, (short)22, 329U);
+                testCategory(handle, 22, 329U);
                 succeeded = true;
             }
             finally {
@@ -818,7 +818,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
 
         public unsafe PLC()
           : base(null) {
-            m_pCommEntities = (CommunicationEntityContainer)null;
+            m_pCommEntities = null;
         }
 
         /// <summary>
@@ -919,7 +919,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
             // is left around an unchecked handle.
             bool succeeded = false;
             try {
-                testCategory(handle, (short)101, 125U);
+                testCategory(handle, 101, 125U);
                 succeeded = true;
             }
             finally {
@@ -996,7 +996,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
             // testCategory did not complete.
             bool succeeded = false;
             try {
-                testCategory(handle, (short)103, 124U);
+                testCategory(handle, 103, 124U);
                 succeeded = true;
             }
             finally {
@@ -1099,7 +1099,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects {
             // Shield.
             bool succeeded = false;
             try {
-                testCategory(handle, (short)401, 127U);
+                testCategory(handle, 401, 127U);
                 succeeded = true;
             }
             finally {

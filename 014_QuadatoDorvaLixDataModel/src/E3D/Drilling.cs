@@ -45,8 +45,8 @@ public class Drilling :
   /// <summary>
   /// Caches the list, so Properties builds it only once.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new DrillingPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new DrillingPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

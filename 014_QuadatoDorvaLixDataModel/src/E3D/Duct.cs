@@ -45,8 +45,8 @@ public class Duct :
   /// <summary>
   /// The cached list is of the duct type, so the Properties cast holds.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new DuctPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new DuctPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -155,7 +155,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
         /// </summary>
         internal unsafe override void setHandle(BaseHandle* handle)
         {
-            this.useHandle((BaseHandle*)NativeMethods.ToFunction3DHandle(handle, 144u));
+            this.useHandle(NativeMethods.ToFunction3DHandle(handle, 144u));
         }
         /// <summary>
         /// Used to map native objects to this wrapper type; the value comes from the native side,

@@ -69,7 +69,7 @@ namespace Quadato.DorvaLix.DataModel.E3D
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
 			// Converts the handle with the fixed argument 144 before binding it.
-			useHandle((BaseHandle*)Module1.rkp(handle, 144u));
+			useHandle(Module1.rkp(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

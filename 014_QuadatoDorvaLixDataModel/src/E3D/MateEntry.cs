@@ -37,8 +37,8 @@ public class MateEntry :
 
   private protected override unsafe void createStorableObject(BaseHandle* result, ushort nId) => DMStreamableObjectHandle.construct(result, nId);
 
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new MateEntryPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new MateEntryPropertyList(
+      this);
 
   /// <summary>
   /// Releases this class's resources first; the base Dispose runs in finally, so it always runs.

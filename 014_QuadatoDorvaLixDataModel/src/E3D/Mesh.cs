@@ -35,7 +35,7 @@ public class Mesh
       {
         // Frees the raw block only when Mesh_new threw, so a constructed mesh keeps its memory.
         if (!succeeded)
-          Module.operator_delete((void*) objectHeader, 24UL);
+          Module.operator_delete(objectHeader, 24UL);
       }
       this.m_pMesh = meshPtr;
     }

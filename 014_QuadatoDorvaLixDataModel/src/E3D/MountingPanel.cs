@@ -60,7 +60,7 @@ public partial class MountingPanel :
   /// <param name="dHeight">Height of the MountingPanel</param>
   /// <param name="dWidth">Width of the MountingPanel</param>
   /// <param name="dDepth">Depth of the MountingPanel</param>
-  public unsafe void Create(Project oProject, double dHeight, double dWidth, double dDepth) => this.Create_Internal(oProject, dHeight, dWidth, dDepth, false, (List<Placement3D>) null);
+  public unsafe void Create(Project oProject, double dHeight, double dWidth, double dDepth) => this.Create_Internal(oProject, dHeight, dWidth, dDepth, false, null);
 
   /// <summary>
   /// Creates a new MountingPanel in the database, based on parameters
@@ -68,7 +68,7 @@ public partial class MountingPanel :
   /// <param name="oProject">Project object</param>
   /// <param name="strArticleNr">ArticleNr of the MountingPanel variant to use</param>
   /// <param name="strVariant">Variant title of the MountingPanel variant to use</param>
-  public unsafe void Create(Project oProject, string strArticleNr, string strVariant) => this.Create_Internal(oProject, strArticleNr, strVariant, false, (List<Placement3D>) null);
+  public unsafe void Create(Project oProject, string strArticleNr, string strVariant) => this.Create_Internal(oProject, strArticleNr, strVariant, false, null);
 
   /// <summary>
   /// Creates a new transient MountingPanel based on parameters
@@ -96,7 +96,7 @@ public partial class MountingPanel :
   /// <param name="dHeight">Height of the MountingPanel</param>
   /// <param name="dWidth">Width of the MountingPanel</param>
   /// <param name="dDepth">Depth of the MountingPanel</param>
-  public unsafe void CreateTransient(Project oProject, double dHeight, double dWidth, double dDepth) => this.Create_Internal(oProject, dHeight, dWidth, dDepth, true, (List<Placement3D>) null);
+  public unsafe void CreateTransient(Project oProject, double dHeight, double dWidth, double dDepth) => this.Create_Internal(oProject, dHeight, dWidth, dDepth, true, null);
 
   /// <summary>
   /// Creates a new transient MountingPanel based on parameters
@@ -104,7 +104,7 @@ public partial class MountingPanel :
   /// <param name="oProject">Project object</param>
   /// <param name="strArticleNr">ArticleNr of the MountingPanel variant to use</param>
   /// <param name="strVariant">Variant title of the MountingPanel variant to use</param>
-  public unsafe void CreateTransient(Project oProject, string strArticleNr, string strVariant) => this.Create_Internal(oProject, strArticleNr, strVariant, true, (List<Placement3D>) null);
+  public unsafe void CreateTransient(Project oProject, string strArticleNr, string strVariant) => this.Create_Internal(oProject, strArticleNr, strVariant, true, null);
 
   /// <summary>
   /// Narrows to the mounting panel handle, which is more specific than the handle the constructor
@@ -117,8 +117,8 @@ public partial class MountingPanel :
   /// <summary>
   /// Caches the list, so Properties builds it only once.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new MountingPanelPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new MountingPanelPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -45,8 +45,8 @@ public class MountingRail :
   /// <summary>
   /// The cached list is of the mounting rail type, so the Properties cast holds.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new MountingRailPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new MountingRailPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

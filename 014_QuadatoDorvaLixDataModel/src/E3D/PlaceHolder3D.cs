@@ -54,8 +54,8 @@ public class PlaceHolder3D :
   /// <summary>
   /// Caches the list, so Properties builds it only once.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new PlaceHolder3DPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new PlaceHolder3DPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

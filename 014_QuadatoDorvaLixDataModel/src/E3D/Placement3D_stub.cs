@@ -22,7 +22,7 @@ public partial class Placement3D : StorableObject
       : base((BaseHandle*) null)
     {
       this.m_pMateCache = null;
-      this.m_pLayer = (DorvaLix.DataModel.Graphics.GraphicalLayer) null;
+      this.m_pLayer = null;
     }
 
     public Placement3DPropertyList Properties
@@ -118,7 +118,7 @@ public partial class Placement3D : StorableObject
     internal override unsafe void setHandle(BaseHandle* handle)
     {
       // Casts to the native 3D placement type before storing; 144U is passed as given.
-      this.useHandle((BaseHandle*) Module.DMFunction3D_cast(handle, 144U));
+      this.useHandle(Module.DMFunction3D_cast(handle, 144U));
     }
 
     internal static ushort getStaticTypeId() => Module.DMFunction3D_getStaticTypeId();
@@ -130,9 +130,9 @@ public partial class Placement3D : StorableObject
 
     private protected override UniversalPropertyList createPropertyList()
     {
-      Placement3DPropertyList placement3Dpropertylist = new Placement3DPropertyList((StorableObject) this);
-      this.properties = (UniversalPropertyList) placement3Dpropertylist;
-      return (UniversalPropertyList) placement3Dpropertylist;
+      Placement3DPropertyList placement3Dpropertylist = new Placement3DPropertyList(this);
+      this.properties = placement3Dpropertylist;
+      return placement3Dpropertylist;
     }
 
     [HandleProcessCorruptedStateExceptions]

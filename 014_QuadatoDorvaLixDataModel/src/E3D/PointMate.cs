@@ -42,16 +42,16 @@ public class PointMate : Mate
   {
     // Picks the SnapTo overload by target kind, each with zero angles or offsets; a null target or
     // any other kind does nothing.
-    if (pTargetMate as PointMate != (Mate) null)
+    if (pTargetMate as PointMate != null)
     {
       this.SnapTo(pTargetMate, 0.0);
     }
-    else if (pTargetMate as PlaneMate != (Mate) null)
+    else if (pTargetMate as PlaneMate != null)
     {
       // A plane target takes three values, all passed as zero.
       this.SnapTo(pTargetMate, 0.0, 0.0, 0.0);
     }
-    else if (pTargetMate as LineMate != (Mate) null)
+    else if (pTargetMate as LineMate != null)
     {
       this.SnapTo(pTargetMate, 0.0);
     }

@@ -45,8 +45,8 @@ public class RoutingAccessory :
   /// <summary>
   /// Caches the list; the RoutingHose Properties getter casts the same cached field.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new RoutingAccessoryPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new RoutingAccessoryPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

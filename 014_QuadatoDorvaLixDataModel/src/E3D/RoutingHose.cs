@@ -45,8 +45,8 @@ public class RoutingHose :
   /// <summary>
   /// The cached list is of the hose type, so the Properties cast holds.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new RoutingHosePropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new RoutingHosePropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -45,8 +45,8 @@ public class RoutingSegment :
   /// <summary>
   /// Caches the list; the RoutingSpline Properties getter casts the same cached field.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new RoutingSegmentPropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new RoutingSegmentPropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

@@ -45,8 +45,8 @@ public class RoutingSpline :
   /// <summary>
   /// The cached list is of the spline type, so the Properties cast holds.
   /// </summary>
-  private protected override UniversalPropertyList createPropertyList() => (UniversalPropertyList) (this.properties = (UniversalPropertyList) new RoutingSplinePropertyList(
-      (StorableObject) this));
+  private protected override UniversalPropertyList createPropertyList() => this.properties = new RoutingSplinePropertyList(
+      this);
 
   /// <summary>
   /// Base Dispose runs in finally, so it always runs.

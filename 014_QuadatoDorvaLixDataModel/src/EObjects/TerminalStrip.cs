@@ -217,8 +217,8 @@ namespace Quadato.DorvaLix.DataModel.EObjects
                 public virtual int Compare(BridgeKindDescr x, BridgeKindDescr y)
                 {
                     // The comparison is on Type first, then on Kind.
-                    int xT = (int)x.Type;
-                    int yT = (int)y.Type;
+                    int xT = x.Type;
+                    int yT = y.Type;
                     if (xT == yT)
                         return x.Kind.CompareTo(y.Kind);
                     else
@@ -276,7 +276,7 @@ namespace Quadato.DorvaLix.DataModel.EObjects
 
                     // changing direction of the bridge reversed to match with which list term was added first
                     if (sgmnt.BridgedTerminal == Terms[0])
-                        Segments.Add(new EObjects.Terminal.Bridge.BridgeInfo(sgmnt.Conn, (Function)termA, sgmnt.Type, sgmnt.Kind));
+                        Segments.Add(new EObjects.Terminal.Bridge.BridgeInfo(sgmnt.Conn, termA, sgmnt.Type, sgmnt.Kind));
                     else
                         Segments.Add(sgmnt);
                 }

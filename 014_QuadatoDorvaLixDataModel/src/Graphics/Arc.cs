@@ -80,7 +80,7 @@ public partial class Arc : GraphicalPlacement
   {
     // Wraps the given handle in a new arc handle; 144 is passed through to the native call as
     // given.
-    useHandle((BaseHandle*) Graphic.Graphic_NewArcHandle(handle, 144));
+    useHandle(Graphic.Graphic_NewArcHandle(handle, 144));
   }
 
   internal static ushort getStaticTypeId()
@@ -96,8 +96,8 @@ public partial class Arc : GraphicalPlacement
   private protected override UniversalPropertyList createPropertyList()
   {
     ArcPropertyList propertyList = new ArcPropertyList(this);
-    this.properties = (UniversalPropertyList) propertyList;
-    return (UniversalPropertyList) propertyList;
+    this.properties = propertyList;
+    return propertyList;
   }
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]

@@ -55,7 +55,7 @@ public class Comment : Text
   internal override unsafe void setHandle(BaseHandle* handle)
   {
     // Same wrapping as for Arc, using the comment-specific native constructor.
-    useHandle((BaseHandle*) Graphic.Graphic_NewCommentHandle(handle, 144));
+    useHandle(Graphic.Graphic_NewCommentHandle(handle, 144));
   }
 
   internal static ushort getStaticTypeId()
@@ -71,8 +71,8 @@ public class Comment : Text
   private protected override UniversalPropertyList createPropertyList()
   {
     CommentPropertyList propertyList = new CommentPropertyList(this);
-    this.properties = (UniversalPropertyList) propertyList;
-    return (UniversalPropertyList) propertyList;
+    this.properties = propertyList;
+    return propertyList;
   }
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]

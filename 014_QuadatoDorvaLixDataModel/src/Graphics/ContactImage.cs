@@ -52,7 +52,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         {
             // Same conversion pattern as GraphicalPlacement, but through this class's own
             // converter so the stored handle has the contact image type.
-            this.useHandle((BaseHandle*)Module1.ojk(handle, 144u));
+            this.useHandle(Module1.ojk(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()

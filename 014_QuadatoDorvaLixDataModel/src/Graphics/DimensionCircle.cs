@@ -33,7 +33,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToDimensionCircle(handle, 144u));
+			useHandle(NativeApi.CastToDimensionCircle(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

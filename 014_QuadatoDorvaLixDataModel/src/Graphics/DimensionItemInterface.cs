@@ -34,7 +34,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToDimensionItem(handle, 144u));
+			useHandle(NativeApi.CastToDimensionItem(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -66,7 +66,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         {
             // Converts the incoming handle to this class's handle type before storing it; 144u is
             // passed through unchanged as in the sibling classes.
-            this.useHandle((BaseHandle*)Module1.rdt(handle, 144u));
+            this.useHandle(Module1.rdt(handle, 144u));
         }
 
         internal static ushort getStaticTypeId()
@@ -77,8 +77,8 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         private protected override UniversalPropertyList createPropertyList()
         {
             GraphicalPlacementPropertyList placementPropertyList = new GraphicalPlacementPropertyList(this);
-            this.properties = (UniversalPropertyList)placementPropertyList;
-            return (UniversalPropertyList)placementPropertyList;
+            this.properties = placementPropertyList;
+            return placementPropertyList;
         }
 
         /// <summary>

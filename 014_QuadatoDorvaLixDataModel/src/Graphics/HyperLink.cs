@@ -32,7 +32,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToHyperLink(handle, 144u));
+			useHandle(NativeApi.CastToHyperLink(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToImage(handle, 144u));
+			useHandle(NativeApi.CastToImage(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -29,7 +29,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToLine(handle, 144u));
+			useHandle(NativeApi.CastToLine(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -31,7 +31,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)NativeApi.CastToLockedMountingArea(handle, 144u));
+			useHandle(NativeApi.CastToLockedMountingArea(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -297,7 +297,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 			}
 
-			public virtual int Count => (int)_placeHolder.NumberOfVariables;
+			public virtual int Count => _placeHolder.NumberOfVariables;
 
 			public bool IsReadOnly => false;
 
@@ -485,7 +485,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)Module1.ren(handle, 144u));
+			useHandle(Module1.ren(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

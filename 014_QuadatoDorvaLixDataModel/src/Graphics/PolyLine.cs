@@ -43,7 +43,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// </summary>
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)Module1.reu(handle, 144u));
+			useHandle(Module1.reu(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -103,7 +103,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)Module1.rew(handle, 144u));
+			useHandle(Module1.rew(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -41,7 +41,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
 			// Converts the handle with the fixed argument 144 before binding it.
-			useHandle((BaseHandle*)Module1.rez(handle, 144u));
+			useHandle(Module1.rez(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -74,7 +74,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
-			useHandle((BaseHandle*)Module1.rfc(handle, 144u));
+			useHandle(Module1.rfc(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -199,7 +199,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
 			// The 144 is passed on to the native conversion together with the handle.
-			useHandle((BaseHandle*)Module1.rfe(handle, 144u));
+			useHandle(Module1.rfe(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -40,7 +40,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
 			// Converts the handle with the fixed argument 144 before binding it.
-			useHandle((BaseHandle*)Module1.rcn(handle, 144u));
+			useHandle(Module1.rcn(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()

@@ -80,7 +80,7 @@ namespace Quadato.DorvaLix.DataModel.MasterData
 		internal override unsafe void setHandle(BaseHandle* handle)
 		{
 			// Converts the handle with the fixed argument 144 before binding it.
-			useHandle((BaseHandle*)Module1.rlp(handle, 144u));
+			useHandle(Module1.rlp(handle, 144u));
 		}
 
 		internal static ushort getStaticTypeId()
