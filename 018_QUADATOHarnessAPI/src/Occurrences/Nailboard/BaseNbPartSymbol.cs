@@ -147,12 +147,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var obj = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var prevValue = obj.Selectable;
-                    var value2 = (bool)value.Value;
+                    var newValue = (bool)value.Value;
 
                     // The property is set by reflection so its name and attributes can be passed
                     // to the undo command along with the old and new values.
                     var hpdProperty = obj.GetType().GetProperty("Selectable");
-                    hpdProperty.SetValue(obj, value2);
+                    hpdProperty.SetValue(obj, newValue);
                     object[] attributes = hpdProperty.GetCustomAttributes(typeof(EditorAttribute), true);
                     string stringEditor = hpdProperty.Name;
                     // The editor name is passed only when the underlying property carries an
@@ -164,7 +164,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Recording the previous and new value here is what makes the change undoable;
                     // it runs after the value is already applied.
-                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, value2, stringEditor);
+                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, newValue, stringEditor);
 
                     HpdAccessEnd(obj);
                 }
@@ -208,10 +208,10 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var prevValue = obj.Rotation_VH;
                     // The angle is stored as its value holder, which is also what the undo command
                     // records as the new value.
-                    var value2 = value.GetValueHolder();
+                    var newValue = value.GetValueHolder();
 
                     var hpdProperty = obj.GetType().GetProperty("Rotation_VH");
-                    hpdProperty.SetValue(obj, value2);
+                    hpdProperty.SetValue(obj, newValue);
                     object[] attributes = hpdProperty.GetCustomAttributes(typeof(EditorAttribute), true);
                     string stringEditor = hpdProperty.Name;
                     if (attributes == null || attributes.Length == 0)
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                         stringEditor = string.Empty;
                     }
 
-                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, value2, stringEditor);
+                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, newValue, stringEditor);
 
                     HpdAccessEnd(obj);
                 }
@@ -261,10 +261,10 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var obj = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var prevValue = obj.Scale_VH;
-                    var value2 = value.GetValueHolder();
+                    var newValue = value.GetValueHolder();
 
                     var hpdProperty = obj.GetType().GetProperty("Scale_VH");
-                    hpdProperty.SetValue(obj, value2);
+                    hpdProperty.SetValue(obj, newValue);
                     object[] attributes = hpdProperty.GetCustomAttributes(typeof(EditorAttribute), true);
                     string stringEditor = hpdProperty.Name;
                     if (attributes == null || attributes.Length == 0)
@@ -272,7 +272,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                         stringEditor = string.Empty;
                     }
 
-                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, value2, stringEditor);
+                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, newValue, stringEditor);
 
                     HpdAccessEnd(obj);
                 }
@@ -315,10 +315,10 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var obj = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var prevValue = obj.AvoidApplyDisplayConfiguration;
-                    var value2 = (bool)value.Value;
+                    var newValue = (bool)value.Value;
 
                     var hpdProperty = obj.GetType().GetProperty("AvoidApplyDisplayConfiguration");
-                    hpdProperty.SetValue(obj, value2);
+                    hpdProperty.SetValue(obj, newValue);
                     object[] attributes = hpdProperty.GetCustomAttributes(typeof(EditorAttribute), true);
                     string stringEditor = hpdProperty.Name;
                     if (attributes == null || attributes.Length == 0)
@@ -326,7 +326,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                         stringEditor = string.Empty;
                     }
 
-                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, value2, stringEditor);
+                    InvokePropertyStorageCommand(obj, hpdProperty.Name, prevValue, newValue, stringEditor);
 
                     HpdAccessEnd(obj);
                 }

@@ -187,12 +187,12 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					// The old value is captured before the write so the undo command can restore
 					// it.
 					bool inBom = hpd.InBom;
-					bool flag = (bool)value.Value;
+					bool newInBom = (bool)value.Value;
 					// The core property is written through reflection so the same PropertyInfo
 					// also supplies the name and attributes passed to the storage command;
 					// renaming the core property breaks this lookup at run time.
 					PropertyInfo property = hpd.GetType().GetProperty("InBom");
-					property.SetValue(hpd, flag);
+					property.SetValue(hpd, newInBom);
 					object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 					string currentPropertyName = property.Name;
 					// The display name is passed only when the property carries an
@@ -203,7 +203,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					}
 					// Recording old and new values as a command is what makes this edit undoable;
 					// setting the property alone would bypass undo.
-					this.InvokePropertyStorageCommand(hpd, property.Name, inBom, flag, currentPropertyName);
+					this.InvokePropertyStorageCommand(hpd, property.Name, inBom, newInBom, currentPropertyName);
 					this.HpdAccessEnd(hpd);
 				}
 				catch (Exception ex)
@@ -247,18 +247,18 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					OccFlatCable hpd = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 					bool p8Exportable = hpd.P8Exportable;
-					bool flag = (bool)value.Value;
+					bool newP8Exportable = (bool)value.Value;
 					// Same write-then-record order as InBom; the core name differs from the API
 					// name, so the string must match the core property.
 					PropertyInfo property = hpd.GetType().GetProperty("P8Exportable");
-					property.SetValue(hpd, flag);
+					property.SetValue(hpd, newP8Exportable);
 					object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 					string currentPropertyName = property.Name;
 					if (customAttributes == null || customAttributes.Length == 0)
 					{
 						currentPropertyName = string.Empty;
 					}
-					this.InvokePropertyStorageCommand(hpd, property.Name, p8Exportable, flag, currentPropertyName);
+					this.InvokePropertyStorageCommand(hpd, property.Name, p8Exportable, newP8Exportable, currentPropertyName);
 					this.HpdAccessEnd(hpd);
 				}
 				catch (Exception ex)
@@ -292,16 +292,16 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					OccFlatCable hpd = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 					bool selectable = hpd.Selectable;
-					bool flag = (bool)value.Value;
+					bool newSelectable = (bool)value.Value;
 					PropertyInfo property = hpd.GetType().GetProperty("Selectable");
-					property.SetValue(hpd, flag);
+					property.SetValue(hpd, newSelectable);
 					object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 					string currentPropertyName = property.Name;
 					if (customAttributes == null || customAttributes.Length == 0)
 					{
 						currentPropertyName = string.Empty;
 					}
-					this.InvokePropertyStorageCommand(hpd, property.Name, selectable, flag, currentPropertyName);
+					this.InvokePropertyStorageCommand(hpd, property.Name, selectable, newSelectable, currentPropertyName);
 					this.HpdAccessEnd(hpd);
 				}
 				catch (Exception ex)

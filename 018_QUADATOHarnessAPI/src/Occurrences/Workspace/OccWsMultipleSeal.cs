@@ -95,11 +95,11 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     bool prevValue = component.InBom;
                     // The cast throws when the property holds no boolean value, before anything is
                     // written.
-                    bool value1 = (bool)value.Value;
+                    bool newValue = (bool)value.Value;
                     // The reflected property name must match the core member exactly, or
                     // GetProperty returns null.
                     System.Reflection.PropertyInfo propInfo = component.GetType().GetProperty("InBom");
-                    propInfo.SetValue(component, value1);
+                    propInfo.SetValue(component, newValue);
                     // A display name is passed only when the property has an EditorAttribute;
                     // otherwise it is empty.
                     object[] attrs = propInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     { dispName = string.Empty; }
                     // The previous and new values are recorded so the already-applied change can
                     // be undone.
-                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, value1, dispName);
+                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, newValue, dispName);
 
                     HpdAccessEnd(component);
 
@@ -159,14 +159,14 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     OccMultiplePinSeal component = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     bool prevValue = component.P8Exportable;
-                    bool value1 = (bool)value.Value;
+                    bool newValue = (bool)value.Value;
                     System.Reflection.PropertyInfo propInfo = component.GetType().GetProperty("P8Exportable");
-                    propInfo.SetValue(component, value1);
+                    propInfo.SetValue(component, newValue);
                     object[] attrs = propInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string dispName = propInfo.Name;
                     if (attrs == null || attrs.Length == 0)
                     { dispName = string.Empty; }
-                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, value1, dispName);
+                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, newValue, dispName);
 
                     HpdAccessEnd(component);
                 }

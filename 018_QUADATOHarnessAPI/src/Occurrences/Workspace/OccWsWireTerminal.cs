@@ -108,11 +108,11 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     bool prevValue = component.InBom;
                     // The cast throws if the property holds no boolean value; the exception is
                     // routed through the resolver below, and no change has been applied yet.
-                    bool value1 = (bool)value.Value;
+                    bool newValue = (bool)value.Value;
                     System.Reflection.PropertyInfo propInfo = component.GetType().GetProperty("InBom");
                     // The value is written through reflection on the runtime type, so the property
                     // name string must match the core property exactly or GetProperty yields null.
-                    propInfo.SetValue(component, value1);
+                    propInfo.SetValue(component, newValue);
                     // The display name is kept only when the property carries an EditorAttribute;
                     // otherwise an empty name is passed to the command.
                     object[] attrs = propInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
@@ -121,7 +121,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     { dispName = string.Empty; }
                     // The command gets the previous and new values, so the change can be undone;
                     // the value is already applied at this point, and the command only records it.
-                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, value1, dispName);
+                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, newValue, dispName);
 
                     // HpdAccessEnd refreshes the stored ID from the core object, keeping this
                     // wrapper tied to the same occurrence.
@@ -177,16 +177,16 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     OccWireTerminal component = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     bool prevValue = component.P8Exportable;
-                    bool value1 = (bool)value.Value;
+                    bool newValue = (bool)value.Value;
                     // The reflected name must stay in step with the property read two lines above,
                     // or prevValue and the written value refer to different members.
                     System.Reflection.PropertyInfo propInfo = component.GetType().GetProperty("P8Exportable");
-                    propInfo.SetValue(component, value1);
+                    propInfo.SetValue(component, newValue);
                     object[] attrs = propInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string dispName = propInfo.Name;
                     if (attrs == null || attrs.Length == 0)
                     { dispName = string.Empty; }
-                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, value1, dispName);
+                    InvokePropertyStorageCommand(component, propInfo.Name, prevValue, newValue, dispName);
 
                     HpdAccessEnd(component);
                 }
