@@ -118,14 +118,14 @@ namespace QUADATO.Harness.API.ApiProperties
                     {
                         // User-defined values print at full precision; other values are rounded by
                         // the core utility.
-                        string value0 = _isUserDefined
+                        string lower = _isUserDefined
                             ? _doubleValue[0].ToString()
                             : HpDUtils.RoundedValue(_doubleValue[0]);
-                        string value1 = _isUserDefined
+                        string higher = _isUserDefined
                             ? _doubleValue[1].ToString()
                             : HpDUtils.RoundedValue(_doubleValue[1]);
                         // An interval prints as "lower ~ higher", for example "1 ~ 2".
-                        return value0 + " ~ " + value1;
+                        return lower + " ~ " + higher;
                     }
 
                     return _isUserDefined

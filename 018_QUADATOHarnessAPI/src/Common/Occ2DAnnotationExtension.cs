@@ -915,11 +915,11 @@ namespace QUADATO.Harness.API.Common
                // MastersAccessories wins. For example, keys A, B, A give two entries, A and B.
                if (bomNumbers.Any(a => a.ReportKey == accessoryAnnotation.LibKey) == false)
                {
-                  AccessoryAnnotationNumber num = new AccessoryAnnotationNumber(accessoryAnnotation);
+                  AccessoryAnnotationNumber accessoryNumber = new AccessoryAnnotationNumber(accessoryAnnotation);
                   // Each returned number is wired to the balloon, so assigning a new BomNumber on
                   // it writes back through AccessoryNumberChangedExt.
-                  num.PropertyChanged += (occ as IOcc2DBalloonInternal).AccessoryNumberChanged;
-                  bomNumbers.Add(num);
+                  accessoryNumber.PropertyChanged += (occ as IOcc2DBalloonInternal).AccessoryNumberChanged;
+                  bomNumbers.Add(accessoryNumber);
                }
             }
 

@@ -127,19 +127,19 @@ namespace QUADATO.Harness.API.DataStructures
         {
             // The comparison uses the integer form of both versions; a null anotherVersion throws
             // NullReferenceException.
-            var val1 = ToInt();
-            var val2 = anotherVersion.ToInt();
+            var thisValue = ToInt();
+            var anotherValue = anotherVersion.ToInt();
             if (ignoreRevision)
             {
                 // Subtracting Revision from the integer form assumes the revision is the lowest
                 // part of that integer.
-                val1 -= Revision;
-                val2 -= anotherVersion.Revision;
+                thisValue -= Revision;
+                anotherValue -= anotherVersion.Revision;
             }
 
-            // The sign is val2 - val1, so 1 means anotherVersion is newer; for example 1.2.0
-            // against 1.3.0 gives 1.
-            return Math.Sign(val2 - val1);
+            // The sign is anotherValue - thisValue, so 1 means anotherVersion is newer; for
+            // example 1.2.0 against 1.3.0 gives 1.
+            return Math.Sign(anotherValue - thisValue);
         }
 
         #region Operators

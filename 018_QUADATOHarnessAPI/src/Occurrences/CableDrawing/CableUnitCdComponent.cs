@@ -74,8 +74,8 @@ public class CableUnitCdComponent
 				foreach (IDrawingGraphicalOccurrence item in CableDrawingUtilities.CableUnitGetOccsForMovement(occCCableUnit, false, false))
 				{
 					Vector3 translation = item.Translation + vector;
-					ChangedItem item2 = new ChangedItem(item, "Translation", item.Translation, translation, false);
-					list.Add(item2);
+					ChangedItem changedItem = new ChangedItem(item, "Translation", item.Translation, translation, false);
+					list.Add(changedItem);
 				}
 				CmdOccMultiCmdHandler cmdOccMultiCmdHandler = new CmdOccMultiCmdHandler(occCCableUnit.ParentOrganizer, false, false, false);
 				cmdOccMultiCmdHandler.CreateCommandsFromRelActionItem(new List<DynamicCommandItem> { new DynamicCommandItem(occCCableUnit, QUADATO.Harness.Core.DynamicCommands.CmdPropertyChange, list) });

@@ -57,11 +57,11 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // "Color" throw, while a text "Color" and a length "Color" are accepted.
                     if (value.ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1)) throw new DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
                     OccNShrinkTubing hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value1 = new PropertyList();
-                    value1.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
+                    var propertyList = new PropertyList();
+                    propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     // Assigning replaces the full stored set, so any entry left out of the value
                     // is removed.
-                    hpdObject.Properties = value1;
+                    hpdObject.Properties = propertyList;
                     // The change event is raised only after the new list is stored, so handlers
                     // read the updated properties.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");

@@ -71,11 +71,11 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // changes nothing.
                     if (value.ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1)) throw new DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
                     OccNShrinkTubeOverlap hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value1 = new PropertyList();
-                    value1.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
+                    var propertyList = new PropertyList();
+                    propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     // This replaces the whole property set rather than merging it, so entries
                     // missing from the value are dropped.
-                    hpdObject.Properties = value1;
+                    hpdObject.Properties = propertyList;
                     // The event is raised after the assignment so that listeners see the new
                     // properties on the parent organizer.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
