@@ -746,7 +746,7 @@ namespace QUADATO.Harness.API.Common
                 var organizer = PrepareOrganizer(hpdOcc);
                 var occTerminalStrip = organizer.GetOccurrenceByID(terminalStrip.ID) as OccTerminalStrip;
                 Actuator.Commands.Designer.TerminalStrips.CmdD3DAddToTerminalStripR cmd = new Actuator.Commands.Designer.TerminalStrips.CmdD3DAddToTerminalStripR(organizer, true)
-                    .WithInput(hpdOcc).WithInput(occTerminalStrip) as Actuator.Commands.Designer.TerminalStrips.CmdD3DAddToTerminalStripR;
+                    .WithInput(hpdOcc).WithInput(occTerminalStrip);
                 RunCommand(organizer, cmd);
                 apiOcc.HpdAccessEnd(hpdOcc);
             }
@@ -780,8 +780,7 @@ namespace QUADATO.Harness.API.Common
                 if (occTerminalStrip != null && occTerminalStrip.ID != hpdOcc.GetParentTerminalStrip().ID)
                     return false;
 
-                Actuator.Commands.Designer.TerminalStrips.CmdD3DRemoveFromTerminalStripR cmd = new Actuator.Commands.Designer.TerminalStrips.CmdD3DRemoveFromTerminalStripR(organizer).WithInput(hpdOcc)
-                    as Actuator.Commands.Designer.TerminalStrips.CmdD3DRemoveFromTerminalStripR;
+                Actuator.Commands.Designer.TerminalStrips.CmdD3DRemoveFromTerminalStripR cmd = new Actuator.Commands.Designer.TerminalStrips.CmdD3DRemoveFromTerminalStripR(organizer).WithInput(hpdOcc);
                 if (occTerminalStrip != null) cmd.WithInput(occTerminalStrip);
                 RunCommand(organizer, cmd);
                 apiOcc.HpdAccessEnd(hpdOcc);

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.API.Common {
                 OccNPrintFrame printFrame = ((Occurrences.BaseOccurrence)occurrence).HpdAccessBegin(ApiDataReaderRequest.Full) as OccNPrintFrame;
                 try {
 
-                Flex2DDrawing containiong2DDrawing = (Flex2DDrawing)(printFrame.GetParentOrganizer() as Flex2DDrawing);
+                Flex2DDrawing containiong2DDrawing = printFrame.GetParentOrganizer() as Flex2DDrawing;
 
                 if (DoWriteOuputFile) {
                     // The file name and the whole path are checked against their own invalid

@@ -822,7 +822,7 @@ namespace QUADATO.Harness.API.Common
                 var cOccurrence = (BaseOccurrence)occ;
                 var nCircle = cOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNCircle;
 
-                var gpRenderable = ((BaseGraphOcc)nCircle).GetRenderable() as BaseTransform2DLayerRenderable;
+                var gpRenderable = nCircle.GetRenderable() as BaseTransform2DLayerRenderable;
                 if (gpRenderable == null)
                     throw new NotSupportedException("Current occurrence does not support points positions");
 
@@ -950,7 +950,7 @@ namespace QUADATO.Harness.API.Common
                 var cOccurrence = (BaseOccurrence)occ;
                 var grid = cOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNGrid;
 
-                var gpRenderable = ((BaseGraphOcc)grid).GetRenderable() as BaseTransform2DLayerRenderable;
+                var gpRenderable = grid.GetRenderable() as BaseTransform2DLayerRenderable;
                 // Grip points are shown before the division count changes and removed afterwards,
                 // because changing the columns changes the grid geometry.
                 gpRenderable.ShowGripPoints(gpRenderable.Parent);
@@ -998,7 +998,7 @@ namespace QUADATO.Harness.API.Common
                 var cOccurrence = (BaseOccurrence)occ;
                 var grid = cOccurrence.HpdAccessBegin(ApiDataReaderRequest.Common) as OccNGrid;
 
-                var gpRenderable = ((BaseGraphOcc)grid).GetRenderable() as BaseTransform2DLayerRenderable;
+                var gpRenderable = grid.GetRenderable() as BaseTransform2DLayerRenderable;
                 // Grip points are shown before the division count changes and removed afterwards,
                 // because changing the rows changes the grid geometry.
                 gpRenderable.ShowGripPoints(gpRenderable.Parent);

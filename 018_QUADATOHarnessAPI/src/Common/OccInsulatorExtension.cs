@@ -32,7 +32,7 @@ namespace QUADATO.Harness.API.Common
                 }
                 // The colour is read through the OccControlPath view of the occurrence; the setter
                 // writes the same PG_Color property by name.
-                result = new ColorProperty(((OccControlPath) occ).PG_Color);
+                result = new ColorProperty(occ.PG_Color);
                 baseOccurrence.HpdAccessEnd(occ);
             }
             catch (Exception e)
@@ -52,12 +52,12 @@ namespace QUADATO.Harness.API.Common
                 }
                 // Colour can be read on any cable insulator but written only on a rapid prototype
                 // part.
-                if (!((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) occ).RapidPrototype)
+                if (!occ.RapidPrototype)
                 {
                     baseOccurrence.HpdAccessEnd(occ);
                     throw new NotSupportedException("Cannot set this property on non-rapid part.");
                 }
-                FlexColor currentValue = ((OccControlPath) occ).PG_Color;
+                FlexColor currentValue = occ.PG_Color;
                 // The API colour is wrapped in a FlexColor, the type PG_Color holds, so the
                 // reflection write gets a value of that type.
                 FlexColor newValue = new FlexColor((Color) color.Value);
@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Common
 
                 // Rapid prototype parts report the editable diameter that SetOutsideDiameter
                 // writes; other parts report the OutsideDiameter of the OccControlPath view.
-                result = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) occ).RapidPrototype ? new LengthProperty(occ.OutsideDiameter_Editable) : new LengthProperty(((OccControlPath) occ).OutsideDiameter);
+                result = occ.RapidPrototype ? new LengthProperty(occ.OutsideDiameter_Editable) : new LengthProperty(occ.OutsideDiameter);
                 baseOccurrence.HpdAccessEnd(occ);
             }
             catch (Exception e)
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.API.Common
                 {
                     throw new NotSupportedException("This property is supported only on insulator.");
                 }
-                if (!((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence) occ).RapidPrototype)
+                if (!occ.RapidPrototype)
                 {
                     baseOccurrence.HpdAccessEnd(occ);
                     throw new NotSupportedException("Cannot set this property on non-rapid part.");

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.Common
 
                 // Edits are refused while the bundle hides OutsideDiameter_Editable; access is
                 // ended first so it is not left open when the exception is thrown.
-                if (!(wireBundleOcc as Hpd.SelfControler<Hpd.Occurrences.BaseOccurrence>).ShowProperty("OutsideDiameter_Editable"))
+                if (!wireBundleOcc.ShowProperty("OutsideDiameter_Editable"))
                 {
                     occ.HpdAccessEnd(wireBundleOcc);
                     throw new PropertyIsNotEnabledException("Property is not enabled for editing at this moment.");

@@ -129,7 +129,7 @@ namespace QUADATO.Harness.API.Common
                 // The value is unboxed directly, so a Value that does not hold a bool throws
                 // InvalidCastException.
                 bool newValue = (bool)value.Value;
-                (hpdOccurrence as OccFlatPoint).FoldUp = (bool)value.Value;
+                hpdOccurrence.FoldUp = (bool)value.Value;
                 typedOccurrence.InvokePropertyStorageCommand(hpdOccurrence, "FoldUp", oldValue, newValue);
                 typedOccurrence.HpdAccessEnd(hpdOccurrence);
             }
@@ -176,7 +176,7 @@ namespace QUADATO.Harness.API.Common
 
                 bool oldValue = hpdOccurrence.FoldLeft;
                 bool newValue = (bool)value.Value;
-                (hpdOccurrence as OccFlatPoint).FoldLeft = (bool)value.Value;
+                hpdOccurrence.FoldLeft = (bool)value.Value;
                 typedOccurrence.InvokePropertyStorageCommand(hpdOccurrence, "FoldLeft", oldValue, newValue);
                 typedOccurrence.HpdAccessEnd(hpdOccurrence);
             }
@@ -215,7 +215,7 @@ namespace QUADATO.Harness.API.Common
 
                 bool oldValue = hpdOccurrence.ShowFlatSuperpins;
                 bool newValue = (bool)value.Value;
-                (hpdOccurrence as OccNInlinePoint).ShowFlatSuperpins = (bool)value.Value;
+                hpdOccurrence.ShowFlatSuperpins = (bool)value.Value;
                 // The recorded property name must match ShowFlatSuperpins so that undo can restore
                 // it.
                 typedOccurrence.InvokePropertyStorageCommand(hpdOccurrence, "ShowFlatSuperpins", oldValue, newValue);

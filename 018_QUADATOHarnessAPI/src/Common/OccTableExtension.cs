@@ -550,7 +550,7 @@ namespace QUADATO.Harness.API.Common
                 // returned list does not change the table, so changes have to go through SetNotes.
                 result.AddRange(occurrenceHpd.Notes.Select(n =>
                     new ApiNote(n.Key, n.Text, n.Show)));
-                baseOccurrence.HpdAccessEnd(occurrenceHpd as BaseOccurrence);
+                baseOccurrence.HpdAccessEnd(occurrenceHpd);
             }
             catch (Exception e)
             {
@@ -579,7 +579,7 @@ namespace QUADATO.Harness.API.Common
                 // table with no notes. This assignment is not recorded as a command.
                 occurrenceHpd.Notes = value.Select(an =>
                     new Note(an.Key, an.Text, an.Displayed)).ToList();
-                baseOccurrence.HpdAccessEnd(occurrenceHpd as BaseOccurrence);
+                baseOccurrence.HpdAccessEnd(occurrenceHpd);
             }
             catch (Exception e)
             {

@@ -446,7 +446,7 @@ namespace QUADATO.Harness.API.Common
                 // HpdAccessBegin is reached only when the occurrence is a BaseOccurrence.
                 // Otherwise occwire is null, and the type check below throws
                 // NotSupportedException.
-                HpdOcc.BaseOccurrence occwire = (HpdOcc.BaseOccurrence)(occurrence as BaseOccurrence)?.HpdAccessBegin();
+                HpdOcc.BaseOccurrence occwire = (occurrence as BaseOccurrence)?.HpdAccessBegin();
 
                 if (!(occwire is HpdOcc.Designer.OccWire dynamicWire))
                 {
@@ -484,7 +484,7 @@ namespace QUADATO.Harness.API.Common
             {
 
                 BaseOccurrence _this = occurrence as BaseOccurrence;
-                HpdOcc.BaseOccurrence occwire = (HpdOcc.BaseOccurrence)(occurrence as BaseOccurrence)?.HpdAccessBegin();
+                HpdOcc.BaseOccurrence occwire = (occurrence as BaseOccurrence)?.HpdAccessBegin();
 
                 if (!(occwire is HpdOcc.Designer.OccWire dynamicWire))
                 {
@@ -531,7 +531,7 @@ namespace QUADATO.Harness.API.Common
             try
             {
                 BaseOccurrence _this = occurrence as BaseOccurrence;
-                HpdOcc.BaseOccurrence occwire = (HpdOcc.BaseOccurrence)(occurrence as BaseOccurrence)?.HpdAccessBegin();
+                HpdOcc.BaseOccurrence occwire = (occurrence as BaseOccurrence)?.HpdAccessBegin();
 
                 if (!(occwire is HpdOcc.Designer.OccSingleWireBase wire))
                 {
@@ -562,7 +562,7 @@ namespace QUADATO.Harness.API.Common
             try
             {
                 BaseOccurrence _this = occurrence as BaseOccurrence;
-                HpdOcc.BaseOccurrence occwire = (HpdOcc.BaseOccurrence)(occurrence as BaseOccurrence)?.HpdAccessBegin();
+                HpdOcc.BaseOccurrence occwire = (occurrence as BaseOccurrence)?.HpdAccessBegin();
 
                 if (!(occwire is HpdOcc.Designer.OccSingleWireBase wire))
                 {
@@ -592,7 +592,7 @@ namespace QUADATO.Harness.API.Common
             try
             {
                 BaseOccurrence _this = occurrence as BaseOccurrence;
-                HpdOcc.BaseOccurrence occwire = (HpdOcc.BaseOccurrence)(occurrence as BaseOccurrence)?.HpdAccessBegin();
+                HpdOcc.BaseOccurrence occwire = (occurrence as BaseOccurrence)?.HpdAccessBegin();
 
                 if (!(occwire is HpdOcc.Designer.OccSingleWireBase wire))
                 {

@@ -822,7 +822,7 @@ namespace QUADATO.Harness.API.Common
                 {
                     // The default comes from the settings of the designer that owns this bundle,
                     // so bundles in different designers may report different defaults.
-                    value = new API.DataStructures.Appearance.MaterialInfo(CoreApp.Material.GetMaterialByColor((((Hws.BaseGraphOccWsp)bundle).Designer.Settings.DefaultBundleColor)));
+                    value = new API.DataStructures.Appearance.MaterialInfo(CoreApp.Material.GetMaterialByColor((bundle.Designer.Settings.DefaultBundleColor)));
                 }
                 else
                 {
@@ -869,7 +869,7 @@ namespace QUADATO.Harness.API.Common
                 // colour.
                 if (value == null)
                 {
-                    newMaterial = CoreApp.Material.GetMaterialByColor(((Hws.BaseGraphOccWsp)bundle).Designer.Settings.DefaultBundleColor);
+                    newMaterial = CoreApp.Material.GetMaterialByColor(bundle.Designer.Settings.DefaultBundleColor);
                 }
                 else
                 {

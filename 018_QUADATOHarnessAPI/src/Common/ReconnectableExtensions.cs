@@ -529,9 +529,9 @@ namespace QUADATO.Harness.API.Common
                 // between the pin and the node, are removed. The node is then welded straight to
                 // the grouped pin, with Move and Delete propagating from it.
                 occOrganizer.RemoveOccRelations(baseOccurrence, (BaseOccurrence) startPin);
-                occOrganizer.RemoveOccRelations((BaseOccurrence) startPin, (BaseOccurrence) reconnectedNode);
-                occOrganizer.AddOccOccRelation((BaseOccurrence) groupedPinCp,
-                                               (BaseOccurrence) reconnectedNode,
+                occOrganizer.RemoveOccRelations((BaseOccurrence) startPin, reconnectedNode);
+                occOrganizer.AddOccOccRelation(groupedPinCp,
+                                               reconnectedNode,
                                                RelationType.NodeWeld,
                                                0,
                                                new[] {RelationAction.Translation, RelationAction.Deleted},
@@ -541,7 +541,7 @@ namespace QUADATO.Harness.API.Common
             {
                 // Entering a virtual pin: the weld to the grouped pin is dropped, and the node is
                 // connected to the new pin.
-                occOrganizer.RemoveOccRelations((BaseOccurrence) groupedPinCp, (BaseOccurrence) reconnectedNode);
+                occOrganizer.RemoveOccRelations(groupedPinCp, reconnectedNode);
                 AddConnectWireToPinRelations(reconnectable, reconnectedNode, endPin);
             }
             else if(FromVirtualPinToVirtualPin(startPin, endPin))
@@ -549,7 +549,7 @@ namespace QUADATO.Harness.API.Common
                 // Moving between two inner pins: both old links are removed before the node is
                 // connected to the new pin.
                 occOrganizer.RemoveOccRelations(baseOccurrence, (BaseOccurrence) startPin);
-                occOrganizer.RemoveOccRelations((BaseOccurrence) startPin, (BaseOccurrence) reconnectedNode);
+                occOrganizer.RemoveOccRelations((BaseOccurrence) startPin, reconnectedNode);
                 AddConnectWireToPinRelations(reconnectable, reconnectedNode, endPin);
             }
             else

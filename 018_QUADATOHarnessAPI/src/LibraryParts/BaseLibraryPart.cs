@@ -301,7 +301,7 @@ namespace QUADATO.Harness.API.LibraryParts
 				// The project's library pool is tried first. The active library is asked only if
 				// the pool yields no API part, and an offline placeholder is used last. The result
 				// always has one entry per link, in link order.
-				BaseLibraryPart libPart = _partsFactory.GetApiLibraryPart(((LibPoolBase)FlexProject.CurrentProject.LibraryPool).GetEntity(guidVer, true, false));
+				BaseLibraryPart libPart = _partsFactory.GetApiLibraryPart(FlexProject.CurrentProject.LibraryPool.GetEntity(guidVer, true, false));
 
 				if (libPart == null)
 				{

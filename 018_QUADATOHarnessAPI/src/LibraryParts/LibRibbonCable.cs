@@ -45,10 +45,10 @@ namespace QUADATO.Harness.API.LibraryParts
 		{
 			Width = new LengthProperty(ribbonCable.Width);
 			Height = new LengthProperty(ribbonCable.Height);
-			Color = new ColorProperty(((CableBase)ribbonCable).Color.ValueHolder.Color);
+			Color = new ColorProperty(ribbonCable.Color.ValueHolder.Color);
 			// Captures the fixed lengths up front, so the getter can return them without loading
 			// the entity again.
-			_fixedLengths = ((CableBase)ribbonCable).Lengths.Select(l => new LengthProperty(l)).ToList();
+			_fixedLengths = ribbonCable.Lengths.Select(l => new LengthProperty(l)).ToList();
 		}
 
 		/// <summary>

@@ -82,7 +82,7 @@ namespace QUADATO.Harness.API.LibraryParts
 
             // A value that does not parse as a GUID gives null rather than an exception. Without a
             // library provider the list is empty and the result is also null.
-            if (System.Guid.TryParse((string)surfaceProtection.Material.ValueHolder.StrVal, out System.Guid materialGuid))
+            if (System.Guid.TryParse(surfaceProtection.Material.ValueHolder.StrVal, out System.Guid materialGuid))
             {
                 return allMaterials.FirstOrDefault(m => m.Id == materialGuid);
             }
@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.LibraryParts
             }
 
             // Same rule as for materials: an unparsable or unmatched pattern id yields null.
-            if (System.Guid.TryParse((string)surfaceProtection.Pattern.ValueHolder.StrVal, out System.Guid patternGuid))
+            if (System.Guid.TryParse(surfaceProtection.Pattern.ValueHolder.StrVal, out System.Guid patternGuid))
             {
                 return allPatterns.FirstOrDefault(m => m.Id == patternGuid);
             }

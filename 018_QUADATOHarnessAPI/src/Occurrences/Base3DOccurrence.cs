@@ -108,14 +108,14 @@ namespace QUADATO.Harness.API.Occurrences {
       // Only the first slaved occurrence gets the transform command, and it is composed on top of
       // its renderable's current transform. If there is no such occurrence, occ is null and the
       // next line throws.
-      BaseGraphOccWsp occ = (BaseGraphOccWsp)groupMaster.ParentOrganizer.GetSlavedOccsIs<BaseGraphOccWsp,
+      BaseGraphOccWsp occ = groupMaster.ParentOrganizer.GetSlavedOccsIs<BaseGraphOccWsp,
         BaseGraphOccWsp>(groupMaster as ProjectCore.Occurrences.BaseOccurrence).FirstOrDefault();
       var cmdTranslation = new CmdD3DTransform(
           occ.ParentOrganizer,
           occ,
           occ.GetRenderable().Transform.TransformBy(translCmdArg),
           false, false, true);
-      ((BaseGraphOccWsp)occ).ParentOrganizer.CommandInvoker.ExecuteCommand(cmdTranslation);
+      occ.ParentOrganizer.CommandInvoker.ExecuteCommand(cmdTranslation);
     }
     #endregion
   }

@@ -88,7 +88,7 @@ namespace QUADATO.Harness.API.Occurrences {
         }
         else if (baseOcc is IDrawingGraphicalOccurrence drwOcc &&
            drwOcc.GetRenderable() is BaseTransform2DVHSyncRenderable) {
-          organizer.ForceInternalSnapshotBuilding((IDrawingGraphicalOccurrence)drwOcc,
+          organizer.ForceInternalSnapshotBuilding(drwOcc,
             drwOcc.ID, Core.RelationAction.SetPropertyPath, null);
           // The target property is found by reflection from propertyName. If no such property
           // exists, it is skipped silently and only the related objects are still invoked.
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.API.Occurrences {
             p.SetValue(drwOcc,
               Convert.ChangeType(newVHL, p.PropertyType), null);
           }
-          dynamicCmdList.AddRange(organizer.InvokeRelatedObjectsOcc((IDrawingGraphicalOccurrence)drwOcc, drwOcc.ID, Core.RelationAction.SetPropertyPath, null, true));
+          dynamicCmdList.AddRange(organizer.InvokeRelatedObjectsOcc(drwOcc, drwOcc.ID, Core.RelationAction.SetPropertyPath, null, true));
         }
         mainCmd =
           new CmdOccMultiCmdHandler(organizer, true, false, false);

@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences {
           // Each changed item's parent object is cast to a sync renderable, and its name and
           // property are added to the undo text, e.g. "Name(Prop): ". An empty changes list leaves
           // the text empty.
-          undoDSC += ((QUADATO.Harness.Graphics.NonInclude.BaseRenderable_NI)(QUADATO.Harness.Graphics.Renderables.Lib2D.BaseTransform2DVHSyncRenderable)item.ParentObject).Name + "(" + item.PropertyName + "): ";
+          undoDSC += ((QUADATO.Harness.Graphics.Renderables.Lib2D.BaseTransform2DVHSyncRenderable)item.ParentObject).Name + "(" + item.PropertyName + "): ";
         }
         cmdTmp.UndoName = propertyName;
         cmdTmp.UndoDescription = undoDSC;

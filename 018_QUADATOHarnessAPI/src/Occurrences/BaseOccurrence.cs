@@ -343,7 +343,7 @@ namespace QUADATO.Harness.API.Occurrences
             {
                 // Re-reads the ID from the element so the wrapper keeps resolving if the element's
                 // ID changed while it was being accessed.
-                _ID = ((SelfControler<HpdOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
 

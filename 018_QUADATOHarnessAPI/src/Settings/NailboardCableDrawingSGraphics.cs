@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 // A new 2D graphics wrapper is built on each read; a plugin changes the settings
                 // by editing it, not by assigning.
-                ApiGraphicsSettings2D apiSettings = new ApiGraphicsSettings2D(((CommonSettings)CoreStudioSettings.Instance).GraphicsSettings2D);
+                ApiGraphicsSettings2D apiSettings = new ApiGraphicsSettings2D(CoreStudioSettings.Instance.GraphicsSettings2D);
                 // Every property change on the wrapper writes the whole wrapper back, so each edit
                 // causes one store write and one signal.
                 apiSettings.PropertyChanged += (sender, arg) => GraphicsSettings2D = sender as ApiGraphicsSettings2D;
@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 try
                 {
-                    ((CommonSettings)CoreStudioSettings.Instance).GraphicsSettings2D = value.ToHpd();
+                    CoreStudioSettings.Instance.GraphicsSettings2D = value.ToHpd();
                     // Runs only when ToHpd and the store write did not throw.
                     _mainClass.AfterChangeSettings();
                 }

@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 // A new wrapper is built from the core font on each read; only changes made to
                 // that wrapper are written back.
-                ApiFont apiParameters = new ApiFont(((CommonSettings)CoreStudioSettings.Instance).MeasureFont2D);
+                ApiFont apiParameters = new ApiFont(CoreStudioSettings.Instance.MeasureFont2D);
                 // Each property change on the wrapper sends the whole font back through the
                 // private setter and on to the store.
                 apiParameters.PropertyChanged += (sender, arg) => MeasureFont2D = sender as ApiFont;
@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 try
                 {
-                    ((CommonSettings)CoreStudioSettings.Instance).MeasureFont2D = value.ToHpd();
+                    CoreStudioSettings.Instance.MeasureFont2D = value.ToHpd();
                     // Signalled only after the converted font has been stored.
                     _mainClass.AfterChangeSettings();
                 }

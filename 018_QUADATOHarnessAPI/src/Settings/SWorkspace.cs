@@ -26,12 +26,12 @@ namespace QUADATO.Harness.API.Settings
         {
             // Read and written through the CommonSettings view of the core instance, unlike the
             // color settings in this class.
-            get { return ((CommonSettings)CoreStudioSettings.Instance).NavigationCubeVisible; }
+            get { return CoreStudioSettings.Instance.NavigationCubeVisible; }
             set
             {
                 try
                 {
-                    ((CommonSettings)CoreStudioSettings.Instance).NavigationCubeVisible = (bool)value.Value;
+                    CoreStudioSettings.Instance.NavigationCubeVisible = (bool)value.Value;
                     _mainClass.AfterChangeSettings();
                 }
                 catch (Exception e)

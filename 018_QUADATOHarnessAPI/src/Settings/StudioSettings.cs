@@ -104,12 +104,12 @@ namespace QUADATO.Harness.API.Settings
 		public ApiQuality TessellationQuality
         {
             // The stored quality is returned and assigned directly, with no conversion.
-            get => (QUADATO.Harness.API.Common.Enums.ApiQuality)(((CommonSettings)CoreStudioSettings.Instance).ImportQuality);
+            get => (QUADATO.Harness.API.Common.Enums.ApiQuality)(CoreStudioSettings.Instance.ImportQuality);
 			set
 			{
 				try
 				{
-					((CommonSettings)CoreStudioSettings.Instance).ImportQuality = (QUADATO.Harness.Core.Quality)value;
+					CoreStudioSettings.Instance.ImportQuality = (QUADATO.Harness.Core.Quality)value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -127,12 +127,12 @@ namespace QUADATO.Harness.API.Settings
 		/// <exception cref="InnerException">InnerException is thrown if an internal exception occur.</exception>
 		public BooleanProperty ImportSurfaces
 		{
-            get => (BooleanProperty)((CommonSettings)CoreStudioSettings.Instance).ImportSurfaces;
+            get => (BooleanProperty)CoreStudioSettings.Instance.ImportSurfaces;
             set
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).ImportSurfaces = (bool)value.Value;
+                    CoreStudioSettings.Instance.ImportSurfaces = (bool)value.Value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -150,12 +150,12 @@ namespace QUADATO.Harness.API.Settings
 		/// <exception cref="InnerException">InnerException is thrown if an internal exception occur.</exception>
 		public BooleanProperty RecognizeMultiBodySolid
 		{
-            get => (BooleanProperty)((CommonSettings)CoreStudioSettings.Instance).RecognizeMultiBodySolid;
+            get => (BooleanProperty)CoreStudioSettings.Instance.RecognizeMultiBodySolid;
             set
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).RecognizeMultiBodySolid = (bool)value.Value;
+                    CoreStudioSettings.Instance.RecognizeMultiBodySolid = (bool)value.Value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -173,12 +173,12 @@ namespace QUADATO.Harness.API.Settings
 		/// <exception cref="InnerException">InnerException is thrown if an internal exception occur.</exception>
 		public TextProperty DefaultNameSolid
 		{
-            get => (TextProperty)((CommonSettings)CoreStudioSettings.Instance).DefaultNameSolid;
+            get => (TextProperty)CoreStudioSettings.Instance.DefaultNameSolid;
             set
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).DefaultNameSolid = (string)value.Value;
+                    CoreStudioSettings.Instance.DefaultNameSolid = (string)value.Value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -196,12 +196,12 @@ namespace QUADATO.Harness.API.Settings
 		/// <exception cref="InnerException">InnerException is thrown if an internal exception occur.</exception>
 		public TextProperty DefaultNameSurface
 		{
-            get => (TextProperty)((CommonSettings)CoreStudioSettings.Instance).DefaultNameSurface;
+            get => (TextProperty)CoreStudioSettings.Instance.DefaultNameSurface;
             set
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).DefaultNameSurface = (string)value.Value;
+                    CoreStudioSettings.Instance.DefaultNameSurface = (string)value.Value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -219,12 +219,12 @@ namespace QUADATO.Harness.API.Settings
 		/// <exception cref="InnerException">InnerException is thrown if an internal exception occur.</exception>
 		public TextProperty DefaultNameProduct
 		{
-            get => (TextProperty)((CommonSettings)CoreStudioSettings.Instance).DefaultNameProduct;
+            get => (TextProperty)CoreStudioSettings.Instance.DefaultNameProduct;
             set
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).DefaultNameProduct = (string)value.Value;
+                    CoreStudioSettings.Instance.DefaultNameProduct = (string)value.Value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)
@@ -273,7 +273,7 @@ namespace QUADATO.Harness.API.Settings
 				{
                     // The stored value is an int and is cast to the enum. Unlike the other
                     // getters, this getter wraps failures through ExceptionResolver.
-                    return (ApiImportUnit)((CommonSettings)CoreStudioSettings.Instance).ImportUnit;
+                    return (ApiImportUnit)CoreStudioSettings.Instance.ImportUnit;
 				}
 				catch(Exception ex)
 				{
@@ -284,7 +284,7 @@ namespace QUADATO.Harness.API.Settings
 			{
 				try
 				{
-                    ((CommonSettings)CoreStudioSettings.Instance).ImportUnit = (int)value;
+                    CoreStudioSettings.Instance.ImportUnit = (int)value;
 					_mainClass.AfterChangeSettings();
 				}
 				catch(Exception ex)

@@ -33,7 +33,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 // Each read builds a fresh wrapper from the core settings, so two reads never
                 // return the same object.
-                ApiGraphicsSettings3D apiSettings = new ApiGraphicsSettings3D(((CommonSettings)CoreStudioSettings.Instance).GraphicsSettings3D);
+                ApiGraphicsSettings3D apiSettings = new ApiGraphicsSettings3D(CoreStudioSettings.Instance.GraphicsSettings3D);
                 // Any property change on the returned wrapper writes the whole wrapper back
                 // through the private setter, so plugins change 3D graphics by editing the
                 // wrapper.
@@ -44,7 +44,7 @@ namespace QUADATO.Harness.API.Settings
             {
                 try
                 {
-                    ((CommonSettings)CoreStudioSettings.Instance).GraphicsSettings3D = value.ToHpd();
+                    CoreStudioSettings.Instance.GraphicsSettings3D = value.ToHpd();
                     // Runs only after the core store has accepted the new value; if the write
                     // throws, no change is signalled.
                     _mainClass.AfterChangeSettings();

@@ -57,7 +57,7 @@ namespace QUADATO.Harness.API.DataStructures.Tasks
                 foreach (Enum val in Enum.GetValues(_types.GetType()))
                 {
                     // The zero member is skipped because HasFlag is always true for it.
-                    if ((long)(ApiTaskType)val != 0 && _types.HasFlag(val))
+                    if ((ApiTaskType)val != 0 && _types.HasFlag(val))
                     {
                         // The localized name is looked up by the matching core task type, with the
                         // enum name as the fallback text.
@@ -105,7 +105,7 @@ namespace QUADATO.Harness.API.DataStructures.Tasks
             StringList types = new StringList();
             foreach (Enum val in Enum.GetValues(_types.GetType()))
             {
-                if ((long)(ApiTaskType)val != 0 && _types.HasFlag(val))
+                if ((ApiTaskType)val != 0 && _types.HasFlag(val))
                 {
                     // Each set flag is written as its core task type name prefixed with "@".
                     types.Add($"@{(TASK_TYPE)(ApiTaskType)val}");

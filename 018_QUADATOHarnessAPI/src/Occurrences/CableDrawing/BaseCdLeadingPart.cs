@@ -319,7 +319,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 // Refreshes the stored ID from the object, keeping this wrapper tied to it if its
                 // ID changed.
-                _ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The new layer reference carries only the layer ID and no layer manager. The
                     // getter resolves the layer through the previous reference's manager, matching
                     // on LayerId.
-                    var newLayerRef = new Hpd.LayerDataStorage((Hpd.LayerManager)null)
+                    var newLayerRef = new Hpd.LayerDataStorage(null)
                     {
                         LayerId = value.Id
                     };
@@ -159,11 +159,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // every user-defined property.
                     Hp.Collections.PropertyList pl = new Hp.Collections.PropertyList();
                     pl.AddRange((from p in valueList select p.CreateHpDUserDefinedProperty()).ToList());
-                    (hpdObject as Hpd.Occurrences.BaseOccurrence).Properties = pl;
+                    hpdObject.Properties = pl;
 
                     // Unlike the other setters, this one records no undoable command. It only
                     // raises EntityChanged for the parent organizer, naming "Properties".
-                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { (hpdObject as Hpd.Occurrences.BaseOccurrence).ParentOrganizer, "Properties" });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)

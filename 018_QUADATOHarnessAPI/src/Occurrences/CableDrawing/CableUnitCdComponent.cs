@@ -210,7 +210,7 @@ public class CableUnitCdComponent
 	{
 		if (hpdObject != null)
 		{
-			_parentCuId = ((SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+			_parentCuId = hpdObject.ID;
 		}
 	}
 }

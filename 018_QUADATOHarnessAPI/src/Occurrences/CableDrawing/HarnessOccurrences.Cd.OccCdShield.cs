@@ -430,7 +430,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             }
             // hpdObject is known to be non-null at this point, so the null check below always
             // passes; ParentOrganizer must be set for the registration test.
-            MODEL.BaseOccurrence hpdBaseOccurrence = hpdObject as MODEL.BaseOccurrence;
+            MODEL.BaseOccurrence hpdBaseOccurrence = hpdObject;
 
             // An occurrence can still be found by ID after it has been removed from its organizer;
             // unless it is a static nailboard occurrence, it counts as deleted and is refused

@@ -60,7 +60,7 @@ public class OccCdAccessoryListTable : OccCdCommonTable, IOccAccessoryListTable,
 				}
 				OccNAccessoryListTable occNAccessoryListTable = HpdAccessBegin(ApiDataReaderRequest.Common);
 				QUADATO.Harness.Core.Props.Collections.PropertyList propertyList = new QUADATO.Harness.Core.Props.Collections.PropertyList();
-				((List<QUADATO.Harness.Core.Props.Property>)propertyList).AddRange(value.Select((UserDefinedProperty p) => p.CreateHpDUserDefinedProperty()).ToList());
+				propertyList.AddRange(value.Select((UserDefinedProperty p) => p.CreateHpDUserDefinedProperty()).ToList());
 				ProjectCore.Occurrences.BaseOccurrence obj = occNAccessoryListTable;
 				// This replaces the whole property list. Properties that are missing from the
 				// value are removed.
@@ -108,7 +108,7 @@ public class OccCdAccessoryListTable : OccCdCommonTable, IOccAccessoryListTable,
 		{
 			// The ID is refreshed after each access so that the next lookup follows the
 			// occurrence's current ID.
-			_ID = ((SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+			_ID = hpdObject.ID;
 		}
 	}
 }

@@ -60,7 +60,7 @@ public class OccCdAssemblyTable : OccCdCommonTable, IOccAssemblyTable, IOccCommo
 				}
 				OccNAssemblyTable occNAssemblyTable = HpdAccessBegin(ApiDataReaderRequest.Common);
 				QUADATO.Harness.Core.Props.Collections.PropertyList propertyList = new QUADATO.Harness.Core.Props.Collections.PropertyList();
-				((List<QUADATO.Harness.Core.Props.Property>)propertyList).AddRange(value.Select((UserDefinedProperty p) => p.CreateHpDUserDefinedProperty()).ToList());
+				propertyList.AddRange(value.Select((UserDefinedProperty p) => p.CreateHpDUserDefinedProperty()).ToList());
 				ProjectCore.Occurrences.BaseOccurrence obj = occNAssemblyTable;
 				// The new list fully replaces the existing properties.
 				obj.Properties = propertyList;
@@ -110,7 +110,7 @@ public class OccCdAssemblyTable : OccCdCommonTable, IOccAssemblyTable, IOccCommo
 	{
 		if (hpdObject != null)
 		{
-			_ID = ((SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+			_ID = hpdObject.ID;
 		}
 	}
 }

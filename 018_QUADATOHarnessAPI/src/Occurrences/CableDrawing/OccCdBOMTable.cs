@@ -124,7 +124,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new Exceptions.ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            HpdOcc.BaseOccurrence baseOccurrence = internalObj as HpdOcc.BaseOccurrence;
+            HpdOcc.BaseOccurrence baseOccurrence = internalObj;
             // An unregistered occurrence is treated as deleted, except for static nailboard
             // occurrences.
             if (internalObj != null && !baseOccurrence.ParentOrganizer.IsOccRegistered(baseOccurrence) && (!(baseOccurrence is HpdOcc.Nailboard.OccBaseNailStatic)))

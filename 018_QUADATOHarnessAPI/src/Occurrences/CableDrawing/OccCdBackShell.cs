@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject;
             if (null != hpdObject && !occ.ParentOrganizer.IsOccRegistered(occ) && (occ as OccBaseNailStatic == null))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

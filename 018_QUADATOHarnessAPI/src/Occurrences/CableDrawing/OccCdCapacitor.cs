@@ -38,7 +38,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     udProperties = new BindingList<UserDefinedProperty>(
-                        ((ProjectCore.Occurrences.BaseOccurrence)hpdObject).Properties.Select(p =>
+                        hpdObject.Properties.Select(p =>
                         new UserDefinedProperty(p.PropertyName, Internal.ApiObjectFactory.CreateApiProperty(p))
                         ).ToList());
 

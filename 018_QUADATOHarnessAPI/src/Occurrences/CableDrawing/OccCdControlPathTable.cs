@@ -147,7 +147,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 			get
 			{
 				// Resolved on each read, so it reflects the current link.
-				return (this as IOccControlPathTable).GetLinkedOcc();
+				return this.GetLinkedOcc();
 			}
 		}
     }

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 // Null is rejected here before the occurrence is touched; LinePattern has no such
                 // check.
                 Validations.ValidateNonNullArgument(() => new[] {value});
-                ((ICdControlPoint)this).SetColor(value);
+                this.SetColor(value);
             }
         }
 
@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         public ApiLinePattern LinePattern
         {
             get => this.GetLinePattern();
-            set => ((ICdControlPoint)this).SetLinePattern(value);
+            set => this.SetLinePattern(value);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             set
             {
                 Validations.ValidateNonNullArgument(() => new[] {value});
-                ((ICdControlPoint)this).SetLineThickness(value);
+                this.SetLineThickness(value);
             }
         }
 
@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             set
             {
                 Validations.ValidateNonNullArgument(() => new[] {value});
-                ((I2DTranslatable)this).SetPosition(value);
+                this.SetPosition(value);
             }
         }
 

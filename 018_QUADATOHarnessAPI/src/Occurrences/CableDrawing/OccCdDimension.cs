@@ -111,8 +111,8 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         {
             // Both accessors go through the IOccurrence interface, so the shared line-pattern
             // handling applies, not logic of this class.
-            get { return ((IOccurrence)this).GetLinePattern(); }
-            set { ((IOccurrence)this).SetLinePattern(value); }
+            get { return this.GetLinePattern(); }
+            set { this.SetLinePattern(value); }
         }
         #endregion
 

@@ -58,7 +58,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing {
 
           // Only the layer ID is carried over, with no layer manager. The getter resolves that ID
           // against the current manager's layers.
-          var newValue = new LayerDataStorage((LayerManager) null) {LayerId = value.Id};
+          var newValue = new LayerDataStorage(null) {LayerId = value.Id};
           nailSymbol.Layer_UI = newValue;
           // Since Layer is an attribute ignored from serialization .. we needa manual intervention ..
           InvokePropertyStorageCommand(nailSymbol, "Layer_UI", oldValue, newValue, null);

@@ -97,7 +97,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     var oldLayerId = hpdObject.Layer_UI;
                     // The new layer storage only carries the target id and no layer manager;
                     // existence of that layer id is not checked here.
-                    var newLayerId = new LayerDataStorage((LayerManager)null) { LayerId = value.Id };
+                    var newLayerId = new LayerDataStorage(null) { LayerId = value.Id };
 
                     hpdObject.Layer_UI = newLayerId;
 

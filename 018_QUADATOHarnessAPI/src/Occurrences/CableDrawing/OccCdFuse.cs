@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The change event must fire after this assignment so listeners read the new
                     // list; it passes the parent organizer and the name "Properties".
                     cd.Properties = properties;
-                    ((Core.Events.EventProvider)Singleton<Core.Events.EventProvider>.Instance).Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { cd?.ParentOrganizer, nameof(cd.Properties) });
+                    Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { cd?.ParentOrganizer, nameof(cd.Properties) });
                     HpdAccessEnd(cd);
                 }
                 catch (Exception ex)

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // manager, so the image keeps the ID and nothing else from the given
                     // LayerInfo. A null value fails here with an exception that is rethrown
                     // through ExceptionResolver.
-                    var newValue = new LayerDataStorage((LayerManager)null) {LayerId = value.Id};
+                    var newValue = new LayerDataStorage(null) {LayerId = value.Id};
                     occurrence.Layer_UI = newValue;
                     // The old and new storage objects are recorded as a command under "Layer_UI"
                     // so the layer change can be undone. The value is assigned before the command

@@ -149,7 +149,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 // Unlike Color and LineThickness, this setter does not run a null check before
                 // delegating.
-                OccCdPropertyExtension.SetLinePattern((ICdControlPointShowDrawing)this, value);
+                OccCdPropertyExtension.SetLinePattern(this, value);
             }
         }
 
@@ -161,7 +161,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             set
             {
                 Validations.ValidateNonNullArgument(() => new[] { value });
-                OccCdPropertyExtension.SetLineThickness((ICdControlPointShowDrawing)this, value);
+                OccCdPropertyExtension.SetLineThickness(this, value);
             }
         }
 
@@ -174,7 +174,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 Validations.ValidateNonNullArgument(() => new[] { value });
                 // Position and rotation are set together through the 2D translatable helper.
-                TranslatableExtensions.SetPosition((I2DTranslatable)this, value);
+                TranslatableExtensions.SetPosition(this, value);
             }
         }
 

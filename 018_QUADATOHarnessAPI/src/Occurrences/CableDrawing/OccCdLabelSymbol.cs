@@ -82,7 +82,7 @@ public class OccCdLabelSymbol : BaseCdPartSymbol
                 // Duplicates need the same name and the same property type; the same name with
                 // different types is allowed. The check runs before any hpd access, so a rejected
                 // list leaves the object unchanged.
-                if (((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)value).ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
+                if (value.ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
                     throw new API.Exceptions.DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
 
                 var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
@@ -90,7 +90,7 @@ public class OccCdLabelSymbol : BaseCdPartSymbol
                 var props = new PropertyList();
                 // The whole list replaces the existing properties; anything left out of the value
                 // is dropped.
-                props.AddRange((((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)value).ToList()).Select(p => p.CreateHpDUserDefinedProperty()).ToList());
+                props.AddRange((value.ToList()).Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                 hpdObject.Properties = props;
 
                 // The change event is raised after the assignment so listeners see the new list.
@@ -130,7 +130,7 @@ public class OccCdLabelSymbol : BaseCdPartSymbol
         // The object must still be registered with its organizer; static nail occurrences are let
         // through even when not registered.
         if (hpdObject is not null)
-            if (!(hpdObject as QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence).ParentOrganizer.IsOccRegistered(hpdObject) && !(hpdObject is QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject) && !(hpdObject is QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
                 throw new OccurrenceDeletedException("Occurrence (" + base._ID + ") is deleted from this document. It is no more valid.");
 
         return hpdObject;

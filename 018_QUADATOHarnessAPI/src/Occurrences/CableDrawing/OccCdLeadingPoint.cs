@@ -110,7 +110,7 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
             {
                 // Duplicates need the same name and the same property type. The check runs before
                 // any hpd access, so a rejected list leaves the object unchanged.
-                if (((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)value).ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
+                if (value.ToList().Exists(p => value.Count(r => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
                     throw new API.Exceptions.DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
 
                 var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
@@ -118,7 +118,7 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
                 var props = new PropertyList();
                 // The whole list replaces the existing properties; anything left out of the value
                 // is dropped.
-                props.AddRange((((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)value).ToList()).Select(p => p.CreateHpDUserDefinedProperty()).ToList());
+                props.AddRange((value.ToList()).Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                 hpdObject.Properties = props;
 
                 Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
@@ -163,7 +163,7 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
                 var hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                 // The old value is captured before the write so the storage command can record
                 // both states.
-                var oldValue = (bool)hpdObject.AvoidApplyDisplayConfiguration;
+                var oldValue = hpdObject.AvoidApplyDisplayConfiguration;
                 var newValue = (bool)value.Value;
 
                 // The write goes through reflection so the same PropertyInfo supplies the name and
@@ -221,13 +221,13 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
                 var hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                 // The old value holder is captured before it is replaced so the storage command
                 // gets both states.
-                var oldValue = (hpdObject as QUADATO.Harness.ProjectCore.Occurrences.CableDrawing.Base.OccCPoint).Size_VH;
+                var oldValue = hpdObject.Size_VH;
                 var newValue = value.GetValueHolder();
 
                 var prop = hpdObject.GetType().GetProperty(nameof(hpdObject.Size_VH));
                 // The write goes through reflection so the same PropertyInfo supplies the name and
                 // the editor attributes.
-                prop.SetValue(hpdObject, (Core.Props.ValueHolder)newValue);
+                prop.SetValue(hpdObject, newValue);
 
                 var editorAttributes = prop.GetCustomAttributes(typeof(EditorAttribute), true);
                 var editorType = prop.Name;
@@ -273,7 +273,7 @@ public class OccCdLeadingPoint : BaseCdDrawableOccurrence, ICdControlPoint
         // The object must still be registered with its organizer; static nail occurrences are let
         // through even when not registered.
         if (hpdObject is not null)
-            if (!(hpdObject as QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence).ParentOrganizer.IsOccRegistered(hpdObject) && !(hpdObject is QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject) && !(hpdObject is QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccBaseNailStatic))
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
 
         return hpdObject;

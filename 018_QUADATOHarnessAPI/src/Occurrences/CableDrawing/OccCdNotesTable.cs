@@ -324,7 +324,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 throw new Exceptions.ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            ProjectCore.Occurrences.BaseOccurrence baseOccurrence = internalObj as ProjectCore.Occurrences.BaseOccurrence;
+            ProjectCore.Occurrences.BaseOccurrence baseOccurrence = internalObj;
             // An occurrence that still resolves by ID but is no longer registered with its parent
             // organizer counts as deleted. Static nailboard occurrences are exempt from this
             // check.
@@ -362,11 +362,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         {
             get
             {
-                return ((IOccNotesTable)this).GetName();
+                return this.GetName();
             }
             set
             {
-                ((IOccNotesTable)this).SetName(value);
+                this.SetName(value);
             }
         }
 
@@ -420,11 +420,11 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         {
             get
             {
-                return ((IOccNotesTable)this).GetLayer();
+                return this.GetLayer();
             }
             set
             {
-                ((IOccNotesTable)this).SetLayer(value);
+                this.SetLayer(value);
             }
         }
 

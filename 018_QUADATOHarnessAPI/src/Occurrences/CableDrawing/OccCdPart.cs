@@ -306,7 +306,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence occ = hpdObject;
             // An object that is still found but is no longer registered with its organizer counts
             // as deleted. Static nail occurrences are exempt from this check.
             if (null != hpdObject && !occ.ParentOrganizer.IsOccRegistered(occ) && (occ as OccBaseNailStatic == null))

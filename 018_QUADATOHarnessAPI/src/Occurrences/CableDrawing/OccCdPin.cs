@@ -74,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
         /// <summary>
         /// Gets the position of this cd point.
         /// </summary>
-        public Transform2DProperty<LengthProperty> Position => ((I2DPositionReadOnly)this).GetPosition();
+        public Transform2DProperty<LengthProperty> Position => this.GetPosition();
 
         /// <inheritdoc />
         #region User-defined properties

@@ -46,7 +46,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 BindingList<UserDefinedProperty> props = new BindingList<UserDefinedProperty>();
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Each read builds a new list from the stored properties. Edits made to the
                     // returned list are written back through ChangeUserDefinedProperties by the
                     // ListChanged handler. A list obtained earlier is not refreshed when the
@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     {
                         throw new DuplicateUserDefinedPropertyException("Property with this name and type already exists.");
                     }
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var propList = new PropertyList();
                     // The whole stored list is replaced by the given one, so any property left out
                     // of the value is removed. An empty value clears all user-defined properties.
@@ -103,7 +103,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 BooleanProperty returnValue;
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     returnValue = new BooleanProperty(hpdObj.Selectable);
                     HpdAccessEnd(hpdObj);
                 }
@@ -118,7 +118,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 try
                 {
                     Validations.ValidateNonNullArguments(() => value);
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value is captured before the property is overwritten. The storage
                     // command needs both the old and the new value to record the change for undo.
                     var v1 = hpdObj.Selectable;
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 LengthProperty returnValue;
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     returnValue = new LengthProperty(hpdObj.Width_VH);
                     HpdAccessEnd(hpdObj);
                 }
@@ -172,7 +172,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 try
                 {
                     Validations.ValidateNonNullArguments(() => value);
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var v1 = hpdObj.Width_VH;
                     // The value holder is stored as given, so the unit and value from the
                     // LengthProperty go straight into Width_VH.
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 ColorProperty returnValue;
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     returnValue = new ColorProperty(hpdObj.Color);
                     HpdAccessEnd(hpdObj);
                 }
@@ -225,7 +225,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 try
                 {
                     Validations.ValidateNonNullArguments(() => value);
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var v1 = hpdObj.Color;
                     // The System.Drawing colour is wrapped in a FlexColor because that is the type
                     // the Color property stores. A value that is not a Color makes the cast throw
@@ -270,7 +270,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 AngleProperty returnValue;
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     returnValue = new AngleProperty(hpdObj.Rotation_VH);
                     HpdAccessEnd(hpdObj);
                 }
@@ -285,7 +285,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 try
                 {
                     Validations.ValidateNonNullArguments(() => value);
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var v1 = hpdObj.Rotation_VH;
                     var v2 = value.GetValueHolder();
                     var property = hpdObj.GetType().GetProperty("Rotation_VH");
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 DecimalProperty returnValue;
                 try
                 {
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     returnValue = new DecimalProperty(hpdObj.Scale_VH);
                     HpdAccessEnd(hpdObj);
                 }
@@ -329,7 +329,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                 try
                 {
                     Validations.ValidateNonNullArguments(() => value);
-                    OccNPolyline hpdObj = (OccNPolyline)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    OccNPolyline hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var v1 = hpdObj.Scale_VH;
                     var v2 = value.GetValueHolder();
                     var property = hpdObj.GetType().GetProperty("Scale_VH");

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                // node maps to the shield's start node, an end node to its end node.
                var relatedEnd = hpdNode switch
                {
-                  OccCNodeStart _ => (OccCNode)nodes.OfType<OccCNodeStart>().FirstOrDefault(),
+                  OccCNodeStart _ => nodes.OfType<OccCNodeStart>().FirstOrDefault(),
                   OccCNodeEnd _ => (OccCNode)nodes.OfType<OccCNodeEnd>().FirstOrDefault(),
                   _ => throw new ObjectInvalidException(null)
                };

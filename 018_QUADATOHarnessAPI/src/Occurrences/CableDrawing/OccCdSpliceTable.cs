@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The table's properties are replaced as a whole, so anything left out of the
                     // new list is dropped.
                     pList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-                    (props as BaseOccurrence).Properties = pList;
+                    props.Properties = pList;
                     // Ask for the property change to be published for the table's organizer,
                     // naming the Properties member as the changed member.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { props?.ParentOrganizer, nameof(props.Properties) });

@@ -117,7 +117,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                string editorName = (editorAttributes == null || editorAttributes.Length == 0) ? string.Empty : propertyInfo.Name;
                // Records the change as an undoable edit with the old and new values. This happens
                // after the value is already set, so a failure here leaves the new value in place.
-               InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, (object)oldValue, (object)newValue, editorName);
+               InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue, editorName);
                HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)
@@ -211,7 +211,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                propertyInfo.SetValue(hpdObject, newValue);
                object[] editorAttributes = propertyInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                string editorName = (editorAttributes == null || editorAttributes.Length == 0) ? string.Empty : propertyInfo.Name;
-               InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, (object)oldValue, (object)newValue, editorName);
+               InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue, editorName);
                HpdAccessEnd(hpdObject);
             }
             catch (System.Exception ex)

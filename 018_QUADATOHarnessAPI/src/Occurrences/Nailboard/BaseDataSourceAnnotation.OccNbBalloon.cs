@@ -464,7 +464,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         {
             if (hpdObject != null)
             {
-                _ID = (hpdObject as SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The old holder is kept before it is overwritten, so the storage command
                     // receives both values.
-                    ValueHolder widthHpd = ((OccBaseNailboard)hpdObject).Width_VH;
+                    ValueHolder widthHpd = hpdObject.Width_VH;
                     ValueHolder width = value.GetValueHolder();
                     // The property is set by reflection so that its name and attributes can be
                     // passed on with the recorded change.
@@ -173,7 +173,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     OccNGlobalGrid hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    colorProperty = new ColorProperty(((OccBaseNailboard)hpdObject).Color);
+                    colorProperty = new ColorProperty(hpdObject.Color);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     OccNGlobalGrid hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    FlexColor colorHpd = ((OccBaseNailboard)hpdObject).Color;
+                    FlexColor colorHpd = hpdObject.Color;
                     // The API colour is cast to a drawing colour and wrapped in a new flex colour,
                     // so the grid does not share the caller's object.
                     FlexColor color = new FlexColor((System.Drawing.Color)value.Value);
@@ -246,8 +246,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         /// <exception cref="ObjectInvalidException">Thrown when accessed object is no more resolvable due to data changed raise that ID.</exception>
         public ApiGridLinePattern LinePattern
         {
-            get { return ((I2DGlobalGridStyle)this).GetLinePattern(); }
-            set { ((I2DGlobalGridStyle)this).SetLinePattern(value); }
+            get { return this.GetLinePattern(); }
+            set { this.SetLinePattern(value); }
         }
 
         #endregion

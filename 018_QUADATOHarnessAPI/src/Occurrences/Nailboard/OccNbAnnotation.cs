@@ -51,7 +51,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 // precondition
                 Validations.ValidateNonNullArguments(() => new object[] { value });
 
-                TranslatableExtensions.SetPosition((I2DTranslatable)this, value);
+                TranslatableExtensions.SetPosition(this, value);
             }
         }
 

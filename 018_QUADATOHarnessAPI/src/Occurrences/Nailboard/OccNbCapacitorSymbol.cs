@@ -95,7 +95,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     //need to do double tolist since linq select will retrun ienumerable
-                    retVal = new BindingList<UserDefinedProperty>(((BaseOccurrence)hpdObject).Properties.Select(p => new UserDefinedProperty(p.PropertyName, p.CreateApiProperty())).ToList().ToList());
+                    retVal = new BindingList<UserDefinedProperty>(hpdObject.Properties.Select(p => new UserDefinedProperty(p.PropertyName, p.CreateApiProperty())).ToList().ToList());
                     retVal.RaiseListChangedEvents = true; //if this is false, the ListChanged event cannot be raised
                     retVal.ListChanged += ChangeUserDefinedProperties;
                     HpdAccessEnd(hpdObject);

@@ -69,8 +69,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // A duplicate is two entries with the same name and the same property type;
                     // the same name with different types is allowed. Because every entry is
                     // compared with every other, a list of n entries costs n squared comparisons.
-                    if (((System.Collections.Generic.IEnumerable<QUADATO.Harness.API.ApiProperties.UserDefinedProperty>)value).ToList().Exists((QUADATO.Harness.API.ApiProperties.UserDefinedProperty p
-                        ) => ((System.Collections.Generic.IEnumerable<QUADATO.Harness.API.ApiProperties.UserDefinedProperty>)value).Count((QUADATO.Harness.API.ApiProperties.UserDefinedProperty r) => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
+                    if (value.ToList().Exists((QUADATO.Harness.API.ApiProperties.UserDefinedProperty p
+                        ) => value.Count((QUADATO.Harness.API.ApiProperties.UserDefinedProperty r) => r.Name == p.Name && r.Property.GetType() == p.Property.GetType()) > 1))
                     {
                         // The duplicate check runs before the circle is fetched, so a rejected
                         // list leaves the stored properties untouched.
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The stored list is replaced as a whole, so any property missing from the new
                     // value is removed.
                     var properties = new PropertyList();
-                    properties.AddRange(((System.Collections.Generic.IEnumerable<QUADATO.Harness.API.ApiProperties.UserDefinedProperty>)value).Select(p
+                    properties.AddRange(value.Select(p
                         => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdObject.Properties = properties;
                     // Listeners are told that "Properties" changed on the parent organizer. No
@@ -320,7 +320,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         [ReadOnly(false)]
         public QUADATO.Harness.API.ApiProperties.Transform2DProperty<QUADATO.Harness.API.ApiProperties.LengthProperty> Position
         {
-            get { return QUADATO.Harness.API.Common.TranslatableExtensions.GetPosition((I2DTranslatable)this); }
+            get { return QUADATO.Harness.API.Common.TranslatableExtensions.GetPosition(this); }
             set
             {
                 // precondition
@@ -328,7 +328,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                 // Position, Radius and Filling are passed to shared extension helpers, so how they
                 // are checked and recorded for undo is decided there and not in this class.
-                QUADATO.Harness.API.Common.TranslatableExtensions.SetPosition((I2DTranslatable)this, value);
+                QUADATO.Harness.API.Common.TranslatableExtensions.SetPosition(this, value);
             }
         }
 
@@ -370,7 +370,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNCircle hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     Harness.Core.Props.ValueHolder oldValue = hpdObject.Rotation_VH;
-                    Harness.Core.Props.ValueHolder newValue = (value as QUADATO.Harness.API.ApiProperties.AngleProperty).GetValueHolder();
+                    Harness.Core.Props.ValueHolder newValue = value.GetValueHolder();
                     var propertyInfo = hpdObject.GetType().GetProperty("Rotation_VH");
                     propertyInfo.SetValue(hpdObject, newValue);
 

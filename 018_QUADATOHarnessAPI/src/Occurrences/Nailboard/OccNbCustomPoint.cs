@@ -237,7 +237,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				throw new ObjectInvalidException($"Occurrence with this ID ({this._ID}) does not exist.");
 			}
 
-			HpdOccProjectCore.BaseOccurrence hpdOccurrence = returnValue as HpdOccProjectCore.BaseOccurrence;
+			HpdOccProjectCore.BaseOccurrence hpdOccurrence = returnValue;
 			// Unregistered occurrences are treated as deleted unless they are OccBaseNailStatic.
 			if (returnValue != null &&
 				hpdOccurrence.ParentOrganizer.IsOccRegistered(hpdOccurrence) == false &&

@@ -504,7 +504,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 				throw new ObjectInvalidException($"Occurrence with this ID ({this._ID}) does not exist.");
 			}
 
-			HpdOccProjectCore.BaseOccurrence hpdOccurrence = returnValue as HpdOccProjectCore.BaseOccurrence;
+			HpdOccProjectCore.BaseOccurrence hpdOccurrence = returnValue;
 			// An occurrence its organizer no longer registers counts as deleted, except
 			// OccBaseNailStatic instances, which stay valid while unregistered. The null test is
 			// always true at this point.

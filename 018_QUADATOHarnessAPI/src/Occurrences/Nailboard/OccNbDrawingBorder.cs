@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // Copy the properties into a new UserDefinedProperty <b>list</b>.
                     properties = new BindingList<UserDefinedProperty>(
-                        ((BaseOccurrence) hpdObject).Properties
+                        hpdObject.Properties
                         .Select(p =>
                             new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p)))
                         .ToList());
@@ -131,7 +131,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
-                        returnValue = new BooleanProperty(((BaseOccurrence) hpdObject).Selectable);
+                        returnValue = new BooleanProperty(hpdObject.Selectable);
                     }
                     HpdAccessEnd(hpdObject);
                 }
@@ -151,12 +151,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     Validations.ValidateNonNullArguments(() => new object[] {value});
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
-                        var oldValue = ((BaseOccurrence) hpdObject).Selectable;
+                        var oldValue = hpdObject.Selectable;
                         // The cast assumes value.Value holds a bool.
                         var newValue = (bool) value.Value;
                         // The property is set through reflection so its PropertyInfo can also
                         // supply the name and attributes recorded with the undoable command below.
-                        var pi = ((BaseOccurrence) hpdObject).GetType().GetProperty(@"Selectable");
+                        var pi = hpdObject.GetType().GetProperty(@"Selectable");
                         pi.SetValue(hpdObject, newValue);
 
                         var attributes = pi.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -195,7 +195,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
-                        returnValue = new AngleProperty(((OccBaseNailboard) hpdObject).Rotation_VH);
+                        returnValue = new AngleProperty(hpdObject.Rotation_VH);
                     }
 
                     HpdAccessEnd(hpdObject);
@@ -216,9 +216,9 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
                         // Rotation is read from the VisuHarness-specific value, Rotation_VH.
-                        var oldValue = ((OccBaseNailboard) hpdObject).Rotation_VH;
+                        var oldValue = hpdObject.Rotation_VH;
                         var newValue = value.GetValueHolder();
-                        var pi = ((OccBaseNailboard) hpdObject).GetType().GetProperty("Rotation_VH");
+                        var pi = hpdObject.GetType().GetProperty("Rotation_VH");
                         pi.SetValue(hpdObject, newValue);
 
                         var attributes = pi.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -253,7 +253,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
-                        returnValue = new DecimalProperty(((OccBaseNailboard) hpdObject).Scale_VH);
+                        returnValue = new DecimalProperty(hpdObject.Scale_VH);
                     }
 
                     HpdAccessEnd(hpdObject);
@@ -274,9 +274,9 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNBorder hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     {
                         // Scale is read from the VisuHarness-specific value, Scale_VH.
-                        var oldValue = ((OccBaseNailboard) hpdObject).Scale_VH;
+                        var oldValue = hpdObject.Scale_VH;
                         var newValue = value.GetValueHolder();
-                        var pi = ((OccBaseNailboard) hpdObject).GetType().GetProperty("Scale_VH");
+                        var pi = hpdObject.GetType().GetProperty("Scale_VH");
                         pi.SetValue(hpdObject, newValue);
 
                         var attributes = pi.GetCustomAttributes(typeof(EditorAttribute), true);

@@ -36,7 +36,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     HpDOccNail.OccNHousing housing = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     // get properties of object
-                    props = new BindingList<UserDefinedProperty>((from p in (from p in ((HpD.Occurrences.BaseOccurrence)housing).Properties select new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList() select p).ToList());
+                    props = new BindingList<UserDefinedProperty>((from p in (from p in housing.Properties select new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList() select p).ToList());
                     // Edits made to the returned list go through ChangeUserDefinedProperties, so
                     // changing an element or adding one writes back without assigning the property
                     // again.

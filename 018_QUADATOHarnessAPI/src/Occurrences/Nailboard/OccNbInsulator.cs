@@ -321,7 +321,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            HpdProjectCore.Occurrences.BaseOccurrence hpdBaseOccurrence = hpdObject as HpdProjectCore.Occurrences.BaseOccurrence;
+            HpdProjectCore.Occurrences.BaseOccurrence hpdBaseOccurrence = hpdObject;
             // An occurrence that is found but no longer registered with its parent organizer is
             // treated as deleted. Static nail occurrences are exempt, so they stay usable even
             // when the organizer does not list them.
@@ -356,10 +356,10 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // When a hatch is set, the pattern colour is read instead of the plain colour.
                     // The Hatch check does its own occurrence access.
-                    if ((BaseAppearanceInfo)Hatch == null)
+                    if (Hatch == null)
                         _Color = new ColorProperty(hpdObject.Color);
                     else
-                        _Color = new ColorProperty(((OccNChannel)hpdObject).PatternColor);
+                        _Color = new ColorProperty(hpdObject.PatternColor);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -377,12 +377,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     // The old value comes from the same property that is about to be written, so
                     // undo restores the colour that actually changed.
-                    FlexColor oldValue = (BaseAppearanceInfo)Hatch == null ? hpdObject.Color : ((OccNChannel)hpdObject).PatternColor;
+                    FlexColor oldValue = Hatch == null ? hpdObject.Color : hpdObject.PatternColor;
                     // The incoming value is wrapped as the core colour type before it is stored.
                     FlexColor newValue = new FlexColor((System.Drawing.Color)value.Value);
                     // The target property is picked with the same Hatch test as the old value. The
                     // hatch state must not change between these two lines.
-                    System.Reflection.PropertyInfo info = hpdObject.GetType().GetProperty((BaseAppearanceInfo)Hatch == null ? "Color" : "PatternColor");
+                    System.Reflection.PropertyInfo info = hpdObject.GetType().GetProperty(Hatch == null ? "Color" : "PatternColor");
 
                     info.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, info.Name, oldValue, newValue, null);

@@ -91,7 +91,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The returned list is a new copy built on each read. Edits reach the engine
                     // only through the ListChanged handler attached below, and changes made to an
                     // older copy are not seen by later reads.
-                    propertyContainer = new BindingList<UserDefinedProperty>(((BaseOccurrence)hpdOccurrence).Properties.Select(p => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList());
+                    propertyContainer = new BindingList<UserDefinedProperty>(hpdOccurrence.Properties.Select(p => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList());
                     // Events must be enabled before the handler is subscribed, otherwise list
                     // edits would not be written back.
                     propertyContainer.RaiseListChangedEvents = true;

@@ -144,7 +144,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     string editorName = editorAttributes == null || editorAttributes.Length == 0 ? string.Empty : propertyInfo.Name;
                     // The value is assigned before the command is invoked; the old value captured
                     // above is what lets an undo restore it.
-                    this.InvokePropertyStorageCommand(dataSrc, propertyInfo.Name, (object)oldValue, (object)newValue, editorName);
+                    this.InvokePropertyStorageCommand(dataSrc, propertyInfo.Name, oldValue, newValue, editorName);
                     this.HpdAccessEnd(dataSrc);
                 }
                 catch (Exception ex)
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     propertyInfo.SetValue(dataSrc, newValue);
                     var editorAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
                     string editorName = editorAttributes == null || editorAttributes.Length == 0 ? string.Empty : propertyInfo.Name;
-                    this.InvokePropertyStorageCommand(dataSrc, propertyInfo.Name, (object)oldValue, (object)newValue, editorName);
+                    this.InvokePropertyStorageCommand(dataSrc, propertyInfo.Name, oldValue, newValue, editorName);
                     this.HpdAccessEnd(dataSrc);
                 }
                 catch (Exception ex)

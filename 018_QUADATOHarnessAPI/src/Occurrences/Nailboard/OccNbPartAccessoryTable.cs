@@ -22,12 +22,12 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     ProjectCore.Occurrences.Drawing.OccNPartAccessoryTable _table = HpdAccessBegin(API.Common.Enums.ApiDataReaderRequest.Common);
                     // The projection is materialised while the table is held, so the returned list
                     // does not depend on the table staying valid afterwards.
-                    UserDefinedProps = new System.ComponentModel.BindingList<ApiProperties.UserDefinedProperty>((System.Collections.Generic.IList<ApiProperties.UserDefinedProperty>)
-                        (System.Linq.Enumerable.ToList<ApiProperties.UserDefinedProperty>
+                    UserDefinedProps = new System.ComponentModel.BindingList<ApiProperties.UserDefinedProperty>(
+                        System.Linq.Enumerable.ToList<ApiProperties.UserDefinedProperty>
                             (System.Linq.Enumerable.ToList<ApiProperties.UserDefinedProperty>
                                 (System.Linq.Enumerable.Select<Core.Props.Property, ApiProperties.UserDefinedProperty>
                                     (_table.Properties, p => new ApiProperties.UserDefinedProperty(p.PropertyName, Internal.ApiObjectFactory.CreateApiProperty(p)))
-                            ))));
+                            )));
                     // Attaching the handler after filling the list means only edits made by the
                     // caller are written back.
                     UserDefinedProps.RaiseListChangedEvents = true;

@@ -35,7 +35,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     HpDOccNail.OccNPatternLegendTable patternLegendTable = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     // get properties of object
-                    props = new BindingList<UserDefinedProperty>((from p in (from p in ((HpD.Occurrences.BaseOccurrence)patternLegendTable).Properties select new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList() select p).ToList());
+                    props = new BindingList<UserDefinedProperty>((from p in (from p in patternLegendTable.Properties select new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList() select p).ToList());
                     // The handler ties list edits back to the occurrence, so changes made through
                     // the returned list are saved.
                     props.RaiseListChangedEvents = true;

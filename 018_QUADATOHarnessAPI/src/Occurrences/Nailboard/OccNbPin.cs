@@ -84,7 +84,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The setter is reached through reflection so its PropertyInfo name can be
                     // passed to the command; renaming the core property breaks this string lookup
                     // at run time with a null reference.
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("Layer_UI");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("Layer_UI");
                     // The value is written to the object before the command is created, so the
                     // command receives an old and new value for a change already in place.
                     propertyInfo.SetValue(hpdObject, newValue);
@@ -142,7 +142,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The API enum converts implicitly to the core pattern type; no range check is
                     // made here.
                     HMS.LPattern newValue = (QUADATO.Harness.MathLib.Styling.LPattern)value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("LinePattern");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("LinePattern");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -220,7 +220,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The cast assumes the wrapper holds a bool; a value of another type fails
                     // here, after access has begun but before anything is written.
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("Default");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("Default");
                     propertyInfo.SetValue(hpdObject, newValue);
                     // The property name is passed as command context only when the core property
                     // carries an EditorAttribute; otherwise the context is an empty string.
@@ -304,7 +304,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Relies on an implicit conversion from the API note type to the core fan-out
                     // type.
                     FanOutPinNote newValue = (QUADATO.Harness.ProjectCore.FanOutPinNote)value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("NoteType");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("NoteType");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -380,7 +380,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The API font is converted to the core font type before the write; the old
                     // core font is kept for undo.
                     HMS.FlexFont newValue = value.ToHpd();
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("NoteFont");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("NoteFont");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -442,7 +442,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     bool oldValue = hpdObject.ShowUnits;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("ShowUnits");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("ShowUnits");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -517,7 +517,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     bool oldValue = hpdObject.AlignText;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("AlignText");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("AlignText");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -594,7 +594,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     bool oldValue = hpdObject.ShowNote;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("ShowNote");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("ShowNote");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -672,7 +672,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     bool oldValue = hpdObject.ShowInnerNote;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("ShowInnerNote");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("ShowInnerNote");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -747,7 +747,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     FanOutInnerPinNote oldValue = hpdObject.InnerNoteType;
                     FanOutInnerPinNote newValue = (QUADATO.Harness.ProjectCore.FanOutInnerPinNote)value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("InnerNoteType");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("InnerNoteType");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -812,7 +812,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // A null string inside the wrapper passes through the cast unchanged; only a
                     // null wrapper is rejected by the check above.
                     string newValue = (string)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("InnerNotePrefix");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("InnerNotePrefix");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -888,7 +888,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     HPG.Renderables.Nailboard.VAlignEnum oldValue = hpdObject.VAlign;
                     HPG.Renderables.Nailboard.VAlignEnum newValue = Common.Enums.ApiEnumMapping.MapVerticalAlignToHpd(value);
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("VAlign");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("VAlign");
                     propertyInfo.SetValue(hpdObject, newValue);
                     InvokePropertyStorageCommand(hpdObject, propertyInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -953,7 +953,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The length wrapper supplies a core value holder, keeping units with the
                     // value instead of a bare number.
                     HCore.Props.ValueHolder newValue = value.GetValueHolder();
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("VAlignOffset");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("VAlignOffset");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1030,7 +1030,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     if (hpdObject.WireTerminal == null) { throw new Exceptions.PropertyIsNotEnabledException(SettableIfWireTerminal); }
                     bool oldValue = hpdObject.ShowWireTerminal;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("ShowWireTerminal");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("ShowWireTerminal");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1194,7 +1194,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     HCore.Props.ValueHolder oldValue = hpdObject.Width_VH;
                     HCore.Props.ValueHolder newValue = value.GetValueHolder();
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("Width_VH");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("Width_VH");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1246,7 +1246,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     HMS.FlexColor oldValue = hpdObject.Color;
                     // Unboxes as a System.Drawing.Color and wraps it in a new core colour.
                     HMS.FlexColor newValue = new HMS.FlexColor((System.Drawing.Color)value.Value);
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("Color");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("Color");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1296,7 +1296,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
                     bool oldValue = hpdObject.AvoidApplyDisplayConfiguration;
                     bool newValue = (bool)value.Value;
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("AvoidApplyDisplayConfiguration");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("AvoidApplyDisplayConfiguration");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1347,7 +1347,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 
                     HCore.Props.ValueHolder oldValue = hpdObject.Size_VH;
                     HCore.Props.ValueHolder newValue = value.GetValueHolder();
-                    PropertyInfo propertyInfo = ((object)hpdObject).GetType().GetProperty("Size_VH");
+                    PropertyInfo propertyInfo = hpdObject.GetType().GetProperty("Size_VH");
                     propertyInfo.SetValue(hpdObject, newValue);
                     string context;
                     var customAttributes = propertyInfo.GetCustomAttributes(typeof(EditorAttribute), true);

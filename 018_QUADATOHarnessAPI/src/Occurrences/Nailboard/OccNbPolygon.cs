@@ -95,7 +95,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Assigning the properties directly does not issue a property command, so
                     // listeners are told through the model-properties event, keyed by the parent
                     // organizer and the name of the changed property.
-                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, (object)null, new object[]
+                    QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {
                     hpdPolygon?.ParentOrganizer,
                     nameof (HpdOccNpPolygon.Properties)
@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseHpdObject = hpdObject as BaseOccurrence;
+            QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseHpdObject = hpdObject;
             // Static nail occurrences are exempt from the registration check. Any other occurrence
             // that its organizer no longer registers counts as deleted, even though it can still
             // be found by its ID.

@@ -47,7 +47,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Each core property is wrapped as a UserDefinedProperty. The returned list is
                     // a new snapshot built on every read.
-                    userProperties = new BindingList<UserDefinedProperty>((IList<UserDefinedProperty>)hpdOccurrence.Properties
+                    userProperties = new BindingList<UserDefinedProperty>(hpdOccurrence.Properties
                         .Select(p => new UserDefinedProperty(p.PropertyName, ApiObjectFactory.CreateApiProperty(p))).ToList().ToList());
 
                     userProperties.RaiseListChangedEvents = true;

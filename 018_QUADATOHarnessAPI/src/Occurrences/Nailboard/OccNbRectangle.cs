@@ -511,7 +511,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
         {
             if (hpdObject != null)
             {
-                _ID = ((QUADATO.Harness.ProjectCore.SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

@@ -158,7 +158,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value = new LengthProperty((hpdOcc as OccBaseNailboard).Width_VH);
+                    var value = new LengthProperty(hpdOcc.Width_VH);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }
@@ -173,7 +173,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = (hpdOcc as OccBaseNailboard).Width_VH;
+                    var oldValue = hpdOcc.Width_VH;
                     var newValue = value.GetValueHolder();
                     // The value holder property is found by its string name, so renaming Width_VH
                     // would make propInfo null and the setter throw.
@@ -210,7 +210,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value = new ColorProperty((hpdOcc as OccBaseNailboard).Color);
+                    var value = new ColorProperty(hpdOcc.Color);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }
@@ -225,7 +225,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = (hpdOcc as OccBaseNailboard).Color;
+                    var oldValue = hpdOcc.Color;
                     // The System.Drawing colour is wrapped in a FlexColor, the type stored on the
                     // occurrence.
                     var newValue = new MathLib.Styling.FlexColor(((System.Drawing.Color)value.Value));
@@ -262,7 +262,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value = new DecimalProperty((hpdOcc as OccBaseNailboard).Scale_VH);
+                    var value = new DecimalProperty(hpdOcc.Scale_VH);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }
@@ -277,7 +277,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = (hpdOcc as OccBaseNailboard).Scale_VH;
+                    var oldValue = hpdOcc.Scale_VH;
                     var newValue = value.GetValueHolder();
                     // The value holder property is found by its string name, so renaming Scale_VH
                     // would make propInfo null and the setter throw.
@@ -314,7 +314,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 try
                 {
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var value = new BooleanProperty((hpdOcc as OccBaseNailboard).AvoidApplyDisplayConfiguration);
+                    var value = new BooleanProperty(hpdOcc.AvoidApplyDisplayConfiguration);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }
@@ -329,7 +329,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = (hpdOcc as OccBaseNailboard).AvoidApplyDisplayConfiguration;
+                    var oldValue = hpdOcc.AvoidApplyDisplayConfiguration;
                     // The property is looked up by its string name, so renaming
                     // AvoidApplyDisplayConfiguration would break this setter.
                     var propInfo = hpdOcc.GetType().GetProperty("AvoidApplyDisplayConfiguration");
@@ -544,8 +544,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The getter reports the first column's name only while it is visible; a
                     // hidden first column reads as null.
-                    var value = (TextProperty)((hpdOcc as OccNSpliceSpider).SpliceTableColsUI.First().Visible ?
-                        (hpdOcc as OccNSpliceSpider).SpliceTableColsUI.First().Name : null);
+                    var value = (TextProperty)(hpdOcc.SpliceTableColsUI.First().Visible ?
+                        hpdOcc.SpliceTableColsUI.First().Name : null);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }
@@ -643,8 +643,8 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     var hpdOcc = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The getter reads index 1 and returns null when that column is hidden,
                     // matching how the setter places the second text.
-                    var value = (TextProperty)((hpdOcc as OccNSpliceSpider).SpliceTableColsUI[1].Visible ?
-                        (hpdOcc as OccNSpliceSpider).SpliceTableColsUI[1].Name : null);
+                    var value = (TextProperty)(hpdOcc.SpliceTableColsUI[1].Visible ?
+                        hpdOcc.SpliceTableColsUI[1].Name : null);
                     HpdAccessEnd(hpdOcc);
                     return value;
                 }

@@ -286,7 +286,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
 			{
 				// Read-only; the interface implementation supplies the options each time the
 				// property is read.
-				return ((IReadOnlyElectricalOptionsMember)this).GetElectricalOptions();
+				return this.GetElectricalOptions();
 			}
 		}
 

@@ -336,7 +336,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            ProjectCoreOcc.BaseOccurrence hpdOccBase = hpdObj as ProjectCoreOcc.BaseOccurrence;
+            ProjectCoreOcc.BaseOccurrence hpdOccBase = hpdObj;
             if ((hpdObj != null) && (!hpdOccBase.ParentOrganizer.IsOccRegistered(hpdOccBase)) && !(hpdOccBase is ProjectCoreOccNB.OccBaseNailStatic))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");

@@ -29,7 +29,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     public I3DOccurrence MasterOccurrence
     {
       // The master occurrence is resolved through the IAccessoryBase helper on each read.
-      get { return (this as IAccessoryBase).GetMasterOccurrence(); }
+      get { return this.GetMasterOccurrence(); }
     }
 
     /// <summary>
@@ -57,9 +57,9 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     /// </summary>
     public IOccWireHarness WireHarness
     {
-      get { return (this as IAccessoryBase).GetWireHarness(); }
+      get { return this.GetWireHarness(); }
       // The wire harness setter does no null check here, unlike Supplier and Manufacturer.
-      set { (this as IAccessoryBase).SetWireHarness(value); }
+      set { this.SetWireHarness(value); }
     }
 
     /// <summary>
@@ -99,12 +99,12 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     /// </summary>
     public IList<ElectricalOption> ElectricalOptions
     {
-      get { return (this as IElectricalOptionsMember).GetElectricalOptions(); }
+      get { return this.GetElectricalOptions(); }
       set
       {
         // The list itself must not be null. Its entries are not checked here.
         Validations.ValidateNonNullArguments(() => new Object[] {value});
-        (this as IElectricalOptionsMember).SetElectricalOptions(value);
+        this.SetElectricalOptions(value);
       }
     }
 
@@ -187,7 +187,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     public IOccCableUnit CableUnit
     {
       // Read-only. The cable unit comes from the IAccessoryBase helper.
-      get { return ((IAccessoryBase) this).GetCableUnit(); }
+      get { return this.GetCableUnit(); }
     }
 
     /// <summary>

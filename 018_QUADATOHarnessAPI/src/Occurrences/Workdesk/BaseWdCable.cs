@@ -685,7 +685,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => value);
                     var hpdObj = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((OccCable)hpdObj).ElClass;
+                    var oldValue = hpdObj.ElClass;
                     // This is a direct cast of value.Value. A TextProperty holding a non-string
                     // value throws InvalidCastException here, before anything is written.
                     var newValue = (string)value.Value;

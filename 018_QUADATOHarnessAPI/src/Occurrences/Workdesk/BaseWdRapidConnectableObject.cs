@@ -29,7 +29,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                return ((IConnectableObjectBase)this).GetConnectableObjectType();
+                return this.GetConnectableObjectType();
             }
 
             set

@@ -448,7 +448,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         public override IList<IControlPoint> GetControlPoints()
         {
             // Control points come from the path interface this shield implements.
-            return ((IControlPath) this).GetControlPointsOfPath();
+            return this.GetControlPointsOfPath();
         }
 
         /// <summary>

@@ -203,12 +203,12 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
     {
       // Position is read and written through the ITranslatable helpers rather than through
       // HpdAccessBegin in this class.
-      get { return (this as ITranslatable).GetPosition(); }
+      get { return this.GetPosition(); }
       set
       {
         // The null check runs before SetPosition, so a null value never reaches the helper.
         Validations.ValidateNonNullArguments(() => new Object[] { value });
-        (this as ITranslatable).SetPosition(value);
+        this.SetPosition(value);
       }
     }
 

@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
 					var hpdOldValue = hpdOcc.Color;
 					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor((System.Drawing.Color)value.Value);
-					var property = ((System.Object)hpdOcc).GetType().GetProperty("Color");
+					var property = hpdOcc.GetType().GetProperty("Color");
 					// The new color is set through reflection so that the same PropertyInfo also
 					// supplies the name and attributes used for undo below.
 					property.SetValue(hpdOcc, hpdNewValue);

@@ -162,7 +162,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					// The string is stored as given; the API does no parsing or checking of
 					// designations here.
 					var hpdNewValue = (string)value.Value;
-					var property = ((System.Object)hpdOcc).GetType().GetProperty("ConnectionPointDesignationsString");
+					var property = hpdOcc.GetType().GetProperty("ConnectionPointDesignationsString");
 					// The value is set through reflection so the same PropertyInfo also gives the
 					// name and EditorAttribute used for the undo title.
 					property.SetValue(hpdOcc, hpdNewValue);
@@ -219,7 +219,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					// The new color is converted to the core FlexColor type before it is stored
 					// and passed to undo.
 					var hpdNewValue = new QUADATO.Harness.MathLib.Styling.FlexColor((System.Drawing.Color)value.Value);
-					var property = ((System.Object)hpdOcc).GetType().GetProperty("Color");
+					var property = hpdOcc.GetType().GetProperty("Color");
 					property.SetValue(hpdOcc, hpdNewValue);
 
 					object[] attributes = property.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         public IOccWireHarness WireHarness
         {
             set { this.SetWireHarness(value); }
-            get { return (IOccWireHarness)this.GetWireHarness(); }
+            get { return this.GetWireHarness(); }
         }
 
         public DataStructures.LibraryPartNumber Supplier

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // The write goes through reflection so the same PropertyInfo supplies the name
                     // and attributes passed to the storage command.
                     System.Reflection.PropertyInfo hpdPropertyInfo = hpdObj.GetType().GetProperty("Size");
-                    hpdPropertyInfo.SetValue(hpdObj, (object)newValue);
+                    hpdPropertyInfo.SetValue(hpdObj, newValue);
 
                     object[] hpdAttributeArray = hpdPropertyInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string hpdPropName = hpdPropertyInfo.Name;

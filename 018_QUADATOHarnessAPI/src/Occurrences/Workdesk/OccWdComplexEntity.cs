@@ -126,7 +126,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Reflection supplies the PropertyInfo whose name and EditorAttribute feed the
                     // storage command.
                     System.Reflection.PropertyInfo hpdPropertyInfo = hpdObj.GetType().GetProperty("Selectable");
-                    hpdPropertyInfo.SetValue(hpdObj, (object)newValue);
+                    hpdPropertyInfo.SetValue(hpdObj, newValue);
 
                     // Set property id as a name for this object.
                     object[] hpdAttributeArray = hpdPropertyInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);

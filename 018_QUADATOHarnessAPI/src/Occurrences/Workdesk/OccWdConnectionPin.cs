@@ -129,7 +129,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Validation runs before HpdAccessBegin, so a null value throws without
                     // touching the pin.
                     Validations.ValidateNonNullArguments(() => new object[] { value });
-                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common) as OccConnectionPin;
+                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     //save previous value for UNDO/PROPERTYCHANGE
                     var oldValue = hpdOcc.Selectable;

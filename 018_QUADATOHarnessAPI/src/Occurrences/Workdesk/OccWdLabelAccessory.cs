@@ -171,7 +171,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // Found but unregistered means deleted from the document.
-            if (!((ProjectCore.Occurrences.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
             }
@@ -186,7 +186,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (hpdObject != null)
             {
                 // Keeps the wrapper ID in step with the designer object after each access.
-                _ID = ((ProjectCore.SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

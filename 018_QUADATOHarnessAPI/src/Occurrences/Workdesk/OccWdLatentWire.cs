@@ -250,7 +250,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // An object can still be found by ID after deletion; registration with its parent
             // organizer is what decides validity.
-            if (!((ProjectCore.Occurrences.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
             }
@@ -264,7 +264,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             {
                 // Copies the object's current ID back into the wrapper so later calls resolve the
                 // same object.
-                _ID = ((ProjectCore.SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

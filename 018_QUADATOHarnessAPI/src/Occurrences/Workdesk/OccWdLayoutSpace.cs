@@ -57,7 +57,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     Validations.ValidateNonNullArguments(() => new object[]{value});
                     var hpdobject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     //Prepare current property values
-                    var oldBasicValue = ((ProjectCore.Occurrences.BaseOccurrence)hpdobject).Selectable;
+                    var oldBasicValue = hpdobject.Selectable;
                     var newBasicValue = (Boolean)value.Value;
                     //Set new property value
                     var prop = hpdobject.GetType().GetProperty("Selectable");
@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             get
             {
                 // Position handling is delegated to the ITranslatable implementation.
-                return ((ITranslatable)this).GetPosition();
+                return this.GetPosition();
             }
 
             set
@@ -93,7 +93,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // A null transform is rejected before delegating; this setter does not route
                 // exceptions through the resolver.
                 Validations.ValidateNonNullArguments(() => new object[]{value});
-                ((ITranslatable)this).SetPosition(value);
+                this.SetPosition(value);
             }
         }
 
@@ -101,14 +101,14 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                return ((IRotateable)this).GetRotation();
+                return this.GetRotation();
             }
 
             set
             {
                 // Same null rule as Position; rotation is delegated to IRotateable.
                 Validations.ValidateNonNullArguments(() => new object[]{value});
-                ((IRotateable)this).SetRotation(value);
+                this.SetRotation(value);
             }
         }
 
@@ -134,7 +134,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
 
-            if (!((ProjectCore.Occurrences.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
             }
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             if (hpdObject != null)
             {
-                _ID = ((ProjectCore.SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

@@ -52,7 +52,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             }
 
             // Deletion is detected by registration with the parent organizer, not by lookup.
-            if (!((ProjectCore.Occurrences.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
             }
@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             if (hpdObject != null)
             {
                 // Refreshes the stored ID from the resolved object.
-                _ID = ((ProjectCore.SelfControler<ProjectCore.Occurrences.BaseOccurrence>)hpdObject).ID;
+                _ID = hpdObject.ID;
             }
         }
     }

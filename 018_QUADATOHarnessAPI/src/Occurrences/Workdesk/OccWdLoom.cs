@@ -91,7 +91,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 			}
 			// FindInstance can still return an object after it is removed from the document, so
 			// registration is checked separately.
-			if (!((ZW3D_Model.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+			if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
 			{
 				throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.", null);
 			}
@@ -106,7 +106,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 		{
 			if (hpdObject != null)
 			{
-				_ID = ((QUADATO.Harness.ProjectCore.SelfControler<ZW3D_Model.BaseOccurrence>)hpdObject).ID;
+				_ID = hpdObject.ID;
 			}
 		}
 	}

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 				try
 				{
 					var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-					booleanProperty = new BooleanProperty(((ZW3D_Model.BaseOccurrence)hpdObject).Selectable);
+					booleanProperty = new BooleanProperty(hpdObject.Selectable);
 					HpdAccessEnd(hpdObject);
 				}
 				catch (Exception e) { throw ExceptionResolver.ResolveAllExceptions(e); }
@@ -89,7 +89,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 				{
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-					bool oldValue = ((ZW3D_Model.BaseOccurrence)hpdObject).Selectable;
+					bool oldValue = hpdObject.Selectable;
 					// Throws if the wrapped nullable value is null, even though the property
 					// object itself passed the null check.
 					bool newValue = (bool)value.Value;
@@ -296,7 +296,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 			}
 			// An object can still be found by ID after deletion, so this check is what makes a
 			// deleted loop invalid.
-			if (!((ZW3D_Model.BaseOccurrence)hpdObject).ParentOrganizer.IsOccRegistered(hpdObject))
+			if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
 			{
 				throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.", null);
 			}
@@ -311,7 +311,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 		{
 			if (hpdObject != null)
 			{
-				_ID = ((QUADATO.Harness.ProjectCore.SelfControler<ZW3D_Model.BaseOccurrence>)hpdObject).ID;
+				_ID = hpdObject.ID;
 			}
 		}
 	}

@@ -108,7 +108,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // The old value is read before the write so that the storage command holds
                     // both states and the change can be undone.
-                    string oldValue = ((OccSingleWireBase)hpdObject).MaterialCode_RP;
+                    string oldValue = hpdObject.MaterialCode_RP;
 
                     string newValue = (string)value.Value;
 
@@ -116,9 +116,9 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // both the property name and the attributes used for the command. A renamed
                     // MaterialCode_RP would make GetProperty return null here, and the setter
                     // would fail at run time, not at compile time.
-                    PropertyInfo pInfo = ((OccSingleWireBase)hpdObject).GetType().GetProperty("MaterialCode_RP");
+                    PropertyInfo pInfo = hpdObject.GetType().GetProperty("MaterialCode_RP");
 
-                    pInfo.SetValue(((OccSingleWireBase)hpdObject), newValue);
+                    pInfo.SetValue(hpdObject, newValue);
 
                     // Inherited EditorAttribute declarations count as well, because inherit is
                     // true.
@@ -167,7 +167,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // or unknown wire throws instead of returning stale data.
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    TextProperty property = new TextProperty(((OccSingleWireBase)hpdObject).ColorCode_RP);
+                    TextProperty property = new TextProperty(hpdObject.ColorCode_RP);
 
                     HpdAccessEnd(hpdObject);
 
@@ -189,13 +189,13 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)hpdObject).ColorCode_RP;
+                    string oldValue = hpdObject.ColorCode_RP;
 
                     // The cast requires value.Value to hold a string; any other content throws and
                     // is then resolved like any other failure.
                     string newValue = (string)value.Value;
 
-                    ((OccSingleWireBase)hpdObject).ColorCode_RP = newValue;
+                    hpdObject.ColorCode_RP = newValue;
 
                     // Unlike the reflection-based setters, this one assigns ColorCode_RP directly
                     // and passes null as the command name instead of deriving one from an
@@ -387,7 +387,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // Length comes from the control path's Length_VH, while RawLength reads
                     // RawLength_VH. Both are read-only here.
-                    property = new LengthProperty(((OccControlPath)hpdObject).Length_VH);
+                    property = new LengthProperty(hpdObject.Length_VH);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -408,7 +408,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new LengthProperty(((OccControlPath)hpdObject).RawLength_VH);
+                    property = new LengthProperty(hpdObject.RawLength_VH);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -441,7 +441,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // The public name BendingRadiiCheck maps to the core property
                     // BendHighlighting, and the setter must use that core name in the reflection
                     // lookup.
-                    property = new BooleanProperty(((OccControlPath)hpdObject).BendHighlighting);
+                    property = new BooleanProperty(hpdObject.BendHighlighting);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -461,7 +461,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((OccControlPath)hpdObject).BendHighlighting;
+                    bool oldValue = hpdObject.BendHighlighting;
 
                     bool newValue = (bool)value.Value;
 
@@ -530,7 +530,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new LengthProperty(((OccControlPath)hpdObject).PathInterpolationRadius_VH);
+                    property = new LengthProperty(hpdObject.PathInterpolationRadius_VH);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -552,7 +552,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // Value holders are stored as the old and new state, so undo restores the
                     // holder as a whole and not just a raw number.
-                    ValueHolder oldValue = ((OccControlPath)hpdObject).PathInterpolationRadius_VH;
+                    ValueHolder oldValue = hpdObject.PathInterpolationRadius_VH;
 
                     // The new holder is taken from the LengthProperty itself.
                     ValueHolder newValue = value.GetValueHolder();
@@ -630,7 +630,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // The text comes from ConnectedPinsUI and is read-only. Use GetConnectedPins
                     // for pin objects.
-                    property = new TextProperty(((OccSingleWireBase)hpdObject).ConnectedPinsUI);
+                    property = new TextProperty(hpdObject.ConnectedPinsUI);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -660,7 +660,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new TextProperty(((OccSingleWireBase)hpdObject).Imprint);
+                    property = new TextProperty(hpdObject.Imprint);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -678,7 +678,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)hpdObject).Imprint;
+                    string oldValue = hpdObject.Imprint;
 
                     // The cast requires value.Value to be a string; otherwise the call throws and
                     // the exception is resolved.
@@ -725,7 +725,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new ResistivityProperty(((OccSingleWireBase)hpdObject).Resistivity_RP);
+                    property = new ResistivityProperty(hpdObject.Resistivity_RP);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -745,7 +745,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).Resistivity_RP;
+                    ValueHolder oldValue = hpdObject.Resistivity_RP;
 
                     // The holder taken from the property is stored as is, and the same holder
                     // becomes the new value in the storage command.
@@ -792,7 +792,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new VoltageProperty(((OccSingleWireBase)hpdObject).MaxVoltage_RP);
+                    property = new VoltageProperty(hpdObject.MaxVoltage_RP);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -813,7 +813,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     // Voltage, current and resistivity all follow the same pattern: read the
                     // holder, set it through reflection, then record the command.
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).MaxVoltage_RP;
+                    ValueHolder oldValue = hpdObject.MaxVoltage_RP;
 
                     ValueHolder newValue = value.GetValueHolder();
 
@@ -858,7 +858,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new TextProperty(((OccSingleWireBase)hpdObject).Strands_RP);
+                    property = new TextProperty(hpdObject.Strands_RP);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -877,7 +877,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)hpdObject).Strands_RP;
+                    string oldValue = hpdObject.Strands_RP;
 
                     // Strands is stored as text, not as a number, and the cast requires a string
                     // value.
@@ -924,7 +924,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
                     // Read-only; insulation cannot be changed through this API.
-                    property = new BooleanProperty(((OccSingleWireBase)hpdObject).Insulation);
+                    property = new BooleanProperty(hpdObject.Insulation);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -954,7 +954,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    property = new CurrentProperty(((OccSingleWireBase)hpdObject).MaxCurrent_RP);
+                    property = new CurrentProperty(hpdObject.MaxCurrent_RP);
 
                     HpdAccessEnd(hpdObject);
                 }
@@ -974,7 +974,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
                     OccWire hpdObject = HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Common);
 
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).MaxCurrent_RP;
+                    ValueHolder oldValue = hpdObject.MaxCurrent_RP;
 
                     // The new holder comes from the CurrentProperty, and the old one is read
                     // before it is replaced so the change can be undone.

@@ -17,18 +17,18 @@ public class OccWdRapidLight : BaseWdRapidSpecialComponent, QUADATO.Harness.API.
     /// </summary>
     public QUADATO.Harness.API.ApiProperties.PowerProperty PowerConsumption {
         get {
-            return Common.OccSpecialComponentExtension.GetPowerConsumption(this as IRapidSpecialComponent);
+            return Common.OccSpecialComponentExtension.GetPowerConsumption(this);
         }
         set {
-            Common.OccSpecialComponentExtension.SetPowerConsumption(this as IRapidSpecialComponent, value);
+            Common.OccSpecialComponentExtension.SetPowerConsumption(this, value);
         }
     }
     public QUADATO.Harness.API.ApiProperties.CurrentProperty RatedCurrent {
         get {
-            return Common.OccSpecialComponentExtension.GetRatedCurrent(this as IRapidSpecialComponent);
+            return Common.OccSpecialComponentExtension.GetRatedCurrent(this);
         }
         set {
-            Common.OccSpecialComponentExtension.SetRatedCurrent(this as IRapidSpecialComponent, value);
+            Common.OccSpecialComponentExtension.SetRatedCurrent(this, value);
         }
     }
 }

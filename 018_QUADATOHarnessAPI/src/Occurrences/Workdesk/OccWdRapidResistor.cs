@@ -17,18 +17,18 @@ public class OccWdRapidResistor : BaseWdRapidSpecialComponent, QUADATO.Harness.A
     /// </summary>
     public QUADATO.Harness.API.ApiProperties.ResistanceProperty Resistance {
         get {
-            return Common.OccSpecialComponentExtension.GetResistance(this as IRapidSpecialComponent);
+            return Common.OccSpecialComponentExtension.GetResistance(this);
         }
         set {
-            Common.OccSpecialComponentExtension.SetResistance(this as IRapidSpecialComponent, value);
+            Common.OccSpecialComponentExtension.SetResistance(this, value);
         }
     }
     public QUADATO.Harness.API.ApiProperties.PowerProperty PowerDissipation {
         get {
-            return Common.OccSpecialComponentExtension.GetPowerDissipation(this as IRapidSpecialComponent);
+            return Common.OccSpecialComponentExtension.GetPowerDissipation(this);
         }
         set {
-            Common.OccSpecialComponentExtension.SetPowerDissipation(this as IRapidSpecialComponent, value);
+            Common.OccSpecialComponentExtension.SetPowerDissipation(this, value);
         }
     }
 }

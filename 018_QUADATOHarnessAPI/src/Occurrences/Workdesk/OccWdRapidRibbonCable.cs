@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
             try {
                 // Full data is requested here, whereas the simple property getters ask only for
                 // Common data. Pin enumeration needs the super pin list.
-                OccFlatCable hpdRibbonCable = (OccFlatCable) HpdAccessBegin(ApiDataReaderRequest.Full);
+                OccFlatCable hpdRibbonCable = HpdAccessBegin(ApiDataReaderRequest.Full);
                 // In-line super pins are excluded. Only the remaining super pins are reported as
                 // connected pins.
                 IEnumerable<OccSuperPin> hpdSuperPins = from sp in hpdRibbonCable.GetSuperPins()
@@ -143,7 +143,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
         
         public IList<ElectricalOption> ElectricalOptions {
             get {
-                return ElectricalOptionsMemberExtensions.GetElectricalOptions((IElectricalOptionsMember) this);
+                return ElectricalOptionsMemberExtensions.GetElectricalOptions(this);
             }
             set {
                 // A null list is rejected before the extension is called, so SetElectricalOptions
@@ -352,7 +352,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                     // Getting HPD object for requiring data
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Getting the old value for command storage
-                    var oldValue = (hpdBaseOccurrence as OccFlatCable).ElClass;
+                    var oldValue = hpdBaseOccurrence.ElClass;
                     // Setting a new value
                     var newValue = (string) value.Value;
                     // The "ElClass" string must stay in step with the property read by the getter
@@ -384,7 +384,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                 ApiProperties.TextProperty result;
                 try {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    result = new ApiProperties.TextProperty((hpdBaseOccurrence as OccFlatCable).SeparationCode);
+                    result = new ApiProperties.TextProperty(hpdBaseOccurrence.SeparationCode);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling
@@ -399,7 +399,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                     // Getting HPD object for requiring data
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Getting the old value for command storage
-                    var oldValue = (hpdBaseOccurrence as OccFlatCable).SeparationCode;
+                    var oldValue = hpdBaseOccurrence.SeparationCode;
                     // Setting a new value
                     var newValue = (string) value.Value;
                     // This follows the same reflection pattern as ElClass. It writes the property
@@ -431,7 +431,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                 try {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Size exposes the model property PG_FCSize, and there is no setter.
-                    result = new ApiProperties.TextProperty((hpdBaseOccurrence as OccFlatCable).PG_FCSize);
+                    result = new ApiProperties.TextProperty(hpdBaseOccurrence.PG_FCSize);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling
@@ -449,7 +449,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                 ApiProperties.ColorProperty result;
                 try {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    result = new ApiProperties.ColorProperty((hpdBaseOccurrence as OccFlatCable).Color);
+                    result = new ApiProperties.ColorProperty(hpdBaseOccurrence.Color);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling
@@ -469,7 +469,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // WireCount is wrapped as a DecimalProperty, so callers receive the whole
                     // count as a decimal value.
-                    result = new ApiProperties.DecimalProperty((hpdBaseOccurrence as OccFlatCable).WireCount);
+                    result = new ApiProperties.DecimalProperty(hpdBaseOccurrence.WireCount);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling
@@ -489,7 +489,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // ManufacturedLength maps to ProducedLength, while Length below maps to
                     // Length_VH. The two are separate model values.
-                    result = new ApiProperties.LengthProperty((hpdBaseOccurrence as OccFlatCable).ProducedLength);
+                    result = new ApiProperties.LengthProperty(hpdBaseOccurrence.ProducedLength);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling
@@ -509,7 +509,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk {
                     hpdBaseOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // This reads Length_VH, not ProducedLength. Swapping the two would change
                     // which length callers see.
-                    result = new ApiProperties.LengthProperty((hpdBaseOccurrence as OccFlatCable).Length_VH);
+                    result = new ApiProperties.LengthProperty(hpdBaseOccurrence.Length_VH);
                     HpdAccessEnd(hpdBaseOccurrence);
                 } catch (Exception e) {
                     throw ExceptionResolver.ResolveAllExceptions(e); //ultimate error handling

@@ -246,7 +246,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
             // An occurrence can still be found by ID after it has left its document. Registration
             // with its parent organizer is what marks it as still valid.
-            if (!hpdObject.ParentOrganizer.IsOccRegistered((BaseOccurrence) hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID +
                                                      ") is deleted from this document. It is no more valid.");
@@ -262,7 +262,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         internal void HpdAccessEnd(QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject)
         {
             if (hpdObject != null)
-                _ID = ((SelfControler<QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence>) hpdObject).ID;
+                _ID = hpdObject.ID;
         }
 
         public override void Reconnect(IPinBase from, IPinBase to)
@@ -414,7 +414,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    booleanProperty = new BooleanProperty(((BaseOccurrence)hpdObject).InBom);
+                    booleanProperty = new BooleanProperty(hpdObject.InBom);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -429,7 +429,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    bool oldValue = ((BaseOccurrence)hpdObject).InBom;
+                    bool oldValue = hpdObject.InBom;
                     // The cast throws if the inner Value is not a bool, and the resolver then
                     // wraps that exception.
                     bool newValue = (bool)value.Value;
@@ -465,7 +465,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    booleanProperty = new BooleanProperty(((BaseOccurrence)hpdObject).Selectable);
+                    booleanProperty = new BooleanProperty(hpdObject.Selectable);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -480,7 +480,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    bool oldValue = ((BaseOccurrence)hpdObject).Selectable;
+                    bool oldValue = hpdObject.Selectable;
                     bool newValue = (bool)value.Value;
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("Selectable");
                     property.SetValue(hpdObject, newValue);
@@ -795,7 +795,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    textProperty = new TextProperty(((OccSingleWireBase)hpdObject).ConnectedPinsUI);
+                    textProperty = new TextProperty(hpdObject.ConnectedPinsUI);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -814,7 +814,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    textProperty = new TextProperty(((OccSingleWireBase)hpdObject).ElClass);
+                    textProperty = new TextProperty(hpdObject.ElClass);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -829,7 +829,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    string oldValue = ((OccSingleWireBase)hpdObject).ElClass;
+                    string oldValue = hpdObject.ElClass;
                     // A null inner Value is not rejected here and passes straight to the core
                     // property.
                     string newValue = (string)value.Value;
@@ -857,7 +857,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    textProperty = new TextProperty(((OccSingleWireBase)hpdObject).SeparationCode);
+                    textProperty = new TextProperty(hpdObject.SeparationCode);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -872,7 +872,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    string oldValue = ((OccSingleWireBase)hpdObject).SeparationCode;
+                    string oldValue = hpdObject.SeparationCode;
                     string newValue = (string)value.Value;
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("SeparationCode");
                     property.SetValue(hpdObject, newValue);
@@ -898,7 +898,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    textProperty = new TextProperty(((OccSingleWireBase)hpdObject).Imprint);
+                    textProperty = new TextProperty(hpdObject.Imprint);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -913,7 +913,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    string oldValue = ((OccSingleWireBase)hpdObject).Imprint;
+                    string oldValue = hpdObject.Imprint;
                     string newValue = (string)value.Value;
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("Imprint");
                     property.SetValue(hpdObject, newValue);
@@ -942,7 +942,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    resistivityProperty = new ResistivityProperty(((OccSingleWireBase)hpdObject).Resistivity_RP);
+                    resistivityProperty = new ResistivityProperty(hpdObject.Resistivity_RP);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -957,7 +957,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).Resistivity_RP;
+                    ValueHolder oldValue = hpdObject.Resistivity_RP;
                     ValueHolder newValue = value.GetValueHolder();
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("Resistivity_RP");
                     property.SetValue(hpdObject, newValue);
@@ -986,7 +986,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    voltageProperty = new VoltageProperty(((OccSingleWireBase)hpdObject).MaxVoltage_RP);
+                    voltageProperty = new VoltageProperty(hpdObject.MaxVoltage_RP);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -1001,7 +1001,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).MaxVoltage_RP;
+                    ValueHolder oldValue = hpdObject.MaxVoltage_RP;
                     ValueHolder newValue = value.GetValueHolder();
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("MaxVoltage_RP");
                     property.SetValue(hpdObject, newValue);
@@ -1030,7 +1030,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    textProperty = new TextProperty(((OccSingleWireBase)hpdObject).Strands_RP);
+                    textProperty = new TextProperty(hpdObject.Strands_RP);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -1045,7 +1045,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    string oldValue = ((OccSingleWireBase)hpdObject).Strands_RP;
+                    string oldValue = hpdObject.Strands_RP;
                     string newValue = (string)value.Value;
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("Strands_RP");
                     property.SetValue(hpdObject, newValue);
@@ -1074,7 +1074,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    booleanProperty = new BooleanProperty(((OccSingleWireBase)hpdObject).Insulation);
+                    booleanProperty = new BooleanProperty(hpdObject.Insulation);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -1096,7 +1096,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    currentProperty = new CurrentProperty(((OccSingleWireBase)hpdObject).MaxCurrent_RP);
+                    currentProperty = new CurrentProperty(hpdObject.MaxCurrent_RP);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (Exception ex)
@@ -1111,7 +1111,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccWire hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    ValueHolder oldValue = ((OccSingleWireBase)hpdObject).MaxCurrent_RP;
+                    ValueHolder oldValue = hpdObject.MaxCurrent_RP;
                     ValueHolder newValue = value.GetValueHolder();
                     PropertyInfo property = (hpdObject.GetType()).GetProperty("MaxCurrent_RP");
                     property.SetValue(hpdObject, newValue);

@@ -76,7 +76,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 
 		public IList<IControlPoint> GetControlPoints()
 		{
-			return Extensions.GetControlPointsOfPath((IOccRibbonCable)this);
+			return Extensions.GetControlPointsOfPath(this);
 		}
 
 		public IEnumerable<IWireCommon> Wires

@@ -115,7 +115,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Validation runs before HpdAccessBegin, so a null value throws without
                     // touching the occurrence.
                     Validations.ValidateNonNullArguments(() => new object[] { value });
-                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common) as OccConnector;
+                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     //save previous value for UNDO/PROPERTYCHANGE
                     var oldValue = hpdOcc.P8Exportable;
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             {
                 try
                 {
-                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common) as OccConnector; 
+                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common); 
                     var result = new TextProperty(hpdOcc.PreferedPlating);
                     this.HpdAccessEnd(hpdOcc);
 
@@ -180,7 +180,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
             {
                 try
                 {
-                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common) as OccConnector; 
+                    var hpdOcc = this.HpdAccessBegin(ApiDataReaderRequest.Common); 
                     var result = new LengthProperty(hpdOcc.CavitySize);
                     this.HpdAccessEnd(hpdOcc);
 

@@ -170,7 +170,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                return OccNodeExtensions.GetConnectedPin((IOccShieldEnd)this);
+                return OccNodeExtensions.GetConnectedPin(this);
             }
         }
 

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                         throw new PropertyIsNotEnabledException("Fixed length is not enabled.");
                     }
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    retVal = new BooleanProperty(((OccControlPath)hpdObj).HasCustomFixedLengthTolerance);
+                    retVal = new BooleanProperty(hpdObj.HasCustomFixedLengthTolerance);
                     base.HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value is read before SetValue so the recorded command can revert to
                     // it.
-                    var oldValue = ((OccControlPath)hpdObj).HasCustomFixedLengthTolerance;
+                    var oldValue = hpdObj.HasCustomFixedLengthTolerance;
                     var newValue = (bool)value.Value;
                     var pi = hpdObj.GetType().GetProperty(nameof(OccControlPath.HasCustomFixedLengthTolerance));
                     // The value is written through reflection, and then the same property name is
@@ -116,13 +116,13 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Only the component named by ToleranceType is returned, so a caller gets a
                     // LengthProperty for absolute tolerance and a PercentProperty for relative
                     // tolerance.
-                    if (((OccControlPath)hpdObj).FixedLengthTolerance.ToleranceType == ToleranceTypeEnum.Absolute)
+                    if (hpdObj.FixedLengthTolerance.ToleranceType == ToleranceTypeEnum.Absolute)
                     {
-                        retVal = new LengthProperty(((OccControlPath)hpdObj).FixedLengthTolerance.AbsoluteTolerance);
+                        retVal = new LengthProperty(hpdObj.FixedLengthTolerance.AbsoluteTolerance);
                     }
                     else
                     {
-                        retVal = new PercentProperty(((OccControlPath)hpdObj).FixedLengthTolerance.RelativeTolerance);
+                        retVal = new PercentProperty(hpdObj.FixedLengthTolerance.RelativeTolerance);
                     }
                     base.HpdAccessEnd(hpdObj);
                 }
@@ -150,7 +150,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old settings are captured before the property is replaced, so the undo
                     // command restores the whole previous ToleranceSettings, including its type.
-                    var oldValue = ((OccControlPath)hpdObj).FixedLengthTolerance;
+                    var oldValue = hpdObj.FixedLengthTolerance;
                     ToleranceSettings newValue;
                     var pi = hpdObj.GetType().GetProperty(nameof(OccControlPath.FixedLengthTolerance));
                     // Only the component matching the argument type changes; the other one is
@@ -206,7 +206,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // Select and Cast are deferred. The children are read and wrapped only when the
                 // caller enumerates the result, which happens after HpdAccessEnd has run. Only
                 // children of type OccEndPoint are included.
-                var retVal = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObj).Children.OfType<OccEndPoint>().Select(p => (BaseOccurrence)_occFactory.GetApiOccurrence(p)).Cast<IEndPointBase>();
+                var retVal = hpdObj.Children.OfType<OccEndPoint>().Select(p => _occFactory.GetApiOccurrence(p)).Cast<IEndPointBase>();
                 HpdAccessEnd(hpdObj);
                 return retVal;
             }            
@@ -308,7 +308,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    retVal = new BooleanProperty(((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObj).Selectable);
+                    retVal = new BooleanProperty(hpdObj.Selectable);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -325,7 +325,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // translated by ExceptionResolver.
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObj).Selectable;
+                    var oldValue = hpdObj.Selectable;
                     var newValue = (bool)value.Value;
                     var pi = hpdObj.GetType().GetProperty(nameof(QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence.Selectable));
                     pi.SetValue(hpdObj, newValue);
@@ -380,7 +380,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Length_VH is the interpolated length. RawLength below gives the nominal path
                     // length instead.
-                    retVal = new LengthProperty(((OccControlPath)hpdObj).Length_VH);
+                    retVal = new LengthProperty(hpdObj.Length_VH);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -404,7 +404,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    retVal = new LengthProperty(((OccControlPath)hpdObj).RawLength_VH);
+                    retVal = new LengthProperty(hpdObj.RawLength_VH);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -429,7 +429,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The bending-radius check maps to the BendHighlighting flag of the path.
-                    retVal = new BooleanProperty(((OccControlPath)hpdObj).BendHighlighting);
+                    retVal = new BooleanProperty(hpdObj.BendHighlighting);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -444,7 +444,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((OccControlPath)hpdObj).BendHighlighting;
+                    var oldValue = hpdObj.BendHighlighting;
                     var newValue = (bool)value.Value;
                     var pi = hpdObj.GetType().GetProperty(nameof(OccControlPath.BendHighlighting));
                     pi.SetValue(hpdObj, newValue);
@@ -496,7 +496,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The bending radius is the radius used for path interpolation.
-                    retVal = new LengthProperty(((OccControlPath)hpdObj).PathInterpolationRadius_VH);
+                    retVal = new LengthProperty(hpdObj.PathInterpolationRadius_VH);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -511,7 +511,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((OccControlPath)hpdObj).PathInterpolationRadius_VH;
+                    var oldValue = hpdObj.PathInterpolationRadius_VH;
                     // The value holder is stored as is, with its unit, rather than as a plain
                     // number.
                     var newValue = value.GetValueHolder();
@@ -585,7 +585,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Snap to required length maps to the HasSnap flag of the path.
-                    retVal = new BooleanProperty(((OccControlPath)hpdObj).HasSnap);
+                    retVal = new BooleanProperty(hpdObj.HasSnap);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -601,7 +601,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((OccControlPath)hpdObj).HasSnap;
+                    var oldValue = hpdObj.HasSnap;
                     var newValue = (bool)value.Value;
                     var pi = hpdObj.GetType().GetProperty(nameof(OccControlPath.HasSnap));
                     pi.SetValue(hpdObj, newValue);
@@ -635,7 +635,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    retVal = new BooleanProperty(((OccControlPath)hpdObj).HasLengthAnnotation);
+                    retVal = new BooleanProperty(hpdObj.HasLengthAnnotation);
                     HpdAccessEnd(hpdObj);
                 }
                 catch (Exception exc)
@@ -651,7 +651,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     var hpdObj = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var oldValue = ((OccControlPath)hpdObj).HasLengthAnnotation;
+                    var oldValue = hpdObj.HasLengthAnnotation;
                     var newValue = (bool)value.Value;
 
                     var pi = hpdObj.GetType().GetProperty(nameof(OccControlPath.HasLengthAnnotation));

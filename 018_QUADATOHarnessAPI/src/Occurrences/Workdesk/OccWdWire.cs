@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     
-                    valueToReturn = new BooleanProperty(((OccControlPath)occ).HasCustomFixedLengthTolerance);
+                    valueToReturn = new BooleanProperty(occ.HasCustomFixedLengthTolerance);
                                         
                     this.HpdAccessEnd(occ);
                 }
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                         throw new PropertyIsNotEnabledException("Fixed length is not enabled.");
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    bool oldValue = ((OccControlPath)occ).HasCustomFixedLengthTolerance;
+                    bool oldValue = occ.HasCustomFixedLengthTolerance;
                     bool newValue = (bool)value.Value;
                     // The property is looked up by name on the runtime type of the object. The
                     // same name string is passed to the storage command, so the two must stay in
@@ -149,10 +149,10 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     // Only the Absolute type returns a LengthProperty. Any other type returns the
                     // relative tolerance as a PercentProperty. A caller can therefore use the
                     // runtime type of the result to tell which tolerance is active.
-                    if (((OccControlPath)occ).FixedLengthTolerance.ToleranceType == QUADATO.Harness.Core.ToleranceTypeEnum.Absolute)
-                        valueToReturn = new LengthProperty(((OccControlPath)occ).FixedLengthTolerance.AbsoluteTolerance);
+                    if (occ.FixedLengthTolerance.ToleranceType == QUADATO.Harness.Core.ToleranceTypeEnum.Absolute)
+                        valueToReturn = new LengthProperty(occ.FixedLengthTolerance.AbsoluteTolerance);
                     else
-                        valueToReturn = new PercentProperty(((OccControlPath)occ).FixedLengthTolerance.RelativeTolerance);
+                        valueToReturn = new PercentProperty(occ.FixedLengthTolerance.RelativeTolerance);
                     
                     this.HpdAccessEnd(occ);
                 }
@@ -177,7 +177,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     // The old settings are kept in full, so the storage command can restore both
                     // tolerance components and the type together.
-                    ToleranceSettings oldValue = ((OccControlPath)occ).FixedLengthTolerance;
+                    ToleranceSettings oldValue = occ.FixedLengthTolerance;
                     ToleranceSettings newValue;
                     
                     PropertyInfo pi = occ.GetType().GetProperty("FixedLengthTolerance");
@@ -407,7 +407,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new BooleanProperty(((BaseOccurrence)occ).InBom);
+                    returnValue = new BooleanProperty(occ.InBom);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -428,7 +428,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((BaseOccurrence)occ).InBom;
+                    bool oldValue = occ.InBom;
                     // The new value is taken by casting value.Value to bool, so the property must
                     // hold a boolean.
                     bool newValue = (bool)value.Value;
@@ -486,7 +486,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new BooleanProperty(((BaseOccurrence)occ).P8Exportable);
+                    returnValue = new BooleanProperty(occ.P8Exportable);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -512,7 +512,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((BaseOccurrence)occ).P8Exportable;
+                    bool oldValue = occ.P8Exportable;
                     bool newValue = (bool)value.Value;
                     PropertyInfo pi = occ.GetType().GetProperty("P8Exportable");
                     pi.SetValue(occ, newValue);
@@ -546,7 +546,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new BooleanProperty(((BaseOccurrence)occ).Selectable);
+                    returnValue = new BooleanProperty(occ.Selectable);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -565,7 +565,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((BaseOccurrence)occ).Selectable;
+                    bool oldValue = occ.Selectable;
                     bool newValue = (bool)value.Value;
                     PropertyInfo pi = occ.GetType().GetProperty("Selectable");
                     pi.SetValue(occ, newValue);
@@ -619,7 +619,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // A new LengthProperty is built on every read. The returned object reflects
                     // the length at the time of the call and does not track later changes.
-                    returnValue = new LengthProperty(((OccControlPath)occ).Length_VH);
+                    returnValue = new LengthProperty(occ.Length_VH);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -643,7 +643,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Like Length, this is read-only and refreshed at save. It reads the raw
                     // length value instead of the processed length.
-                    returnValue = new LengthProperty(((OccControlPath)occ).RawLength_VH);
+                    returnValue = new LengthProperty(occ.RawLength_VH);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -669,7 +669,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // BendingRadiiCheck is backed by the BendHighlighting flag on the control
                     // path.
-                    returnValue = new BooleanProperty(((OccControlPath)occ).BendHighlighting);
+                    returnValue = new BooleanProperty(occ.BendHighlighting);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -688,7 +688,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((OccControlPath)occ).BendHighlighting;
+                    bool oldValue = occ.BendHighlighting;
                     bool newValue = (bool)value.Value;
                     PropertyInfo pi = occ.GetType().GetProperty("BendHighlighting");
                     pi.SetValue(occ, newValue);
@@ -751,7 +751,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new LengthProperty(((OccControlPath)occ).PathInterpolationRadius_VH);
+                    returnValue = new LengthProperty(occ.PathInterpolationRadius_VH);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -768,7 +768,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value holder is captured before SetValue so the undo entry can
                     // restore the previous radius.
-                    ValueHolder oldValue = ((OccControlPath)occ).PathInterpolationRadius_VH;
+                    ValueHolder oldValue = occ.PathInterpolationRadius_VH;
                     // The radius is stored as the value holder of the LengthProperty, not as a
                     // plain number, so its unit information travels with it.
                     ValueHolder newValue = value.GetValueHolder();
@@ -862,7 +862,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // SnapToRequiredLength is backed by the HasSnap flag.
-                    returnValue = new BooleanProperty(((OccControlPath)occ).HasSnap);
+                    returnValue = new BooleanProperty(occ.HasSnap);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -881,7 +881,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((OccControlPath)occ).HasSnap;
+                    bool oldValue = occ.HasSnap;
                     bool newValue = (bool)value.Value;
                     PropertyInfo pi = occ.GetType().GetProperty("HasSnap");
                     pi.SetValue(occ, newValue);
@@ -917,7 +917,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Visibility of the length annotation is backed by the HasLengthAnnotation
                     // flag.
-                    returnValue = new BooleanProperty(((OccControlPath)occ).HasLengthAnnotation);
+                    returnValue = new BooleanProperty(occ.HasLengthAnnotation);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -934,7 +934,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    bool oldValue = ((OccControlPath)occ).HasLengthAnnotation;
+                    bool oldValue = occ.HasLengthAnnotation;
                     bool newValue = (bool)value.Value;
                     PropertyInfo pi = occ.GetType().GetProperty("HasLengthAnnotation");
                     pi.SetValue(occ, newValue);
@@ -1003,7 +1003,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The text comes from the wire's UI pin summary, which the documentation
                     // describes as joined with ", ".
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).ConnectedPinsUI);
+                    returnValue = new TextProperty(occ.ConnectedPinsUI);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1028,7 +1028,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).ElClass);
+                    returnValue = new TextProperty(occ.ElClass);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1047,7 +1047,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)occ).ElClass;
+                    string oldValue = occ.ElClass;
                     // The new text is taken by casting value.Value to string. Non-null validation
                     // covers only the property object, not its contained value.
                     string newValue = (string)value.Value;
@@ -1082,7 +1082,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).SeparationCode);
+                    returnValue = new TextProperty(occ.SeparationCode);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1101,7 +1101,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)occ).SeparationCode;
+                    string oldValue = occ.SeparationCode;
                     // The new text is taken from value.Value by the same string cast as the
                     // electrical class setter.
                     string newValue = (string)value.Value;
@@ -1136,7 +1136,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).MaterialCode);
+                    returnValue = new TextProperty(occ.MaterialCode);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1156,7 +1156,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).Imprint);
+                    returnValue = new TextProperty(occ.Imprint);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1175,7 +1175,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    string oldValue = ((OccSingleWireBase)occ).Imprint;
+                    string oldValue = occ.Imprint;
                     // The imprint is written through the same reflection and storage-command steps
                     // as the other text setters, so it is undoable as well.
                     string newValue = (string)value.Value;
@@ -1210,7 +1210,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new ResistivityProperty(((OccSingleWireBase)occ).Resistivity);
+                    returnValue = new ResistivityProperty(occ.Resistivity);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1230,7 +1230,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new VoltageProperty(((OccSingleWireBase)occ).MaxVoltage);
+                    returnValue = new VoltageProperty(occ.MaxVoltage);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1250,7 +1250,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new TextProperty(((OccSingleWireBase)occ).Strands);
+                    returnValue = new TextProperty(occ.Strands);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1273,7 +1273,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new BooleanProperty(((OccSingleWireBase)occ).Insulation);
+                    returnValue = new BooleanProperty(occ.Insulation);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)
@@ -1293,7 +1293,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 try
                 {
                     OccWire occ = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new CurrentProperty(((OccSingleWireBase)occ).MaxCurrent);
+                    returnValue = new CurrentProperty(occ.MaxCurrent);
                     this.HpdAccessEnd(occ);
                 }
                 catch (Exception ex)

@@ -380,7 +380,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
         {
             get
             {
-                return ((IOccWireEnd)this).GetConnectedPin();
+                return this.GetConnectedPin();
             }
         }
 

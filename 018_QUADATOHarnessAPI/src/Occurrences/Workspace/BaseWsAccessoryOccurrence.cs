@@ -100,7 +100,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 // Null is rejected here, before the list reaches the electrical options member.
                 Validations.ValidateNonNullArguments(() => new object[] { value });
-                ((IElectricalOptionsMember)this).SetElectricalOptions(value);
+                this.SetElectricalOptions(value);
             }
         }
 

@@ -73,8 +73,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // through the static property, and PropertyInfo.Name, here "InBom", is then
                     // passed to the storage command. The name must match an existing property, or
                     // GetProperty returns null and SetValue throws.
-                    System.Reflection.PropertyInfo PropertyInfo = ((object)occBaseAssembly).GetType().GetProperty("InBom");
-                    PropertyInfo.SetValue((object)occBaseAssembly, NewValue);
+                    System.Reflection.PropertyInfo PropertyInfo = occBaseAssembly.GetType().GetProperty("InBom");
+                    PropertyInfo.SetValue(occBaseAssembly, NewValue);
 
                     // Records old and new values after the object has already been changed, so the
                     // command can restore OldValue on undo. The last argument is null here,
@@ -374,7 +374,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return (this as IElectricalOptionsMember).GetElectricalOptions();
+                return this.GetElectricalOptions();
             }
             set
             {
@@ -436,8 +436,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Same pattern as the other flag setters: find the property by name on the
                     // runtime type, set it, then record the change.
-                    System.Reflection.PropertyInfo PropInfo = ((object)hpdObject).GetType().GetProperty("P8Exportable");
-                    PropInfo.SetValue((object)hpdObject, NewValue);
+                    System.Reflection.PropertyInfo PropInfo = hpdObject.GetType().GetProperty("P8Exportable");
+                    PropInfo.SetValue(hpdObject, NewValue);
                     // Attributes are looked up with inherit set to true, so an EditorAttribute
                     // declared on an overridden base property also counts.
                     var att = PropInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
@@ -499,8 +499,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Same reflection-and-record pattern as QuadatoExport, applied to
                     // ExpandPartNr.
-                    System.Reflection.PropertyInfo PropInfo = ((object)hpdObject).GetType().GetProperty("ExpandPartNr");
-                    PropInfo.SetValue((object)hpdObject, NewValue);
+                    System.Reflection.PropertyInfo PropInfo = hpdObject.GetType().GetProperty("ExpandPartNr");
+                    PropInfo.SetValue(hpdObject, NewValue);
                     var att = PropInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     var pname = PropInfo.Name;
                     if (att == null || att.Length == 0)
@@ -553,8 +553,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var NewValue = (bool)value.Value;
 
                     // Same reflection-and-record pattern, applied to HarnessIDSeparation.
-                    System.Reflection.PropertyInfo PropInfo = ((object)hpdObject).GetType().GetProperty("HarnessIDSeparation");
-                    PropInfo.SetValue((object)hpdObject, NewValue);
+                    System.Reflection.PropertyInfo PropInfo = hpdObject.GetType().GetProperty("HarnessIDSeparation");
+                    PropInfo.SetValue(hpdObject, NewValue);
                     var att = PropInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     var pname = PropInfo.Name;
                     if (att == null || att.Length == 0)
@@ -605,8 +605,8 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var NewValue = (bool)value.Value;
 
                     // Same reflection-and-record pattern, applied to UseDrawingInNBCD.
-                    System.Reflection.PropertyInfo PropInfo = ((object)hpdObject).GetType().GetProperty("UseDrawingInNBCD");
-                    PropInfo.SetValue((object)hpdObject, NewValue);
+                    System.Reflection.PropertyInfo PropInfo = hpdObject.GetType().GetProperty("UseDrawingInNBCD");
+                    PropInfo.SetValue(hpdObject, NewValue);
                     var att = PropInfo.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     var pname = PropInfo.Name;
                     if (att == null || att.Length == 0)

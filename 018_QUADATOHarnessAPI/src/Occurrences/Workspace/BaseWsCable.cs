@@ -254,7 +254,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get
             {
-                return ((IElectricalOptionsMember)this).GetElectricalOptions();
+                return this.GetElectricalOptions();
             }
             set
             {

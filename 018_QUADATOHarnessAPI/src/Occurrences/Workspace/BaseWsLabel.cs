@@ -131,7 +131,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         /// </summary>
         public System.Collections.Generic.IList<ElectricalOption> ElectricalOptions
         {
-            get => ((IElectricalOptionsMember)this).GetElectricalOptions();
+            get => this.GetElectricalOptions();
             set
             {
                 Validations.ValidateNonNullArguments(() => value);
@@ -280,7 +280,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             set
             {
                 Validations.ValidateNonNullArguments(() => value);
-                ((ITranslatable)this).SetPosition(value);
+                this.SetPosition(value);
             }
         }
 

@@ -196,12 +196,12 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				// the wrapper's own instance.
 				foreach (var deg in sederTerm.TerminalLevelDesignations)
 				{
-					((System.Collections.Generic.Dictionary<string, string>)newDesignations).Add(deg.Key, deg.Value);
+					newDesignations.Add(deg.Key, deg.Value);
 				}
 
 				// The number of designations must stay the same; values may change but entries
 				// cannot be added or removed.
-				if (((System.Collections.Generic.Dictionary<string, string>)oldDesignations).Count != ((System.Collections.Generic.Dictionary<string, string>)newDesignations).Count)
+				if (oldDesignations.Count != newDesignations.Count)
 				{
 					throw new ArgumentException("Different count of terminal designations.");
 				}

@@ -116,7 +116,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     OccDummyPinVirtual hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The pin name is read fresh from the core object on every call rather than
                     // cached.
-                    TextProperty result = new TextProperty((string)hpdOccurrence.FullPinName);
+                    TextProperty result = new TextProperty(hpdOccurrence.FullPinName);
                     HpdAccessEnd(hpdOccurrence);
                     return result;
                 }
@@ -137,7 +137,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     OccDummyPinVirtual hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The designations are read and written as one string on the core object, not
                     // as a list.
-                    TextProperty result = new TextProperty((string)hpdOccurrence.ConnectionPointDesignationsString);
+                    TextProperty result = new TextProperty(hpdOccurrence.ConnectionPointDesignationsString);
                     HpdAccessEnd(hpdOccurrence);
                     return result;
                 }

@@ -50,7 +50,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     HPD.OccCableUnit hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new BooleanProperty(((HpdOccurrence.BaseOccurrence)hpdObject).Selectable);
+                    returnValue = new BooleanProperty(hpdObject.Selectable);
                     HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception ex)
@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     HPD.OccCableUnit hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value is read before the reflective write so the recorded change can
                     // restore it on undo.
-                    bool oldVal = ((HpdOccurrence.BaseOccurrence)hpdObject).Selectable;
+                    bool oldVal = hpdObject.Selectable;
                     // Throws InvalidCastException when the wrapped value is not a bool; the catch
                     // below passes it to ExceptionResolver.
                     bool newVal = (bool)value.Value;
@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // The attribute name passed to the storage command is the property name only
                     // when the property has an EditorAttribute; otherwise it is empty.
-                    var attributes = ((System.Reflection.PropertyInfo)pi).GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
+                    var attributes = pi.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string attributeName = pi.Name;
                     if (attributes == null || attributes.Length == 0)
                     {
@@ -138,7 +138,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var pi = hpdObject.GetType().GetProperty("ERPNumberCustom");
                     pi.SetValue(hpdObject, newVal);
 
-                    var attributes = ((System.Reflection.PropertyInfo)pi).GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
+                    var attributes = pi.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string attributeName = pi.Name;
                     if (attributes == null || attributes.Length == 0)
                     {
@@ -192,7 +192,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var pi = hpdObject.GetType().GetProperty("Description");
                     pi.SetValue(hpdObject, newVal);
 
-                    var attributes = ((System.Reflection.PropertyInfo)pi).GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
+                    var attributes = pi.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string attributeName = pi.Name;
                     if (attributes == null || attributes.Length == 0)
                     {
@@ -245,7 +245,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var pi = hpdObject.GetType().GetProperty("PartNumber");
                     pi.SetValue(hpdObject, newVal);
 
-                    var attributes = ((System.Reflection.PropertyInfo)pi).GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
+                    var attributes = pi.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string attributeName = pi.Name;
                     if (attributes == null || attributes.Length == 0)
                     {

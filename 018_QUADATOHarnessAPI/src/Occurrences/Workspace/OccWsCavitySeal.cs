@@ -73,7 +73,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         /// <seealso cref="IElectricalOptionsMember"/>
         public IList<ElectricalOption> ElectricalOptions
         {
-            get { return ((IElectricalOptionsMember)this).GetElectricalOptions(); }
+            get { return this.GetElectricalOptions(); }
             set
             {
                 Validations.ValidateNonNullArguments(() => new object[] { value });

@@ -204,7 +204,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleEnclosure");
-                    varPropInfo.SetValue(hpdObject, (object)newValue);
+                    varPropInfo.SetValue(hpdObject, newValue);
 
                     // This overload gets no editor name argument, unlike the Selectable setter.
                     InvokePropertyStorageCommand(hpdObject, varPropInfo.Name, oldValue, newValue);
@@ -250,7 +250,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleMountingPanel");
-                    varPropInfo.SetValue(hpdObject, (object)newValue);
+                    varPropInfo.SetValue(hpdObject, newValue);
 
                     // Recorded after the value is applied, with the old value available for undo.
                     InvokePropertyStorageCommand(hpdObject, varPropInfo.Name, oldValue, newValue);
@@ -297,7 +297,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleMountingRails");
-                    varPropInfo.SetValue(hpdObject, (object)newValue);
+                    varPropInfo.SetValue(hpdObject, newValue);
 
                     InvokePropertyStorageCommand(hpdObject, varPropInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -343,7 +343,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleWireDucts");
-                    varPropInfo.SetValue(hpdObject, (object)newValue);
+                    varPropInfo.SetValue(hpdObject, newValue);
 
                     InvokePropertyStorageCommand(hpdObject, varPropInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);
@@ -389,7 +389,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Set the property to new value
                     PropertyInfo varPropInfo = hpdObject.GetType().GetProperty("VisibleBusbar");
-                    varPropInfo.SetValue(hpdObject, (object)newValue);
+                    varPropInfo.SetValue(hpdObject, newValue);
 
                     InvokePropertyStorageCommand(hpdObject, varPropInfo.Name, oldValue, newValue);
                     HpdAccessEnd(hpdObject);

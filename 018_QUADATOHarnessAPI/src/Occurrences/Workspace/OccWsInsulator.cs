@@ -341,7 +341,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 throw new ObjectInvalidException("Occurrence with this ID (" + _ID + ") does not exist.");
             }
-            if (!(bool)hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
+            if (!hpdObject.ParentOrganizer.IsOccRegistered(hpdObject))
             {
                 throw new OccurrenceDeletedException("Occurrence (" + _ID + ") is deleted from this document. It is no more valid.");
             }

@@ -101,7 +101,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var pi = hpdObject.GetType().GetProperty("CustomizedText");
                     pi.SetValue(hpdObject, newVal);
 
-                    var attributes = ((System.Reflection.PropertyInfo)pi).GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
+                    var attributes = pi.GetCustomAttributes(typeof(System.ComponentModel.EditorAttribute), true);
                     string attributeName = pi.Name;
                     if (attributes == null || attributes.Length == 0)
                     {

@@ -43,7 +43,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // layout space, or the occurrence is no longer registered; the catch below
                     // maps all of these through ExceptionResolver.
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccLayoutSpace hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).Selectable);
+                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(hpdObject.Selectable);
                     // HpdAccessEnd is skipped when the read throws, which is harmless here because
                     // it only copies the ID back.
                     this.HpdAccessEnd(hpdObject);
@@ -64,7 +64,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccLayoutSpace hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value must be read before SetValue, otherwise the recorded command
                     // would hold the new value on both sides and undo would do nothing.
-                    bool oldValue = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).Selectable;
+                    bool oldValue = hpdObject.Selectable;
                     // The cast assumes value.Value is a boxed bool; any other type throws
                     // InvalidCastException, which the catch passes to ExceptionResolver.
                     bool newValue = (bool)value.Value;

@@ -81,7 +81,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             get 
             {
-                var returnValue = (this as IElectricalOptionsMember).GetElectricalOptions();
+                var returnValue = this.GetElectricalOptions();
                 return returnValue;
             }
             set

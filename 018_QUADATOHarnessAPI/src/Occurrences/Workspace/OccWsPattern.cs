@@ -490,7 +490,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     OccSupportPattern hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    DecimalProperty retVal = new DecimalProperty((double)hpdObject.CountY);
+                    DecimalProperty retVal = new DecimalProperty(hpdObject.CountY);
                     HpdAccessEnd(hpdObject);
 
                     return retVal;
@@ -532,7 +532,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     OccSupportPattern hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    DecimalProperty retVal = new DecimalProperty((double)hpdObject.CountZ);
+                    DecimalProperty retVal = new DecimalProperty(hpdObject.CountZ);
                     HpdAccessEnd(hpdObject);
 
                     return retVal;
@@ -574,7 +574,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     OccSupportPattern hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    DecimalProperty retVal = new DecimalProperty((double)hpdObject.StartIndex);
+                    DecimalProperty retVal = new DecimalProperty(hpdObject.StartIndex);
                     HpdAccessEnd(hpdObject);
 
                     return retVal;

@@ -60,7 +60,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // The old value is read before the reflected write so the storage command
                     // holds both states and the change can be undone.
-                    var oldValue = (Boolean)tempPin.Selectable;
+                    var oldValue = tempPin.Selectable;
                     var newValue = (Boolean)value.Value;
 
                     // The property is written through reflection so the same PropertyInfo also
@@ -178,7 +178,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = (Boolean)tempPin.MultiWireTerminal;
+                    var oldValue = tempPin.MultiWireTerminal;
                     var newValue = (Boolean)value.Value;
 
                     var hpdPropInfo = tempPin.GetType().GetProperty("MultiWireTerminal");
@@ -425,7 +425,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     }
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = (Boolean)tempPin.WireTerminalRequired;
+                    var oldValue = tempPin.WireTerminalRequired;
                     // No null check is made here, so a null value fails when Value is read and is
                     // reported through the exception resolver.
                     var newValue = (Boolean)value.Value;
@@ -474,7 +474,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = (Boolean)tempPin.Customized;
+                    var oldValue = tempPin.Customized;
                     var newValue = (Boolean)value.Value;
 
                     var propertyInfo = tempPin.GetType().GetProperty("Customized");
@@ -536,7 +536,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     }
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = (Boolean)tempPin.TerminalOnPinRequired;
+                    var oldValue = tempPin.TerminalOnPinRequired;
                     var newValue = (Boolean)value.Value;
 
                     var propertyInfo = tempPin.GetType().GetProperty("TerminalOnPinRequired");
@@ -589,7 +589,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    Boolean oldValue = (Boolean)tempPin.SealRequired;
+                    Boolean oldValue = tempPin.SealRequired;
                     var newValue = (Boolean)value.Value;
 
                     var propertyInfo = tempPin.GetType().GetProperty("SealRequired");
@@ -642,7 +642,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var tempPin = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = (Boolean)tempPin.PlugRequired;
+                    var oldValue = tempPin.PlugRequired;
                     var newValue = (Boolean)value.Value;
 
                     var propertyInfo = tempPin.GetType().GetProperty("PlugRequired");

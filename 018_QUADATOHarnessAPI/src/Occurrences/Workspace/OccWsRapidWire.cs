@@ -318,7 +318,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 		/// <returns>Array of control points. Never returns null.</returns>
 		public override IList<IControlPoint> GetControlPoints()
 		{
-			return ((IControlPath)this).GetControlPointsOfPath();
+			return this.GetControlPointsOfPath();
 		}
 
 		public override IList<UserDefinedProperty> UserDefinedProperties
@@ -353,7 +353,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 		{
 			get
 			{
-				return ((IElectricalOptionsMember)this).GetElectricalOptions();
+				return this.GetElectricalOptions();
 			}
 			set
 			{
@@ -447,7 +447,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				try
 				{
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
-					BooleanProperty retVal = new BooleanProperty((hpd as BaseOccurrence).InBom);
+					BooleanProperty retVal = new BooleanProperty(hpd.InBom);
 					HpdAccessEnd(hpd);
 					return retVal;
 				}
@@ -462,7 +462,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				{
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
-					bool oldValue = (hpd as BaseOccurrence).InBom;
+					bool oldValue = hpd.InBom;
 					bool newValue = (Boolean)value.Value;
 					var prop = hpd.GetType().GetProperty("InBom");
 					prop.SetValue(hpd, newValue);
@@ -508,7 +508,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				try
 				{
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
-					BooleanProperty retVal = new BooleanProperty((hpd as BaseOccurrence).Selectable);
+					BooleanProperty retVal = new BooleanProperty(hpd.Selectable);
 					HpdAccessEnd(hpd);
 					return retVal;
 				}
@@ -523,7 +523,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 				{
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
-					bool oldValue = (hpd as BaseOccurrence).Selectable;
+					bool oldValue = hpd.Selectable;
 					bool newValue = (Boolean)value.Value;
 					var prop = hpd.GetType().GetProperty("Selectable");
 					prop.SetValue(hpd, newValue);
@@ -1049,7 +1049,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
 					var oldValue = hpd.Resistivity_RP;
-					var newValue = (value as ResistivityProperty).GetValueHolder();
+					var newValue = value.GetValueHolder();
 					var prop = hpd.GetType().GetProperty("Resistivity_RP");
 					prop.SetValue(hpd, newValue);
 					object[] attributes = prop.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1093,7 +1093,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
 					var oldValue = hpd.MaxVoltage_RP;
-					var newValue = (value as VoltageProperty).GetValueHolder();
+					var newValue = value.GetValueHolder();
 					var prop = hpd.GetType().GetProperty("MaxVoltage_RP");
 					prop.SetValue(hpd, newValue);
 					object[] attributes = prop.GetCustomAttributes(typeof(EditorAttribute), true);
@@ -1213,7 +1213,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					var hpd = HpdAccessBegin(ApiDataReaderRequest.Common);
 					var oldValue = hpd.MaxCurrent_RP;
-					var newValue = (value as CurrentProperty).GetValueHolder();
+					var newValue = value.GetValueHolder();
 					var prop = hpd.GetType().GetProperty("MaxCurrent_RP");
 					prop.SetValue(hpd, newValue);
 					object[] attributes = prop.GetCustomAttributes(typeof(EditorAttribute), true);

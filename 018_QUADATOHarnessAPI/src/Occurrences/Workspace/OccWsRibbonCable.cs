@@ -582,7 +582,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
         {
             // Called through the interface so the interface's path-based extension is used for the
             // control points.
-            return ((IOccRibbonCable)this).GetControlPointsOfPath();
+            return this.GetControlPointsOfPath();
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    var occ = (OccFlatSuperPin)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    var occ = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var prop = new BooleanProperty(occ.Selectable);
                     HpdAccessEnd(occ);
                     return prop;
@@ -58,7 +58,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     // occurrence stays unchanged.
                     Validations.ValidateNonNullArguments(() => value);
 
-                    var occ = (OccFlatSuperPin)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    var occ = HpdAccessBegin(ApiDataReaderRequest.Common);
 
                     var oldSelectable = occ.Selectable;
                     var newSelectable = (bool)value.Value;
@@ -111,7 +111,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    var occ = (OccFlatSuperPin)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    var occ = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var prop = new TextProperty(occ.ParentRefDes);
                     HpdAccessEnd(occ);
                     return prop;
@@ -133,7 +133,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
             {
                 try
                 {
-                    var occ = (OccFlatSuperPin)HpdAccessBegin(ApiDataReaderRequest.Common);
+                    var occ = HpdAccessBegin(ApiDataReaderRequest.Common);
                     var prop = new LengthProperty(occ.AddOnLength);
                     HpdAccessEnd(occ);
                     return prop;

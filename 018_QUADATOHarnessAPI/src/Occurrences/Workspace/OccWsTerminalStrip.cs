@@ -69,7 +69,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccTerminalStrip hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The export flag is stored on the core object as P8Exportable; this wrapper
                     // exposes it under the QuadatoExport name.
-                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).P8Exportable);
+                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(hpdObject.P8Exportable);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception exc)
@@ -86,7 +86,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccTerminalStrip hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value is captured before the write so the undo command can restore
                     // it.
-                    bool oldValue = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).P8Exportable;
+                    bool oldValue = hpdObject.P8Exportable;
                     bool newValue = (bool)value.Value;
                     // The reflected name must match the core property exactly; a mismatch makes p
                     // null and the setter throws.
@@ -123,7 +123,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccTerminalStrip hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
-                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).Selectable);
+                    returnValue = new QUADATO.Harness.API.ApiProperties.BooleanProperty(hpdObject.Selectable);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception exc)
@@ -139,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     Validations.ValidateNonNullArguments(() => new object[] { value });
                     QUADATO.Harness.ProjectCore.Occurrences.Designer.OccTerminalStrip hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Common);
                     // The old value is captured before SetValue so undo restores the prior state.
-                    bool oldValue = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdObject).Selectable;
+                    bool oldValue = hpdObject.Selectable;
                     bool newValue = (bool)value.Value;
                     // The lookup is by literal name on the runtime type; renaming the core
                     // property breaks this setter.

@@ -44,7 +44,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // The twist is read through its bundle type because the tolerance flag and
                     // tolerance settings are declared on that type.
-                    var booleanProperty = new BooleanProperty(((OccBundle)hpdOccurrence).HasCustomFixedLengthTolerance);
+                    var booleanProperty = new BooleanProperty(hpdOccurrence.HasCustomFixedLengthTolerance);
 
                     HpdAccessEnd(hpdOccurrence);
 
@@ -70,7 +70,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // The old value is captured before the reflection write. Reading it afterwards
                     // would record no change for undo.
-                    var oldValue = ((OccBundle)hpdOccurrence).HasCustomFixedLengthTolerance;
+                    var oldValue = hpdOccurrence.HasCustomFixedLengthTolerance;
                     var newValue = (bool)value.Value;
 
                     // The core property is located by its name string. If that member is renamed,
@@ -120,13 +120,13 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     // Only the value matching the current tolerance type is returned. The other
                     // stored value stays hidden until the type is switched.
-                    if (((OccBundle)hpdOccurrence).FixedLengthTolerance.ToleranceType == ToleranceTypeEnum.Absolute)
+                    if (hpdOccurrence.FixedLengthTolerance.ToleranceType == ToleranceTypeEnum.Absolute)
                     {
-                        property = new LengthProperty(((OccBundle)hpdOccurrence).FixedLengthTolerance.AbsoluteTolerance);
+                        property = new LengthProperty(hpdOccurrence.FixedLengthTolerance.AbsoluteTolerance);
                     }
                     else
                     {
-                        property = new PercentProperty(((OccBundle)hpdOccurrence).FixedLengthTolerance.RelativeTolerance);
+                        property = new PercentProperty(hpdOccurrence.FixedLengthTolerance.RelativeTolerance);
                     }
 
                     HpdAccessEnd(hpdOccurrence);
@@ -157,7 +157,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     OccBundle hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((OccBundle)hpdOccurrence).FixedLengthTolerance;
+                    var oldValue = hpdOccurrence.FixedLengthTolerance;
 
                     ToleranceSettings newValue;
 
@@ -310,7 +310,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 {
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var booleanProperty = new BooleanProperty(((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdOccurrence).Selectable);
+                    var booleanProperty = new BooleanProperty(hpdOccurrence.Selectable);
 
                     HpdAccessEnd(hpdOccurrence);
 
@@ -329,7 +329,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)hpdOccurrence).Selectable;
+                    var oldValue = hpdOccurrence.Selectable;
                     // A BooleanProperty whose Value is not a bool fails this cast, and the failure
                     // surfaces through the resolver.
                     var newValue = (bool)value.Value;
@@ -389,7 +389,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // Length includes any fixed length tolerance and matches the value shown in
                     // the length annotation. RawLength below does not apply that adjustment.
-                    var lengthProperty = new LengthProperty(((OccControlPath)hpdOccurrence).Length_VH);
+                    var lengthProperty = new LengthProperty(hpdOccurrence.Length_VH);
 
                     HpdAccessEnd(hpdOccurrence);
 
@@ -414,7 +414,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
                     // This is the path's unadjusted length, which can differ from Length when a
                     // fixed length tolerance applies.
-                    var lengthProperty = new LengthProperty(((OccControlPath)hpdOccurrence).RawLength_VH);
+                    var lengthProperty = new LengthProperty(hpdOccurrence.RawLength_VH);
 
                     HpdAccessEnd(hpdOccurrence);
 
@@ -438,7 +438,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var booleanProperty = new BooleanProperty(((OccControlPath)hpdOccurrence).BendHighlighting);
+                    var booleanProperty = new BooleanProperty(hpdOccurrence.BendHighlighting);
 
                     HpdAccessEnd(hpdOccurrence);
 
@@ -457,7 +457,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((OccControlPath)hpdOccurrence).BendHighlighting;
+                    var oldValue = hpdOccurrence.BendHighlighting;
                     var newValue = (bool)value.Value;
 
                     var pInfo = hpdOccurrence.GetType().GetProperty("BendHighlighting");
@@ -506,7 +506,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var lengthProperty = new LengthProperty(((OccControlPath)hpdOccurrence).PathInterpolationRadius_VH);
+                    var lengthProperty = new LengthProperty(hpdOccurrence.PathInterpolationRadius_VH);
 
                     HpdAccessEnd(hpdOccurrence);
                     return lengthProperty;
@@ -524,7 +524,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((OccControlPath)hpdOccurrence).PathInterpolationRadius_VH;
+                    var oldValue = hpdOccurrence.PathInterpolationRadius_VH;
                     // The setter stores the value holder rather than a plain number, keeping the
                     // value in the same form that the getter wraps back into a LengthProperty.
                     var newValue = value.GetValueHolder();
@@ -593,7 +593,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var booleanProperty = new BooleanProperty(((OccControlPath)hpdOccurrence).HasSnap);
+                    var booleanProperty = new BooleanProperty(hpdOccurrence.HasSnap);
 
                     HpdAccessEnd(hpdOccurrence);
                     return booleanProperty;
@@ -611,7 +611,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((OccControlPath)hpdOccurrence).HasSnap;
+                    var oldValue = hpdOccurrence.HasSnap;
                     var newValue = (bool)value.Value;
 
                     var pInfo = hpdOccurrence.GetType().GetProperty("HasSnap");
@@ -645,7 +645,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
                 try
                 {
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
-                    var booleanProperty = new BooleanProperty(((OccControlPath)hpdOccurrence).HasLengthAnnotation);
+                    var booleanProperty = new BooleanProperty(hpdOccurrence.HasLengthAnnotation);
 
                     HpdAccessEnd(hpdOccurrence);
                     return booleanProperty;
@@ -663,7 +663,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                     var hpdOccurrence = HpdAccessBegin(ApiDataReaderRequest.Common);
 
-                    var oldValue = ((OccControlPath)hpdOccurrence).HasLengthAnnotation;
+                    var oldValue = hpdOccurrence.HasLengthAnnotation;
                     var newValue = (bool)value.Value;
 
                     var pInfo = hpdOccurrence.GetType().GetProperty("HasLengthAnnotation");

@@ -376,7 +376,7 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
           var hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
           // Only applicators from this terminal's own list can be assigned; a match is made by
           // GUID, so the plugin object itself is never stored.
-          var applicator = hpdObject.GetApplicatorList().FirstOrDefault(a => (a as LibEntity).GUID == value.GuidVer.GUID);
+          var applicator = hpdObject.GetApplicatorList().FirstOrDefault(a => a.GUID == value.GuidVer.GUID);
           // If no listed applicator has that GUID, the exception is thrown before the assignment,
           // so the current applicator stays unchanged.
           hpdObject.CurrectApplicator = applicator ?? throw new Exceptions.ArgumentException("Invalid crimp applicator. Select one from LibraryPart.");

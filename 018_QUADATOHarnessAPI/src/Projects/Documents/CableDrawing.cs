@@ -1627,7 +1627,7 @@ namespace QUADATO.Harness.API.Projects.Documents
         /// </summary>
         protected override IFlexStudioDocument HpdDocAccessBegin(ApiDataReaderRequest dataRequest)
         {
-            return (IFlexStudioDocument)HpdAccessBegin(dataRequest);
+            return HpdAccessBegin(dataRequest);
         }
 
 

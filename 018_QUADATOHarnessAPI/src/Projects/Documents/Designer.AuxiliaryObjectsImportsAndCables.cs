@@ -521,7 +521,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // The cable is looked up in the designer's library pool by GUID and version. If
                 // the entity is missing or is not a CableBase, the result is null and the method
                 // ends in the "not found" branch below.
-                CableBase flatCable = (designer as FlexDesigner).FlexLibraryPool.GetEntity(new GUIDVer(apiLibCable.GuidVer.GUID, apiLibCable.GuidVer.Version), true, true) as CableBase;
+                CableBase flatCable = designer.FlexLibraryPool.GetEntity(new GUIDVer(apiLibCable.GuidVer.GUID, apiLibCable.GuidVer.Version), true, true) as CableBase;
                 if (flatCable is Cable cable)
                 {
 

@@ -318,7 +318,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var point = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(labelPoint.ID) as IOccLabel;
+                var point = drawing.GetOccurrenceByID(labelPoint.ID) as IOccLabel;
                 var cmd = new CmdN2DPlaceLabelSymbolFromApi(drawing, point, ConvertPosition(position), viewId);
 
                 RunCommand(cmd);
@@ -359,7 +359,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var point = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(tiePoint.ID) as IOccTie;
+                var point = drawing.GetOccurrenceByID(tiePoint.ID) as IOccTie;
                 var cmd = new CmdN2DPlaceTieSymbolFromApi(drawing, point, ConvertPosition(position), viewId);
 
                 RunCommand(cmd);
@@ -398,7 +398,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var point = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(scPoint.ID) as IOccSpecialComponent;
+                var point = drawing.GetOccurrenceByID(scPoint.ID) as IOccSpecialComponent;
                 var cmd = new CmdN2DPlaceSpecialComponentSymbolFromApi(drawing, point, ConvertPosition(position), viewId);
 
                 RunCommand(cmd);
@@ -449,8 +449,8 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var connectableOcc = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(connectable.ID) as IConnectableOccurrence2D;
-                var pointOcc = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(point.ID);
+                var connectableOcc = drawing.GetOccurrenceByID(connectable.ID) as IConnectableOccurrence2D;
+                var pointOcc = drawing.GetOccurrenceByID(point.ID);
 
                 // On a nailboard the resolved internal occurrence must also be a fan point.
                 if(this is Nailboard && (!(pointOcc is IFanPointBase)))
@@ -1668,7 +1668,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 var drawing = PrepareDrawingForWriting();
 
-                var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
+                var occ = drawing.GetOccurrenceByID(occurrence.ID);
                 // An occurrence that is missing from this drawing, or marked as not deletable, is
                 // rejected before the command is built.
                 if (occ == null || occ.DisabledActions.HasFlag(OccurrenceActionType.Delete))
@@ -1708,7 +1708,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                 // it is restored afterwards. If the command fails, the selection is not restored.
                 var selection = drawing.SelectSet.ToList();
 
-                var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
+                var occ = drawing.GetOccurrenceByID(occurrence.ID);
                 // An ID not found in this drawing gives a null occ and fails here with a null
                 // reference.
                 if (occ.DisabledActions.HasFlag(OccurrenceActionType.FlipHorizontal))
@@ -1751,7 +1751,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 var selection = drawing.SelectSet.ToList();
 
-                var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(occurrence.ID);
+                var occ = drawing.GetOccurrenceByID(occurrence.ID);
                 // An ID not found in this drawing gives a null occ and fails here with a null
                 // reference.
                 if (occ.DisabledActions.HasFlag(OccurrenceActionType.FlipVertical))
@@ -1798,7 +1798,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(specialComponent.ID);
+                var occ = drawing.GetOccurrenceByID(specialComponent.ID);
 
                 var cmd = GetPlaceSpecialComponentTableCmd(drawing, occ, position);
 
@@ -1832,7 +1832,7 @@ namespace QUADATO.Harness.API.Projects.Documents
             {
                 Flex2DDrawing drawing = PrepareDrawingForWriting();
 
-                var occ = ((FlexBaseOrganizer)drawing).GetOccurrenceByID(splice.ID);
+                var occ = drawing.GetOccurrenceByID(splice.ID);
 
                 var cmd = GetPlaceSpiderDiagramCmd(drawing, occ, position);
 

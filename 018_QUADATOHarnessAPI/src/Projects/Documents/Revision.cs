@@ -386,7 +386,7 @@ namespace QUADATO.Harness.API.Projects.Documents
                         throw new OperationFailedException();
 
                     // Documents that do not map to a RevisionableDocument are skipped silently.
-                    var apiDocuments = revisionedDocs.Select(n => ApiObjectFactory.GetApiDocument(n) as RevisionableDocument)
+                    var apiDocuments = revisionedDocs.Select(n => n.GetApiDocument())
                                                      .Where(n => n != null)
                                                      .ToList();
 

@@ -405,7 +405,7 @@ namespace QUADATO.Harness.API.Projects.Documents
 
                 // The returned object wraps the new promoted shell; this instance may no longer be
                 // valid after the call.
-                return Internal.ApiObjectFactory.GetApiDocument(promotedDocument) as RevisionableDocument;
+                return Internal.ApiObjectFactory.GetApiDocument(promotedDocument);
             }
             catch (Exception ex)
             {

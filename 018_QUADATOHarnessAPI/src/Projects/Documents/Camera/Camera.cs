@@ -141,7 +141,7 @@ namespace QUADATO.Harness.API.Projects.Documents.Camera
                     throw new CustomExceptions.FileClosedException("Drawing is closed.");
                 }
 
-                var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full) as ProjectCore.Flex2DDrawing;
+                var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full);
 
                 organizer.CommandInvoker.ExecuteCommand(
                     new Actuator.Commands.Nailboard.CmdN2DFitBackground(organizer,
@@ -175,7 +175,7 @@ namespace QUADATO.Harness.API.Projects.Documents.Camera
                     throw new CustomExceptions.FileClosedException("Drawing is closed.");
                 }
 
-                var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full) as ProjectCore.Flex2DDrawing;
+                var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full);
                 // If the zoom throws, the end call is skipped and the full data stays loaded.
                 ZoomToOccurrences(occurrences, organizer);
                 this._drawing.HpdAccessEnd(organizer);
@@ -200,7 +200,7 @@ namespace QUADATO.Harness.API.Projects.Documents.Camera
                 throw new CustomExceptions.FileClosedException("Drawing is closed.");
             }
 
-            var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full) as ProjectCore.Flex2DDrawing;
+            var organizer = this._drawing.HpdAccessBegin(Common.Enums.ApiDataReaderRequest.Full);
             // The camera is read before release; the object comes from the view and is not copied
             // here.
             var camera = organizer.CurrentView.Camera;

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.API.Projects.Documents.Camera {
       // The camera reference is read inside the access pair and still used after HpdAccessEnd has
       // released it.
       QUADATO.Harness.Graphics.Camera camera =
-        ((ProjectCore.FlexBaseOrganizer)flexDesigner).CurrentView.Camera;
+        flexDesigner.CurrentView.Camera;
       _designer.HpdAccessEnd(flexDesigner);
       return camera;
     }
