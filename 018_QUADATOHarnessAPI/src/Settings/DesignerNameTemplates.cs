@@ -34,20 +34,20 @@ namespace QUADATO.Harness.API.Settings
                 // Each read builds a new ApiNameTemplate from the current stored value, so two
                 // reads give two separate objects. Editing one does not update a copy the caller
                 // already holds. Read the property again to see the stored state.
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWire);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWire);
 
                 // This subscription makes the returned copy write itself back. Any PropertyChanged
                 // raised by the copy passes the whole copy to the private setter, so every single
                 // field edit stores and applies the full template at once. Without this handler,
                 // edits would stay local to the copy and never reach the settings.
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     // The sender is the copy that raised the event, so the values stored are the
                     // copy's values at that moment, not a fresh read. If a caller holds two copies
                     // and edits both, the last edit wins and replaces the whole template.
                     Wire = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             // Private, so the only way in from outside is editing a copy returned by the getter.
             // Callers cannot assign a template object directly.
@@ -80,13 +80,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateConnector);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateConnector);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Connector = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -109,13 +109,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCable);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCable);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Cable = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -140,14 +140,14 @@ namespace QUADATO.Harness.API.Settings
             {
                 // The public name RibbonCable maps to the stored NameTemplateFlatCable field. Keep
                 // this pairing when renaming either side.
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFlatCable);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFlatCable);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     RibbonCable = sender as ApiNameTemplate;
                 };
 
-                return obj;
+                return template;
             }
             private set
             {
@@ -173,13 +173,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTwist);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTwist);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Twist = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -202,13 +202,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBundle);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBundle);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Bundle = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -231,13 +231,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateSplice);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateSplice);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Splice = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -260,13 +260,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCapacitor);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCapacitor);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Capacitor = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -290,13 +290,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFuse);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFuse);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Fuse = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -319,13 +319,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLight);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLight);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Light = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -349,13 +349,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateResistor);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateResistor);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Resistor = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -378,13 +378,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLeadingPart);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLeadingPart);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     LeadingPart = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -407,13 +407,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLoop);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLoop);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Loop = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -436,13 +436,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateGrommet);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateGrommet);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Grommet = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -465,13 +465,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateClip);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateClip);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Clip = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -495,13 +495,13 @@ namespace QUADATO.Harness.API.Settings
             get
             {
                 // WrapTape reads and writes NameTemplateWrapTape. Its summary only says tape.
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWrapTape);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWrapTape);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     WrapTape = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -524,13 +524,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLoom);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLoom);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Loom = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -553,13 +553,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFlexTubing);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateFlexTubing);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     FlexTubing = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -583,13 +583,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateSurfaceProtection);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateSurfaceProtection);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     SurfaceProtection = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -613,13 +613,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBraidedSleeve);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBraidedSleeve);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     BraidedSleeve = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -643,13 +643,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateShrinkTubing);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateShrinkTubing);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     ShrinkTubing = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -672,13 +672,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateControlPoints);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateControlPoints);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     ControlPoints = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -703,13 +703,13 @@ namespace QUADATO.Harness.API.Settings
             {
                 // The public name AuxiliaryPin maps to the stored NameTemplateDummyPin field.
                 // Getter and setter must both keep using that field.
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateDummyPin);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateDummyPin);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     AuxiliaryPin = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -734,15 +734,15 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateHarness);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateHarness);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     // The explicit this has the same effect as the other properties. It routes the
                     // edited copy to the private setter below.
                     this.Harness = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -765,13 +765,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTerminalStrip);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTerminalStrip);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     TerminalStrip = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -795,13 +795,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateAssembly);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateAssembly);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Assembly = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -825,13 +825,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateDevice);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateDevice);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Device = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -854,13 +854,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBackShell);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateBackShell);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     BackShell = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -883,13 +883,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateHousing);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateHousing);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Housing = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -913,13 +913,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTie);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateTie);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Tie = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -942,13 +942,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLabel);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateLabel);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Label = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -972,13 +972,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWireTerminal);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateWireTerminal);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     WireTerminal = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -1002,13 +1002,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCavitySeal);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCavitySeal);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     CavitySeal = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -1032,13 +1032,13 @@ namespace QUADATO.Harness.API.Settings
         {
             get
             {
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplatePlug);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplatePlug);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     Plug = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
@@ -1063,13 +1063,13 @@ namespace QUADATO.Harness.API.Settings
             {
                 // Same pattern as every other property: build the copy from the stored value, then
                 // wire its PropertyChanged to the private setter.
-                var obj = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCableUnit);
+                var template = new ApiNameTemplate(_mainClass.HpdSettings.NameTemplateCableUnit);
 
-                obj.PropertyChanged += (sender, arg) =>
+                template.PropertyChanged += (sender, arg) =>
                 {
                     CableUnit = sender as ApiNameTemplate;
                 };
-                return obj;
+                return template;
             }
             private set
             {
