@@ -116,14 +116,14 @@ namespace QUADATO.Harness.API.Workers
         public object Progress(string title, ProgressForm.ObjectDelegate method, params object[] data)
         {
             ProgressForm progressForm = new ProgressForm();
-            object obj = progressForm.Run(title, method, BaseApp.ActiveApplication, data);
+            object result = progressForm.Run(title, method, BaseApp.ActiveApplication, data);
             // The delegate reports failure by returning an exception; in that case the form is not
             // disposed before the rethrow.
-            if (obj is Exception ex)
+            if (result is Exception ex)
                 throw ex;
 
             progressForm.Dispose();
-            return obj;
+            return result;
         }
     }
 
@@ -345,11 +345,11 @@ namespace QUADATO.Harness.API.Workers
         public object Progress(string title, ProgressForm.ObjectDelegate method, params object[] data)
         {
             // Runs synchronously without a progress window; a returned exception is rethrown.
-            object obj = method.Invoke(data);
-            if (obj is Exception ex)
+            object result = method.Invoke(data);
+            if (result is Exception ex)
                 throw ex;
 
-            return obj;
+            return result;
         }
     }
 }
