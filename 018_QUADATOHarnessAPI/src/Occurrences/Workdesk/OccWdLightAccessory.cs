@@ -64,11 +64,11 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     string oldValue = hpdObject.RefDes;
                     // The cast throws if value.Value is not a string, and nothing has been changed
                     // on the object at that point.
-                    string val = (string)value.Value;
+                    string newValue = (string)value.Value;
                     // The property is set through reflection so the same PropertyInfo can also
                     // supply the name and attributes passed to the storage command.
                     PropertyInfo refDesPropInfo = hpdObject.GetType().GetProperty("RefDes");
-                    refDesPropInfo.SetValue(hpdObject, val);
+                    refDesPropInfo.SetValue(hpdObject, newValue);
                     object[] customAttributes = refDesPropInfo.GetCustomAttributes(typeof(EditorAttribute), true);
                     string propertyDataProviderName = refDesPropInfo.Name;
                     // A data-provider name is passed only when the property carries an
@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                     }
                     // The value has already been written to the object before this command runs.
                     // If the command throws, the object keeps the new value.
-                    this.InvokePropertyStorageCommand(hpdObject, refDesPropInfo.Name, oldValue, val, propertyDataProviderName);
+                    this.InvokePropertyStorageCommand(hpdObject, refDesPropInfo.Name, oldValue, newValue, propertyDataProviderName);
                     this.HpdAccessEnd(hpdObject);
                 }
                 catch (System.Exception serverException)
