@@ -187,13 +187,13 @@ namespace QUADATO.Harness.AppCore
       /// </summary>
       public bool AnotherVariantExists(string guid, ValueHolder length)
       {
-        if (_variants.TryGetValue(guid, out var value))
+        if (_variants.TryGetValue(guid, out var variantsData))
         {
-          foreach (GenericPart variant in value.Variants)
+          foreach (GenericPart variant in variantsData.Variants)
           {
-            if (variant.GuidVer.GUID != guid && _partsToLengths.TryGetValue(variant.GuidVer.GUID, out var value2))
+            if (variant.GuidVer.GUID != guid && _partsToLengths.TryGetValue(variant.GuidVer.GUID, out var lengths))
             {
-              foreach (ValueHolder item in value2)
+              foreach (ValueHolder item in lengths)
               {
                 if (item.NumVal == length.NumVal)
                   return true;

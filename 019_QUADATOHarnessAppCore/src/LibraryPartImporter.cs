@@ -318,8 +318,8 @@ namespace QUADATO.Harness.AppCore
 
             public ObjectsToImport(IEnumerable<GenericPart> partsToUpgrade, IEnumerable<ImportItem> importItems)
             {
-                _partsToUpgrade = partsToUpgrade is IList<GenericPart> list ? partsToUpgrade.ToList(list.Count) : partsToUpgrade.ToList();
-                _importItems = importItems is IList<ImportItem> list2 ? importItems.ToList(list2.Count) : importItems.ToList();
+                _partsToUpgrade = partsToUpgrade is IList<GenericPart> partList ? partsToUpgrade.ToList(partList.Count) : partsToUpgrade.ToList();
+                _importItems = importItems is IList<ImportItem> itemList ? importItems.ToList(itemList.Count) : importItems.ToList();
             }
 
             public void AddImportItem(ImportItem item)

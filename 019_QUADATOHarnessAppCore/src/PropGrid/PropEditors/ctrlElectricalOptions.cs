@@ -146,17 +146,17 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 foreach (object val in vals)
                 {
                     // Values of other types are skipped, so vals may be null, empty or mixed.
-                    var val1 = val as ExchElOptions;
-                    if (val1 != null)
+                    var elOptions = val as ExchElOptions;
+                    if (elOptions != null)
                     {
                         // The catalogue of the first value is used for the whole list;
                         // ElOptionsAll of later values is ignored.
                         if (_elOptionsAll == null)
                         {
-                            _elOptionsAll = val1.ElOptionsAll;
+                            _elOptionsAll = elOptions.ElOptionsAll;
                         }
 
-                        _elOptions.Add(val1);
+                        _elOptions.Add(elOptions);
                         lEditObj.Add((val as ExchElOptions).ParentObject.ID);
                     }
                 }

@@ -107,11 +107,11 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                             if (pinfo != null)
                             {
                                 // The property must be an int; the cast throws for any other type.
-                                int val = ((int)pinfo.GetValue(occ, null));
+                                int oldValue = ((int)pinfo.GetValue(occ, null));
                                 // The base text box turns the typed text into the new int; the old
                                 // value is passed in.
-                                int val2 = (int)base.PrepareValueForSetToObj(val);
-                                pinfo.SetValue(occ, Convert.ChangeType(val2, pinfo.PropertyType), null);
+                                int newValue = (int)base.PrepareValueForSetToObj(oldValue);
+                                pinfo.SetValue(occ, Convert.ChangeType(newValue, pinfo.PropertyType), null);
                             }
 
                             // Set other related objects to change their graphical representation

@@ -107,9 +107,9 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                             {
                                 // The property has to hold a ValueHolderList; the base list editor
                                 // builds the new list from the current one.
-                                ValueHolderList val = (ValueHolderList)pinfo.GetValue(occ, null);
-                                ValueHolderList val2 = (ValueHolderList)base.PrepareValueForSetToObj(val);
-                                pinfo.SetValue(occ, Convert.ChangeType(val2, pinfo.PropertyType), null);
+                                ValueHolderList oldValue = (ValueHolderList)pinfo.GetValue(occ, null);
+                                ValueHolderList newValue = (ValueHolderList)base.PrepareValueForSetToObj(oldValue);
+                                pinfo.SetValue(occ, Convert.ChangeType(newValue, pinfo.PropertyType), null);
                             }
 
                             // Set other related objects to change their graphical representation
