@@ -125,21 +125,21 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
         /// FalseAlways and TrueAlways overwrite the data model's setting. Toggleable leaves
         /// the data model's value as it is and only sets the view flag.
         /// </summary>
-        private void SetPlaceGraphicallyFlag(PlaceGraphicallyState flag)
+        private void SetPlaceGraphicallyFlag(PlaceGraphicallyState state)
         {
             if (DataModel is AccessoryLine accessoryLine)
             {
-                if (flag == PlaceGraphicallyState.FalseAlways)
+                if (state == PlaceGraphicallyState.FalseAlways)
                 {
                     accessoryLine.PlaceAccessoryGraphically = false;
                 }
-                else if (flag == PlaceGraphicallyState.TrueAlways)
+                else if (state == PlaceGraphicallyState.TrueAlways)
                 {
                     accessoryLine.PlaceAccessoryGraphically = true;
                 }
             }
 
-            ((AccessoryViewModelFlags)Flags).PlaceGraphically = flag;
+            ((AccessoryViewModelFlags)Flags).PlaceGraphically = state;
         }
 
         #endregion
