@@ -32,6 +32,6 @@ public class ActionListProviderUtils : IMappableActionExecutor
         // dropped.
         var alp = FindActiveActiveALP(true);
         // The action is dispatched by its enum name, so action list entries must match that text.
-        alp?.ExecuteAction(mapAction.ToString(), this, (EventArgs)null);
+        alp?.ExecuteAction(mapAction.ToString(), this, null);
     }
 }

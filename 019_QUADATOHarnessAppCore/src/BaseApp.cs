@@ -491,7 +491,7 @@ namespace QUADATO.Harness.AppCore {
     }
 
     private void DescriptionUpdatedHandler(object sender, EPEventArg e) {
-      var des = ((object[])e.Data)[0].ToString();
+      var des = e.Data[0].ToString();
       if (CommandLBL != null)
         CommandLBL.Text = des;
     }
@@ -531,7 +531,7 @@ namespace QUADATO.Harness.AppCore {
       // that throws does not stop the others from saving.
       for (var i = TabDocs.Tabs.Count - 1; i >= 0; i--) {
         var ti = TabDocs.Tabs[i];
-        var bd = (BaseDoc)_documents_Rev[ti];
+        var bd = _documents_Rev[ti];
         if (bd != null) {
           var logBuilder = new StringBuilder();
           var logBuilderNoLocalize = new StringBuilder();

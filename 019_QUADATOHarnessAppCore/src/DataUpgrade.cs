@@ -491,7 +491,7 @@ namespace QUADATO.Harness.AppCore
       {
         PinInfo pin = enumerator.Current;
         PinInfo pinInfo = pin;
-        if ((object)provider is MasterDataProvider && enumerable != null)
+        if (provider is MasterDataProvider && enumerable != null)
         {
           pinInfo = enumerable?.FirstOrDefault((PinInfo pi) => pi.ID == pin.ID);
           if (pinInfo == null)

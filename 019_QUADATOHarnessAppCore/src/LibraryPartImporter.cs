@@ -510,7 +510,7 @@ namespace QUADATO.Harness.AppCore
                 }
             }
 
-            return new UpgradePartResult(((IUpgradePartItem)partUpgradeData).Part, createdParts);
+            return new UpgradePartResult(partUpgradeData.Part, createdParts);
         }
 
         private void SplitUpgradedParts(IEnumerable<GenericPart> upgradedPartSource, List<GenericPart> upgradedParts, List<GenericPart> createdParts)

@@ -224,7 +224,7 @@ namespace QUADATO.Harness.AppCore
              {
                 NavigationPanePanel pane = control as NavigationPanePanel;
                 if (pane != null && pane.Tag.ToString() == side.ID)
-                   ((ButtonItem)pane.ParentItem).Checked = _doc.SelectedID == side.SelectID;
+                   pane.ParentItem.Checked = _doc.SelectedID == side.SelectID;
              }
 
              // Chrash fixer
@@ -259,7 +259,7 @@ namespace QUADATO.Harness.AppCore
              {
                 NavigationPanePanel pane = control as NavigationPanePanel;
                 if (pane != null && pane.Tag.ToString() == side.ID)
-                   ((ButtonItem)pane.ParentItem).Checked = _doc.SelectedSideID == side.ID;
+                   pane.ParentItem.Checked = _doc.SelectedSideID == side.ID;
              }
           }
 

@@ -113,7 +113,7 @@ public class ctrlPlaceFlatPath : UserControl, IFlatCableControl, IFlexDynamicCon
 		// Value is pinned to Minimum before Maximum changes, so the slider is never asked to hold
 		// a value outside its new bounds.
 		sldrWires.Value = sldrWires.Minimum;
-		sldrWires.Maximum = (int)range.SelectedCount;
+		sldrWires.Maximum = range.SelectedCount;
 		// After a new range the slider starts at full width, which means no wires are split.
 		sldrWires.Value = sldrWires.Maximum;
 		_sldrValChngEnabled = true;

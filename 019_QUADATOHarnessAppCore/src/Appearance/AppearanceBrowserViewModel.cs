@@ -79,7 +79,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 			foreach (AppearanceBase item in source)
 			{
 				// ImageIndex relies on exactly one image being added per item, in the same order.
-				_images.Add((Image)(item.Preview ?? _placeHolderPreview));
+				_images.Add(item.Preview ?? _placeHolderPreview);
 				ListViewItem listViewItem = new ListViewItem
 				{
 					Text = item.Name,

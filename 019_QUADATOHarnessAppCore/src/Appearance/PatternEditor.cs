@@ -86,7 +86,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 			this.groupBoxFirstLine.Load2007Style();
 			this.groupBoxSecondLine.Load2007Style();
 			this.groupBoxOutline.Load2007Style();
-			UIFormSet.LoadControlSize("pattern.editor", (Control)this);
+			UIFormSet.LoadControlSize("pattern.editor", this);
 			// Each lookup takes a section, a key and a fallback, and the key itself is used as the
 			// fallback text.
 			QUADATO.Harness.Common.LrsSystem.LRS instance = Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance;
@@ -117,34 +117,34 @@ namespace QUADATO.Harness.AppCore.Appearance
 			this.btnCancel.Text = instance["Controls", "btnCancel", "btnCancel"];
 			this.btnReset.Text = instance["Controls", "btnReset", "btnReset"];
 			this._bnd = new BindingManager();
-			this._bnd.Add((TextBoxBase)this.tbName, (Func<string>)(() => this._vmPat.Name), (Action<string>)(s => this._vmPat.Name = s));
-			this._bnd.Add((DevComponents.DotNetBar.Controls.CheckBoxX)this.cbEnableOutline, (Func<bool>)(() => this._vmPat.OutlineEnabled), (Action<bool>)(b => this._vmPat.OutlineEnabled = b));
-			this._bnd.Add((DevComponents.DotNetBar.Controls.CheckBoxX)this.cbBaseline, (Func<bool>)(() => this._vmPat.OutlineBaseline), (Action<bool>)(b => this._vmPat.OutlineBaseline = b));
+			this._bnd.Add(this.tbName, () => this._vmPat.Name, s => this._vmPat.Name = s);
+			this._bnd.Add(this.cbEnableOutline, () => this._vmPat.OutlineEnabled, b => this._vmPat.OutlineEnabled = b);
+			this._bnd.Add(this.cbBaseline, () => this._vmPat.OutlineBaseline, b => this._vmPat.OutlineBaseline = b);
 			// Only Rectangular is passed to SetEnum, so the shape combo offers that one outline
 			// type.
 			this.comboOutlineType.SetEnum(typeof(OutlineType), new object[] { OutlineType.Box });
 			// The combo must get its items from SetEnum before it is bound, or ModelToControls has
 			// nothing to select.
-			this._bnd.Add<OutlineType>(this.comboOutlineType, (Func<OutlineType>)(() => this._vmPat.OutlineType), (Action<OutlineType>)(ot => this._vmPat.OutlineType = ot));
+			this._bnd.Add<OutlineType>(this.comboOutlineType, () => this._vmPat.OutlineType, ot => this._vmPat.OutlineType = ot);
 			// Length fields are parsed and shown as lengths, and the angle fields below use the
 			// angle unit class. Both are nullable, so an empty box can be passed to the model as
 			// null.
-			this._bnd.Add((TextBoxBase)this.tbOutlineSpacing, (Func<ValueHolderLight?>)(() => this._vmPat.OutlineSpacing), (Action<ValueHolderLight?>)(vh => this._vmPat.OutlineSpacing = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOutlineWidth, (Func<ValueHolderLight?>)(() => this._vmPat.OutlineWidth), (Action<ValueHolderLight?>)(vh => this._vmPat.OutlineWidth = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOutlineHeight, (Func<ValueHolderLight?>)(() => this._vmPat.OutlineHeight), (Action<ValueHolderLight?>)(vh => this._vmPat.OutlineHeight = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOutlineThickness, (Func<ValueHolderLight?>)(() => this._vmPat.OutlineThickness), (Action<ValueHolderLight?>)(vh => this._vmPat.OutlineThickness = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOutlineOffset, (Func<ValueHolderLight?>)(() => this._vmPat.OutlineOffset), (Action<ValueHolderLight?>)(vh => this._vmPat.OutlineOffset = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((DevComponents.DotNetBar.Controls.CheckBoxX)this.cbEnable1, (Func<bool>)(() => this._vmPat.Enabled1), (Action<bool>)(b => this._vmPat.Enabled1 = b));
-			this._bnd.Add((TextBoxBase)this.tbAngle1, (Func<ValueHolderLight?>)(() => this._vmPat.Angle1), (Action<ValueHolderLight?>)(vh => this._vmPat.Angle1 = vh), UNIT_CLASS.ANGLE);
-			this._bnd.Add((TextBoxBase)this.tbSpacing1, (Func<ValueHolderLight?>)(() => this._vmPat.Spacing1), (Action<ValueHolderLight?>)(vh => this._vmPat.Spacing1 = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbThickness1, (Func<ValueHolderLight?>)(() => this._vmPat.Thickness1), (Action<ValueHolderLight?>)(vh => this._vmPat.Thickness1 = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOffset1, (Func<ValueHolderLight?>)(() => this._vmPat.Offset1), (Action<ValueHolderLight?>)(vh => this._vmPat.Offset1 = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((DevComponents.DotNetBar.Controls.CheckBoxX)this.cbEnable2, (Func<bool>)(() => this._vmPat.Enabled2), (Action<bool>)(b => this._vmPat.Enabled2 = b));
-			this._bnd.Add((TextBoxBase)this.tbAngle2, (Func<ValueHolderLight?>)(() => this._vmPat.Angle2), (Action<ValueHolderLight?>)(vh => this._vmPat.Angle2 = vh), UNIT_CLASS.ANGLE);
-			this._bnd.Add((TextBoxBase)this.tbSpacing2, (Func<ValueHolderLight?>)(() => this._vmPat.Spacing2), (Action<ValueHolderLight?>)(vh => this._vmPat.Spacing2 = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbThickness2, (Func<ValueHolderLight?>)(() => this._vmPat.Thickness2), (Action<ValueHolderLight?>)(vh => this._vmPat.Thickness2 = vh), UNIT_CLASS.LENGTH);
-			this._bnd.Add((TextBoxBase)this.tbOffset2, (Func<ValueHolderLight?>)(() => this._vmPat.Offset2), (Action<ValueHolderLight?>)(vh => this._vmPat.Offset2 = vh), UNIT_CLASS.LENGTH);
-			EventHandler evHnd1 = (EventHandler)((sender, args) =>
+			this._bnd.Add(this.tbOutlineSpacing, () => this._vmPat.OutlineSpacing, vh => this._vmPat.OutlineSpacing = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOutlineWidth, () => this._vmPat.OutlineWidth, vh => this._vmPat.OutlineWidth = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOutlineHeight, () => this._vmPat.OutlineHeight, vh => this._vmPat.OutlineHeight = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOutlineThickness, () => this._vmPat.OutlineThickness, vh => this._vmPat.OutlineThickness = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOutlineOffset, () => this._vmPat.OutlineOffset, vh => this._vmPat.OutlineOffset = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.cbEnable1, () => this._vmPat.Enabled1, b => this._vmPat.Enabled1 = b);
+			this._bnd.Add(this.tbAngle1, () => this._vmPat.Angle1, vh => this._vmPat.Angle1 = vh, UNIT_CLASS.ANGLE);
+			this._bnd.Add(this.tbSpacing1, () => this._vmPat.Spacing1, vh => this._vmPat.Spacing1 = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbThickness1, () => this._vmPat.Thickness1, vh => this._vmPat.Thickness1 = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOffset1, () => this._vmPat.Offset1, vh => this._vmPat.Offset1 = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.cbEnable2, () => this._vmPat.Enabled2, b => this._vmPat.Enabled2 = b);
+			this._bnd.Add(this.tbAngle2, () => this._vmPat.Angle2, vh => this._vmPat.Angle2 = vh, UNIT_CLASS.ANGLE);
+			this._bnd.Add(this.tbSpacing2, () => this._vmPat.Spacing2, vh => this._vmPat.Spacing2 = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbThickness2, () => this._vmPat.Thickness2, vh => this._vmPat.Thickness2 = vh, UNIT_CLASS.LENGTH);
+			this._bnd.Add(this.tbOffset2, () => this._vmPat.Offset2, vh => this._vmPat.Offset2 = vh, UNIT_CLASS.LENGTH);
+			EventHandler evHnd1 = (sender, args) =>
 		   {
 			   bool isChk = this.cbEnableOutline.Checked;
 			   this.cbBaseline.Enabled = isChk;
@@ -154,32 +154,32 @@ namespace QUADATO.Harness.AppCore.Appearance
 			   this.tbOutlineHeight.Enabled = isChk;
 			   this.tbOutlineThickness.Enabled = isChk;
 			   this.tbOutlineOffset.Enabled = isChk;
-		   });
-			EventHandler evHnd2 = (EventHandler)((sender, args) =>
+		   };
+			EventHandler evHnd2 = (sender, args) =>
 		   {
 			   bool isChk = this.cbEnable1.Checked;
 			   this.tbAngle1.Enabled = isChk;
 			   this.tbSpacing1.Enabled = isChk;
 			   this.tbThickness1.Enabled = isChk;
 			   this.tbOffset1.Enabled = isChk;
-		   });
-			EventHandler evHnd3 = (EventHandler)((sender, args) =>
+		   };
+			EventHandler evHnd3 = (sender, args) =>
 		   {
 			   bool isChk = this.cbEnable2.Checked;
 			   this.tbAngle2.Enabled = isChk;
 			   this.tbSpacing2.Enabled = isChk;
 			   this.tbThickness2.Enabled = isChk;
 			   this.tbOffset2.Enabled = isChk;
-		   });
+		   };
 			this.cbEnableOutline.CheckedChanged += evHnd1;
 			this.cbEnable1.CheckedChanged += evHnd2;
 			this.cbEnable2.CheckedChanged += evHnd3;
 			// Running the three handlers once here gives each group's controls the right enabled
 			// state at open; CheckedChanged alone would leave them as designed until the user
 			// first toggles a box.
-			evHnd1((object)this, EventArgs.Empty);
-			evHnd2((object)this, EventArgs.Empty);
-			evHnd3((object)this, EventArgs.Empty);
+			evHnd1(this, EventArgs.Empty);
+			evHnd2(this, EventArgs.Empty);
+			evHnd3(this, EventArgs.Empty);
 			// Hooking the handlers before ModelToControls means that when loading the model flips
 			// a checkbox, the matching controls are enabled or disabled along with it.
 			this._bnd.ModelToControls();
@@ -192,15 +192,15 @@ namespace QUADATO.Harness.AppCore.Appearance
 			// help topic, and the early return ends setup at that point.
 			if (ApplicationInfo.ApplicationName == "HLibrary")
 			{
-				this.helpProvider1.SetHelpKeyword((Control)this, "LIB_Pattern_Editor.htm");
-				this.helpProvider1.SetHelpString((Control)this, "LIB_Pattern_Editor.htm");
+				this.helpProvider1.SetHelpKeyword(this, "LIB_Pattern_Editor.htm");
+				this.helpProvider1.SetHelpString(this, "LIB_Pattern_Editor.htm");
 			}
 			else
 			{
 				if (!(ApplicationInfo.ApplicationName == "HStudio"))
 					return;
-				this.helpProvider1.SetHelpKeyword((Control)this, "NLB_Pattern_Editor.htm");
-				this.helpProvider1.SetHelpString((Control)this, "NLB_Pattern_Editor.htm");
+				this.helpProvider1.SetHelpKeyword(this, "NLB_Pattern_Editor.htm");
+				this.helpProvider1.SetHelpString(this, "NLB_Pattern_Editor.htm");
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace QUADATO.Harness.AppCore.Appearance
 		{
 			// The size is saved under the same key that OnCreateControl loads, so the dialog opens
 			// at the size it had when last closed.
-			UIFormSet.SaveControlSize("pattern.editor", (Control)this);
+			UIFormSet.SaveControlSize("pattern.editor", this);
 			// Closing with the window's close box counts as UserClosing and throws away the edits,
 			// as Cancel does. OK also closes with UserClosing, so this Reset runs after OK as
 			// well.

@@ -61,7 +61,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       // The cast assumes the loader returns a GraphicsControl_NI for a 2D control; any other type
       // throws InvalidCastException here.
       this._gcNI = (GraphicsControl_NI) Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_WIRE_COLOR, Core.Settings.Settings.Common.GraphicsSettings2D.DisplayDriver, AntialiasingType.AA8);
-      this._gc2D = this._gcNI as IGraphicsControl2D;
+      this._gc2D = this._gcNI;
       this._gcNI.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       this._gcNI.Top = 0;
       this._gcNI.Left = 0;
@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       this._gcNI.UpdateCamera(false, true, true);
       // The background is hidden, so only the frame and the pattern fill are drawn.
       this._gc2D.Background.Visible = false;
-      return (IGraphicsControl) this._gcNI;
+      return this._gcNI;
     }
 
     public override Bitmap GetPreviewImage()
@@ -92,7 +92,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       this._gcNI.Scene.Update();
       // The image is rendered one pixel larger on each side and then cropped: 194 minus 2 gives a
       // 192 by 192 result starting at (1,1), which leaves out the outer one-pixel border.
-      Bitmap previewImage = (Bitmap) this._gcNI.GetPreviewImage(new Size(194, 194), (CameraBase) this._gcNI.Camera, this._gcNI.Scene);
+      Bitmap previewImage = (Bitmap) this._gcNI.GetPreviewImage(new Size(194, 194), this._gcNI.Camera, this._gcNI.Scene);
       return previewImage.Clone(new Rectangle(1, 1, 192, 192), previewImage.PixelFormat);
     }
 

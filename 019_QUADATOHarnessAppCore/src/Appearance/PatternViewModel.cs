@@ -400,7 +400,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       this.InitLinesInternal();
       // Passing a null property name tells listeners that all properties changed, so the grid and
       // the preview refresh together.
-      this.RaisePropertyChanged((string) null);
+      this.RaisePropertyChanged(null);
     }
 
     /// <summary>
@@ -436,13 +436,13 @@ namespace QUADATO.Harness.AppCore.Appearance
       r2DpatternFill.SetComputedPts(p0, p1, p2, p3, new Point3(-0.05f, 0.0f, 0.0f), new Point3(0.05f, 0.0f, 0.0f));
       // The corners are passed in the order p0, p1, p3, p2 so the frame is traced around the
       // perimeter rather than across its diagonals.
-      r2Dgroup.Add((IRenderable) new R2DRectangle(p0.CrossPt, p1.CrossPt, p3.CrossPt, p2.CrossPt, false)
+      r2Dgroup.Add(new R2DRectangle(p0.CrossPt, p1.CrossPt, p3.CrossPt, p2.CrossPt, false)
       {
         Width = 0.001f,
         ZoomableLineWidth = true
       });
-      r2Dgroup.Add((IRenderable) r2DpatternFill);
-      return (IRenderable) r2Dgroup;
+      r2Dgroup.Add(r2DpatternFill);
+      return r2Dgroup;
     }
 
     public IRenderable GetPreviewRenderable() => this.GetPreviewRenderable(this._pat);

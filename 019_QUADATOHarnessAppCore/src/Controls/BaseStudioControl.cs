@@ -1633,7 +1633,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 {
                     if (_commandInvoker.LastCommand.Repeatable)
                     {
-                        var cmd = ((ICloneable)_commandInvoker.LastCommand).Clone() as ICommand;
+                        var cmd = _commandInvoker.LastCommand.Clone() as ICommand;
                         if (cmd == null)
                             return;
 
@@ -1642,7 +1642,7 @@ namespace QUADATO.Harness.AppCore.Controls
                 }
                 else if (_commandInvoker.LastCommand.Repeatable)
                 {
-                    var cmd = ((ICloneable)_commandInvoker.LastCommand).Clone() as CommandBase;
+                    var cmd = _commandInvoker.LastCommand.Clone() as CommandBase;
                     if (cmd != null)
                         _commandInvoker.ExecuteCommand(cmd);
                 }

@@ -95,7 +95,7 @@ namespace QUADATO.Harness.AppCore.Controls
         {
             // SingleOrDefault throws if two nailboards share the target name. If none has it,
             // nothing opens.
-            var compDoc = ((FlexProject) Nailboard.Project).GetNailboards().SingleOrDefault(n => n.Name == _result.CompareSettings.TargetDocumentName);
+            var compDoc = Nailboard.Project.GetNailboards().SingleOrDefault(n => n.Name == _result.CompareSettings.TargetDocumentName);
             if (compDoc != null)
                 Singleton<EventProvider>.Instance.Invoke(NamedEvents.Open_Studio_Document, Nailboard, new object[] { compDoc });
         }

@@ -839,13 +839,13 @@ namespace QUADATO.Harness.AppCore.Controls
 		{
 			// A date is stored as the file time (UTC) of today's midnight, converted to double,
 			// and shown as the short date.
-			SetRowProp(UNIT_CLASS.DATETIME, (double)DateTime.Now.Date.ToFileTimeUtc(), DateTime.Now.ToShortDateString());
+			SetRowProp(UNIT_CLASS.DATETIME, DateTime.Now.Date.ToFileTimeUtc(), DateTime.Now.ToShortDateString());
 		}
 
 		private void acColor_Execute(object sender, EventArgs e)
 		{
 			// A colour starts as blue, stored as its ARGB integer converted to double.
-			SetRowProp(UNIT_CLASS.COLOR, (double)Color.Blue.ToArgb(), "");
+			SetRowProp(UNIT_CLASS.COLOR, Color.Blue.ToArgb(), "");
 		}
 
 		private void acText_Execute(object sender, EventArgs e)

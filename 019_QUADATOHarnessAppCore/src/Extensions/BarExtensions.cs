@@ -60,7 +60,7 @@ namespace QUADATO.Harness.AppCore.Extensions
                 item.Visible = visible;
                 return;
             }
-            var manager = bar.Owner as DotNetBarManager;
+            var manager = bar.Owner;
 
             if (manager != null)
             {

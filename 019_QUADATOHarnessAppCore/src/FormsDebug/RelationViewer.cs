@@ -110,7 +110,7 @@ namespace QUADATO.Harness.AppCore.FormsDebug
             foreach (BaseLine line in BaseLines)
             {
                 P8ObjectBase funcObj = line.GetDataObject();
-                var fObj = (funcObj as P8ObjectBase);
+                var fObj = funcObj;
 
                 AddFunctionToNodeCollection(fObj, alreadyShownItems, tvwSlaves.Nodes);
             }

@@ -330,7 +330,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 			// The values are already applied to the objects at this point. Executing the command
 			// registers the change with the invoker.
 			if (_invoker != null)
-				_invoker.ExecuteCommand((ICommand)command);
+				_invoker.ExecuteCommand(command);
 			if (_grControl != null)
 				_grControl.Render();
             // Pending messages are pumped, with a short pause in between, before the panel is

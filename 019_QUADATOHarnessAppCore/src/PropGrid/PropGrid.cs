@@ -885,7 +885,7 @@ namespace QUADATO.Harness.AppCore.PropGrid {
                     foreach (PG_Item pi in sBox) {
                         if (pi.LabelRect.Contains(p)) {
                             if (_tooltip != null)
-                                _tooltip.Show(pi.Desc, (IWin32Window)this, p.X, p.Y + Cursor.Size.Height, 2000);
+                                _tooltip.Show(pi.Desc, this, p.X, p.Y + Cursor.Size.Height, 2000);
                             _hoverRect = pi.LabelRect;
                             _hovering = true;
                         }
@@ -1074,7 +1074,7 @@ namespace QUADATO.Harness.AppCore.PropGrid {
                 // Storage commands with no changed items are not executed, so rejected or empty
                 // edits leave no entry on the undo stack.
                 if ((cps == null) || cps.ChangedItems.Any())
-                    _invoker.ExecuteCommand((ICommand)command);
+                    _invoker.ExecuteCommand(command);
             }
             //Refresh graphics context after value change.
             if (_grControl != null)

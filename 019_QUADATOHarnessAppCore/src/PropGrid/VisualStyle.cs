@@ -158,7 +158,7 @@ namespace QUADATO.Harness.AppCore.PropGrid
 		/// <summary>
 		/// Gets/sets the text cell's gradient background color.
 		/// </summary>
-		[DefaultValue((string)null)]
+		[DefaultValue(null)]
 		[Category("Colors")]
 		public Color BackgroundColor1
 		{

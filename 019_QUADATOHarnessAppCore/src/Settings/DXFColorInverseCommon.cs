@@ -31,7 +31,7 @@ namespace QUADATO.Harness.AppCore.Settings
 
 			// Takes the first CommonSettings in the broadcast array. With null data or no match
 			// the checkbox keeps its value.
-			for (int i = 0; rez == null && (object[])e.Data != null && i < ((object[])e.Data).Length; rez = ((object[])e.Data)[i] as CommonSettings, i++) { }
+			for (int i = 0; rez == null && e.Data != null && i < e.Data.Length; rez = e.Data[i] as CommonSettings, i++) { }
 
 			if(rez != null)
 			{

@@ -49,7 +49,7 @@ namespace QUADATO.Harness.AppCore.Settings
                 new PropDef(UNIT_CLASS.NONE,
                     string.Empty,
                     PROP_TYPE.DOUBLE),
-                new ValueHolder((double)iiWireCount.Value));
+                new ValueHolder(iiWireCount.Value));
             ret.WireOuterDiameter.Parse(peOuterDiameter.GetValueFromControl());
             ret.WireNamePrefix = txtWireNamePrefix.Text;
 

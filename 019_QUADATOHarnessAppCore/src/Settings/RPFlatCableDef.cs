@@ -39,7 +39,7 @@ namespace QUADATO.Harness.AppCore.Settings
             cableDef.Color = cpiCableColor.Color;
             cableDef.SizeHeigth.Parse(peSizeH.GetValueFromControl());
             cableDef.SizeWidth.Parse(peSizeW.GetValueFromControl());
-            cableDef.WireCount = new Property(new PropDef(UNIT_CLASS.MASS, string.Empty, PROP_TYPE.INT), new ValueHolder((double)iiWireCount.Value));
+            cableDef.WireCount = new Property(new PropDef(UNIT_CLASS.MASS, string.Empty, PROP_TYPE.INT), new ValueHolder(iiWireCount.Value));
             cableDef.WireNamePrefix = txtWireNamePrefix.Text;
            
 

@@ -42,7 +42,7 @@ namespace QUADATO.Harness.AppCore.Settings
             _specCompDef.ShowBeforePlace = chShowBeforePlacing.Checked;
 
             RPSpecCompDef.Color = cpiSpecCompColor.Color;
-            RPSpecCompDef.Size.Parse(((BasePropEdit)peSize).GetValueFromControl());
+            RPSpecCompDef.Size.Parse(peSize.GetValueFromControl());
             RPSpecCompDef.PinCount = new Property(new PropDef(Common.UNIT_CLASS.COUNT, string.Empty, Common.PROP_TYPE.DATA),
                                                    new ValueHolder(iiPinCount.Value));
             RPSpecCompDef.PinNamePrefix = txtPinNamePrefix.Text;

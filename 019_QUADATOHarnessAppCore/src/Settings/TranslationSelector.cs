@@ -51,11 +51,11 @@ namespace QUADATO.Harness.AppCore.Settings
         private void SettingsRefresh(object sender, EPEventArg e)
         {
             // Only the first element of the broadcast object array is checked.
-            if (((object[])e.Data)[0] is StudioSettings)
+            if (e.Data[0] is StudioSettings)
             {
                 // Reloads from the new dictionary path but keeps the language of the setting last
                 // given to SetValue, so SetValue must have run first.
-                LoadComboContent(editedTransDictSett.LanguageShortCut, (((object[])e.Data)[0] as StudioSettings).TranslationDictionaryPath);
+                LoadComboContent(editedTransDictSett.LanguageShortCut, (e.Data[0] as StudioSettings).TranslationDictionaryPath);
             }
         }
 

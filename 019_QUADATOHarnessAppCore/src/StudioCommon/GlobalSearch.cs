@@ -148,7 +148,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon
         {
             // Both registered events are expected to carry the changed occurrence as the first
             // element of an object array. Any other payload makes this cast throw.
-            var occ = (BaseOccurrence)((object[])e.Data)[0];
+            var occ = (BaseOccurrence)e.Data[0];
 
             // Only occurrences of the types this panel searches are looked up. The matching row's
             // IsRegistered is refreshed so it reflects whether the occurrence still belongs to the

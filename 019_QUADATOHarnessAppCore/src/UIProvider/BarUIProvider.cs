@@ -593,7 +593,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
             if (_baDict[tempTag].Actions.Count > 0)
             {
                 foreach (ActionControlBase actionControlBase in _baDict[tempTag].Actions)
-                    actionControlBase.Action.Text = (cmbx.ComboBoxEx as ComboBoxEx).Text;
+                    actionControlBase.Action.Text = cmbx.ComboBoxEx.Text;
             }
 
             if (_cmbEvents[cmbx] != null && !_isShowing)
@@ -677,7 +677,7 @@ namespace QUADATO.Harness.AppCore.UIProvider
                 return;
 
             bool raiseEvent = false;
-            foreach (ActionControlBase actionControlBase in _baDict[GetTagString(((ButtonItem)b).Tag)].Actions)
+            foreach (ActionControlBase actionControlBase in _baDict[GetTagString(b.Tag)].Actions)
             {
                 Type t = actionControlBase.GetType();
                 if (t == typeof (ActionControlRadio))

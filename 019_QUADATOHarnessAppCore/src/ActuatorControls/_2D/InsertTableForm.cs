@@ -268,10 +268,10 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				}
 				// The result is indexed [column, row] and drops grid row 0, so grid row i maps to
 				// content row i - 1. Example: a grid of 3 columns and 5 rows gives string[3, 4].
-				string[,] content = new string[((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count, ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1];
-				for (int i = 1; i < ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count; i++)
+				string[,] content = new string[flxTable.Cols.Count, flxTable.Rows.Count - 1];
+				for (int i = 1; i < flxTable.Rows.Count; i++)
 				{
-					for (int j = 0; j < ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count; j++)
+					for (int j = 0; j < flxTable.Cols.Count; j++)
 					{
 						// The row-number column is found by matching grid row 1 against the
 						// localized "RowNr" column text. Until that match is made, rowNumberColumn
@@ -313,16 +313,16 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 					return null;
 				}
 				// Only the fixed row is present, so there is no content data to return.
-				if (((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count == 1)
+				if (flxTable.Rows.Count == 1)
 				{
 					return null;
 				}
 				// The array has one row per grid row below the fixed row, so rows added since
 				// SetControls are included.
-				object[,] data = new object[((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1, dataRowCols];
+				object[,] data = new object[flxTable.Rows.Count - 1, dataRowCols];
 				// Every grid row below the fixed row is copied. With 5 grid rows, rows 1..4 are
 				// copied into data[0..3].
-				for (int i = 1; i < ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count; i++)
+				for (int i = 1; i < flxTable.Rows.Count; i++)
 				{
 					object cellData = null;
 					if (((C1FlexGridBase)flxTable)[i, 0] is TableCell tableCell)
@@ -356,13 +356,13 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				{
 					return SortedOrder.NotSorted;
 				}
-				for (int i = 0; i < ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count; i++)
+				for (int i = 0; i < flxTable.Cols.Count; i++)
 				{
-					if (((C1FlexGridBase)flxTable).Cols[i].Sort == SortFlags.Ascending)
+					if (flxTable.Cols[i].Sort == SortFlags.Ascending)
 					{
 						return SortedOrder.Ascending;
 					}
-					if (((C1FlexGridBase)flxTable).Cols[i].Sort == SortFlags.Descending)
+					if (flxTable.Cols[i].Sort == SortFlags.Descending)
 					{
 						return SortedOrder.Descending;
 					}
@@ -379,9 +379,9 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 				{
 					return -1;
 				}
-				for (int i = 0; i < ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count; i++)
+				for (int i = 0; i < flxTable.Cols.Count; i++)
 				{
-					if (((C1FlexGridBase)flxTable).Cols[i].Sort == SortFlags.Ascending || ((C1FlexGridBase)flxTable).Cols[i].Sort == SortFlags.Descending)
+					if (flxTable.Cols[i].Sort == SortFlags.Ascending || flxTable.Cols[i].Sort == SortFlags.Descending)
 					{
 						return i;
 					}
@@ -662,7 +662,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			int count = (int)nudColumns.Value;
 			if (count > 0)
 			{
-				((C1FlexGridBase)flxTable).Cols.Count = count;
+				flxTable.Cols.Count = count;
 			}
 			InstantiateNullTableCells(flxTable);
 			SetHeaderTextStyle();
@@ -674,7 +674,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			int count = (int)nudRows.Value;
 			if (count > 0)
 			{
-				((C1FlexGridBase)flxTable).Rows.Count = count + 1;
+				flxTable.Rows.Count = count + 1;
 			}
 			InstantiateNullTableCells(flxTable);
 			SetHeaderTextStyle();
@@ -787,15 +787,15 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 
 		private void InitControls()
 		{
-			((C1FlexGridBase)flxTable).ExtendLastCol = true;
-			((C1FlexGridBase)flxTable).KeyActionTab = KeyActionEnum.MoveAcrossOut;
-			((C1FlexGridBase)flxTable).KeyActionEnter = KeyActionEnum.MoveAcross;
-			((C1FlexGridBase)flxTable).Rows.Fixed = 1;
-			((C1FlexGridBase)flxTable).Cols.Fixed = 0;
-			((C1FlexGridBase)flxTable).Styles[CellStyleEnum.Frozen].Border.Color = SystemColors.Control;
-			((C1FlexGridBase)flxTable).Styles[CellStyleEnum.Frozen].Border.Style = BorderStyleEnum.Flat;
-			((C1FlexGridBase)flxTable).Styles.Add("TableHeader", ((C1FlexGridBase)flxTable).Styles.Normal);
-			((C1FlexGridBase)flxTable).Styles.Add("TableContent", ((C1FlexGridBase)flxTable).Styles.Normal);
+			flxTable.ExtendLastCol = true;
+			flxTable.KeyActionTab = KeyActionEnum.MoveAcrossOut;
+			flxTable.KeyActionEnter = KeyActionEnum.MoveAcross;
+			flxTable.Rows.Fixed = 1;
+			flxTable.Cols.Fixed = 0;
+			flxTable.Styles[CellStyleEnum.Frozen].Border.Color = SystemColors.Control;
+			flxTable.Styles[CellStyleEnum.Frozen].Border.Style = BorderStyleEnum.Flat;
+			flxTable.Styles.Add("TableHeader", flxTable.Styles.Normal);
+			flxTable.Styles.Add("TableContent", flxTable.Styles.Normal);
 			nudColumns.Minimum = decimal.One;
 			// The maximum is int.MaxValue - 1. With nudRows, adding the fixed row (count + 1) then
 			// stays within int range.
@@ -811,7 +811,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			nudColumns.Enabled = !lockContent;
 			nudRows.Enabled = !lockContent;
 			flxTable.Enabled = !lockTable;
-			foreach (object col in ((C1FlexGridBase)flxTable).Cols)
+			foreach (object col in flxTable.Cols)
 			{
 				((Column)col).AllowEditing = !lockContent;
 			}
@@ -1037,19 +1037,19 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 						((C1FlexGridBase)flxTable)[row + 1, column] = tableCell;
 					}
 				}
-				if ((object[,])tableConfiguration.TContentData != null)
+				if (tableConfiguration.TContentData != null)
 				{
-					dataRowCols = ((object[,])tableConfiguration.TContentData).GetLength(1);
+					dataRowCols = tableConfiguration.TContentData.GetLength(1);
 					// Every grid column except the last receives the row's data from column 0 of
 					// TContentData. The grid row is row + 1, matching the content placement above.
-					for (int row = 0; row < ((object[,])tableConfiguration.TContentData).GetLength(0); row++)
+					for (int row = 0; row < tableConfiguration.TContentData.GetLength(0); row++)
 					{
-						int count = ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count - 1;
+						int count = flxTable.Cols.Count - 1;
 						for (int column = 0; column < count; column++)
 						{
 							if (((C1FlexGridBase)flxTable)[row + 1, column] is TableCell dataCell)
 							{
-								dataCell.Data = ((object[,])tableConfiguration.TContentData)[row, 0];
+								dataCell.Data = tableConfiguration.TContentData[row, 0];
 							}
 						}
 					}
@@ -1105,9 +1105,9 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 		/// </summary>
 		private void InstantiateNullTableCells(C1FlexGrid table)
 		{
-			for (int i = 1; i < ((RowColCollection)((C1FlexGridBase)table).Rows).Count; i++)
+			for (int i = 1; i < table.Rows.Count; i++)
 			{
-				for (int j = 0; j < ((RowColCollection)((C1FlexGridBase)table).Cols).Count; j++)
+				for (int j = 0; j < table.Cols.Count; j++)
 				{
 					if (((C1FlexGridBase)table)[i, j] == null)
 					{
@@ -1129,7 +1129,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 
 		private void SetControlsByUserHeader(bool UseHeader)
 		{
-			((C1FlexGridBase)flxTable).Rows.Frozen = (UseHeader ? 1 : 0);
+			flxTable.Rows.Frozen = (UseHeader ? 1 : 0);
 			grbHeaderSettings.Enabled = UseHeader;
 			clrHeaderColor.Enabled = UseHeader;
 			cmfHeaderFont.Enabled = UseHeader;
@@ -1149,11 +1149,11 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			{
 				return;
 			}
-			((C1FlexGridBase)flxTable).Styles["TableHeader"].ForeColor = clrHeaderColor.Color;
-			((C1FlexGridBase)flxTable).Styles["TableHeader"].Font = GetHeaderFontForPreview().GetFont();
-			((C1FlexGridBase)flxTable).Styles["TableHeader"].TextAlign = GetC1Alignment(cmaHeaderLocation.HorizontalLocation, cmaHeaderLocation.VerticalLocation);
-			((C1FlexGridBase)flxTable).Styles["TableHeader"].BackColor = HEADER_ROW_BACK_COLOR;
-			if (!chkUseHeader.Checked || ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count <= 1)
+			flxTable.Styles["TableHeader"].ForeColor = clrHeaderColor.Color;
+			flxTable.Styles["TableHeader"].Font = GetHeaderFontForPreview().GetFont();
+			flxTable.Styles["TableHeader"].TextAlign = GetC1Alignment(cmaHeaderLocation.HorizontalLocation, cmaHeaderLocation.VerticalLocation);
+			flxTable.Styles["TableHeader"].BackColor = HEADER_ROW_BACK_COLOR;
+			if (!chkUseHeader.Checked || flxTable.Rows.Count <= 1)
 			{
 				return;
 			}
@@ -1161,14 +1161,14 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// header. Nothing is frozen, since a bottom row cannot stay pinned.
 			if (GetHeaderOnBottom(defaultValue: false))
 			{
-				((RowCol)((C1FlexGridBase)flxTable).Rows[((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1]).Style = ((C1FlexGridBase)flxTable).Styles["TableHeader"];
-				((C1FlexGridBase)flxTable).Rows[((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1].Height = (int)((float)GetHeaderFontForPreview().GetFont().Height * 1.2f);
-				((RowColCollection)((C1FlexGridBase)flxTable).Rows).Frozen = 0;
+				flxTable.Rows[flxTable.Rows.Count - 1].Style = flxTable.Styles["TableHeader"];
+				flxTable.Rows[flxTable.Rows.Count - 1].Height = (int)(GetHeaderFontForPreview().GetFont().Height * 1.2f);
+				flxTable.Rows.Frozen = 0;
 			}
 			else
 			{
-				((RowCol)((C1FlexGridBase)flxTable).Rows[1]).Style = ((C1FlexGridBase)flxTable).Styles["TableHeader"];
-				((C1FlexGridBase)flxTable).Rows[1].Height = (int)((float)GetHeaderFontForPreview().GetFont().Height * 1.2f);
+				flxTable.Rows[1].Style = flxTable.Styles["TableHeader"];
+				flxTable.Rows[1].Height = (int)(GetHeaderFontForPreview().GetFont().Height * 1.2f);
 			}
 		}
 
@@ -1178,16 +1178,16 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			{
 				return;
 			}
-			((C1FlexGridBase)flxTable).Styles["TableContent"].ForeColor = clrContentColor.Color;
-			((C1FlexGridBase)flxTable).Styles["TableContent"].Font = GetContentFontForPreview().GetFont();
-			((C1FlexGridBase)flxTable).Styles["TableContent"].TextAlign = GetC1Alignment(cmaContentLocation.HorizontalLocation, cmaContentLocation.VerticalLocation);
+			flxTable.Styles["TableContent"].ForeColor = clrContentColor.Color;
+			flxTable.Styles["TableContent"].Font = GetContentFontForPreview().GetFont();
+			flxTable.Styles["TableContent"].TextAlign = GetC1Alignment(cmaContentLocation.HorizontalLocation, cmaContentLocation.VerticalLocation);
 			// Only rows between the header positions get the content style, so a header row keeps
 			// its own look.
 			var (top, bottom) = GetContentRowsIndices();
 			for (int i = top; i <= bottom; i++)
 			{
-				((RowCol)((C1FlexGridBase)flxTable).Rows[i]).Style = ((C1FlexGridBase)flxTable).Styles["TableContent"];
-				((C1FlexGridBase)flxTable).Rows[i].Height = (int)((float)GetContentFontForPreview().GetFont().Height * 1.2f);
+				flxTable.Rows[i].Style = flxTable.Styles["TableContent"];
+				flxTable.Rows[i].Height = (int)(GetContentFontForPreview().GetFont().Height * 1.2f);
 			}
 		}
 
@@ -1354,7 +1354,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// row and a header.
 			if (top >= 0 && count > 0)
 			{
-				((C1FlexGridBase)flxTable).Sort(top, count, comparer);
+				flxTable.Sort(top, count, comparer);
 			}
 		}
 
@@ -1368,7 +1368,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			if (typesColumnName.IsNotNullOrEmpty())
 			{
 				int column = 0;
-				int count = ((RowColCollection)((C1FlexGridBase)flxTable).Cols).Count;
+				int count = flxTable.Cols.Count;
 				while (column < count)
 				{
 					if (((C1FlexGridBase)flxTable)[1, column] is TableCell tableCell && tableCell.Value == typesColumnName)
@@ -1388,8 +1388,8 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			// With a top header, content starts one row below it. With a bottom header, content
 			// starts right after the fixed row and ends one row before the last. Example: 6 grid
 			// rows with Fixed = 1 give rows 2..5 for a top header and 1..4 for a bottom header.
-			int top = (headerOnBottom ? ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Fixed : (chkUseHeader.Checked ? (1 + ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Fixed) : ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Fixed));
-			int bottom = (headerOnBottom ? (((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - ((RowColCollection)((C1FlexGridBase)flxTable).Rows).Fixed - 1) : (((RowColCollection)((C1FlexGridBase)flxTable).Rows).Count - 1));
+			int top = (headerOnBottom ? flxTable.Rows.Fixed : (chkUseHeader.Checked ? (1 + flxTable.Rows.Fixed) : flxTable.Rows.Fixed));
+			int bottom = (headerOnBottom ? (flxTable.Rows.Count - flxTable.Rows.Fixed - 1) : (flxTable.Rows.Count - 1));
 			return (top: top, bottom: bottom);
 		}
 
@@ -1397,17 +1397,17 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 		{
 			DevComponents.AdvTree.Display.TreeColorTable advTree = ((Office2007Renderer)GlobalManager.Renderer).ColorTable.AdvTree;
 			Office2007DataGridViewColorTable dataGridView = ((Office2007Renderer)GlobalManager.Renderer).ColorTable.DataGridView;
-			CellStyle cellStyle = ((C1FlexGridBase)flxTable).Styles["EmptyArea"];
+			CellStyle cellStyle = flxTable.Styles["EmptyArea"];
 			cellStyle.BackColor = SystemColors.Window;
 			cellStyle.Border.Color = advTree.GridLines;
-			((C1FlexGridBase)flx).Styles.Alternate.BackColor = SystemColors.Window;
-			((C1FlexGridBase)flx).Styles.Normal.BackColor = Color.WhiteSmoke;
-			((C1FlexGridBase)flx).Styles.Fixed.BackColor = dataGridView.ColumnHeaderNormalBackground.Start;
-			((C1FlexGridBase)flx).Styles.Fixed.ForeColor = SystemColors.WindowText;
-			((C1FlexGridBase)flx).Styles.Highlight.BackColor = dataGridView.SelectorMouseOverBackground.Start;
-			((C1FlexGridBase)flx).Styles.Highlight.ForeColor = SystemColors.HighlightText;
-			((C1FlexGridBase)flx).Styles.Highlight.Border.Color = dataGridView.SelectorBorder;
-			((C1FlexGridBase)flx).Styles.Add("r--o", ((C1FlexGridBase)flx).Styles.Alternate).ForeColor = SystemColors.GrayText;
+			flx.Styles.Alternate.BackColor = SystemColors.Window;
+			flx.Styles.Normal.BackColor = Color.WhiteSmoke;
+			flx.Styles.Fixed.BackColor = dataGridView.ColumnHeaderNormalBackground.Start;
+			flx.Styles.Fixed.ForeColor = SystemColors.WindowText;
+			flx.Styles.Highlight.BackColor = dataGridView.SelectorMouseOverBackground.Start;
+			flx.Styles.Highlight.ForeColor = SystemColors.HighlightText;
+			flx.Styles.Highlight.Border.Color = dataGridView.SelectorBorder;
+			flx.Styles.Add("r--o", flx.Styles.Alternate).ForeColor = SystemColors.GrayText;
 		}
 
 		/// <summary>
@@ -3011,7 +3011,7 @@ namespace QUADATO.Harness.AppCore.ActuatorControls._2D
 			private string[] ConvertGridRowToStringArray(Row row)
 			{
 				// A negative ColsCount means the row's full grid column count is used.
-				int count = ColsCount >= 0 ? ColsCount : ((RowColCollection)row.Grid.Cols).Count;
+				int count = ColsCount >= 0 ? ColsCount : row.Grid.Cols.Count;
 				string[] values = new string[count];
 				for (int i = 0; i < count; i++)
 				{

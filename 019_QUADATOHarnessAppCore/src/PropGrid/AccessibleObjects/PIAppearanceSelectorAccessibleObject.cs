@@ -14,7 +14,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.AccessibleObjects
 
         private PIAppearanceSelector _appearanceSelector;
 
-        public PIAppearanceSelectorAccessibleObject(PIAppearanceSelector appearanceSelector) : base((Control)appearanceSelector)
+        public PIAppearanceSelectorAccessibleObject(PIAppearanceSelector appearanceSelector) : base(appearanceSelector)
             {
             this._appearanceSelector = appearanceSelector;
             }

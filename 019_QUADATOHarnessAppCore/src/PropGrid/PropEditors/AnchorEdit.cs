@@ -36,12 +36,12 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         #region IPropertyBarControlCMD
         public IUndoable PrepareCommand(IEnumerable<Object> changedobj, IGraphicsControl ctrl)
         {
-            CmdPropertyChange cmd = new CmdPropertyChange((IGraphicsControl)null);
+            CmdPropertyChange cmd = new CmdPropertyChange(null);
             foreach (var changedItem in _editedObjectsIDs)
             {
                 // Every object gets the same new value, the negation of chkAnchor.Checked. Each
                 // keeps its own old value, so undo restores a mixed selection object by object.
-                cmd.AddChangedItem(new ChangedItem((object)SelfControler<BaseOccurrence>.FindInstance(changedItem.Key), "Anchored", changedItem.Value, !this.chkAnchor.Checked));
+                cmd.AddChangedItem(new ChangedItem(SelfControler<BaseOccurrence>.FindInstance(changedItem.Key), "Anchored", changedItem.Value, !this.chkAnchor.Checked));
             }
             return cmd;
         }

@@ -48,10 +48,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
 			LRS l = LRS.Instance;
 
-			deleteItemButton.Tooltip = (string)l["Studio", "DeleteFilterItemButtonTooltip",
+			deleteItemButton.Tooltip = l["Studio", "DeleteFilterItemButtonTooltip",
 				"DeleteFilterItemButtonTooltip"];
 
-			addItemButton.Tooltip = (string)l["Studio", "AddFilterItemButtonTooltip",
+			addItemButton.Tooltip = l["Studio", "AddFilterItemButtonTooltip",
 				"AddFilterItemButtonTooltip"];
 		}
 

@@ -21,8 +21,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 
 			LRS l = LRS.Instance;
 
-			chkSnap.Text = (string)l["PropGrid", "pgnFixedLengthDefaultSnapping", "pgnFixedLengthDefaultSnapping"];
-			grpTolerance.Text = (string)l["PropGrid", "pgnFixedLengthTolerance", "pgnFixedLengthTolerance"];
+			chkSnap.Text = l["PropGrid", "pgnFixedLengthDefaultSnapping", "pgnFixedLengthDefaultSnapping"];
+			grpTolerance.Text = l["PropGrid", "pgnFixedLengthTolerance", "pgnFixedLengthTolerance"];
 		}
 
 		#region IPropertyBarControl Members
@@ -50,7 +50,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		{
 			// The argument is ignored. The host receives a Clone of the settings this editor keeps
 			// editing, not the instance itself.
-			FixedLengthsSettings flSettings = (FixedLengthsSettings)_settings.Clone();
+			FixedLengthsSettings flSettings = _settings.Clone();
 
 			return flSettings;
 		}

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 _myRatio = ((LocalGridDividing)vals[0]).Clone();
                 // This runs under _killEvents, so nudMultiple_ValueChanged stays silent.
                 // NumericUpDown throws if Multipling is outside its 1 to 10 range.
-                nudMultiple.Value = (decimal)_myRatio.Multipling;
+                nudMultiple.Value = _myRatio.Multipling;
                 foreach (var n in _myRatio.PROMILES)
                 {
                     // PROMILES are tenths of a percent; 25 is shown as "2.5 %".
@@ -82,7 +82,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
                 _killEvents = true;
                 // Dividing is read again after the ratio changes, so the label matches the new
                 // choice.
-                _myRatio.RatioInPromiles = (float)_myRatio.PROMILES[cmbRatio.SelectedIndex];
+                _myRatio.RatioInPromiles = _myRatio.PROMILES[cmbRatio.SelectedIndex];
                 lblSpacing.Text = _spaceCpt + " " + _myRatio.Dividing.ToString();
                 if (ValueChanged != null)
                 {

@@ -80,7 +80,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             if (!_killEvents && SelectedIndex < _myRatio.PROMILES.GetLength(0))
             {
                 _killEvents = true;
-                _myRatio.RatioInPromiles = (float)_myRatio.PROMILES[SelectedIndex];
+                _myRatio.RatioInPromiles = _myRatio.PROMILES[SelectedIndex];
                 if (ValueChanged != null)
                 {
                     ValueChanged(this, new EventArgs());

@@ -82,7 +82,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         }
 
         // undoable for changing note
-        return new CmdN2DChangePinNoteSupport((FlexNailboard)((OccNPin)pinList[0]).ParentOrganizer, pinList, defaults, showNote, showInnerNote, fontName,
+        return new CmdN2DChangePinNoteSupport((FlexNailboard)pinList[0].ParentOrganizer, pinList, defaults, showNote, showInnerNote, fontName,
         fontSize, fontBold, fontItalic, fontUnderline, noteType, innerNoteType, innerNotePrefix, showUnits, alignText, verticalAlign, vAlignOffset);
       }
 

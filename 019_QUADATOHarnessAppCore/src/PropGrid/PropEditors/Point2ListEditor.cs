@@ -54,8 +54,8 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
         // The working copy is a clone so edits never touch the caller's list until it is applied;
         // the original is kept in _vhlsB because the point editor needs it as the reference value
         // when it prepares a single point.
-        _vhls = (ValueHolderListList)((ValueHolderListList)vals[0]).Clone();
-        _vhlsB = (ValueHolderListList)((ValueHolderListList)vals[0]);
+        _vhls = ((ValueHolderListList)vals[0]).Clone();
+        _vhlsB = (ValueHolderListList)vals[0];
         Enabled = true;
 
         if(_vhls.Count > 0)

@@ -30,7 +30,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 			foreach (object o in vals)
 			{
 				if (o is RendWidth)
-					_r.Add((IRenderable)((RendWidth) o).Rend);
+					_r.Add(((RendWidth)o).Rend);
 				i ++;
 			}
 			

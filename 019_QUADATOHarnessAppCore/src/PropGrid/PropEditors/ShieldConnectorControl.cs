@@ -56,10 +56,10 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
 		{
 			LRS l = LRS.Instance;
 			
-			btnDisconnectShield.Tooltip = (string)l["Studio", "ShiedlWireDisconnectTooltip",
+			btnDisconnectShield.Tooltip = l["Studio", "ShiedlWireDisconnectTooltip",
 				"ShiedlWireDisconnectTooltip"];
 
-			btnConnectShield.Tooltip = (string)l["Studio", "ShieldWireConnectTooltip",
+			btnConnectShield.Tooltip = l["Studio", "ShieldWireConnectTooltip",
 				"ShieldWireConnectTooltip"];
 
 			// Captured after InitializeComponent so SetValue can restore the designed height after

@@ -342,7 +342,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             if (_frmTbl != null)
                 try
                 {
-                    ((IDisposable)_frmTbl).Dispose();
+                    _frmTbl.Dispose();
                 }
                 catch
                 {

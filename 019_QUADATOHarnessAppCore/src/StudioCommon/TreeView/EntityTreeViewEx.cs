@@ -551,15 +551,15 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
         {
             // e.Data is expected to be an object array whose first element is the renamed
             // occurrence; anything else is ignored.
-            if (((object[])e.Data) == null)
+            if (e.Data == null)
             {
                 return;
             }
-            if (((object[])e.Data).Length == 0)
+            if (e.Data.Length == 0)
             {
                 return;
             }
-            if ((((object[])e.Data)[0] as BaseOccurrence) is not { } occ)
+            if ((e.Data[0] as BaseOccurrence) is not { } occ)
             {
                 return;
             }
@@ -572,15 +572,15 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
             {
                 return;
             }
-            if (((object[])e.Data == null) || (_nodes == null))
+            if ((e.Data == null) || (_nodes == null))
             {
                 return;
             }
-            if (((object[])e.Data).Length == 0)
+            if (e.Data.Length == 0)
             {
                 return;
             }
-            if (((object[])e.Data)[0] as BaseOccurrence is not { } occ)
+            if (e.Data[0] as BaseOccurrence is not { } occ)
             {
                 return;
             }
@@ -598,15 +598,15 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
 
         protected virtual void T_RelationRemoved(object sender, EPEventArg e)
         {
-            if ((object[])e.Data == null)
+            if (e.Data == null)
             {
                 return;
             }
-            if (((object[])e.Data).Length == 0)
+            if (e.Data.Length == 0)
             {
                 return;
             }
-            if (((object[])e.Data)[0]
+            if (e.Data[0]
                     as RelMasterSlave<List<BaseOccurrence>, BaseOccurrence> is not { } rel)
             {
                 return;
@@ -666,7 +666,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
                 BeginUpdate();
                 // e.Data must hold the occurrence ID as a string; if none is found or no comparer
                 // is set, nothing is sorted but EndUpdate still runs through finally.
-                if ((((object[])e.Data).OfType<string>().ToArray().SingleOrDefaultSafe() is { } id)
+                if ((e.Data.OfType<string>().ToArray().SingleOrDefaultSafe() is { } id)
                  && (GetComparer() is { } comparer))
                 {
                     foreach (var entityNode in GetAllNodes().OfType<DatTreeNodeEx<BaseOccurrence>>().

@@ -48,22 +48,22 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
     protected override void T_Added(object sender, EPEventArg e)
     {
       if (e.Data == null) return;
-      if (((object[])e.Data).Length == 0) return;
-      var item = ((object[])e.Data)[0] as BaseOccurrence;
+      if (e.Data.Length == 0) return;
+      var item = e.Data[0] as BaseOccurrence;
       AddOccurrence(item);
     }
 
     /// <inheritdoc />
     protected override void T_Removed(object sender, EPEventArg e)
     {
-      if ((e.Data != null) && (((object[])e.Data).Length != 0))
+      if ((e.Data != null) && (e.Data.Length != 0))
       {
-        var o = ((object[])e.Data)[0] as BaseOccurrence;
+        var o = e.Data[0] as BaseOccurrence;
         if (o != null)
         {
           // Parent icons are refreshed before base removal, while the nodes can still be reached
           // through _nodes.
-          UpdateParentNodes(((object[])e.Data)[0] as BaseOccurrence);
+          UpdateParentNodes(e.Data[0] as BaseOccurrence);
           // Children of an organizer being removed are placed again before base.T_Removed drops
           // its nodes.
           if (o.IsTreeViewOrganizer)
@@ -78,8 +78,8 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
     protected override void T_Added_Relation(object sender, EPEventArg e)
     {
       if (e.Data == null) return;
-      if (((object[])e.Data).Length == 0) return;
-      var item = ((object[])e.Data)[0] as RelMasterSlave<BaseOccurrence, BaseOccurrence>;
+      if (e.Data.Length == 0) return;
+      var item = e.Data[0] as RelMasterSlave<BaseOccurrence, BaseOccurrence>;
       if (item == null) return;
       var slave = item.Slave;
       var master = item.Master;

@@ -140,7 +140,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.TreeView
             base.T_Added(sender, e);
             // For this event e.Data is expected to be an object array whose first element is the
             // added renderable.
-            string id = ((IRenderable)((object[])e.Data)[0]).ID;
+            string id = ((IRenderable)e.Data[0]).ID;
             if (!_nodes.ContainsKey(id)) 
                 return;
 
