@@ -402,7 +402,7 @@ namespace QUADATO.Harness.Designer.Controls
                 // stops only the batches not yet started.
                 for (int i = 0; i < distinctActionData.Count; i += 100)
                 {
-                    if (((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled)
+                    if (CurrentQuadatoImportProgress.IsCanceled)
                     {
                         Log.Write("Auto place of connectable parts canceled.");
                         break;
@@ -598,7 +598,7 @@ namespace QUADATO.Harness.Designer.Controls
             {
                 if (viewModel is FunctionViewModelBase && IsRibbonCable(viewModel as FunctionViewModelBase))
                 {
-                    var artcile = ((PlatformCore.P8Objects.P8ObjectBase)viewModel.DataModel.GetDataObject()).Articles.FirstOrDefault();
+                    var artcile = viewModel.DataModel.GetDataObject().Articles.FirstOrDefault();
                     if (artcile != null)
                     {
                         artcile.ProductSubGroup = PlatformCore.Enums.ProductSubGroups.Flat;
@@ -824,7 +824,7 @@ namespace QUADATO.Harness.Designer.Controls
             Log.StartTaskGroup("Importing layout spaces into " + _organizer?.Name + ".");
             foreach (var layoutSpaceName in projImpSettings.ImportFilter.LayoutSpaces)
             {
-                if (((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled)
+                if (CurrentQuadatoImportProgress.IsCanceled)
                 {
                     Log.Write("Import of layout spaces canceled.");
                     break;
@@ -1005,7 +1005,7 @@ namespace QUADATO.Harness.Designer.Controls
 
             foreach (var keyValuePair in parts)
             {
-                if (((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled)
+                if (CurrentQuadatoImportProgress.IsCanceled)
                 {
                     Log.Write("Import of layout space (" + layoutSpaceName + ") items canceled.");
                     break;
@@ -1075,7 +1075,7 @@ namespace QUADATO.Harness.Designer.Controls
                             Log.Error("Import of STEP of item '" + enclosureItem.VisibleName + "' failed.");
                         }
 
-                        ((MultiStepProgress)CurrentQuadatoImportProgress).AddStep();
+                        CurrentQuadatoImportProgress.AddStep();
                         cmdChimney.Dispose();
                     }
                     else
@@ -1323,8 +1323,8 @@ namespace QUADATO.Harness.Designer.Controls
                 // for cancellation, so a cancel stops inside a batch.
                 ap.SubCommandFinished += (sender, args) =>
                 {
-                    ((MultiStepProgress)CurrentQuadatoImportProgress).AddStep();
-                    if(((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled)
+                    CurrentQuadatoImportProgress.AddStep();
+                    if(CurrentQuadatoImportProgress.IsCanceled)
                     {
                         Log.Write("Auto place of connectable parts canceled.");
                         ap.IsCanceled = true;
@@ -1516,7 +1516,7 @@ namespace QUADATO.Harness.Designer.Controls
                 ReloadProject(true, false, true, false);
 
                 // Import Layout Spaces
-                if (_organizer != null && !((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled)
+                if (_organizer != null && !CurrentQuadatoImportProgress.IsCanceled)
                 {
                     // Steps are counted again after the reload because the stored settings and
                     // platform data have just changed.
@@ -1525,7 +1525,7 @@ namespace QUADATO.Harness.Designer.Controls
                     CurrentQuadatoImportProgress.StartImportingLayoutSpaces();
                     ImportProPanelLayoutSpaces(ProjectImportSettings);
 
-                    if (!((MultiStepProgress)CurrentQuadatoImportProgress).IsCanceled &&
+                    if (!CurrentQuadatoImportProgress.IsCanceled &&
                         ProjectImportSettings.ImportFilter.ProPanelImportSettings.AutoPlaceTerminals)
                     {
                         var connectablePartsToPlace = ObtainConnectablePartsToAutoplace();
@@ -1533,7 +1533,7 @@ namespace QUADATO.Harness.Designer.Controls
                     }
                 }
 
-                ((MultiStepProgress)CurrentQuadatoImportProgress).Stop();
+                CurrentQuadatoImportProgress.Stop();
             }
             catch (LibraryProviderConnectionException exception)
             {

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Designer.Controls
     {
         private void actViewRight_Execute(object sender, EventArgs e)
         {
-            ((CameraBase)GraphicsControl.Camera).SetUpSTDView(ViewMode.Right);
+            GraphicsControl.Camera.SetUpSTDView(ViewMode.Right);
             // The standard view only sets the camera, so it is updated explicitly to apply the new
             // view.
             GraphicsControl.Camera.Update(true, true);
@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Designer.Controls
         private void actCreateTwist_Execute(Object sender, EventArgs e)
         {
             var cmdCreateTwist = new QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceTwist(_organizer, _cmdEnvironment);
-            RunCommand(cmdCreateTwist, (ActionControlBase)_actionControlsDict[acCreateTwist]);
+            RunCommand(cmdCreateTwist, _actionControlsDict[acCreateTwist]);
         }
         private void acCmdPlaceFlatCable_Execute(object sender, EventArgs e)
         {
@@ -75,7 +75,7 @@ namespace QUADATO.Harness.Designer.Controls
                 new QUADATO.Harness.Designer.Forms.frmConnectWires(),
                 new QUADATO.Harness.AppCore.ActuatorControls.ctrlPlaceFlatPath()
                 );
-            RunCommand(cmdCreateFlatCable, (ActionControlBase)_actionControlsDict[acCmdPlaceFlatCable]);
+            RunCommand(cmdCreateFlatCable, _actionControlsDict[acCmdPlaceFlatCable]);
         }
         private void actAddWireToBundle_Execute(Object sender, EventArgs e)
         {
@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Designer.Controls
         private void actRemoveWireFromBundle_Execute(Object sender, EventArgs e)
         {
             var cmdCreateBundleRemoveWire = new QUADATO.Harness.Actuator.Commands.Designer.Routing.CmdD3DRemoveWireFromBundle(_organizer);
-            RunCommand(cmdCreateBundleRemoveWire, (ActionControlBase)_actionControlsDict[acRemoveWireFromBundle]);
+            RunCommand(cmdCreateBundleRemoveWire, _actionControlsDict[acRemoveWireFromBundle]);
         }
 
         private void acImport3DGraphics_Execute(object sender, EventArgs e)
@@ -270,12 +270,12 @@ namespace QUADATO.Harness.Designer.Controls
         private void acManipulateFaceOnFace_Execute(Object sender, EventArgs e)
         {
             var cmdManipulateFaceOnFace = new CmdD3DAlignFacesVisualR(_organizer as FlexDesigner);
-            RunCommand(cmdManipulateFaceOnFace, (ActionControlBase)_actionControlsDict[acManipulateFaceOnFace]);
+            RunCommand(cmdManipulateFaceOnFace, _actionControlsDict[acManipulateFaceOnFace]);
         }
         private void acCS2CS_Execute(Object sender, EventArgs e)
         {
             var cmdManipulateWithoutCoordination = new CmdD3DAlignCoordinateSystemsVisualR(_organizer as FlexDesigner);
-            RunCommand(cmdManipulateWithoutCoordination, (ActionControlBase)_actionControlsDict[acCS2CS]);
+            RunCommand(cmdManipulateWithoutCoordination, _actionControlsDict[acCS2CS]);
         }
         private void acShowTaskList_Execute(object sender, EventArgs e)
         {
@@ -298,43 +298,43 @@ namespace QUADATO.Harness.Designer.Controls
         private void acAddAttached_Execute(Object sender, EventArgs e)
         {
             var cmdCreateAttached = new CmdD3DPlaceCustomAttachedR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateAttached, (ActionControlBase)_actionControlsDict[acAddAttached]);
+            RunCommand(cmdCreateAttached, _actionControlsDict[acAddAttached]);
         }
 
         private void acAddPlug_Execute(Object sender, EventArgs e)
         {
             var cmdCreatePlug = new CmdD3DPlaceCavityPlugR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreatePlug, (ActionControlBase)_actionControlsDict[acAddPlug]);
+            RunCommand(cmdCreatePlug, _actionControlsDict[acAddPlug]);
         }
 
         private void acAddSeal_Execute(Object sender, EventArgs e)
         {
             var cmdCreateSeal = new CmdD3DPlaceCavitySealR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateSeal, (ActionControlBase)_actionControlsDict[acAddSeal]);
+            RunCommand(cmdCreateSeal, _actionControlsDict[acAddSeal]);
         }
 
         private void acPlaceMultiPinSeal_Execute(object sender, EventArgs e)
         {
             var cmdCreateSeal = new CmdD3DPlaceMultiplePinSealR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateSeal, (ActionControlBase)_actionControlsDict[acPlaceMultiPinSeal]);
+            RunCommand(cmdCreateSeal, _actionControlsDict[acPlaceMultiPinSeal]);
         }
 
         private void acAddTermin_Execute(Object sender, EventArgs e)
         {
             
             var cmdCreateTermin = new CmdD3DPlaceWireTerminalR(_organizer, _bookmarks.ItemList);
-            RunCommand(cmdCreateTermin, (ActionControlBase)_actionControlsDict[acAddTermin]);
+            RunCommand(cmdCreateTermin, _actionControlsDict[acAddTermin]);
         }
         private void acAddHarness_Execute(object sender, EventArgs e)
         {
             var cmdAddHarness = new CmdD3DPlaceHarness(_organizer, propEditGrp1);
-            RunCommand(cmdAddHarness, (ActionControlBase)_actionControlsDict[acAddHarness]);
+            RunCommand(cmdAddHarness, _actionControlsDict[acAddHarness]);
         }
 
         private void acAddTerminalStrip_Execute(object sender, EventArgs e)
         {
             var cmdAddTerminalStrip = new QUADATO.Harness.Actuator.Commands.Designer.Place_Commands.CmdD3DPlaceTerminalStrip(_organizer);
-            RunCommand(cmdAddTerminalStrip, _actionControlsDict[acAddTerminalStrip] as ActionControlBase);
+            RunCommand(cmdAddTerminalStrip, _actionControlsDict[acAddTerminalStrip]);
         }
 
         private void acCUCreate_Execute(object sender, EventArgs e)

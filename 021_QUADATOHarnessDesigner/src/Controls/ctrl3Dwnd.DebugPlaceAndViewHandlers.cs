@@ -121,7 +121,7 @@ namespace QUADATO.Harness.Designer.Controls
                 Vector3 whd = new Vector3(box.Width, box.Height, box.Depth);
                 // The box is given by its minimum corner and its size; for a box from (1,2,3) to
                 // (4,6,8) that is min (1,2,3) and size (3,4,5).
-                R3DBox renderableBox = new R3DBox(box.min, whd, Vector3.Zero, _organizer.CurrentView as IRenderableParams);
+                R3DBox renderableBox = new R3DBox(box.min, whd, Vector3.Zero, _organizer.CurrentView);
                 renderableBox.Style = new Style("bestStyle") { Color = FlexColor.DarkRed, Alpha = 0.3f };
                 graphicsControl.EnvironmentObjects.Add(renderableBox);
                 _boundingBoxVisualizers.Add(renderableBox);

@@ -71,7 +71,7 @@ namespace QUADATO.Harness.Designer.Controls
                         // A non-assembly argument becomes null through the "as" and is still
                         // passed on, so the dialog receives null rather than a failure being
                         // raised here.
-                        return new AssemblyReplaceDialog((BaseOccurrence)(ctorParams[0] as QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc));
+                        return new AssemblyReplaceDialog(ctorParams[0] as QUADATO.Harness.ProjectCore.Occurrences.Designer.BaseAssemblyOcc);
 
                     case UIObject.frm_Designer_ConnectCableWires:
                         return new frmConnectWires();

@@ -215,7 +215,7 @@ namespace QUADATO.Harness.Designer.Controls
             // All, so it takes this path too.
             if (_organizer.SelectSet.All(bo => bo is BaseEncapsulatedOcc)) //Special components replace is handled differently.
             {
-                RunCommand(new Cmd3DReplaceNonGraphPartR((FlexBaseOrganizer)_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
+                RunCommand(new Cmd3DReplaceNonGraphPartR(_organizer, _bookmarks.ItemList), _actionControlsDict[acReplace]);
                 return;
             }
             // UNKNOWN means no reference type yet. The first item's resolved type becomes the

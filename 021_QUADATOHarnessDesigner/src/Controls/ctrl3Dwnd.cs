@@ -432,7 +432,7 @@ namespace QUADATO.Harness.Designer.Controls
 
         protected override void AfterAddedToScene()
         {
-            BaseRenderable_New renderable = _organizer.CurrentView.Scene as BaseRenderable_New;
+            BaseRenderable_New renderable = _organizer.CurrentView.Scene;
             SceneNode node = (_organizer.RenderableRoot as BaseRenderable_New).Node;
             // The scene loader moves from the project's renderable root to the view's scene node,
             // and the root's reference is set to null, so only one node holds the loader at a

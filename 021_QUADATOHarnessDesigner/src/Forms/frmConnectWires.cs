@@ -776,7 +776,7 @@ namespace QUADATO.Harness.Designer.Forms
 
             // The dummy pin parent is the list's root, which must be a super pin or exactly a
             // special component.
-            var parent = GetParentFromDataSource((ConnList)pinBinder.DataSource);
+            var parent = GetParentFromDataSource(pinBinder.DataSource);
             return Utils.ObjectIs<OccSuperPin>(parent) || Utils.IsTypeof<OccSpecialComponentBase>(parent);
         }
 
@@ -857,7 +857,7 @@ namespace QUADATO.Harness.Designer.Forms
             }
             
             var currentWire = _binderWire.GetSelectedUserData().Key;
-            var parent = GetParentFromDataSource((ConnList)_binderVirtPinStart.DataSource);
+            var parent = GetParentFromDataSource(_binderVirtPinStart.DataSource);
             AddDummyPin(_connStart[currentWire], parent);
         }
 
@@ -879,7 +879,7 @@ namespace QUADATO.Harness.Designer.Forms
             }
 
             var currentWire = _binderWire.GetSelectedUserData().Key;
-            var parent = GetParentFromDataSource((ConnList)_binderVirtPinEnd.DataSource);
+            var parent = GetParentFromDataSource(_binderVirtPinEnd.DataSource);
             AddDummyPin(_connEnd[currentWire], parent);
         }
 

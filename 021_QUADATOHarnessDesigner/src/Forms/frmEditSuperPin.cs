@@ -202,7 +202,7 @@ namespace QUADATO.Harness.Designer.Forms
         {
             // This also fires when PinListSelChanged sets Checked for a newly selected pin. In
             // that case it writes back the value just read, so the stored state is unchanged.
-            IOccPin selPin = _binderVirtPin.GetSelectedUserData() as IOccPin;
+            IOccPin selPin = _binderVirtPin.GetSelectedUserData();
             if (selPin != null)
                 _listPinMutliWireTerminal[selPin] = chMultiWireTerminal.Checked;
         }
@@ -405,7 +405,7 @@ namespace QUADATO.Harness.Designer.Forms
         {
             // With no selection, the wire list keeps its previous content and only the button
             // states are updated.
-            IOccPin selPin = _binderVirtPin.GetSelectedUserData() as IOccPin;
+            IOccPin selPin = _binderVirtPin.GetSelectedUserData();
             if (selPin != null)
             {
                 _wOnPList.Clear();

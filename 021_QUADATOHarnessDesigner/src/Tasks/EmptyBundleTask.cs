@@ -41,7 +41,7 @@ namespace QUADATO.Harness.Designer.Tasks
       OccBundle occBundle = bo as OccBundle;
       if (occBundle == null)
         return true;
-      return occBundle.SurfaceProtection != null || org.GetSlavedOccs((BaseOccurrence) occBundle, RelationType.OccRelation).Count != 0;
+      return occBundle.SurfaceProtection != null || org.GetSlavedOccs(occBundle, RelationType.OccRelation).Count != 0;
     }
 
     /// <summary>
@@ -53,7 +53,7 @@ namespace QUADATO.Harness.Designer.Tasks
       if (this.IsOccRegistered())
       {
         CmdDeleteOcc cmd = new CmdDeleteOcc(this.GetOrganizer(), this.Occurrence, true);
-        ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
+        ci.ExecuteCommand(cmd);
       }
       return true;
     }

@@ -40,7 +40,7 @@ namespace QUADATO.Harness.Designer.Tasks
       CmdD3DRePlacePartDynamic cmd = new CmdD3DRePlacePartDynamic(this.GetOrganizer(), part);
       Application.DoEvents();
       this.GetOrganizer().CurrentView.FindForm().Cursor = Cursors.WaitCursor;
-      ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
+      ci.ExecuteCommand(cmd);
       // Resolution is kept as a flag; IsActual reports the task as done from here on without
       // checking the timestamp again.
       this.Resolved = true;

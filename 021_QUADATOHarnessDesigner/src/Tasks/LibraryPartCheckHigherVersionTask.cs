@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Designer.Tasks
       this.Type = TASK_TYPE.CHECK_LIBRARY_PART_FOR_HIGHER_VERSION;
       // The replace command is built only to decide whether the task can be resolved; Execute
       // builds its own.
-      ILibraryRePlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), (BookmarkList) null, new GUIDVer());
+      ILibraryRePlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), null, new GUIDVer());
       LibraryPartCheckHigherVersionTask.Test(occ, ref this._newPartGuidVer);
       this.IsResolvable = placeCommand != null && !occ.IsAssemblySubpart() && placeCommand.IsReplaceble(occ, (GUIDVer) this._newPartGuidVer);
     }
@@ -74,16 +74,16 @@ namespace QUADATO.Harness.Designer.Tasks
 
     public override bool Execute(CommandInvoker ci)
     {
-      ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(SelfControler<BaseOccurrence>.FindInstance(this._occurrenceID), this.GetOrganizer(), (BookmarkList) null, new GUIDVer());
+      ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(SelfControler<BaseOccurrence>.FindInstance(this._occurrenceID), this.GetOrganizer(), null, new GUIDVer());
       // Test runs again so the target is the highest version available now, not the one found when
       // the task was built.
       LibraryPartCheckHigherVersionTask.Test(SelfControler<BaseOccurrence>.FindInstance(this._occurrenceID), ref this._newPartGuidVer);
-      ((ILibraryPlaceCommand) cmd).PartGuidVer = new GUIDVer(this._newPartGuidVer.GUID, this._newPartGuidVer.Version);
-      ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
+      cmd.PartGuidVer = new GUIDVer(this._newPartGuidVer.GUID, this._newPartGuidVer.Version);
+      ci.ExecuteCommand(cmd);
       // The replacement is a new occurrence; the stored ID moves to it so later checks follow the
       // replaced part.
-      if (((ICreateOccCommand) cmd).CreatedOccurrence != null)
-        this._occurrenceID = ((SelfControler<BaseOccurrence>) ((ICreateOccCommand) cmd).CreatedOccurrence).ID;
+      if (cmd.CreatedOccurrence != null)
+        this._occurrenceID = cmd.CreatedOccurrence.ID;
       return true;
     }
 

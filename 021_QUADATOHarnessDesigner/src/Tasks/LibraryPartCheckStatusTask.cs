@@ -36,9 +36,9 @@ namespace QUADATO.Harness.Designer.Tasks
       : base(occ, Singleton<LRS>.Instance["Project", "task_LibraryPartCheckStatusTask", "task_LibraryPartCheckStatusTask"])
     {
       this.Type = TASK_TYPE.CHECK_LIBRARY_PART_FOR_STATUS;
-      ILibraryRePlaceCommand replaceCommand = (ILibraryRePlaceCommand) null;
+      ILibraryRePlaceCommand replaceCommand = null;
       if (this.OccResolvable(occ))
-        replaceCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), (BookmarkList) null, new GUIDVer());
+        replaceCommand = StudioCMDFactory.GetRePlaceCommand(occ, this.GetOrganizer(), null, new GUIDVer());
       this.IsResolvable = replaceCommand != null;
     }
 
@@ -46,15 +46,15 @@ namespace QUADATO.Harness.Designer.Tasks
     {
       System.Type type = occ.GetType();
       // Only the exact type is compared, so subclasses of a listed type are still resolvable.
-      return !((IEnumerable<System.Type>) this._nonResolvableOccs).Contains<System.Type>(type);
+      return !this._nonResolvableOccs.Contains<System.Type>(type);
     }
 
     public override bool Execute(CommandInvoker ci)
     {
-      ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(this.Occurrence, this.GetOrganizer(), (BookmarkList) null, new GUIDVer());
-      ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
-      if (((ICreateOccCommand) cmd).CreatedOccurrence != null)
-        this._occurrenceID = ((SelfControler<BaseOccurrence>) ((ICreateOccCommand) cmd).CreatedOccurrence).ID;
+      ILibraryRePlaceCommand cmd = StudioCMDFactory.GetRePlaceCommand(this.Occurrence, this.GetOrganizer(), null, new GUIDVer());
+      ci.ExecuteCommand(cmd);
+      if (cmd.CreatedOccurrence != null)
+        this._occurrenceID = cmd.CreatedOccurrence.ID;
       return true;
     }
 

@@ -19,9 +19,9 @@ namespace QUADATO.Harness.Designer.Tasks
     public NotAttachedSingleWireBaseTask(
       BaseOccurrence wire,
       OccNode node)
-      : base(wire, TaskInfo.ComposeMessage(NotAttachedSingleWireBaseTask._lrs, (object) ((BaseOccurrence) node).Name))
+      : base(wire, TaskInfo.ComposeMessage(NotAttachedSingleWireBaseTask._lrs, node.Name))
     {
-      this._nodeID = ((SelfControler<BaseOccurrence>) node).ID;
+      this._nodeID = node.ID;
       this.Type = TASK_TYPE.NOT_CONNECTED;
       this.IDForSelectSet.Clear();
       this.IDForSelectSet.Add(this._nodeID);

@@ -45,7 +45,7 @@ namespace QUADATO.Harness.Designer.Tasks
         FlexMessageBox.Warning("Commands", "lib_not_exists");
         return false;
       }
-      IOccPin iOccPin = (IOccPin) null;
+      IOccPin iOccPin = null;
       CmdD3DAutoAttachPartsBase cmd = new CmdD3DAutoAttachPartsBase(organizer);
       cmd.LimitedOccurrenceList = new List<IOccPin>();
       if (occType == OCC_TYPE.wWIRE_TERMINAL && parent is OccNode)
@@ -127,16 +127,16 @@ namespace QUADATO.Harness.Designer.Tasks
       }
       // Any other combination of type and parent runs the command with only LimitedOccurrenceList
       // set to an empty list.
-      ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
+      ci.ExecuteCommand(cmd);
       if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
       {
-        Command placeCommand = StudioCMDFactory.GetPlaceCommandByType(occType, organizer, (BookmarkList) null, (TaskList) null, new GUIDVer(), FlexBaseOrganizer.GetEnvironmentFromOrg(organizer), false, false);
+        Command placeCommand = StudioCMDFactory.GetPlaceCommandByType(occType, organizer, null, null, new GUIDVer(), FlexBaseOrganizer.GetEnvironmentFromOrg(organizer), false, false);
         if (placeCommand != null)
         {
           bool finished = false;
           // The handler is never removed, so each call adds another subscription to the invoker.
-          ci.CommandFinished += (CommandFinishedEventHandler) ((a, b) => finished = true);
-          ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) placeCommand);
+          ci.CommandFinished += (a, b) => finished = true;
+          ci.ExecuteCommand(placeCommand);
           // Keeps the UI pumping while the interactive command runs, so this method returns only
           // after the user finishes it.
           while (!finished)
@@ -163,12 +163,12 @@ namespace QUADATO.Harness.Designer.Tasks
         FlexMessageBox.Warning("Commands", "lib_not_exists");
         return false;
       }
-      IOccPin iOccPin = (IOccPin) null;
+      IOccPin iOccPin = null;
       CmdD3DAutoAttachPartsBase cmd = new CmdD3DAutoAttachPartsBase(organizer);
       cmd.LimitedOccurrenceList = new List<IOccPin>();
       if (occurrence is OccCavitySeal)
       {
-        IEnumerable<IOccPin> masterOccsIs = ((OccCavitySeal) occurrence).ParentOrganizer.GetMasterOccsIs<IOccPin, IOccPin>((BaseOccurrence) occurrence);
+        IEnumerable<IOccPin> masterOccsIs = ((OccCavitySeal) occurrence).ParentOrganizer.GetMasterOccsIs<IOccPin, IOccPin>(occurrence);
         // Only the first master pin is used.
         if (masterOccsIs.Any<IOccPin>())
           iOccPin = masterOccsIs.First<IOccPin>();
@@ -189,7 +189,7 @@ namespace QUADATO.Harness.Designer.Tasks
       else if (occurrence is OccWireTerminal)
       {
         OccWireTerminal occTerminal = occurrence as OccWireTerminal;
-        IEnumerable<OccNode> masterOccsIs = occTerminal.ParentOrganizer.GetMasterOccsIs<OccNode, OccNode>((BaseOccurrence) occTerminal);
+        IEnumerable<OccNode> masterOccsIs = occTerminal.ParentOrganizer.GetMasterOccsIs<OccNode, OccNode>(occTerminal);
         if (masterOccsIs.Any<OccNode>())
         {
           // The terminal's pin is taken from its first master node only, while the wires below
@@ -201,7 +201,7 @@ namespace QUADATO.Harness.Designer.Tasks
         else
           return true;
         List<IOccWire> occWireList = new List<IOccWire>();
-        foreach (OccNode occNode in occTerminal.ParentOrganizer.GetMasterOccsIs<OccNode, OccNode>((BaseOccurrence) occTerminal))
+        foreach (OccNode occNode in occTerminal.ParentOrganizer.GetMasterOccsIs<OccNode, OccNode>(occTerminal))
         {
           IOccWire wire = occNode.GetWire();
           if (wire != null)
@@ -224,7 +224,7 @@ namespace QUADATO.Harness.Designer.Tasks
       }
       else if (occurrence is OccCavityPlug)
       {
-        IEnumerable<IOccPin> masterOccsIs = (occurrence as OccCavityPlug).ParentOrganizer.GetMasterOccsIs<IOccPin, IOccPin>((BaseOccurrence) (occurrence as OccCavityPlug));
+        IEnumerable<IOccPin> masterOccsIs = (occurrence as OccCavityPlug).ParentOrganizer.GetMasterOccsIs<IOccPin, IOccPin>(occurrence as OccCavityPlug);
         if (masterOccsIs.Any<IOccPin>())
           iOccPin = masterOccsIs.First<IOccPin>();
         else
@@ -241,15 +241,15 @@ namespace QUADATO.Harness.Designer.Tasks
         cmd.PlaceWireTerminals = false;
         cmd.PlacePlugs = true;
       }
-      ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) cmd);
+      ci.ExecuteCommand(cmd);
       if (!cmd.AllPartsSucessfullyPlaced || cmd.Status == CommandStatus.FINISHED_UNSUCCESSFUL)
       {
-        ILibraryPlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occurrence, organizer, (BookmarkList) null, new GUIDVer());
+        ILibraryPlaceCommand placeCommand = StudioCMDFactory.GetRePlaceCommand(occurrence, organizer, null, new GUIDVer());
         if (placeCommand != null)
         {
           bool finished = false;
-          ci.CommandFinished += (CommandFinishedEventHandler) ((a, b) => finished = true);
-          ci.ExecuteCommand((Core.Commands.Interfaces.ICommand) placeCommand);
+          ci.CommandFinished += (a, b) => finished = true;
+          ci.ExecuteCommand(placeCommand);
           while (!finished)
           {
             Thread.Sleep(50);

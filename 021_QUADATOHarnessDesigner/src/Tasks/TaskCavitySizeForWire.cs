@@ -90,7 +90,7 @@ namespace QUADATO.Harness.Designer.Tasks
 
             // The comparison is relative, so a diameter that equals the cavity within tolerance
             // still passes.
-            return CmdD3DAutoAttachPartsBase.ComputeWireOutsideDiameter(wires, (pin as IOccurrence).ParentOrganizer as FlexDesigner).IsLesserOrEqualWithRelativeComparation(pin.GetCavitySize().ValueHolder.NumVal);
+            return CmdD3DAutoAttachPartsBase.ComputeWireOutsideDiameter(wires, pin.ParentOrganizer as FlexDesigner).IsLesserOrEqualWithRelativeComparation(pin.GetCavitySize().ValueHolder.NumVal);
         }
     }
 }

@@ -104,7 +104,7 @@ namespace QUADATO.Harness.Designer.Tasks
 						}
 					}
 					foreach (var planeRenderable in _org.GetOrganizerOccurrencesIs<OccCoordinateSystemBase, OccCoordinateSystemBase>()
-						.Select(occ => ((BaseGraphOcc)occ).GetRenderable())
+						.Select(occ => occ.GetRenderable())
 						.SelectMany(p => p.ChildrenFlat()))
 					{
 						if (!segSelectabilitiesAll.ContainsKey(planeRenderable))
@@ -538,7 +538,7 @@ namespace QUADATO.Harness.Designer.Tasks
 				if (occIOccPin != null && !occIOccPin.IsTypeof<OccSuperPin>() && (!occIOccPin.IsTypeof<OccFlatSuperPin>()) && (!occIOccPin.IsTypeof<OccInLineSuperPin>()))
 				{
 					bool isSealMissing, isPlugMissing, isSealRedundant, isPlugRedundant, isTerminalMissing, isTerminalRedundant;
-					TaskRequiredAttachedPart.TestPin((IOccPin)occIOccPin, _org, out isSealMissing, out isPlugMissing, out isTerminalMissing,
+					TaskRequiredAttachedPart.TestPin(occIOccPin, _org, out isSealMissing, out isPlugMissing, out isTerminalMissing,
 						out isPlugRedundant, out isSealRedundant, out isTerminalRedundant);
 
 					if (isPlugRedundant)
@@ -578,7 +578,7 @@ namespace QUADATO.Harness.Designer.Tasks
 				if (occIOccPin!=null && !occIOccPin.IsTypeof<OccSuperPin>() && (!occIOccPin.IsTypeof<OccFlatSuperPin>()) && (!occIOccPin.IsTypeof<OccInLineSuperPin>()))
 				{
 					bool isSealMissing, isPlugMissing, isSealRedundant, isPlugRedundant, isTerminalMissing, isTerminalRedundant;
-					TaskRequiredAttachedPart.TestPin((IOccPin)occIOccPin, _org, out isSealMissing, out isPlugMissing, out isTerminalMissing,
+					TaskRequiredAttachedPart.TestPin(occIOccPin, _org, out isSealMissing, out isPlugMissing, out isTerminalMissing,
 						out isPlugRedundant, out isSealRedundant, out isTerminalRedundant);
 
 					if (isSealMissing)

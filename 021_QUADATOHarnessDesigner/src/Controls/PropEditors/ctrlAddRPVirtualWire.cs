@@ -19,7 +19,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
         {
             // Returns no command for anything but a flat cable, so the click raises a change with
             // a null command.
-            if (!((Object)_occ).ObjectIs<OccFlatCable>())
+            if (!_occ.ObjectIs<OccFlatCable>())
             {
                 return null;
             }

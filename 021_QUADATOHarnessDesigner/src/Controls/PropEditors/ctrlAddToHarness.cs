@@ -126,7 +126,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             {
                 foreach (KeyValuePair<int, string> pair in _comboIndexer)
                 {
-                    if (((SelfControler<BaseOccurrence>)SelfControler<BaseOccurrence>.FindInstance(pair.Value)).ID == ((SelfControler<BaseOccurrence>)commonHarness).ID)
+                    if (SelfControler<BaseOccurrence>.FindInstance(pair.Value).ID == commonHarness.ID)
                     {
                         idx = pair.Key;
                         break;
@@ -149,11 +149,11 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             _comboIndexer = new Dictionary<int, string>();
             List<OccHarness> list = new List<OccHarness>(SelfControler<FlexBaseOrganizer>.FindInstance(_organizerID).GetOrganizerOccurrences<OccHarness, OccHarness>(true));
             Items.Add(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Designer", "NoHarness", "NoHarness"]);
-            foreach (OccHarness item in list.OrderBy((OccHarness x) => ((BaseOccurrence)x).Name).ToList())
+            foreach (OccHarness item in list.OrderBy((OccHarness x) => x.Name).ToList())
             {
                 // The index returned by Items.Add becomes the key, so keys follow the sorted
                 // display order starting at 1.
-                _comboIndexer.Add(Items.Add(((BaseOccurrence)item).Name), ((SelfControler<BaseOccurrence>)item).ID);
+                _comboIndexer.Add(Items.Add(item.Name), item.ID);
             }
             // Lock so the reset to index 0 does not raise ValueChanged.
             _locked = true;

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             }
             // With no selection (index -1 or an empty list) there is no key, so Replace stays
             // disabled. Assembly subparts are never replaceable from here.
-            if (gUIDVerClass == (Core.Common.GUIDVerClass)null)
+            if (gUIDVerClass == null)
             {
                 btnReplace.Enabled = false;
             }
@@ -132,7 +132,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             // revision is looked up again when the command is built, and the stored GuidVer is
             // kept if none is found.
             Core.Common.GUIDVerClass highestLibraryPartRevisionGuidVer = ProjectLibPool.GetHighestLibraryPartRevisionGuidVer(gUIDVerClass.GUID, gUIDVerClass.Version);
-            if (highestLibraryPartRevisionGuidVer != (Core.Common.GUIDVerClass)null)
+            if (highestLibraryPartRevisionGuidVer != null)
             {
                 gUIDVerClass = highestLibraryPartRevisionGuidVer;
             }

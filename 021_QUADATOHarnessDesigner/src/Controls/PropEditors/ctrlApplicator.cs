@@ -108,7 +108,7 @@ namespace QUADATO.Harness.Designer.Controls.PropEditors
             CmdPropertyChange cmdPropertyChange;
             // One property change records the old and new applicator. The "CurrectApplicator"
             // string must match the terminal's property name.
-            cmdPropertyChange = new CmdPropertyChange((WireTerminal as IOccurrence).ParentOrganizer.CurrentView, false, false);
+            cmdPropertyChange = new CmdPropertyChange(WireTerminal.ParentOrganizer.CurrentView, false, false);
 
             Core.LibEntities.Applicator currectApplicator = WireTerminal.CurrectApplicator;
             Core.LibEntities.Applicator newVal = _comboIndexer[cmbApplicator.SelectedIndex];

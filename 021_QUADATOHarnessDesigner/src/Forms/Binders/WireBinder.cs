@@ -157,7 +157,7 @@ namespace QUADATO.Harness.Designer.Forms.Binders
           string connectorOf1 = null;
           if (oppositePin is OccSpecialComponentBase)
           {
-            connectorOf1 = (oppositePin.SpecialComponent as BaseOccurrence).Name;
+            connectorOf1 = oppositePin.SpecialComponent.Name;
           }
           else if (Utils.IsTypeof<OccSuperPin>(oppositePin))
           {

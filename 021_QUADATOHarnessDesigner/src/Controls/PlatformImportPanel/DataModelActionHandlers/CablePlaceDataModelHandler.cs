@@ -166,7 +166,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             if (occCable != null && cable != null && cable.IsRapid)
             {
                 // Wires without a name get no latent wire.
-                foreach (ConnectionLine conLine in cable.ChildrenWires.Where(w => ((ObjectLine) w).P8Name.IsNotNullOrEmpty()))
+                foreach (ConnectionLine conLine in cable.ChildrenWires.Where(w => w.P8Name.IsNotNullOrEmpty()))
                 {
                     Command latent = new CmdD3DCreateRPLatentWire(_org, occCable.GetTopCableEntity(), 1) {Wirename = conLine.P8Name};
                     AddInnerCommand(latent, false);

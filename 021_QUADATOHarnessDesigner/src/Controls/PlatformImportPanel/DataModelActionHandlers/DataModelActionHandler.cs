@@ -180,7 +180,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
                 case ImportType.FlatCable:
                     var rpFlatCable = (RPFlatCableDefinition)org.Project.Settings.RPFlatCableDefinition.Clone();
                     // This cast assumes WIRE_ROUTE_FLAT_CABLES data is always a CableLine.
-                    rpFlatCable.WireCount.ValueHolder = new ValueHolder((double)((CableLine)model).ChildrenWires.Count);
+                    rpFlatCable.WireCount.ValueHolder = new ValueHolder(((CableLine)model).ChildrenWires.Count);
                     rpFlatCable.ShowBeforePlace = false;
                     rpFlatCable.ID = new GUIDVer(GuidUtils.GenerateGUID(), 1);
 
@@ -200,7 +200,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             // is given.
             return LibrarySystem.PartBrowser.GetPart(cats.ToQueryFilter(),
                 Singleton<LRS>.Instance["PartBrowser", "Browse_parts", "Browse_parts"] + (caption.IsNullOrEmpty() ? "" : " " + caption),
-                (BookmarkList)null, showDetailedResultBool, showUpdateBool, showObsoleteBool);
+                null, showDetailedResultBool, showUpdateBool, showObsoleteBool);
         }
 
         protected virtual void AfterExecute(object sender, BaseLine model)
@@ -216,7 +216,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             if (cmd is BaseRecordableCommand recordableCmd && shouldAddAsSlaveCommand)
                 recordableCmd.IsSlaveCommand = true;
             if (cmd is BaseRecordableCommand recordableCommand)
-                this._cmdMultiHandler.AddCommand(recordableCommand, (IEnumerable<Input>)recordableCommand.PreparedInputs);
+                this._cmdMultiHandler.AddCommand(recordableCommand, recordableCommand.PreparedInputs);
             else
                 this._cmdMultiHandler.AddCommand(cmd, null);
         }

@@ -250,7 +250,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.DataModelActionH
             {
                 if (_dataSearcher.FindOccurrence(terminalLine) is OccDesigner.OccConnector terminal)
                 {
-                    var function = (P8Objects.Function)terminalLine?.Function;
+                    var function = terminalLine?.Function;
                     var levelDesignations = function?.TerminalLevelDesignations ?? new StringDict();
                     var devicePosition = function?.TerminalDevicePosition ?? string.Empty;
                     var fullDt = function?.FullDt ?? string.Empty;

@@ -333,7 +333,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
 
         public DeviceGridViewModelBase Parent { get; set; }
         public List<DeviceGridViewModelBase> Children { get; set; }
-        public List<DeviceGridViewModelBase> ChildrenRecursively => this.Children.Concat(this.Children.SelectMany(ch => (IEnumerable<DeviceGridViewModelBase>)ch.ChildrenRecursively)).ToList();
+        public List<DeviceGridViewModelBase> ChildrenRecursively => this.Children.Concat(this.Children.SelectMany(ch => ch.ChildrenRecursively)).ToList();
 
         public bool OccExists => !string.IsNullOrEmpty(this.OccId);
 

@@ -74,7 +74,7 @@ namespace QUADATO.Harness.Designer.Controls.PlatformImportPanel.PlatformViewMode
     			}
     
     			var state = Flags.IsNotBlockedForPlacing ? ModelState.ReadyToPlace : ModelState.Missing;
-    			var parentLine = ((ConnectionLine)ConnectionModel).GetParentLine();
+    			var parentLine = ConnectionModel.GetParentLine();
     			// A wire whose parent line is of the Connectors import type is shown as placed,
     			// even if its flags would mark it missing.
     			if (parentLine != null && parentLine.ImportType == ImportType.Connectors)
