@@ -34,11 +34,11 @@ namespace Quadato.DorvaLix.DataModel
         /// with the same flag, so the storable-object base is always released.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True is an explicit Dispose; false is finalization, where managed references may
             // already be gone and only unmanaged release is allowed.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -210,10 +210,10 @@ namespace Quadato.DorvaLix.DataModel
         /// Dispose method
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True means an explicit Dispose call; false means the finalizer path.
-            if (A_0)
+            if (disposing)
             {
                 // The try and finally make the base class release its resources even if
                 // ReleaseManaged throws.

@@ -32,11 +32,11 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// A_0 is true for an explicit Dispose call and false when called from a finalizer; the
+			// disposing is true for an explicit Dispose call and false when called from a finalizer; the
 			// two paths release different sets of resources.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -51,7 +51,7 @@ namespace Quadato.DorvaLix.DataModel
 				}
 				return;
 			}
-			// Finalizer path (A_0 false): only ReleaseNative runs, since other managed objects may
+			// Finalizer path (disposing false): only ReleaseNative runs, since other managed objects may
 			// already be finalized and must not be touched here.
 			try
 			{
@@ -83,9 +83,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -136,9 +136,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -218,9 +218,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -301,9 +301,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -380,9 +380,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -717,9 +717,9 @@ namespace Quadato.DorvaLix.DataModel
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -177,10 +177,10 @@ namespace Quadato.DorvaLix.DataModel
         /// base.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The return inside try still executes the finally below before the method exits.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -192,7 +192,7 @@ namespace Quadato.DorvaLix.DataModel
                     base.Dispose(true);
                 }
             }
-            // Reached only when A_0 is false, which is the finalizer path.
+            // Reached only when disposing is false, which is the finalizer path.
             try
             {
                 this.EmptyStepTwo();

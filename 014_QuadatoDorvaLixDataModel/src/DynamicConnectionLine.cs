@@ -29,9 +29,9 @@ namespace Quadato.DorvaLix.DataModel
     /// The try/finally makes sure the base class still disposes if this class's own cleanup throws.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         try
         {

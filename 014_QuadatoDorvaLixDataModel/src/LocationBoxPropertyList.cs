@@ -31,12 +31,12 @@ namespace Quadato.DorvaLix.DataModel
         /// when cleanup fails on that path.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True means a Dispose call from code, false means finalization; only the true branch
             // releases managed state, because other managed objects may already be finalized when
             // false.
-            if (A_0)
+            if (disposing)
             {
                 // The finally guarantees the base list is disposed even if local release throws,
                 // so the base never keeps its resources because of a subclass failure.

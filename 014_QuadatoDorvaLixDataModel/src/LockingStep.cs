@@ -60,13 +60,13 @@ namespace Quadato.DorvaLix.DataModel
     /// The Dispose method can be overridden by derived classes to perform some operations
     /// before the derived class in the inheritance hierarchy gets actually disposed.
     /// </summary>
-    /// <param name="A_0">Flag indicating whether the method is being called
-    /// because of actual disposing (A_0 is true) or because of finalizing
-    /// state (A_0 is false).</param>
+    /// <param name="disposing">Flag indicating whether the method is being called
+    /// because of actual disposing (disposing is true) or because of finalizing
+    /// state (disposing is false).</param>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         this.DisposeManaged();
       else
         this.FinalizeNative();

@@ -91,11 +91,11 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The disposing path runs Destruct, the finalizer path DestructOnFinalize; both end in
             // the base call.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -81,10 +81,10 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Explicit dispose and finalization take separate cleanup paths.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -75,10 +75,10 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The disposing path may free managed members; the finalizer path may not.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -198,10 +198,10 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The filters are disposed only on the explicit path, never during finalization.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -29,10 +29,10 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // There is nothing to release here; the split only keeps the usual dispose pattern.
-            if(A_0)
+            if(disposing)
             {
                 Release();
             }

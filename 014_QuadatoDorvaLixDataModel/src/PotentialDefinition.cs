@@ -106,11 +106,11 @@ namespace Quadato.DorvaLix.DataModel
 
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // A true flag comes from an explicit Dispose; false comes from the finalizer, where
             // other managed objects must not be touched.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -308,11 +308,11 @@ namespace Quadato.DorvaLix.DataModel
         /// The base class is disposed in both cases.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // On the explicit path the return inside try still runs the finally, so
             // base.Dispose(true) runs even if the cleanup step throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -326,7 +326,7 @@ namespace Quadato.DorvaLix.DataModel
                     base.Dispose(true);
                 }
             }
-            // Reached only when A_0 is false; this is the finalizer path, which skips the
+            // Reached only when disposing is false; this is the finalizer path, which skips the
             // explicit-path cleanup.
             try
             {

@@ -974,9 +974,9 @@ namespace Quadato.DorvaLix.DataModel
         /// explicit disposal and finalization release the same native descriptor.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected void Dispose(bool A_0)
+        protected void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Destruct();
             }
@@ -1137,9 +1137,9 @@ namespace Quadato.DorvaLix.DataModel
         /// released.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Destruct();
             }
@@ -1208,9 +1208,9 @@ namespace Quadato.DorvaLix.DataModel
         /// finalizer branch.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -301,11 +301,11 @@ namespace Quadato.DorvaLix.DataModel.E3D
         /// Dispose method
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True means an explicit Dispose call; false means the finalizer path, where only
             // unmanaged release runs.
-            if (A_0)
+            if (disposing)
             {
                 // The try and finally make Function3DPropertyList release its resources even if
                 // ReleaseManaged throws.

@@ -45,10 +45,10 @@ namespace Quadato.DorvaLix.DataModel.E3D
         /// Dispose method
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // True means an explicit Dispose call; false means the finalizer path.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

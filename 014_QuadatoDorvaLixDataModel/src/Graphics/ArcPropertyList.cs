@@ -76,9 +76,9 @@ namespace Quadato.DorvaLix.DataModel.Graphics
         /// Same dispose pattern as the other lists: base.Dispose runs in finally on both paths.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -60,11 +60,11 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		public DimensionCirclePropertyList Properties => (DimensionCirclePropertyList)(properties ?? createPropertyList());
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// True means an explicit Dispose call and false means finalization; in both branches
 			// the base Dispose runs in finally, so a throw here cannot skip base cleanup.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

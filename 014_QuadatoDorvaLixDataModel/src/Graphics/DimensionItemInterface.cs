@@ -68,9 +68,9 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// Base Dispose sits in finally so base cleanup runs even if this level throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

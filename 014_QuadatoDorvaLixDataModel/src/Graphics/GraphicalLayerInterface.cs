@@ -98,11 +98,11 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The owned pen is disposed only on an explicit Dispose; finalization releases just
 			// native data.
-			if (A_0)
+			if (disposing)
 			{
 				DisposeManaged();
 			}

@@ -20,10 +20,10 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both paths end in ReleaseNative; the managed path adds no other cleanup.
-			if (A_0)
+			if (disposing)
 			{
 				DisposeManaged();
 			}

@@ -69,9 +69,9 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// The base Rectangle disposal always runs from finally after this level.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{
@@ -79,7 +79,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(disposing: true);
 				}
 			}
 			else
@@ -90,7 +90,7 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 				}
 				finally
 				{
-					base.Dispose(A_0: false);
+					base.Dispose(disposing: false);
 				}
 			}
 		}

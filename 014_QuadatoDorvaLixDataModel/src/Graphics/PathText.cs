@@ -60,9 +60,9 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		/// Base Text disposal always runs from finally after this level.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

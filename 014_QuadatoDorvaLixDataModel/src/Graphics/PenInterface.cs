@@ -55,10 +55,10 @@ namespace Quadato.DorvaLix.DataModel.Graphics
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both paths end in ReleaseNative of m_pPen.
-			if (A_0)
+			if (disposing)
 			{
 				DisposeManaged();
 			}

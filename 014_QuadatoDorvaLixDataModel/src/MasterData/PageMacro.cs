@@ -109,11 +109,11 @@ namespace Quadato.DorvaLix.DataModel.MasterData
         #endregion
         /// <summary />
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Both paths release the macro service, because Destruct delegates to
             // DestructOnFinalize.
-            if(A_0)
+            if(disposing)
             {
                 try
                 {

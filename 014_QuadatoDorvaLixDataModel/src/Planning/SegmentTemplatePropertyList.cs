@@ -32,12 +32,12 @@ namespace Quadato.DorvaLix.DataModel.Planning
     /// exceptions a catch clause can see, and there is no catch clause.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      // A_0 is true for an explicit Dispose and false when called from the finalizer path. The
+      // disposing is true for an explicit Dispose and false when called from the finalizer path. The
       // flag is passed through unchanged so the base class can tell the two apart, so do not merge
       // the branches into one call with a constant.
-      if (A_0)
+      if (disposing)
       {
         // The try block is empty on purpose. Only the finally block matters. On .NET Framework a
         // thread abort cannot interrupt a finally block once it has started, so the base call runs
