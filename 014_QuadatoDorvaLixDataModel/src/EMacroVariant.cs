@@ -16,14 +16,14 @@ public struct EMacroVariant
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(EMacroVariant* A_0, EMacroVariant* A_1)
+	public unsafe static void CopyFrom(EMacroVariant* destination, EMacroVariant* source)
 	{
-		Module1.uwi(A_0, A_1);
+		Module1.uwi(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(EMacroVariant* A_0)
+	public unsafe static void Destroy(EMacroVariant* value)
 	{
-		Module1.uho(A_0);
+		Module1.uho(value);
 	}
 }
 }

@@ -16,9 +16,9 @@ public struct EPoint
 {
 	private double _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(EPoint* A_0, EPoint* A_1)
+	public unsafe static void CopyFrom(EPoint* destination, EPoint* source)
 	{
-		Module1.sba(A_0, A_1);
+		Module1.sba(destination, source);
 	}
 }
 }

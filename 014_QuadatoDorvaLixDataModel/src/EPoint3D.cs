@@ -15,14 +15,14 @@ public struct EPoint3D
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(EPoint3D* A_0, EPoint3D* A_1)
+	public unsafe static void CopyFrom(EPoint3D* destination, EPoint3D* source)
 	{
-		Module1.rzx(A_0, A_1);
+		Module1.rzx(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(EPoint3D* A_0)
+	public unsafe static void Destroy(EPoint3D* value)
 	{
-		Module1.saa(A_0);
+		Module1.saa(value);
 	}
 }
 }

@@ -16,14 +16,14 @@ public struct EString
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(EString* A_0, EString* A_1)
+	public unsafe static void CopyFrom(EString* destination, EString* source)
 	{
-		Module1.rrq(A_0, A_1);
+		Module1.rrq(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(EString* A_0)
+	public unsafe static void Destroy(EString* value)
 	{
-		Module1.rsb(A_0);
+		Module1.rsb(value);
 	}
 }
 }

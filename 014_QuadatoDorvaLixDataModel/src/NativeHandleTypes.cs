@@ -16,14 +16,14 @@ public partial struct BaseHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(BaseHandle* A_0, BaseHandle* A_1)
+	public unsafe static void CopyFrom(BaseHandle* destination, BaseHandle* source)
 	{
-		Module1.rvo(A_0, A_1);
+		Module1.rvo(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(BaseHandle* A_0)
+	public unsafe static void Destroy(BaseHandle* value)
 	{
-		Module1.rvn(A_0);
+		Module1.rvn(value);
 	}
 }
 /// <summary>
@@ -36,14 +36,14 @@ public struct PropertyUserHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(PropertyUserHandle* A_0, PropertyUserHandle* A_1)
+	public unsafe static void CopyFrom(PropertyUserHandle* destination, PropertyUserHandle* source)
 	{
-		Module1.afky(A_0, A_1);
+		Module1.afky(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(PropertyUserHandle* A_0)
+	public unsafe static void Destroy(PropertyUserHandle* value)
 	{
-		Module1.rvl(A_0);
+		Module1.rvl(value);
 	}
 }
 /// <summary>
@@ -56,14 +56,14 @@ public struct ArticleHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(ArticleHandle* A_0, ArticleHandle* A_1)
+	public unsafe static void CopyFrom(ArticleHandle* destination, ArticleHandle* source)
 	{
-		Module1.rry(A_0, A_1);
+		Module1.rry(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(ArticleHandle* A_0)
+	public unsafe static void Destroy(ArticleHandle* value)
 	{
-		Module1.rrx(A_0);
+		Module1.rrx(value);
 	}
 }
 /// <summary>
@@ -76,14 +76,14 @@ public struct ProjectHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(ProjectHandle* A_0, ProjectHandle* A_1)
+	public unsafe static void CopyFrom(ProjectHandle* destination, ProjectHandle* source)
 	{
-		Module1.rqb(A_0, A_1);
+		Module1.rqb(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(ProjectHandle* A_0)
+	public unsafe static void Destroy(ProjectHandle* value)
 	{
-		Module1.rrd(A_0);
+		Module1.rrd(value);
 	}
 }
 /// <summary>
@@ -96,14 +96,14 @@ public struct DmgInstanceHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DmgInstanceHandle* A_0, DmgInstanceHandle* A_1)
+	public unsafe static void CopyFrom(DmgInstanceHandle* destination, DmgInstanceHandle* source)
 	{
-		Module1.scf(A_0, A_1);
+		Module1.scf(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DmgInstanceHandle* A_0)
+	public unsafe static void Destroy(DmgInstanceHandle* value)
 	{
-		Module1.sch(A_0);
+		Module1.sch(value);
 	}
 }
 /// <summary>
@@ -116,14 +116,14 @@ public struct DmgPropertyInstanceHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DmgPropertyInstanceHandle* A_0, DmgPropertyInstanceHandle* A_1)
+	public unsafe static void CopyFrom(DmgPropertyInstanceHandle* destination, DmgPropertyInstanceHandle* source)
 	{
-		Module1.aflh(A_0, A_1);
+		Module1.aflh(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DmgPropertyInstanceHandle* A_0)
+	public unsafe static void Destroy(DmgPropertyInstanceHandle* value)
 	{
-		Module1.uew(A_0);
+		Module1.uew(value);
 	}
 }
 /// <summary>
@@ -136,14 +136,14 @@ public struct Dmg3DContainerHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(Dmg3DContainerHandle* A_0, Dmg3DContainerHandle* A_1)
+	public unsafe static void CopyFrom(Dmg3DContainerHandle* destination, Dmg3DContainerHandle* source)
 	{
-		Module1.yjo(A_0, A_1);
+		Module1.yjo(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(Dmg3DContainerHandle* A_0)
+	public unsafe static void Destroy(Dmg3DContainerHandle* value)
 	{
-		Module1.wcq(A_0);
+		Module1.wcq(value);
 	}
 }
 /// <summary>
@@ -156,14 +156,14 @@ public struct SymbolReferenceHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(SymbolReferenceHandle* A_0, SymbolReferenceHandle* A_1)
+	public unsafe static void CopyFrom(SymbolReferenceHandle* destination, SymbolReferenceHandle* source)
 	{
-		Module1.sre(A_0, A_1);
+		Module1.sre(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(SymbolReferenceHandle* A_0)
+	public unsafe static void Destroy(SymbolReferenceHandle* value)
 	{
-		Module1.sbk(A_0);
+		Module1.sbk(value);
 	}
 }
 /// <summary>
@@ -176,14 +176,14 @@ public struct LocationHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(LocationHandle* A_0, LocationHandle* A_1)
+	public unsafe static void CopyFrom(LocationHandle* destination, LocationHandle* source)
 	{
-		Module1.uhh(A_0, A_1);
+		Module1.uhh(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(LocationHandle* A_0)
+	public unsafe static void Destroy(LocationHandle* value)
 	{
-		Module1.ubx(A_0);
+		Module1.ubx(value);
 	}
 }
 /// <summary>
@@ -196,14 +196,14 @@ public struct FunctionDefinitionLibraryHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(FunctionDefinitionLibraryHandle* A_0, FunctionDefinitionLibraryHandle* A_1)
+	public unsafe static void CopyFrom(FunctionDefinitionLibraryHandle* destination, FunctionDefinitionLibraryHandle* source)
 	{
-		Module1.vps(A_0, A_1);
+		Module1.vps(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(FunctionDefinitionLibraryHandle* A_0)
+	public unsafe static void Destroy(FunctionDefinitionLibraryHandle* value)
 	{
-		Module1.ubn(A_0);
+		Module1.ubn(value);
 	}
 }
 /// <summary>
@@ -216,14 +216,14 @@ public partial struct PageHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(PageHandle* A_0, PageHandle* A_1)
+	public unsafe static void CopyFrom(PageHandle* destination, PageHandle* source)
 	{
-		Module1.sbg(A_0, A_1);
+		Module1.sbg(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(PageHandle* A_0)
+	public unsafe static void Destroy(PageHandle* value)
 	{
-		Module1.sbf(A_0);
+		Module1.sbf(value);
 	}
 }
 /// <summary>
@@ -236,14 +236,14 @@ public struct DMFunctionHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DMFunctionHandle* A_0, DMFunctionHandle* A_1)
+	public unsafe static void CopyFrom(DMFunctionHandle* destination, DMFunctionHandle* source)
 	{
-		Module1.rto(A_0, A_1);
+		Module1.rto(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DMFunctionHandle* A_0)
+	public unsafe static void Destroy(DMFunctionHandle* value)
 	{
-		Module1.ruq(A_0);
+		Module1.ruq(value);
 	}
 }
 /// <summary>
@@ -256,14 +256,14 @@ public struct DMPlaObjectHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DMPlaObjectHandle* A_0, DMPlaObjectHandle* A_1)
+	public unsafe static void CopyFrom(DMPlaObjectHandle* destination, DMPlaObjectHandle* source)
 	{
-		Module1.uwe(A_0, A_1);
+		Module1.uwe(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DMPlaObjectHandle* A_0)
+	public unsafe static void Destroy(DMPlaObjectHandle* value)
 	{
-		Module1.txk(A_0);
+		Module1.txk(value);
 	}
 }
 /// <summary>
@@ -276,14 +276,14 @@ public struct DMFunction3DHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DMFunction3DHandle* A_0, DMFunction3DHandle* A_1)
+	public unsafe static void CopyFrom(DMFunction3DHandle* destination, DMFunction3DHandle* source)
 	{
-		Module1.sae(A_0, A_1);
+		Module1.sae(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DMFunction3DHandle* A_0)
+	public unsafe static void Destroy(DMFunction3DHandle* value)
 	{
-		Module1.saf(A_0);
+		Module1.saf(value);
 	}
 }
 /// <summary>
@@ -297,14 +297,14 @@ public struct EsAssemblyInfo
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(EsAssemblyInfo* A_0, EsAssemblyInfo* A_1)
+	public unsafe static void CopyFrom(EsAssemblyInfo* destination, EsAssemblyInfo* source)
 	{
-		Module1.sgx(A_0, A_1);
+		Module1.sgx(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(EsAssemblyInfo* A_0)
+	public unsafe static void Destroy(EsAssemblyInfo* value)
 	{
-		Module1.sgw(A_0);
+		Module1.sgw(value);
 	}
 }
 /// <summary>
@@ -317,14 +317,14 @@ public struct DbPtFilterPredicate
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DbPtFilterPredicate* A_0, DbPtFilterPredicate* A_1)
+	public unsafe static void CopyFrom(DbPtFilterPredicate* destination, DbPtFilterPredicate* source)
 	{
-		Module1.umt(A_0, A_1);
+		Module1.umt(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DbPtFilterPredicate* A_0)
+	public unsafe static void Destroy(DbPtFilterPredicate* value)
 	{
-		Module1.umu(A_0);
+		Module1.umu(value);
 	}
 }
 /// <summary>
@@ -337,14 +337,14 @@ public struct ConnectionHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(ConnectionHandle* A_0, ConnectionHandle* A_1)
+	public unsafe static void CopyFrom(ConnectionHandle* destination, ConnectionHandle* source)
 	{
-		Module1.sro(A_0, A_1);
+		Module1.sro(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(ConnectionHandle* A_0)
+	public unsafe static void Destroy(ConnectionHandle* value)
 	{
-		Module1.rtr(A_0);
+		Module1.rtr(value);
 	}
 }
 /// <summary>
@@ -357,14 +357,14 @@ public struct ConnectionDefinitionPointHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(ConnectionDefinitionPointHandle* A_0, ConnectionDefinitionPointHandle* A_1)
+	public unsafe static void CopyFrom(ConnectionDefinitionPointHandle* destination, ConnectionDefinitionPointHandle* source)
 	{
-		Module1.rtp(A_0, A_1);
+		Module1.rtp(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(ConnectionDefinitionPointHandle* A_0)
+	public unsafe static void Destroy(ConnectionDefinitionPointHandle* value)
 	{
-		Module1.rur(A_0);
+		Module1.rur(value);
 	}
 }
 /// <summary>
@@ -377,14 +377,14 @@ public partial struct DMCabRoutingSegmentHandle
 {
 	private long _storage;
 	[SpecialName]
-	public unsafe static void CopyFrom(DMCabRoutingSegmentHandle* A_0, DMCabRoutingSegmentHandle* A_1)
+	public unsafe static void CopyFrom(DMCabRoutingSegmentHandle* destination, DMCabRoutingSegmentHandle* source)
 	{
-		Module1.wbu(A_0, A_1);
+		Module1.wbu(destination, source);
 	}
 	[SpecialName]
-	public unsafe static void Destroy(DMCabRoutingSegmentHandle* A_0)
+	public unsafe static void Destroy(DMCabRoutingSegmentHandle* value)
 	{
-		Module1.uei(A_0);
+		Module1.uei(value);
 	}
 }
 }
