@@ -9,7 +9,6 @@ using IxreVio.Common;
 using IxreVio.Excel;
 using IxreVio.Resources;
 using log4net;
-using IxreVio.BusinnesLogic.Exceptions;
 using IxreVio.BusinnesLogic.Commons.MacroImport;
 
 namespace IxreVio.BusinnesLogic

@@ -1,5 +1,4 @@
 using Quadato.DorvaLix.Base;
-using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;

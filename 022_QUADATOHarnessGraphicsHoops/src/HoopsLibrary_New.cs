@@ -17,7 +17,6 @@ using QUADATO.Harness.Graphics.LoadContext;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
-using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Utils; // ShellMerger
 using QUADATO.Harness.MathLib.Extensions;
 using QUADATO.Harness.MathLib.Geometries;

@@ -23,7 +23,6 @@ using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.Common.Events;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Interfaces;
 
 namespace QUADATO.Harness.ProjectCore
 {

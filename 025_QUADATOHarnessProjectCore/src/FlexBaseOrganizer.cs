@@ -15,7 +15,6 @@ using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Extensions;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Relations;

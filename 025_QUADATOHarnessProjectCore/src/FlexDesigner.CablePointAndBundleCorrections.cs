@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;

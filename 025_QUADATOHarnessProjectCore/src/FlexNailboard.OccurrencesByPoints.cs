@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Common;
-using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;

@@ -6,7 +6,6 @@ using System.IO;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Common.Extensions;
 

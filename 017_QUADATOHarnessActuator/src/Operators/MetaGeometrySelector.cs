@@ -1,5 +1,4 @@
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -7,7 +6,6 @@ using QUADATO.Harness.Graphics.Geometrics.Geometries;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

@@ -15,7 +15,6 @@ using QUADATO.Harness.Core.Props.Collections;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Drawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
 

@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.API.Exceptions;
 using QUADATO.Harness.API.Settings.Common;
-using QUADATO.Harness.Core.Settings;
 using CoreStudioSettings = QUADATO.Harness.Core.Settings.StudioSettings;
 
 namespace QUADATO.Harness.API.Settings

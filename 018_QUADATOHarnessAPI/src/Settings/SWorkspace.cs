@@ -1,7 +1,6 @@
 using System;
 using QUADATO.Harness.API.ApiProperties;
 using QUADATO.Harness.API.Exceptions;
-using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.MathLib.Styling;
 using CoreStudioSettings = QUADATO.Harness.Core.Settings.StudioSettings;
 

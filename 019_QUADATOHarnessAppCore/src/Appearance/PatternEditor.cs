@@ -2,7 +2,6 @@ using QUADATO.Harness.AppCore.Bindings;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Appearance;
-using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.Primitives.Utils;
 using System;

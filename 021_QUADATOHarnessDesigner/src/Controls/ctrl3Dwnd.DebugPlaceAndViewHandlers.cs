@@ -24,7 +24,6 @@ namespace QUADATO.Harness.Designer.Controls
     using QUADATO.Harness.Graphics.Geometrics;
     using QUADATO.Harness.Graphics.Geometrics.MetaGeometries;
     using QUADATO.Harness.Graphics.GraphicsControls;
-    using QUADATO.Harness.Graphics.Renderables;
     using QUADATO.Harness.Graphics.Renderables.Common;
     using QUADATO.Harness.Graphics.Renderables.Lib3D;
     using QUADATO.Harness.Graphics.Selection;

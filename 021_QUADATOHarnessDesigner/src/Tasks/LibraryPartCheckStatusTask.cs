@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands;
 using QUADATO.Harness.Actuator.Commands.CommonOcc;

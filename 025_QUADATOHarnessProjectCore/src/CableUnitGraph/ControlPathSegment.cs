@@ -1,7 +1,6 @@
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Extensions;
-using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.Extensions;

@@ -29,7 +29,6 @@ using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Base;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.LrsSystem;

@@ -11,7 +11,6 @@ using QUADATO.Harness.IO;
 using QUADATO.Harness.Project;
 using QUADATO.Harness.ProjectCore;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;

@@ -13,7 +13,6 @@ using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.NonInclude;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using System;
 using System.Collections.Generic;

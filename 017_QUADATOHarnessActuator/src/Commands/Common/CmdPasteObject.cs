@@ -15,7 +15,6 @@ namespace QUADATO.Harness.Actuator.Commands.Common
   using QUADATO.Harness.Graphics;
   using QUADATO.Harness.Graphics.GraphicsControls;
   using QUADATO.Harness.Graphics.NonInclude;
-  using QUADATO.Harness.Graphics.Renderables;
   using QUADATO.Harness.Graphics.Renderables.Common;
   using QUADATO.Harness.Graphics.Renderables.Lib3D;
   using QUADATO.Harness.Graphics.Selection;

@@ -6,7 +6,6 @@ using QUADATO.Harness.Actuator.Commands.Designer.BaseCommands;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core.Common;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore;

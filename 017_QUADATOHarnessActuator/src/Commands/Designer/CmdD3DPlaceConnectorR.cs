@@ -7,7 +7,6 @@ using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer

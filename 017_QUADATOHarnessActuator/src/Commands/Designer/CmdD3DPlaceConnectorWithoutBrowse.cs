@@ -5,7 +5,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Organization.Support;
 
 using OccsC = QUADATO.Harness.ProjectCore.Occurrences.Designer.OccCablesSubpartGraph;

@@ -13,7 +13,6 @@ using QUADATO.Harness.ProjectCore.Organization.Support;
 using System.Collections.Generic;
 using System.Linq;
 
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer
 {

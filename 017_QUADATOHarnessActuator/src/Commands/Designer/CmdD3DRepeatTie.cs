@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.Core.LibEntities.Enums;
 using QUADATO.Harness.ProjectCore.Organization.Designer;

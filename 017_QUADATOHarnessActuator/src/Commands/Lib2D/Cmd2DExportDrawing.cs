@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.IO;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Interfaces;
-using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.Common.IoC;
 

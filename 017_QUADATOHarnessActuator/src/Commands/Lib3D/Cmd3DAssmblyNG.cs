@@ -2,7 +2,6 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Actuator.Commands.BaseCommands;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Library;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Extensions;

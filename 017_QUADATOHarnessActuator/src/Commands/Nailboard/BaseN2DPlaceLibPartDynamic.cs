@@ -1,5 +1,4 @@
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.Occurrences;
 using System.Linq;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics.Renderables;

@@ -11,7 +11,6 @@ using QUADATO.Harness.Core.IO;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Interfaces;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Workdesk;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Primitives.Forms;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Graphics.Operators;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;

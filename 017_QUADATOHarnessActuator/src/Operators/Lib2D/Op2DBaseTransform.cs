@@ -11,7 +11,6 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.GraphicsControls;
-using QUADATO.Harness.Graphics.Selection;
 
 using QUADATO.Harness.MathLib.Utils;
 using QUADATO.Harness.Graphics.Renderables.Common;

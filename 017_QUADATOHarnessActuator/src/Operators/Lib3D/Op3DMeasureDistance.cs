@@ -6,7 +6,6 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 	using QUADATO.Harness.Core.Settings;
 	using QUADATO.Harness.Graphics.GraphicsControls;
 	using QUADATO.Harness.Graphics.Operators;
-	using QUADATO.Harness.Graphics.Renderables;
 	using QUADATO.Harness.Graphics.Renderables.Common;
 	using QUADATO.Harness.Graphics.Renderables.Lib3D;
 	using QUADATO.Harness.MathLib;

@@ -18,7 +18,6 @@ using QUADATO.Harness.Core.Events;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
-    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Back-shell variant of the part. It hides the part's access helpers with versions typed to
     /// OccNBackShell, so inherited part members keep resolving through the OccNPart lookup.

@@ -21,7 +21,6 @@ using QUADATO.Harness.Core.Events;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
-    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Scripting view of a part placed on a cable drawing. It keeps only the occurrence ID and
     /// looks up the live occurrence on every access, so a stale handle fails with an exception

@@ -17,7 +17,6 @@ using System.Linq;
 
 namespace QUADATO.Harness.API.Occurrences.CableDrawing
 {
-    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// Represents an occurrence of a splice table in Cable Drawing project.
     /// </summary>

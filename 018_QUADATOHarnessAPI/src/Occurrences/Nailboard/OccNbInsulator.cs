@@ -10,7 +10,6 @@ using QUADATO.Harness.API.Common;
 using HpdProjectCore = QUADATO.Harness.ProjectCore;
 using ApiDataReaderRequest = QUADATO.Harness.API.Common.Enums.ApiDataReaderRequest;
 using ApiLinePattern = QUADATO.Harness.API.Common.Enums.ApiLinePattern;
-using BaseAppearanceInfo = QUADATO.Harness.API.DataStructures.BaseAppearanceInfo;
 using BooleanProperty = QUADATO.Harness.API.ApiProperties.BooleanProperty;
 using ColorProperty = QUADATO.Harness.API.ApiProperties.ColorProperty;
 using EventProvider = QUADATO.Harness.Core.Events.EventProvider;

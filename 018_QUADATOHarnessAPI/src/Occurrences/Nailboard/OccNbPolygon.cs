@@ -21,7 +21,6 @@ using QUADATO.Harness.API.Internal;
 
 namespace QUADATO.Harness.API.Occurrences.Nailboard
 {
-    using BaseOccurrence = QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence; // the program's BaseOccurrence, which the API type of the same name hides here
     /// <summary>
     /// The OccNbPolygn class is the API representation of the QUADATO.Harness.ProjectCore.Occurrences.Nailboard.OccNPolygon class.
     /// OccNbPolygon is a closed polygonal chain that is drawn with a line and, which is over filled. In contrast to the OccNbPolyline class, the OccNbPolygon class returns a closed shape composed of straight line segments and points. 

@@ -12,7 +12,6 @@ using QUADATO.Harness.API.Occurrences.Interfaces;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Props;
-using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Property = QUADATO.Harness.API.ApiProperties.Property;

@@ -16,7 +16,6 @@ using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using IControlPath = QUADATO.Harness.API.Occurrences.Interfaces.IControlPath;
 using IOccPin = QUADATO.Harness.API.Occurrences.Interfaces.IOccPin;
 using Property = QUADATO.Harness.API.ApiProperties.Property;
 

@@ -8,7 +8,6 @@ using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Graphicals;
-using QUADATO.Harness.Core.Library;
 using QUADATO.Harness.Core.Library.Collections;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.SymbolDerivation;

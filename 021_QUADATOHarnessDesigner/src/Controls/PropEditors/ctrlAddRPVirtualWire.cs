@@ -5,7 +5,6 @@ using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
-using System;
 
 namespace QUADATO.Harness.Designer.Controls.PropEditors
 {

@@ -17,7 +17,6 @@ using QUADATO.Harness.Core.Settings;
 using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
-using QUADATO.Harness.Graphics.NonInclude;
 using System;
 using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Core.Appearance;

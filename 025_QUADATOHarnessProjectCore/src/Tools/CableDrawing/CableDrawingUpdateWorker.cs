@@ -1,12 +1,10 @@
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.DataStructures;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Graphics.NonInclude;
 using QUADATO.Harness.Graphics.Renderables.Common;
-using QUADATO.Harness.MathLib.Graph;
 using QUADATO.Harness.ProjectCore.CableUnitGraph;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.MathLib.DataHolders;
 using QUADATO.Harness.MathLib.Utils;

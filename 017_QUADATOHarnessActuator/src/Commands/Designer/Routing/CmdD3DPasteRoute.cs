@@ -4,7 +4,6 @@ using QUADATO.Harness.Actuator.Commands.Designer.Replace;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Controls;
-using QUADATO.Harness.Graphics.Renderables;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.MathLib;

@@ -4,7 +4,6 @@ using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 
 namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 {
-    using QUADATO.Harness.Graphics.GraphicsControls;
     using QUADATO.Harness.Graphics.Renderables.Common;
 
     /// <summary>

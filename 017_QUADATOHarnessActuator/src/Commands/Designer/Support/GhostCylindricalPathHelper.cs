@@ -12,7 +12,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Support
 	using MathLib.Extensions;
 	using ProjectCore;
 	using ProjectCore.Occurrences.Designer;
-	using Graphics.Renderables;
 	using Graphics.Renderables.Common;
 	using Graphics.Renderables.Lib3D;
 	using QUADATO.Harness.ProjectCore;

@@ -3,7 +3,6 @@ using QUADATO.Harness.Graphics.GraphicsControls;
 using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.MathLib;
-using RenderParams = QUADATO.Harness.Graphics.Renderables.IRenderableParams;
 
 namespace QUADATO.Harness.Actuator.Operators.Lib3D.Construction
 {

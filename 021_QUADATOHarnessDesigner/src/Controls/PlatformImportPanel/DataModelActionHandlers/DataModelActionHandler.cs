@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Common;
 using QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import;
@@ -7,7 +6,6 @@ using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Commands.Events;
 using QUADATO.Harness.Core.Commands.Recordable;
-using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.DataStructures;

@@ -4,7 +4,6 @@ using System.Linq;
 using QUADATO.Harness.Actuator.Commands.Designer.Export.P8Export.Converters;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Extensions;
-using QUADATO.Harness.Core.Interfaces;
 using QUADATO.Harness.Core.LibEntities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.PlatformCore;
