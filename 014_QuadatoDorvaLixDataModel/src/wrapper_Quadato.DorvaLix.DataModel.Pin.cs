@@ -228,10 +228,9 @@ namespace Quadato.DorvaLix.DataModel
             {
                 // The pin name is indexed property 20022 of the parent, read at one-based index
                 // m_idx + 1. For example, pin index 0 reads property index 1.
-                var retVal = ((this.m_pParent ==  null)
+                return ((this.m_pParent ==  null)
                             ? null
                             : this.m_pParent.Properties.get_Property(new Quadato.DorvaLix.DataModel.AnyPropertyId(((System.UInt16)(20022))), (this.m_idx + 1)).ToString());
-                return retVal;
             }
             /* No setter */
         }
@@ -243,10 +242,9 @@ namespace Quadato.DorvaLix.DataModel
         public sealed override string ToString()
         {
             // A parentless pin yields an empty string instead of the null that Name returns.
-            var retVal = ((this.m_pParent ==  null)
+            return ((this.m_pParent ==  null)
                         ? ""
                         : this.Name);
-            return retVal;
         }
         /// <summary>
         /// Sets a new or existing connection point for this pin.

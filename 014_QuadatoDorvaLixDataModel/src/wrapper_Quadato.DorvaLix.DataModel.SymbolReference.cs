@@ -327,9 +327,8 @@ namespace Quadato.DorvaLix.DataModel
                 get
                 {
                     // Euclidean length. For example, (0,0) to (3,4) gives 5.
-                    var retVal = System.Math.Sqrt((System.Math.Pow(this.m_Y2 - this.m_Y1, 2)
+                    return System.Math.Sqrt((System.Math.Pow(this.m_Y2 - this.m_Y1, 2)
                                 + System.Math.Pow(this.m_X2 - this.m_X1, 2)));
-                    return retVal;
                 }
                 /* No setter */
             }
