@@ -34,8 +34,7 @@ namespace Quadato.DorvaLix.DataModel
       : base(rOther)
     {
       m_type = rOther.m_type;
-      string name = ((rOther.m_pName != null) ? (rOther.m_pName.Clone() as string) : null);
-      m_pName = name;
+      m_pName = ((rOther.m_pName != null) ? (rOther.m_pName.Clone() as string) : null);
       m_docType = rOther.m_docType;
       m_bExactMatching = rOther.m_bExactMatching;
     }
