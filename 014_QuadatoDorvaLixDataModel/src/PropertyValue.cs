@@ -36,27 +36,27 @@ namespace Quadato.DorvaLix.DataModel
 			// Allocates 40 bytes of native memory for the value; delete below must use the same
 			// size.
 			EPropertyValue* ptr = (EPropertyValue*)Module1.@new(40uL);
-			bool succeeded = false;
+			bool constructed = false;
 			try
 			{
 				EPropertyValue* pvRef;
 				if (ptr != null)
 				{
 					pvRef = Module1.ruo(ptr);
-					succeeded = true;
+					constructed = true;
 				}
 				else
 				{
 					pvRef = null;
-					succeeded = true;
+					constructed = true;
 				}
 				m_pPropValue = pvRef;
 			}
 			finally
 			{
-				// If the native initialisation throws before succeeded is set, the raw allocation is
+				// If the native initialisation throws before constructed is set, the raw allocation is
 				// freed so it does not leak.
-				if (!succeeded)
+				if (!constructed)
 				{
 					Module1.delete(ptr, 40uL);
 				}
