@@ -51,9 +51,8 @@ internal partial class Module1
 
 	internal unsafe static EBackgroundWorker.ESuppressBackgroundWorking* SuspendBackgroundWorking(EBackgroundWorker.ESuppressBackgroundWorking* e)
 	{
-		bool flag = true;
 		*(byte*)e = 0;
-		if (Module1.IsBackgroundWorkingSuppressed() != flag)
+		if (!Module1.IsBackgroundWorkingSuppressed())
 		{
 			Module1.SetBackgroundWorkingSuppressed(true);
 			*(byte*)e = 1;
@@ -909,9 +908,8 @@ internal partial class Module1
 	internal unsafe static ValueType GetModuleValue()
 	{
 		IntPtr intPtr;
-		bool flag = Module1.tlsHandleValue != null;
 		ValueType result;
-		if (flag)
+		if (Module1.tlsHandleValue != null)
 		{
 			// The stored pointer is turned back into a GCHandle. A null pointer yields null
 			// instead of an invalid handle.
