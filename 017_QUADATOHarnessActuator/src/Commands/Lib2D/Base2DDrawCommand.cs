@@ -689,7 +689,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     distance = (float)_converttolength.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons.OK, "CannotParse");
             }
             return false;
         }
@@ -715,7 +715,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     angle = (float)_converttoangle.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons.OK, "CannotParse");
             }
             return false;
         }
@@ -741,7 +741,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     number = (float)_converttodouble.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons.OK, "CannotParse");
             }
             return false;
         }
@@ -755,7 +755,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
                     number = (int)_converttodouble.ValueHolder.NumVal;
                     return true;
                 }
-                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(0, "CannotParse");
+                QUADATO.Harness.Core.Controls.FlexMessageBox.Warning(QUADATO.Harness.Core.Controls.FlexMessageBox.Buttons.OK, "CannotParse");
             }
             return false;
         }

@@ -181,7 +181,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
         public override EventResult On_MouseMove(object sender, FMouseEventArgs E)
         {
             this.RaiseMouseMove(sender, E);
-            return 0;
+            return EventResult.OK;
         }
 
         protected override void RaiseLMouseUp(object sender, FMouseEventArgs E)
