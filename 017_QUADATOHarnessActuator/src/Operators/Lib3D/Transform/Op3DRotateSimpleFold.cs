@@ -80,7 +80,7 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D.Transform
             {
                 foreach (OccFlatPoint fp in _organizer.SelectSet.GetSelectionArray())
                 {
-                    // The manipulator foldMode is read again for each point: 0 turns only the incoming
+                    // The manipulator's Flag (foldMode) is read again for each point: 0 turns only the incoming
                     // orientation, 1 only the outgoing one, 2 twists both about their own
                     // directions.
                     foldMode = (_manip as R3DSimpleFoldManipulator).Flag;
