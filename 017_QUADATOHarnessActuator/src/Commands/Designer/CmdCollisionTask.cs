@@ -78,8 +78,6 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
       _wsp.SelectSet.Clear();
 
-      // Only a renderer that implements IRenderableParams reaches the highlight; any other control
-      // passes null.
       _hlRend = new R3DCollisionHighlight(_intersection, _color, _graphicsControl);
       _wsp.CurrentView.EnvironmentObjects.Add(_hlRend);
 
