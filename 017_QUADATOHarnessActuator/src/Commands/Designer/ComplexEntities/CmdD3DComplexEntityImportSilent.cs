@@ -25,12 +25,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
 
         public override void Execute()
         {
-            // The created entities are found through the dynamic sub-command, which exists only
-            // when the sub-commands form a multi-command handler.
+            // The created entities are found through the dynamic sub-command.
             base.Execute();
 
-            var mc = _subCommands;
-            var dynRecorder = mc == null ? null : mc.OfType<CmdD3DComplexEntityImportDynamicSilent>().FirstOrDefault();
+            var dynRecorder = _subCommands == null ? null : _subCommands.OfType<CmdD3DComplexEntityImportDynamicSilent>().FirstOrDefault();
             if (dynRecorder != null && dynRecorder.CreatedOccurrences.IsNotNullOrEmpty())
             {
                 _entities = dynRecorder.CreatedOccurrences.ToList();
