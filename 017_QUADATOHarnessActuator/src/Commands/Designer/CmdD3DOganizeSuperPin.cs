@@ -322,9 +322,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
                         false);
 
                     // On place les node sur les pins.
-                    foreach (OccNode node in (occ as IOccWire).GetNodes())
+                    foreach (OccNode occNode in (occ as IOccWire).GetNodes())
                     {
-                        OccNode occNode = node;
                         if (listOldNode.ContainsKey(occNode.ID) && occNode.GetConnectedPin(false) == null)
                         {
                             if (shouldCreateTerminalSwictchCommands)
@@ -362,9 +361,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             foreach (IOccWire wire in listNotConnectedWire)
             {
-                foreach (OccNode node in wire.GetNodes())
+                foreach (OccNode occNode in wire.GetNodes())
                 {
-                    OccNode occNode = node;
                     // One free, previously detached end of each such wire is parked on the master
                     // as a terminal. This keeps the end attached to the parent part.
                     if (listOldNode.ContainsKey(occNode.ID) && occNode.GetConnectedPin(false) == null)
