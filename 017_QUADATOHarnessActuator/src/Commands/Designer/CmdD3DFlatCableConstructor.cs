@@ -537,20 +537,18 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
             if (lfp == null || prevPt == null)
                 return false;
 
-            var preLastPoint = lfp;
-            var lastPoint = prevPt;
-            var normal = HelperType == Base3DConstructWithHelpers.HelperTypes.Face ? preLastPoint.OrientationIn.Normal : Vector3.Invalid;
-            if (CheckAndTransformPoint(lfp, lastPoint.PathPoint))       // lfp may be changed
+            var normal = HelperType == Base3DConstructWithHelpers.HelperTypes.Face ? lfp.OrientationIn.Normal : Vector3.Invalid;
+            if (CheckAndTransformPoint(lfp, prevPt.PathPoint))       // lfp may be changed
             {
                 UpdateOrientationOfPoint(lfp, normal);
-                SetOrientationToNewPoint(lastPoint, lastPoint.PathPoint, Vector3.Invalid, lfp); // newpoint, pos, normal, nextPt
+                SetOrientationToNewPoint(prevPt, prevPt.PathPoint, Vector3.Invalid, lfp); // newpoint, pos, normal, nextPt
                 
-                SetControlAvailability(preLastPoint);
+                SetControlAvailability(lfp);
                 return true;
             }
             else
             {
-                if( _foldCnt == 1 && !CanSimpleFold(lfp, lastPoint.PathPoint) )
+                if( _foldCnt == 1 && !CanSimpleFold(lfp, prevPt.PathPoint) )
                     ResetControlButton();
             }
             return false;
