@@ -305,9 +305,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
 
             // Start and end vectors and dimensions are recomputed only after every merge and point
             // conversion, because both change bundle geometry.
-            foreach (var b in _bndlDict.Values)
+            foreach (OccControlPath path in _bndlDict.Values)
             {
-                OccControlPath path = b;
                 path.SetStartEndVectors(true);
                 path.UpdateDimensions();
             }
