@@ -595,12 +595,11 @@ namespace QUADATO.Harness.Actuator.Operators.Lib2D
             _changedItems = new Dictionary<string, ChangedItem>();
             foreach (var rndr in _selRndrs)
             {
-                var transRndr = rndr;
-                if (transRndr != null)
+                if (rndr != null)
                 {
                     // Records the state before the move; EndTransform later adds the state after
                     // the move to the same entries.
-                    transRndr.AddToTransformUndoList(_changedItems);
+                    rndr.AddToTransformUndoList(_changedItems);
                 }
             }
             // Listeners are told only after the pre-transform state has been captured.
