@@ -132,13 +132,13 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Routing
 			int pathIndex = 0;
 			foreach (OccControlPath allCollectedOcc in _occurrences)
 			{
-				foreach (OccControlPoint item in _oldpoints[pathIndex])
+				foreach (OccControlPoint oldPoint in _oldpoints[pathIndex])
 				{
-					if (item is OccNonOrientedControlPoint)
+					if (oldPoint is OccNonOrientedControlPoint)
 					{
-						item.DetachGraphics();
-						allCollectedOcc.RemoveControlPoint(item.ID);
-						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)item);
+						oldPoint.DetachGraphics();
+						allCollectedOcc.RemoveControlPoint(oldPoint.ID);
+						_organizer.RemoveOccurrence((OccNonOrientedControlPoint)oldPoint);
 					}
 				}
 				foreach (OccNonOrientedControlPoint newPoint in _points[pathIndex])
