@@ -211,7 +211,7 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 		/// </summary>
 		protected override void TestDeleteCutCopy(bool en)
 		{
-			bool canDelete = true;
+			bool deleteEnabled = true;
 
 			if (_cableDrawing.SelectSet != null)
 			{
@@ -222,15 +222,15 @@ namespace QUADATO.Harness.Actuator.Commands.CableDrawing
 				{
 					bool bnd = (occ.DisabledActions & OccurrenceActionType.Delete) == 0;
 
-					canDelete = canDelete && bnd && !_blockDelete;
-					if (!canDelete) break;
+					deleteEnabled = deleteEnabled && bnd && !_blockDelete;
+					if (!deleteEnabled) break;
 				}
 			}
 
-			canDelete &= en;
-			if (this.actDelete.Enabled != canDelete)
+			deleteEnabled &= en;
+			if (this.actDelete.Enabled != deleteEnabled)
 			{
-				this.actDelete.Enabled = canDelete;
+				this.actDelete.Enabled = deleteEnabled;
 			}
 
 			en = false;

@@ -140,9 +140,9 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         en = _nailboard.SelectSet.Count > 0;
         foreach (BaseOccurrence occ in _nailboard.SelectSet)
         {
-          bool deleteAllowed = (occ.DisabledActions & OccurrenceActionType.Delete) == 0;
+          bool itemDeletable = (occ.DisabledActions & OccurrenceActionType.Delete) == 0;
           // The loop stops at the first item that blocks deletion.
-          blockDelete &= deleteAllowed && !_blockDelete;
+          blockDelete &= itemDeletable && !_blockDelete;
           if (!blockDelete)
           {
             break;
