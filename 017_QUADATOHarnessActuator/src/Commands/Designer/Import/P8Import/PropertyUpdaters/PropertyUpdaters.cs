@@ -101,7 +101,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.P8Import.PropertyUpd
             return new PropertyUpdater(
                 UpdatePropertyFlags.HarnessPartNumber,
                 (occ, model) => occ is OccHarness occHarness && model is HarnessLine harnessLine && occHarness.PartNumber != harnessLine.PartNumber,
-                (occ, model) => CreateChangedItem(occ, nameof(OccHarness.PartNumber), (occ as OccHarness)?.PartNumber, ((ObjectLine)(model as HarnessLine))?.PartNumber)
+                (occ, model) => CreateChangedItem(occ, nameof(OccHarness.PartNumber), (occ as OccHarness)?.PartNumber, (model as HarnessLine)?.PartNumber)
             );
         }
 
