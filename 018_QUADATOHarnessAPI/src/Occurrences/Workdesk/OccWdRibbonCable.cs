@@ -348,16 +348,16 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					OccFlatCable hpd = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 					string elClass = hpd.ElClass;
-					string text = (string)value.Value;
+					string newElClass = (string)value.Value;
 					PropertyInfo property = hpd.GetType().GetProperty("ElClass");
-					property.SetValue(hpd, text);
+					property.SetValue(hpd, newElClass);
 					object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 					string currentPropertyName = property.Name;
 					if (customAttributes == null || customAttributes.Length == 0)
 					{
 						currentPropertyName = string.Empty;
 					}
-					this.InvokePropertyStorageCommand(hpd, property.Name, elClass, text, currentPropertyName);
+					this.InvokePropertyStorageCommand(hpd, property.Name, elClass, newElClass, currentPropertyName);
 					this.HpdAccessEnd(hpd);
 				}
 				catch (Exception ex)
@@ -391,16 +391,16 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
 					Validations.ValidateNonNullArguments(() => new object[] { value });
 					OccFlatCable hpd = this.HpdAccessBegin(ApiDataReaderRequest.Common);
 					string separationCode = hpd.SeparationCode;
-					string text = (string)value.Value;
+					string newSeparationCode = (string)value.Value;
 					PropertyInfo property = hpd.GetType().GetProperty("SeparationCode");
-					property.SetValue(hpd, text);
+					property.SetValue(hpd, newSeparationCode);
 					object[] customAttributes = property.GetCustomAttributes(typeof(EditorAttribute), true);
 					string currentPropertyName = property.Name;
 					if (customAttributes == null || customAttributes.Length == 0)
 					{
 						currentPropertyName = string.Empty;
 					}
-					this.InvokePropertyStorageCommand(hpd, property.Name, separationCode, text, currentPropertyName);
+					this.InvokePropertyStorageCommand(hpd, property.Name, separationCode, newSeparationCode, currentPropertyName);
 					this.HpdAccessEnd(hpd);
 				}
 				catch (Exception ex)
