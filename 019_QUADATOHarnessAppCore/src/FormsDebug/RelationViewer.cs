@@ -110,9 +110,8 @@ namespace QUADATO.Harness.AppCore.FormsDebug
             foreach (BaseLine line in BaseLines)
             {
                 P8ObjectBase funcObj = line.GetDataObject();
-                var fObj = funcObj;
 
-                AddFunctionToNodeCollection(fObj, alreadyShownItems, tvwSlaves.Nodes);
+                AddFunctionToNodeCollection(funcObj, alreadyShownItems, tvwSlaves.Nodes);
             }
 
             HashSet<string> alreadyShownBaselines = new HashSet<string>();
