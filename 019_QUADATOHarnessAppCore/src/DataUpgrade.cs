@@ -206,8 +206,8 @@ namespace QUADATO.Harness.AppCore
 
       public ValueHolderList GetPartsFixedLengths(string guid)
       {
-        if (_partsToLengths.TryGetValue(guid, out var value))
-          return value;
+        if (_partsToLengths.TryGetValue(guid, out var lengths))
+          return lengths;
         return null;
       }
 
@@ -226,8 +226,8 @@ namespace QUADATO.Harness.AppCore
         property.SetUpStrVal();
         string lengthText = property.ValueString();
         string name = oldName + " " + lengthText;
-        if (_variants.TryGetValue(guid, out var value) && value.ContainsLength(lengthText))
-          return value.GetName(lengthText);
+        if (_variants.TryGetValue(guid, out var variantsData) && variantsData.ContainsLength(lengthText))
+          return variantsData.GetName(lengthText);
         if (!CanUseName(name))
         {
           string uniquePartName = Core.Library.PartNameHelperMethods.GetUniquePartName(new PartNameMinorMajorVer(name, partVersion.Minor, partVersion.Major), _originalPartNameMinorMajorVers, 255, UniquePartNameMethod.AppendIndex);
