@@ -5,8 +5,8 @@ namespace QUADATO.Harness.Graphics.Hoops
 {
     /// <summary>
     /// The text a view writes into its corner when the licence asks for a watermark
-    /// (Lamparna.DisplayWatermark). Written for this build from its callers (HoopsControl,
-    /// HoopsControl_NI, HoopsLibrary_New): one localisable line.
+    /// (Lamparna.DisplayWatermark), used by HoopsControl, HoopsControl_NI and HoopsLibrary_New:
+    /// one localisable line.
     /// </summary>
     internal static class WaterMark
     {

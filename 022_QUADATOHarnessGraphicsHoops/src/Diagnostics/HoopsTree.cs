@@ -6,9 +6,8 @@ namespace QUADATO.Harness.Graphics.Hoops.Diagnostics
 {
     /// <summary>
     /// Debug window of a view's kernel scene: the tree of segments under the view's segment (with
-    /// their geometries when asked) and a SegmentEditor for the selected segment. Written for this
-    /// build from its callers (HoopsControl.ShowRenderableTreeForm, HoopsControl_NI), which open
-    /// it without geometries.
+    /// their geometries when asked) and a SegmentEditor for the selected segment. Its callers
+    /// (HoopsControl.ShowRenderableTreeForm, HoopsControl_NI) open it without geometries.
     /// </summary>
     public class HoopsTree : Form
     {

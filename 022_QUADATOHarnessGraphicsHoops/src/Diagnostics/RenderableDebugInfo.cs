@@ -7,8 +7,8 @@ namespace QUADATO.Harness.Graphics.Hoops.Diagnostics
 {
     /// <summary>
     /// Debug property editor of an occurrence's kernel segment key (BaseGraphOcc.DBG_Renderable_GS_ID,
-    /// category DEBUG): shows the key and opens a SegmentEditor on that segment. Written for this
-    /// build from its one user (the Editor type name on that property); the value is read only.
+    /// category DEBUG): shows the key and opens a SegmentEditor on that segment. Its one user is
+    /// the Editor type name on that property; the value is read only.
     /// </summary>
     public class RenderableDebugInfo : UserControl, IPropertyBarControl
     {
