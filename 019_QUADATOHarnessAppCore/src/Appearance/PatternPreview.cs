@@ -26,7 +26,6 @@ namespace QUADATO.Harness.AppCore.Appearance
   {
     private PatternViewModel _vm;
     private GraphicsControl_NI _gcNI;
-    private IGraphicsControl2D _gc2D;
 
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public PatternViewModel DataContext
@@ -61,7 +60,6 @@ namespace QUADATO.Harness.AppCore.Appearance
       // The cast assumes the loader returns a GraphicsControl_NI for a 2D control; any other type
       // throws InvalidCastException here.
       this._gcNI = (GraphicsControl_NI) Singleton<GraphicCtrlLoader>.Instance.GetNewControl(GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_2D_WIRE_COLOR, Core.Settings.Settings.Common.GraphicsSettings2D.DisplayDriver, AntialiasingType.AA8);
-      this._gc2D = this._gcNI;
       this._gcNI.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       this._gcNI.Top = 0;
       this._gcNI.Left = 0;
@@ -79,7 +77,7 @@ namespace QUADATO.Harness.AppCore.Appearance
       };
       this._gcNI.UpdateCamera(false, true, true);
       // The background is hidden, so only the frame and the pattern fill are drawn.
-      this._gc2D.Background.Visible = false;
+      this._gcNI.Background.Visible = false;
       return this._gcNI;
     }
 
