@@ -202,9 +202,9 @@ namespace QUADATO.Harness.Graphics.Hoops
 			// existing parent still get created.
 			if (node.SubNodes.Count <= 0)
 				return;
-			foreach (SceneNode node1 in node.SubNodes.Where<SceneNode>(n => !n.IsCreated))
+			foreach (SceneNode subNode in node.SubNodes.Where<SceneNode>(n => !n.IsCreated))
 			{
-				this.Create(ctr, hoops3d, node1, isPartOfScene);
+				this.Create(ctr, hoops3d, subNode, isPartOfScene);
 			}
 		}
 
@@ -301,13 +301,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 				}
 				if (node.IsSubnodesChanged)
 				{
-					foreach (SceneNode node1 in Enumerable.Where<SceneNode>(node.SubNodes, n => !n.IsDisposed))
+					foreach (SceneNode subNode in Enumerable.Where<SceneNode>(node.SubNodes, n => !n.IsDisposed))
 					{
-						if (node1.IsModified && node1.IsCreated)
+						if (subNode.IsModified && subNode.IsCreated)
 						{
-							if (node1.IsMoved)
-								this.MoveNode(node1, node);
-							this.Update(ctr, hoops3d, node1);
+							if (subNode.IsMoved)
+								this.MoveNode(subNode, node);
+							this.Update(ctr, hoops3d, subNode);
 						}
 					}
 				}
