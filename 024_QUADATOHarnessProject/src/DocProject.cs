@@ -272,7 +272,6 @@ namespace QUADATO.Harness.Project
       FlexProject.FlexProjectData projectDataSnapshot = loadedProject.GetProjectDataSnapshot();
       loadedProject.DisposeData();
       loadedProject.Dispose();
-      loadedProject = null;
       FlexProject.AlternateProject(false);
       // Both the name comparison and the old path must be taken before CopyFrom overwrites the
       // current props. They decide whether the title and project history are updated below.
