@@ -452,7 +452,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
     [Editable(Name = "pgnLibraryName", Description = "pgdLibraryName", Category = "pgcGeneral", ReadOnly = true)]
     public override string LibraryName => this.Independent ? base.LibraryName : this.LibEntityCableWire?.Name;
 
-    [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 110)]
+    [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NUMBER)]
     public override ValueHolder MinBendRadius_VH => this.RapidPrototype && this._minBendRadius_RP != null ? this._minBendRadius_RP : base.MinBendRadius_VH;
 
     [Editable(Name = "pgnCoreSize", Description = "pgdCoreSize", Category = "pgcGeneral", UnitClass = UNIT_CLASS.AREA)]
@@ -656,7 +656,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
       }
     }
 
-    [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = (UNIT_CLASS) 110)]
+    [Editable(Name = "pgnMaxBendRadius", Description = "pgdMaxBendRadius", Category = "pgcAdvanced", UnitClass = UNIT_CLASS.NUMBER)]
     public virtual ValueHolder MinBendRadius_RP
     {
       get
