@@ -208,9 +208,9 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
             this.GetData(out values, out names);
             if (values != null)
 			{
-				foreach (object current in values)
+				foreach (object pattern in values)
 				{
-					(current as IDisposable)?.Dispose();
+					(pattern as IDisposable)?.Dispose();
 				}
 			}
 			System.Collections.Generic.List<string[]> rows = new System.Collections.Generic.List<string[]>();
