@@ -1,5 +1,5 @@
 // The length look-ups that OccControlPath.GetLengthBetweenControlPointsRealForCableDrawing
-// calls (by bundle, by stored length), written from that caller and the neighbouring length methods.
+// calls (by bundle, by stored length).
 using System.Linq;
 
 namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
