@@ -241,7 +241,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             }
 
             // One designation per pin level, in ascending level order. With a highest existing
-            // designation of 4 and increment 1, levels A and B get 6 and 7.
+            // designation of 4 and level increment 1, levels A and B get 6 and 7.
             var newTerminalPinGroups = terminal.Pins.GroupBy(p => p.PinInfo.Level).OrderBy(group => group.Key);
 
             StringDict newLeveldesignations = new StringDict();
