@@ -162,18 +162,17 @@ namespace QUADATO.Harness.ProjectCore {
                         radius *= ( float )flexTubing.FillRatioMax_VH.NumVal * 0.01f;
                         break;
                     case OccSpecialComponentBase spcBo:
-                        var spComp = spcBo;
                         var bundles = wsp.GetMasterOccsIs<OccBundle, OccBundle>(bo);
                         if ( bundles.IsEmpty() )
                             return 0;
                         // Preleha prvni oddilova, ktery je mensi, nez KOS. Ta je vhodna, pro kalkulaci ratio !!!
                         foreach ( var bundle in bundles ) {
-                            if ( bundle.RadiusOrig < spComp.Radius ) {
+                            if ( bundle.RadiusOrig < spcBo.Radius ) {
                                 // The ratio compares the special component's radius to the first
                                 // master bundle whose original radius is smaller; e.g. radius 6
                                 // over bundle radius 4 gives 150. If no bundle is smaller, 0 is
                                 // returned.
-                                return spComp.Radius / bundle.RadiusOrig * 100f;
+                                return spcBo.Radius / bundle.RadiusOrig * 100f;
                             }
                         }
                         return 0;
