@@ -289,9 +289,7 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 				{
 					if (savedVisibility.ContainsKey(occ.ID))
 					{
-						(bool vis, bool visByUser) tuple = savedVisibility[occ.ID];
-						bool visible = tuple.vis;
-						bool visibleByUser = tuple.visByUser;
+						(bool visible, bool visibleByUser) = savedVisibility[occ.ID];
 						occ.Visible = visible;
 						occ.VisibleByUser = visibleByUser;
 					}
