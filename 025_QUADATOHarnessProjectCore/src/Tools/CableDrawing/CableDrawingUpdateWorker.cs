@@ -653,13 +653,13 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 						if (supOcc != null)
 						{
 							cuRelatedIdsToRemove.Add(supOcc.ID);
-							BaseAdapter adapter2 = AdapterFactory.GetAdapter(supOcc, this);
-							adapter2?.RemoveAdditionalOccurrences(supOcc, drwCableUnitOcc, designer, organizer2D);
+							BaseAdapter adapter = AdapterFactory.GetAdapter(supOcc, this);
+							adapter?.RemoveAdditionalOccurrences(supOcc, drwCableUnitOcc, designer, organizer2D);
 						}
 					}
-					foreach (string item in cuRelatedIdsToRemove)
+					foreach (string id in cuRelatedIdsToRemove)
 					{
-						organizer2D.GetOccurrenceByID(item)?.Dispose();
+						organizer2D.GetOccurrenceByID(id)?.Dispose();
 					}
 				}
 			}
