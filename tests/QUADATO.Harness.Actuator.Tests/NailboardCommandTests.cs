@@ -459,5 +459,29 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(0.0005, dimension.Width_VH.NumVal, 6);
             }
         }
+
+        /// <summary>The nail command, with its snapping distance box in reach.</summary>
+        private sealed class NailWithDistance : CmdN2DInsertNail
+        {
+            public NailWithDistance(FlexNailboard nailboard) : base(nailboard, nailboard.CurrentView.Scene) { }
+            public QUADATO.Harness.Common.Actions.Action Distance => _acttxtdistance;
+        }
+
+        [Fact]
+        public void SnappingDistanceTypedForANailIsShownAndStoredAsThatLength()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = OpenNailboard(h);
+                var cmd = new NailWithDistance(nailboard);
+                cmd.Distance.Text = "5 mm";
+
+                cmd.Distance.DoExecute();
+
+                Assert.Equal(0.005f, cmd.MagDistance, 5);
+                Assert.Equal("5 mm", cmd.Distance.Text);
+                Assert.Equal("5 mm", nailboard.DrawingData.DefaultMagDistance.StrVal);
+            }
+        }
     }
 }

@@ -145,7 +145,7 @@ namespace QUADATO.Harness.Actuator.Commands.Common2D
 
             if (ConvertProp.ParseLength(ac.Text, out val, out prec))
             {
-                ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.PRESSURE, prec);
+                ac.Text = ConvertProp.ValueToString(val, UNIT_CLASS.LENGTH, prec);
             }
             return val;
         }
