@@ -12,6 +12,7 @@ using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using QUADATO.Harness.ProjectCore.Occurrences.Constraints;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Organization.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
@@ -98,6 +99,30 @@ namespace QUADATO.Harness.Actuator.Tests
                 new CommandInvoker().ExecuteCommand(new CmdD3DCreateConstraint(h.Designer, h.X1, new[] { h.X2 }));
                 Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<BaseOccConstraint>());
                 Assert.False(BaseOccConstraint.CanCreateConstraint(h.X2, h.X1));
+            }
+        }
+
+        [Fact]
+        public void UndoingAWirePlacedOnAPinWithItsTerminalPutsTheTerminalBackOnThePin()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                // X2's free pin carries a wire terminal, and its connector asks for the terminal on the pin.
+                h.X2.TerminalOnPinRequired = true;
+                var pin = h.X2.GetPins().Last();
+                var terminal = new OccWireTerminal(h.Designer, null, 0);
+                h.Designer.AddOccurrence(terminal);
+                RelationsContructor.CreateLinkedPartRelation(h.Designer, terminal, (QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence)pin);
+                var wirePart = (Wire)h.Project.LibraryPool.GetEntityRPWire(new RPWireDefinition());
+                var placeWire = new CmdD3DPlaceWireDynamic(h.Designer, wirePart, h.X1.GetPins().Last(), pin, h.X1.SuperPins.Single(), h.X2.SuperPins.Single(), LinkType.None);
+                invoker.ExecuteCommand(placeWire);
+                // The wire's end takes the terminal over from the pin.
+                Assert.Null(pin.GetTerminalOnPin());
+
+                invoker.Undo();
+                Assert.Same(terminal, pin.GetTerminalOnPin());
             }
         }
     }

@@ -65,14 +65,15 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
         }
         public override void Undo()
         {
-            // The wire is undone first, then the terminal switches in the order they were made.
-            base.Undo();
-
+            // The terminal switches are undone while the wire's nodes are still in the designer,
+            // then the wire.
             if (_cmdSwicthTerminalsPin1 != null)
                 _cmdSwicthTerminalsPin1.Undo();
 
             if (_cmdSwicthTerminalsPin2 != null)
                 _cmdSwicthTerminalsPin2.Undo();
+
+            base.Undo();
         }
 
         public override void Redo()
