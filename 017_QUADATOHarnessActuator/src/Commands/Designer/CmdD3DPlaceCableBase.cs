@@ -1024,9 +1024,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer
 
             SortedOccurrencesCS mappingOccs = GetConnOccs(side);
 
-            // Only connector containers with no occurrence of their own reach the shape check; any
-            // rejected connector disposes the whole side.
-            if (mappingOccs == null || mappingOccs.Occurrence != null)
+            // A side with no mapped connector has nothing to check; any rejected connector
+            // disposes the whole side.
+            if (mappingOccs == null || mappingOccs.Occurrence == null)
                 return;
 
             bool bad = false;
