@@ -113,12 +113,12 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.ComplexEntities
 
 		public override void Redo()
 		{
-            // Order mirrors Undo: base first, then the tree view entry, then the replayed
-            // sub-commands.
+            // Order mirrors Undo: base first, then the replayed sub-commands, which bring the entity
+            // and its members back; the tree view entry is loaded last, as Execute loads it.
             base.Redo();
 
-			AddCEtoTreeview(_ce);
 			_subCmds.Redo();
+			AddCEtoTreeview(_ce);
 		}
 
 		public override void Break()
