@@ -4,6 +4,7 @@ using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.MathLib;
 using QUADATO.Harness.Actuator.Commands.Designer;
 using QUADATO.Harness.Actuator.Commands.Designer.Constraints;
+using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities;
@@ -123,6 +124,31 @@ namespace QUADATO.Harness.Actuator.Tests
 
                 invoker.Undo();
                 Assert.Same(terminal, pin.GetTerminalOnPin());
+            }
+        }
+
+        [Fact]
+        public void EndPointLockedToItsConnectorGetsItsOtherConstraintBackOnUndo()
+        {
+            Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
+            using (var h = new DesignedHarness())
+            {
+                var invoker = new CommandInvoker();
+                // A bundle the wire is routed through: its first point is an end point next to X1.
+                var points = new[] { new Point3(0.05f, 0.01f, 0f), new Point3(0.15f, 0.01f, 0f) }.Select(p => new QUADATO.Harness.Actuator.DataRequests.SnappedPositionData(p)).ToList();
+                var place = new CmdD3DPlaceBundleDynamic(h.Designer, QUADATO.Harness.Core.CmdRunEnv.Designer, points);
+                invoker.ExecuteCommand(place);
+                invoker.ExecuteCommand(new QUADATO.Harness.Actuator.Commands.Designer.Routing.CmdD3DAutoRouteWires(h.Designer));
+                var ep = h.Wire.GetAllControlPoints().Select(id => h.Designer.GetOccurrenceByID(id)).OfType<OccEndPoint>().First();
+                Assert.Same(h.X1, ep.GetConnectorWithMostWires());
+                invoker.ExecuteCommand(new CmdD3DCreateConstraint(h.Designer, h.X2, new[] { ep }));
+                var toX2 = Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<BaseOccConstraint>());
+
+                invoker.ExecuteCommand(new CmdD3DLockEndPointsToConnector(h.Designer, new[] { ep }));
+                Assert.Same(h.X1, Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<BaseOccConstraint>()).ConstraintMaster);
+                invoker.Undo();
+
+                Assert.Same(toX2, Assert.Single(h.Designer.GetOrganizerOccurrences().OfType<BaseOccConstraint>()));
             }
         }
     }

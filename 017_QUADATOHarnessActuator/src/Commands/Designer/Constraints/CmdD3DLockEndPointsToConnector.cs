@@ -18,7 +18,7 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
 {
     /// <summary>
     /// Locks each given end point to the connector that carries the most wires at it, replacing its
-    /// existing constraints by means of a create-constraint subcommand.
+    /// existing constraints by means of delete and create-constraint subcommands.
     /// </summary>
     public class CmdD3DLockEndPointsToConnector : CmdOccMultiCmdHandler
     {
@@ -91,9 +91,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Constraints
                     {
                         foreach (var item in constraints)
                         {
-                            // The removal happens right away while the command is being built, not
-                            // when the subcommand runs.
-                            item.ParentOrganizer?.RemoveOccurrence(item);
+                            // The removal is a subcommand too, so it happens when the command runs
+                            // and Undo brings the constraint back.
+                            if (item.ParentOrganizer != null)
+                                AddCommand(new CmdDeleteOcc(item.ParentOrganizer, item), true);
                         }
 
                         var cmdCreateConstraint = new CmdD3DCreateConstraint(
