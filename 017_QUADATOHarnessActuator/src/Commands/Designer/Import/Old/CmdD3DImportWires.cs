@@ -182,8 +182,9 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
         }
 
         /// <summary>
-        /// Redo replays route replacements before the cable commands and the base command; Undo
-        /// reverses that order, so cable edits are removed before the wires they refer to.
+        /// Redo replays route replacements, then the base command, then the cable commands; Undo
+        /// reverses that order, so cable edits are removed before the occurrences they refer to and
+        /// replayed only once the base command has put those back.
         /// </summary>
         public override void Redo()
         {
@@ -192,8 +193,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Import.Old
             _replaces.Redo();
             _render = false;
             PropagateTasks(true);
-            _mCablecmd.Redo();
             base.Redo();
+            _mCablecmd.Redo();
             UpdateBundles();
             _graphicsControl.Render();
             _render = true;
