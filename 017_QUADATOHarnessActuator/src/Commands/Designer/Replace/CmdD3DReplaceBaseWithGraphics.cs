@@ -271,8 +271,8 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 CreateOccurrences();
 
                 // CreateOccurrences stops at the first failure, so an empty list means nothing
-                // could be created and the command is broken off. A partial failure leaves fewer
-                // new parts than old parts, and _newParts[i] is then read past its end.
+                // could be created and the command is broken off. After a partial failure only the
+                // old parts that got a new part are replaced.
                 if (_newParts.Count == 0)
                 {
                     Break();
@@ -368,8 +368,10 @@ namespace QUADATO.Harness.Actuator.Commands.Designer.Replace
                 var occs = CreateOccurrences(PartGuidVer);
                 if (occs == null)
                 {
-                    // Stops creating on the first failure and keeps the parts made so far; Redo
-                    // treats an empty result as a failed command.
+                    // Stops creating on the first failure and keeps the parts made so far; the old
+                    // parts left without a new one stay as they are, so both lists keep pairing by
+                    // index. Redo treats an empty result as a failed command.
+                    _oldParts.RemoveRange(i, _oldParts.Count - i);
                     return;
                 }
 
