@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using QUADATO.Harness.Actuator.Commands.EPIS;
 using QUADATO.Harness.Actuator.Commands.Project;
+using QUADATO.Harness.Common.Interfaces;
+using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.EPIS;
+using QUADATO.Harness.Core.EPIS.Config;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.ProjectCore;
@@ -90,6 +97,35 @@ namespace QUADATO.Harness.Actuator.Tests
 
             Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, open.Status);
             Assert.Equal(Path.Combine(_dir, "Door", "Door." + FlexProject.EXTENSION), open.ProjectFilePath);
+        }
+
+        [Fact]
+        public void HeaderImportFromThePdmWhosePostActionFailsEndsBroken()
+        {
+            FlexProject.CreateProject(Path.Combine(_dir, "Door"), "Door", null);
+            // A PDM configuration whose header post action names a program that is not there.
+            var info = new EPISInfo();
+            var config = (HpDConfig)info.Config;
+            config.Definition = new HpDDefinition(info, new { ProjectHeaderPdm2HpdPostProcess = Path.Combine(_dir, "post.exe") });
+            config.Metadata = new List<IHpDMetadata>();
+            string metadata = Path.Combine(_dir, "Door.hxzproj.xml");
+            File.WriteAllText(metadata, "<METADATA />");
+            var cmd = new CmdProjectHeaderPdmToHpdR(metadata);
+            // The failure's error box is closed, as a user would.
+            EventHandler closeBox = (s, e) => Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name == "MessageBoxForm")?.Close();
+            SimpleIoCContainer.RegisterConstant<IEPISInfo>(info);
+            Application.Idle += closeBox;
+            try
+            {
+                new CommandInvoker().ExecuteCommand(cmd);
+            }
+            finally
+            {
+                Application.Idle -= closeBox;
+                SimpleIoCContainer.TryRegisterType(typeof(EPISInfo));
+            }
+
+            Assert.Equal(CommandStatus.FINISHED_UNSUCCESSFUL, cmd.Status);
         }
     }
 }

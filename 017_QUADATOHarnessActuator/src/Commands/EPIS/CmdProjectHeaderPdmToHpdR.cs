@@ -84,13 +84,13 @@ namespace QUADATO.Harness.Actuator.Commands.EPIS
 
             new CmdSaveProject().Execute();
 
+            // A failed post action breaks the command; the project stays saved.
             if (!_episActions.ProjectHeaderPdm2HpdPostProcess())
             {
                 this.BreakCommand(Singleton<QUADATO.Harness.Common.LrsSystem.LRS>.Instance["Commands", Constants.PostActionStep], "PostProjectPdm2Hpd");
+                return;
             }
 
-            // Finish is reached even after the post action breaks the command, so the saved
-            // project is kept.
             Finish();
         }
     }
