@@ -118,9 +118,9 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
             else
                 UpdateOnScene(masterDataProvider);
 
-            // Finish is skipped once a branch has called Break, so a failed command is never also
-            // reported as finished.
-            if (base.Status != CommandStatus.FINISHED_UNSUCCESSFUL)
+            // Finish is skipped once a branch has ended the command: a failed one has called Break,
+            // and the scene update finishes itself, so the end is never reported twice.
+            if (base.Status != CommandStatus.FINISHED_UNSUCCESSFUL && base.Status != CommandStatus.FINISHED_SUCCESSFUL)
                 Finish();
         }
 
