@@ -41,8 +41,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         public override void Dispose()
         {
             // _occs is only filled by StoreFlipObjects; if that never ran, the list is null and
-            // Clear throws.
-            _occs.Clear();
+            // there is nothing to clear.
+            _occs?.Clear();
             _occs = null;
             base.Dispose();
         }
@@ -104,8 +104,8 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         public override void Dispose()
         {
             // _occs is only filled by StoreFlipObjects; if that never ran, the list is null and
-            // Clear throws.
-            _occs.Clear();
+            // there is nothing to clear.
+            _occs?.Clear();
             _occs = null;
             base.Dispose();
         }
