@@ -483,5 +483,26 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal("5 mm", nailboard.DrawingData.DefaultMagDistance.StrVal);
             }
         }
+
+        [Fact]
+        public void ObjectRemovedFromItsHarnessIsTiedToItsPointAsBeforeWhenUndone()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = RoutedBundleNailboard(h, 0.05f, 0.15f);
+                var point = nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().First();
+                var insert = new CmdN2DInsertDimensionDynamic(nailboard, new Point3(0.1f, 0.1f, 0f), new Point3(0.2f, 0.1f, 0f), new Point3(0.15f, 0.12f, 0f));
+                nailboard.CommandInvoker.ExecuteCommand(insert);
+                var objects = new List<IDrawingFreeObject> { insert.CreatedDimension };
+                // Put into the harness at the point, as the API's AddToWireHarness does.
+                nailboard.CommandInvoker.ExecuteCommand(new CmdN2DChangeHarness(nailboard, objects, point));
+
+                nailboard.CommandInvoker.ExecuteCommand(new CmdN2DRemoveHarness(nailboard, objects));
+                Assert.Empty(nailboard.GetRelations(point, insert.CreatedDimension));
+                nailboard.CommandInvoker.Undo();
+
+                Assert.Equal(RelationType.Derivation, Assert.Single(nailboard.GetRelations(point, insert.CreatedDimension)).Type);
+            }
+        }
     }
 }

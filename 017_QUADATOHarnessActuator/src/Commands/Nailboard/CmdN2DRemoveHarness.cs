@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using QUADATO.Harness.Core;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Commands.Interfaces;
+using QUADATO.Harness.Core.Relations;
 using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences;
 using QUADATO.Harness.ProjectCore.Occurrences.Nailboard;
@@ -23,6 +24,11 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         /// </summary>
         protected Dictionary<string, string[]> _changedObjIDs; //collect changedid so that undo can find the occurrence based on the same harness
         protected List<IDrawingFreeObject> _occFreeObjects;
+        /// <summary>
+        /// Maps each free object id to the relations removed between it and its positions, each
+        /// with the id of its position, so that undo adds the same relations back.
+        /// </summary>
+        private Dictionary<string, List<KeyValuePair<string, IRelation>>> _removedRelations;
         #endregion
         #region Constructor
         /// <summary>
@@ -125,9 +131,13 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
 
                         if (position != null)
                         {
-                            // Only the first recorded position is reconnected, so an object that
-                            // had several positions gets back one graphical relation.
-                            _drawing.AddOccOccRelation((BaseOccurrence)position, (BaseOccurrence)freeObject, RelationType.Graphical, 0, _drawing.GetRelActs(RelationType.Graphical), false);
+                            // Every relation removed between the object and its positions is
+                            // added back as it was.
+                            foreach (KeyValuePair<string, IRelation> removed in _removedRelations[pair.Key])
+                            {
+                                if (SelfControler<BaseOccurrence>.FindInstance(removed.Key) is BaseOccurrence master)
+                                    _drawing.AddOccOccRelation(master, (BaseOccurrence)freeObject, removed.Value.Type, removed.Value.Order, removed.Value.RelationSupportedActions, removed.Value.TreeViewVisible);
+                            }
                             if (derivation != null)
                             {
                                 _drawing.AddDrawingDerivationRootRelation(derivation, freeObject, position, false);
@@ -150,7 +160,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                     //harness connections to position
                     foreach (IDrawingPoint position in _drawing.GetMasterOccsIs<IDrawingPoint>((BaseOccurrence)freeObject).ToList())
                     {
-                        _drawing.RemoveOccRelations((BaseOccurrence)position, (BaseOccurrence)freeObject, RelationType.Graphical);
+                        _drawing.RemoveOccRelations((BaseOccurrence)position, (BaseOccurrence)freeObject);
                     }
 
                     // The derivation root is read from the current state, not from the record.
@@ -232,6 +242,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
         {
             // A new map is made on every call, so a second removal replaces the earlier record.
             _changedObjIDs = new Dictionary<string, string[]>();
+            _removedRelations = new Dictionary<string, List<KeyValuePair<string, IRelation>>>();
 
             //removing harness
             foreach (IDrawingFreeObject freeObject in freeObjects)
@@ -239,10 +250,12 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 string[] changedHarnessIDs = new string[2];
                 changedHarnessIDs[0] = null;
                 changedHarnessIDs[1] = null;
+                List<KeyValuePair<string, IRelation>> removedRelations = new List<KeyValuePair<string, IRelation>>();
 
                 foreach (IDrawingPoint position in _drawing.GetMasterOccsIs<IDrawingPoint>((BaseOccurrence)freeObject).ToList())
                 {
-                    // All relations are removed here, while Redo removes only graphical ones.
+                    // All relations are removed here, as in Redo, and kept for Undo.
+                    removedRelations.AddRange(_drawing.GetRelations((BaseOccurrence)position, (BaseOccurrence)freeObject, true).Select(relation => new KeyValuePair<string, IRelation>(position.ID, relation)));
                     _drawing.RemoveOccRelations((BaseOccurrence)position, (BaseOccurrence)freeObject);
                     // Only the first position id is kept, even when an object has several
                     // positions.
@@ -262,6 +275,7 @@ namespace QUADATO.Harness.Actuator.Commands.Nailboard
                 // A duplicate free object in the list would throw here, since Add rejects an
                 // existing key.
                 _changedObjIDs.Add(freeObject.ID, changedHarnessIDs);
+                _removedRelations.Add(freeObject.ID, removedRelations);
             }
 
             // Finish runs once after all objects are handled, including an empty list.
