@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.EPIS;
+using QUADATO.Harness.Actuator.Forms;
 using QUADATO.Harness.Actuator.Commands.Project;
+using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.Interfaces;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Core;
@@ -14,6 +16,7 @@ using QUADATO.Harness.Core.EPIS.Config;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
 
 namespace QUADATO.Harness.Actuator.Tests
@@ -126,6 +129,38 @@ namespace QUADATO.Harness.Actuator.Tests
             }
 
             Assert.Equal(CommandStatus.FINISHED_UNSUCCESSFUL, cmd.Status);
+        }
+
+        private class AllShown : IHpDExportAction
+        {
+            public EpisCommandEnum Action => EpisCommandEnum.Unknown;
+            public string Name => "";
+            public bool Mandatory(OutputDocumentTypes type) => false;
+            public bool Output(OutputDocumentTypes type) => false;
+            public bool Visible(OutputDocumentTypes type) => true;
+            public string PreProcessAction(OutputDocumentTypes type) => null;
+            public string PostProcessAction(OutputDocumentTypes type) => null;
+            public string SchemaName(OutputDocumentTypes type) => null;
+            public string Language(OutputDocumentTypes type) => null;
+        }
+
+        [Fact]
+        public void HarnessModelTickedInTheOutputDocumentsStaysTickedWhenTheyAreOpenedAgainWithTheirConfig()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var ticked = new ExportDocumentsConfig();
+                ticked.AddDrawingSourceToExport(new List<DrawingId> { new DrawingId(h.Harness.ID, DrawingSourceType.Harness) }, new[] { OutputDocumentTypes.Step });
+                Func<ExportDocumentsConfig, ExportDocumentsConfig> reopen = edc =>
+                {
+                    using (var form = new ExportDocumentForm(edc, null, "en", h.Project, new AllShown()))
+                        return form.ExportDocConfig;
+                };
+
+                var again = reopen(reopen(ticked));
+
+                Assert.Equal(h.Harness.ID, Assert.Single(again.DrawingSourcesToExport).Item1.Id);
+            }
         }
     }
 }

@@ -368,9 +368,9 @@ namespace QUADATO.Harness.Actuator.Forms
       // Add per entity sources
       foreach (var ds in this._binder.DrawingSourceEntitiesForExport)
       {
-        // Each entity's source is written back as a single DrawingId typed Project, even though
-        // the rows it came from are tagged WireHarness or CableUnit.
-        var id = new System.Collections.Generic.List<DrawingId>(1) { new DrawingId(ds.Item1.DrawingSourceID, DrawingSourceType.Document) };
+        // Each entity's source is written back as a single DrawingId typed as its rows are,
+        // Harness or CableUnit, so the dialog ticks them again when it opens with this config.
+        var id = new System.Collections.Generic.List<DrawingId>(1) { new DrawingId(ds.Item1.DrawingSourceID, ds.Item1 is ProjectCore.WHarness ? DrawingSourceType.Harness : DrawingSourceType.CableUnit) };
         edc.AddDrawingSourceToExport(id, ds.Item2);
       }
 
