@@ -1,8 +1,11 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl;
 using QUADATO.Harness.Actuator.Operators.Designer;
 using QUADATO.Harness.Graphics.Operators;
+using QUADATO.Harness.MathLib;
+using QUADATO.Harness.MathLib.Geometries;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Tests;
 using Xunit;
@@ -60,6 +63,25 @@ namespace QUADATO.Harness.Actuator.Tests
                 op.Detach();
                 op.Dispose();
                 Assert.Equal(filter, view.HighLightSet.FilterType);
+            }
+        }
+
+        [Fact]
+        public void EnterBeforeTheMouseMovesOverThePlacingViewConfirmsNothing()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var view = (Control)h.Designer.CurrentView;
+                var op = new OpInputPositionMetaGeometry(null, h.Designer, new Box(Point3.Zero, new Point3(0.01f, 0.01f, 0.01f)), false, new GripPointInfo[0], null);
+                var confirmed = 0;
+                op.ValueConfirmed += (o, input) => confirmed++;
+                op.Attach();
+                // The user presses Enter in the view before moving the mouse over it.
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.Equal(0, confirmed);
+                op.Detach();
+                op.Dispose();
             }
         }
     }

@@ -429,8 +429,9 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
             if (key == Keys.Return)
             {
                 // Enter confirms the placement at the last mouse position, computed again to match
-                // the current state.
-                this.RaiseValueConfirmed(this.GetMouseInput(_lastMouseArgs));
+                // the current state; before the mouse has moved over the view there is none.
+                if (_lastMouseArgs != null)
+                    this.RaiseValueConfirmed(this.GetMouseInput(_lastMouseArgs));
                 return EventResult.OK;
             }
             else if (key == _keyRot && this.AllowRotation)
