@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Lib2D;
+using QUADATO.Harness.Actuator.Operators;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Graphics;
@@ -15,6 +16,8 @@ using QUADATO.Harness.Core;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.NonInclude;
+using QUADATO.Harness.Graphics.Operators;
+using QUADATO.Harness.Graphics.Renderables.Common;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.MathLib;
 using Xunit;
@@ -115,6 +118,39 @@ namespace QUADATO.Harness.Actuator.Tests
 
                 var dimension = Assert.Single(view.Scene.Children.OfType<R2DDimension>());
                 Assert.Equal(new Point3(0.01f, 0.02f, 0f), dimension.TextPosition);
+            }
+        }
+
+        /// <summary>A line that gives no marker for the first of its key points.</summary>
+        private sealed class LineWithoutFirstKeyPoint : R2DLine
+        {
+            private bool _asked;
+
+            public LineWithoutFirstKeyPoint() : base(Point3.Zero, new Point3(0.03f, 0.04f, 0f), false) { }
+
+            public override IKeyPoint GetNewKeyPointInstance(Point3 position, IRenderable parent, int index)
+            {
+                if (_asked)
+                    return base.GetNewKeyPointInstance(position, parent, index);
+                _asked = true;
+                return null;
+            }
+        }
+
+        [Fact]
+        public void KeyPointAfterOneWithoutMarkerKeepsItsOwnIndex()
+        {
+            using (var view = new GraphicsControl_NI())
+            {
+                var line = new LineWithoutFirstKeyPoint();
+                view.Scene.Add(line);
+                view.HighLightSet.Add(line);
+                var keyPoints = new KeyPointator(view);
+                keyPoints.ProcessHelpers(new FMouseEventArgs(new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0), view), false);
+
+                // The only marker is the line's end, its key point 1.
+                Assert.Equal(1, view.KeyPoints.Children.OfType<R2DKeyPoint>().Single().LinkIndex);
+                keyPoints.Dispose();
             }
         }
     }

@@ -147,12 +147,12 @@ namespace QUADATO.Harness.Actuator.Operators
             if (kp != null)
             {
                kp.Name = i.ToString();
-               // i only advances for created keypoints, so it also indexes offsets and must stay
-               // within that list.
-               i++;
                ParentRenderable.Add(kp);
                SetupHelperEvents(kp);
             }
+            // i advances for every point, also one without a keypoint, so offsets[i] stays the
+            // offset of the current point.
+            i++;
          }
          ParentRenderable.EndEdit();
       }
