@@ -287,7 +287,7 @@ namespace QUADATO.Harness.Actuator.Operators.Designer
 
 		/// <summary>
 		/// Only the rotation part of the node matrix is used, so the offset turns but never moves.
-		/// Throws if there is no dimension helper, unlike the other members.
+		/// Gives Point3.Invalid if there is no dimension helper.
 		/// </summary>
 		public Point3 ComputePoint(Point3 fromPoint, Point3 pt)
 		{
