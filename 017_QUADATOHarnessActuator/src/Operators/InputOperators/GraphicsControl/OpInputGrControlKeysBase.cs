@@ -63,7 +63,7 @@ namespace QUADATO.Harness.Actuator.Operators.InputOperators.GraphicsControl
         private void _OnKeyDown(object sender, KeyEventArgs e)
         {
             LogKeyEvent("Down", e);
-            // The key is marked handled only when the override reports Processed, so unprocessed
+            // The key is marked handled only when the override reports OK, so unprocessed
             // keys still reach the view.
             if (OnKeyDown(sender, new FKeyEventArg(e)) == EventResult.OK)
             {
