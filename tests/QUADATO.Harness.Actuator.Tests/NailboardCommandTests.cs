@@ -504,5 +504,16 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(RelationType.Derivation, Assert.Single(nailboard.GetRelations(point, insert.CreatedDimension)).Type);
             }
         }
+
+        [Fact]
+        public void FlipDisposedBeforeItRanDisposesWithoutError()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var flip = new CmdN2DFlipVertical(OpenNailboard(h));
+
+                Assert.Null(Record.Exception(() => flip.Dispose()));
+            }
+        }
     }
 }

@@ -31,7 +31,8 @@ namespace QUADATO.Harness.Actuator.Commands.Lib2D
         #region Overrides
         public override void Dispose()
         {
-            _flipObjects.Clear();
+            // _flipObjects is only made by StoreFlipObjects; before that there is nothing to clear.
+            _flipObjects?.Clear();
             _flipObjects = null;
             _multiCmd = null;
             base.Dispose();
