@@ -136,9 +136,9 @@ namespace QUADATO.Harness.Actuator.Operators
             return;
          }
 
-         // i counts only created keypoints, yet it also indexes offsets, so after a null instance
-         // the later points take earlier offsets. The offsets list must hold at least as many
-         // entries as there are points.
+         // i advances for every point, also one without a keypoint, so offsets[i] stays the offset
+         // of the current point. The offsets list must hold at least as many entries as there are
+         // points.
          var i = 0;
          // BeginEdit and EndEdit bracket the adds so the parent gets one batch change instead of
          // one per point.
@@ -149,11 +149,11 @@ namespace QUADATO.Harness.Actuator.Operators
             if (kp != null)
             {
                kp.Name = i.ToString();
-               i++;
 
                ParentRenderable.Add(kp);
                SetupHelperEvents(kp);
             }
+            i++;
          }
          ParentRenderable.EndEdit();
       }
