@@ -120,7 +120,7 @@ namespace QUADATO.Harness.Actuator.Commands.Lib3D
 
             // Finish is skipped once a branch has ended the command: a failed one has called Break,
             // and the scene update finishes itself, so the end is never reported twice.
-            if (base.Status != CommandStatus.FINISHED_UNSUCCESSFUL && base.Status != CommandStatus.FINISHED_SUCCESSFUL)
+            if (base.Status != CommandStatus.FINISHED_UNSUCCESSFUL && !IsFinished)
                 Finish();
         }
 
