@@ -1,9 +1,11 @@
 using System.Linq;
+using System.Windows.Forms;
 using QUADATO.Harness.Actuator.Commands.Lib3D;
 using QUADATO.Harness.Actuator.Operators.Lib3D;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.Graphics.Operators;
 using QUADATO.Harness.Graphics.Renderables.Lib3D;
 using Xunit;
 
@@ -66,6 +68,25 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(CommandStatus.FINISHED_SUCCESSFUL, cmd.Status);
                 var plane = Assert.Single(view.Scene.Children.OfType<R3DSupportPlane>());
                 Assert.Contains(plane.Points, c => System.Math.Abs(c.X - 0.01f) < 1e-5f && System.Math.Abs(c.Y - 0.005f) < 1e-5f);
+            }
+        }
+
+        [Fact]
+        public void ChainTotalIsTheOnlyLabelAndFollowsTheZoom()
+        {
+            using (var view = new EmptyGraphicsControl())
+            {
+                var op = new Op3DMeasureDistance(view, view.Scene, Base3DConstructWithHelpers.HelperTypes.Nothing, true);
+                // Two clicks fix one segment, the right click ends the chain, the wheel zooms.
+                foreach (var x in new[] { 10, 30 })
+                    op.OnLMouseDown(null, new FMouseEventArgs(new MouseEventArgs(MouseButtons.Left, 1, x, 20, 0), view));
+                op.OnRMouseUp(null, new FMouseEventArgs(new MouseEventArgs(MouseButtons.Right, 1, 30, 20, 0), view));
+                var total = Assert.Single(view.Scene.Children.OfType<R3DAnnotation>());
+                var before = total.TextPosition;
+                op.OnMouseWheel(null, new FMouseEventArgs(new MouseEventArgs(MouseButtons.None, 0, 30, 20, 120), view));
+
+                Assert.NotEqual(before, total.TextPosition);
+                op.Dispose();
             }
         }
     }

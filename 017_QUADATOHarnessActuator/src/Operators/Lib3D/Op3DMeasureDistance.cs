@@ -49,8 +49,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 			this._ManipulateCamera = false; // this is very important! otherwise camera rotation will be started by operator!
 			this._chainMeasure = ChainMeasure;
 
-			// Chain mode needs a total label to exist before the first click. Otherwise the
-			// index-last accesses on _totalTxt below would fail.
+			// Chain mode makes the first chain's total label before the first click, which places
+			// it.
 			if (this._chainMeasure)
 				this.AddChainLengthText();
 
@@ -159,7 +159,8 @@ namespace QUADATO.Harness.Actuator.Operators.Lib3D
 
 						if (this._chainMeasure)
 						{
-							this.AddChainLengthText(); //draw dynamically changing total length text
+							if (this._totalTxt.Count == this._measureForTotalTxt.Count) // the last label, if any, belongs to a finished chain
+								this.AddChainLengthText(); //draw dynamically changing total length text
 							this._totalTxt[this._totalTxt.Count - 1].TextPosition = this.pX + this._totalTxtMoveShift; //display renderable near selected point
 						}
 
