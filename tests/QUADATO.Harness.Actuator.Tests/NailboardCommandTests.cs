@@ -8,6 +8,7 @@ using QUADATO.Harness.Actuator.Commands.Designer.Place_Commands;
 using QUADATO.Harness.Actuator.Commands.Designer.Routing;
 using QUADATO.Harness.Actuator.DataRequests;
 using QUADATO.Harness.Actuator.Commands.Nailboard;
+using QUADATO.Harness.Actuator.Operators.Nailboard;
 using QUADATO.Harness.Actuator.Commands.Project;
 using QUADATO.Harness.Core.Commands.Recordable.Recorder.Serializer;
 using QUADATO.Harness.Core.DataStructures;
@@ -513,6 +514,28 @@ namespace QUADATO.Harness.Actuator.Tests
                 var flip = new CmdN2DFlipVertical(OpenNailboard(h));
 
                 Assert.Null(Record.Exception(() => flip.Dispose()));
+            }
+        }
+
+        [Fact]
+        public void ShrinkCancelledByItsListenerLeavesTheSegmentUnshrunkAndUnmoved()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var nailboard = RoutedBundleNailboard(h, 0.05f, 0.15f);
+                var bundle = nailboard.GetOrganizerOccurrences().OfType<OccNChannel>().Single();
+                var cps = bundle.MyPoints.Select(id => nailboard.GetOrganizerOccurrences().OfType<OccNControlPoint>().Single(p => p.ID == id)).ToList();
+                var grip = cps[1].Center;
+                var op = new OpN2DShrinkHSegments(nailboard, occ => true);
+                op.HSegmentShrink += (sender, e) => e.Cancel = true;
+                op.InitializeDynamically(cps[0], cps[1]);
+
+                // The listener refuses the shrink, and the user drags on: the segment gets no marker and nothing moves.
+                op.MoveOnceDynamic(0f, 0.05f);
+                op.MoveOnceDynamic(0f, 0.05f);
+
+                Assert.Equal(-1, bundle.GetShrinkSegmentInd(cps[0].ID, cps[1].ID));
+                Assert.Equal(grip, cps[1].Center);
             }
         }
     }

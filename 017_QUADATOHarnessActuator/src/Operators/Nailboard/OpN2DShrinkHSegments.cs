@@ -219,18 +219,21 @@ namespace QUADATO.Harness.Actuator.Operators.Nailboard
 			// onto the anchor.
 			if (length >= 0.00001f && _occAnchor != null && _occGrip != null && _removedPts != null && _occMyPath != null && _occPathsPoints != null)
 			{
-				// The shrink marker is inserted only on the first step of a drag, and only when
-				// the segment has no marker index and no shrink channel yet. Later steps reuse the
-				// marker from that first step.
+				// The shrink marker is inserted only on the first step of a drag that is not
+				// cancelled, and only when the segment has no marker index and no shrink channel
+				// yet. Later steps reuse the marker from that step.
 				if (!_moved && _shrinkId == -1 && _occShrink == null)
 				{
 					_shrink = true;
 					_shrinkId = _occMyPath.InsertShrinkSegment(_occAnchor.ID, _occGrip.ID);
 					// A listener may cancel the shrink or replace the shrink channel through the
 					// event args. When the call is cancelled or the index is not positive, the
-					// step returns before any point moves and _moved stays false.
+					// marker is taken out again and the step returns before any point moves, so
+					// _moved stays false and the next step asks again.
 					if (!OnHSegmentShrink(out _occShrink) || _shrinkId <= 0)
 					{
+						_occMyPath.RemoveShrinkSegment(_shrinkId);
+						_shrinkId = -1;
 						return;
 					}
 					foreach (OccNControlPoint removedPt in _removedPts)
