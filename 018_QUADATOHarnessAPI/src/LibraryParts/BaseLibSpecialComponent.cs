@@ -28,7 +28,7 @@ namespace QUADATO.Harness.API.LibraryParts
             // ColorProperty.
             Color = new ColorProperty(specialComponent.Color.ValueHolder.Color);
             // Size is built from the entity's own size property, while a generic record supplies
-            // it under the area key.
+            // it under the diameter key.
             Size = new LengthProperty(specialComponent.Size);
         }
 
@@ -59,8 +59,8 @@ namespace QUADATO.Harness.API.LibraryParts
             // A generic record has no typed color member, so the color is read from the property
             // table's value holder.
             Color = new ColorProperty(part.Properties[FLEX_PROPERTY.COLOR].ValueHolder.Color);
-            // For a generic record the size is taken from the area key, not from a size-specific
-            // key.
+            // For a generic record the size is taken from the diameter key, the key the entity
+            // stores its size under.
             Size = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
         }
     }

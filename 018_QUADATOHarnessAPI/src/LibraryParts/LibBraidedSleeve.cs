@@ -77,8 +77,8 @@ namespace QUADATO.Harness.API.LibraryParts
         /// <param name="part">The part.</param>
         internal LibBraidedSleeve(GenericPart part) : base(part)
         {
-            // For a generic record the sleeve diameter is stored under the area key, as it is for
-            // other round parts in this set.
+            // For a generic record the sleeve diameter is stored under the diameter key, as it is
+            // for other round parts in this set.
             Diameter = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
             // The knitted density maps to the braid density key.
             KnittedDensity = new PercentProperty(part.Properties[FLEX_PROPERTY.KNITTED_DENSITY]);

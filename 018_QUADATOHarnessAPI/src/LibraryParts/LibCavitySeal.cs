@@ -55,7 +55,7 @@ namespace QUADATO.Harness.API.LibraryParts
         {
             // For a generic record the cavity size is read from the cavity size key.
             CavitySize = new LengthProperty(part.Properties[FLEX_PROPERTY.CAVITY_SIZE]);
-            // For a generic record the seal diameter is read from the area key.
+            // For a generic record the seal diameter is read from the diameter key.
             Diameter = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
         }
     }

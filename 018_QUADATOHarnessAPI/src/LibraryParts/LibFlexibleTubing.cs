@@ -71,7 +71,7 @@ namespace QUADATO.Harness.API.LibraryParts
         /// <param name="part">The part.</param>
         internal LibFlexibleTubing(GenericPart part) : base(part)
         {
-            // For a generic record the inside diameter is read from the area key, while the
+            // For a generic record the inside diameter is read from the diameter key, while the
             // outside diameter has its own key.
             InsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.DIAMETER]);
             OutsideDiameter = new LengthProperty(part.Properties[FLEX_PROPERTY.OUTSIDE_DIAMETER]);
