@@ -364,7 +364,7 @@ namespace QUADATO.Harness.API.Occurrences
 
         internal virtual void InvokePropertyStorageCommand(HpdOccurrence hpdObject, string propertyName, object oldValue, object newValue, string dataStorageCommandName = null)
         {
-            // dataStorageCommandName is the name reported in the PropertiesChanged event; it falls back to
+            // dataStorageCommandName is the name reported in the PropGrid_Update event; it falls back to
             // the property name when empty.
             if (string.IsNullOrEmpty(dataStorageCommandName))
                 dataStorageCommandName = propertyName;

@@ -126,7 +126,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                PropertyList props = new PropertyList();
 
                props.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
-               // The stored list is replaced outright, and the folder-properties event is raised
+               // The stored list is replaced outright, and the PropGrid_Update event is raised
                // so listeners can refresh.
                hpdOcc.Properties = props;
                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });

@@ -162,7 +162,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     hpdObject.Properties = pl;
 
                     // Unlike the other setters, this one records no undoable command. It only
-                    // raises EntityChanged for the parent organizer, naming "Properties".
+                    // raises PropGrid_Update for the parent organizer, naming "Properties".
                     Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject.ParentOrganizer, "Properties" });
                     HpdAccessEnd(hpdObject);
                 }

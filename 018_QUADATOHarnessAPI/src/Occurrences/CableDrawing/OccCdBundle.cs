@@ -130,8 +130,8 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// An empty list clears all properties.
 					hpdObject.Properties = propertyList;
 
-					// Unlike the other setters, this records no undo command. It only raises an
-					// attributes-changed event for the parent organizer.
+					// Unlike the other setters, this records no undo command. It only raises the
+					// PropGrid_Update event for the parent organizer.
 					Singleton<EventProvider>.Instance.Invoke(
 						NamedEvents.PropGrid_Update,
 						null,

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // properties.
                     hpdBaseOccurrence.Properties = hpdPropertyList;
 
-                    // The PropertyChanged event carries the parent organizer and the name
+                    // The PropGrid_Update event carries the parent organizer and the name
                     // "Properties" so the drawing refreshes. Unlike the other setters, this change
                     // goes through no storage command.
                     Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(

@@ -65,7 +65,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 				propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList().ToList());
 				// Replaces the whole property set; entries missing from value are removed.
 				hpdObject.Properties = propertyList;
-				// The definition-changed event is raised only after the new list is stored, so
+				// The PropGrid_Update event is raised only after the new list is stored, so
 				// listeners read the updated properties.
 				Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject?.ParentOrganizer, "Properties");
 				HpdAccessEnd(hpdObject);

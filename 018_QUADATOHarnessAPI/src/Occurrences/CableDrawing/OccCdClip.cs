@@ -139,7 +139,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     propList.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()));
                     hpdObject.Properties = propList;
 
-                    // Raises the PropertiesChanged event after the new list is assigned, so
+                    // Raises the PropGrid_Update event after the new list is assigned, so
                     // listeners read the updated properties. The organizer and the property name
                     // are passed as event arguments.
                     QUADATO.Harness.Common.Singleton<Core.Events.EventProvider>.Instance.Invoke(Core.Events.NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });

@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
 					// list removes them all.
 					hpdObject.Properties = propertyList;
 
-					// No undo command is recorded for this change, only the attributes-changed
+					// No undo command is recorded for this change, only the PropGrid_Update
 					// event for the parent organizer.
 					Singleton<EventProvider>.Instance.Invoke(
 						NamedEvents.PropGrid_Update,

@@ -85,7 +85,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     
                     QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence baseOccurrence = hpdObject;
                     baseOccurrence.Properties = newPropertyList;
-                    // Raises OccurrencePropertyChanged with the parent organizer and the name
+                    // Raises PropGrid_Update with the parent organizer and the name
                     // "Properties", so listeners refresh after the replacement. Unlike the other
                     // setters, this change goes through no property storage command.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,

@@ -230,7 +230,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // The whole property list is replaced, not merged. An empty value removes all
                     // custom properties.
                     hpdObject.Properties = newUserDefinedProperties;
-                    // This change is announced through the OccurrenceChanged event and not through
+                    // This change is announced through the PropGrid_Update event and not through
                     // a property storage command like the other setters. The event payload is the
                     // parent organizer and the name "Properties".
                     HCommon.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });

@@ -75,7 +75,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     newProperties.AddRange(properties.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     QUADATO.Harness.ProjectCore.Occurrences.BaseOccurrence parentObject = occurrence;
                     parentObject.Properties = newProperties;
-                    // Raises the end-of-edit event for the "Properties" member on the parent
+                    // Raises the PropGrid_Update event for the "Properties" member on the parent
                     // organizer so listeners see the new list.
                     EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, parentObject?.ParentOrganizer, "Properties");
                     this.HpdAccessEnd(occurrence);

@@ -87,7 +87,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     HpdOccurrence? occurrence = _occurrence;
                     occurrence.Properties = propertyList;
-                    // Raising OccurrenceInserted with the "Properties" tag notifies the parent
+                    // Raising PropGrid_Update with the "Properties" tag notifies the parent
                     // organizer that the property set changed.
                     QUADATO.Harness.Common.Singleton<QUADATO.Harness.Core.Events.EventProvider>.Instance.Invoke(
                         QUADATO.Harness.Core.Events.NamedEvents.PropGrid_Update,

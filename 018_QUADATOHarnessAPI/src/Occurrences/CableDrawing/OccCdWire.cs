@@ -119,7 +119,7 @@ namespace QUADATO.Harness.API.Occurrences.CableDrawing
                     // This replaces the whole property list rather than merging into it, so any
                     // entry missing from value is removed from the occurrence.
                     hpdObject.Properties = list;
-                    // Raises the property-storage change event on the object's organizer with the
+                    // Raises the PropGrid_Update event on the object's organizer with the
                     // member name "Properties", after the new list is already assigned.
                     Singleton<hEvents.EventProvider>.Instance.Invoke(hEvents.NamedEvents.PropGrid_Update, null,
                         hpdObject?.ParentOrganizer, "Properties");

@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     pl.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdObject.Properties = pl;
                     // Assigning Properties directly creates no undo entry, unlike Selectable;
-                    // listeners are told through the PropertiesOnOccurrenceChanged event instead.
+                    // listeners are told through the PropGrid_Update event instead.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer, "Properties");
                     HpdAccessEnd(hpdObject);
                 }

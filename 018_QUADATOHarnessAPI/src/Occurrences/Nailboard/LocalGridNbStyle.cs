@@ -341,7 +341,7 @@ public class LocalGridNbStyle : BaseNbOccurrence, IEnvironmentOccurrence, IUserD
                                                                     return p.CreateHpDUserDefinedProperty();
                                                                 }).ToList());
                 hpdObject.Properties = newUserDefinedProperties;
-                // This setter records no undoable command. It raises UserPropertyChanged for the
+                // This setter records no undoable command. It raises PropGrid_Update for the
                 // parent organizer, while the other setters go through
                 // InvokePropertyStorageCommand.
                 Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[2]

@@ -105,7 +105,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     properties.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
 
                     hpdObject.Properties = properties;
-                    // Replacing Properties is announced through OccurrencePropertiesChanged with
+                    // Replacing Properties is announced through PropGrid_Update with
                     // the parent organizer as the source, so that listeners see the change.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         hpdObject.ParentOrganizer, nameof(hpdObject.Properties));

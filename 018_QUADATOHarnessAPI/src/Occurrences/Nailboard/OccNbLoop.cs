@@ -156,7 +156,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     OccNLoop hpdObject = HpdAccessBegin(ApiDataReaderRequest.Common);
                     PropertyList propertyList = new PropertyList();
                     // The stored list is replaced as a whole, so properties left out of value are
-                    // removed. This path raises DocumentModified directly and does not record a
+                    // removed. This path raises PropGrid_Update directly and does not record a
                     // property storage command.
                     propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     hpdObject.Properties = propertyList;

@@ -1128,7 +1128,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // other setters.
                     var oldValue = hpdObject as HPD.Occurrences.BaseOccurrence;
                     oldValue.Properties = newValue;
-                    // After the property list is swapped, listeners get a Notify event naming the
+                    // After the property list is swapped, listeners get a PropGrid_Update event naming the
                     // parent organizer and "Properties", so they can refresh.
                     HCommon.Singleton<HCore.Events.EventProvider>.Instance.Invoke(HCore.Events.NamedEvents.PropGrid_Update, null,
                         new object[] { oldValue?.ParentOrganizer, "Properties" });

@@ -92,7 +92,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     propertyList.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList().ToList());
                     hpdPolygon.Properties = propertyList;
                     // Assigning the properties directly does not issue a property command, so
-                    // listeners are told through the model-properties event, keyed by the parent
+                    // listeners are told through the PropGrid_Update event, keyed by the parent
                     // organizer and the name of the changed property.
                     QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[]
                     {

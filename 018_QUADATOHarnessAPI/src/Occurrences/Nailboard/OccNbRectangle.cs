@@ -72,7 +72,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // Replaces the entire user property list. Properties missing from the assigned
                     // value are removed, not kept.
                     hpdOccurrence.Properties = hpdUserDefinedPropertyList;
-                    // Raises the property-list-changed event against the parent organizer so
+                    // Raises the PropGrid_Update event against the parent organizer so
                     // listeners see the new list. This goes through the event provider, not
                     // through the undo-aware property storage used by the scalar setters.
                     EventProvider.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdOccurrence?.ParentOrganizer, "Properties");

@@ -79,7 +79,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                // is removed from the wire.
                hpdObject.Properties = propertyList;
 
-               // The master-data event is raised on the parent organizer after the assignment, so
+               // The PropGrid_Update event is raised on the parent organizer after the assignment, so
                // listeners see the new list when they react.
                Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, hpdObject.ParentOrganizer,
                   nameof(hpdObject.Properties));

@@ -77,7 +77,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // removed from the occurrence.
                     newPropers.AddRange(value.Select(p => p.CreateHpDUserDefinedProperty()).ToList().ToList());
                     hpdOcc.Properties = newPropers;
-                    // The attachment-changed event is raised with the parent organizer so
+                    // The PropGrid_Update event is raised with the parent organizer so
                     // listeners can refresh the "Properties" view.
                     QUADATO.Harness.Common.Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update,
                         null, new object[] { hpdOcc?.ParentOrganizer, "Properties" });

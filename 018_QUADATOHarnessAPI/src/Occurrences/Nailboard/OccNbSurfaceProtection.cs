@@ -67,7 +67,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The previous properties are replaced entirely, and an empty list removes
                     // them all.
                     hpdObject.Properties = property_PTL;
-                    // The organizer is told through the PropertyChanged event so that listeners
+                    // The organizer is told through the PropGrid_Update event so that listeners
                     // refresh. No undo command is recorded here.
                     Singleton<Core.Events.EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { hpdObject?.ParentOrganizer, nameof(hpdObject.Properties) });
                     HpdAccessEnd(hpdObject);

@@ -132,7 +132,7 @@ namespace QUADATO.Harness.API.Occurrences.Nailboard
                     // The whole property list is replaced at once instead of merged, so any
                     // property missing from the given value is dropped from the symbol.
                     symbol.Properties = propertyList;
-                    // The PropertyChanged event is raised with the parent organizer and the name
+                    // The PropGrid_Update event is raised with the parent organizer and the name
                     // "Properties" so listeners learn that the property set was replaced.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null, new object[] { symbol?.ParentOrganizer, nameof(symbol.Properties) });
                     HpdAccessEnd(symbol);

@@ -159,7 +159,7 @@ public   class OccNbText : BaseNbGeometricObject, IOccText
                     properties.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     
                     occurrence.Properties = properties;
-                    // This raises the organizer-modified event for "Properties" directly and adds
+                    // This raises the PropGrid_Update event for "Properties" directly and adds
                     // no undo command, unlike the scalar setters below.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] {occurrence.ParentOrganizer, "Properties"});

@@ -112,7 +112,7 @@ public   class OccNbWireTerminal : BaseNbOccurrence
                     properties.AddRange(value.ToList().Select(p => p.CreateHpDUserDefinedProperty()).ToList());
                     
                     occurrence.Properties = properties;
-                    // The change is announced through the organizer-modified event only; no undo
+                    // The change is announced through the PropGrid_Update event only; no undo
                     // command is recorded for this assignment.
                     Singleton<EventProvider>.Instance.Invoke(NamedEvents.PropGrid_Update, null,
                         new object[] {occurrence.ParentOrganizer, "Properties"});
