@@ -31,6 +31,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         
         internal override DisplayConfigurationSettingsItem ToHpd()
         {
+            DecorationController.CreateHpdDecoSet();
             // The table type and columns come from the base class; the type sort and numbering
             // collections are handed over as the same instances, not copies.
             return new TableDisplayConfigurationSettingsBOM(TableType, GetTableColumnsForHpD())
@@ -48,7 +49,8 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 HeaderOnBottom = _headerOnBottom,
                 AutoFit = _autoFit,
                 TypeSortInfo = TypeSortSetting,
-                BOMNumberSettings = BomNumberSetting
+                BOMNumberSettings = BomNumberSetting,
+                DecorationSet = DecorationController.HpDDecorationSet
             };
         }
 

@@ -28,6 +28,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         internal override DisplayConfigurationSettingsItem ToHpd()
         {
+            DecorationController.CreateHpdDecoSet();
             // Every base table field must be listed here; a field left out falls back to the new
             // item's default when stored.
             var setting = new HarnessDisplayConfigs.TableSettingsPlace(TableType, GetTableColumnsForHpD())
@@ -51,6 +52,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
                 Place = _place
             };
+            setting.DecorationSet = DecorationController.HpDDecorationSet;
 
             return setting;
         }

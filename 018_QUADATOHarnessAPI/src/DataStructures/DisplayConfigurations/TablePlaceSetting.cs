@@ -32,11 +32,11 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
         }
 
         /// <summary>
-        /// This override builds the result without the decoration step and leaves DecorationSet
-        /// unassigned, unlike the base ToHpd.
+        /// Like the base ToHpd, this rebuilds the decoration set first and assigns it to the result.
         /// </summary>
         internal override DisplayConfigurationSettingsItem ToHpd()
         {
+            DecorationController.CreateHpdDecoSet();
             // Every base field is listed here again, so a field added to TableSetting.ToHpd must
             // also be added here or it is lost for placed tables.
             var result = new TableSettingsPlace(TableType, GetTableColumnsForHpD())
@@ -55,6 +55,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 AutoFit = _autoFit,
                 Place = _place
             };
+            result.DecorationSet = DecorationController.HpDDecorationSet;
             return result;
         }
     }
