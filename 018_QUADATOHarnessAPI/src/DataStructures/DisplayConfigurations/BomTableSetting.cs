@@ -48,6 +48,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 UseTitle = _useTitle,
                 HeaderOnBottom = _headerOnBottom,
                 AutoFit = _autoFit,
+                TableColumnSettings = TableColumnsTriplets.Clone(),
                 TypeSortInfo = TypeSortSetting,
                 BOMNumberSettings = BomNumberSetting,
                 DecorationSet = DecorationController.HpDDecorationSet

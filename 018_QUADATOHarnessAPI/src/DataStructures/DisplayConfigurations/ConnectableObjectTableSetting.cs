@@ -49,6 +49,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
                 HeaderOnBottom = _headerOnBottom,
                 AutoFit = _autoFit,
+                TableColumnSettings = TableColumnsTriplets.Clone(),
 
                 Place = _place
             };

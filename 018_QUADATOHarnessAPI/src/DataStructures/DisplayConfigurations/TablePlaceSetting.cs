@@ -53,6 +53,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 UseTitle = _useTitle,
                 HeaderOnBottom = _headerOnBottom,
                 AutoFit = _autoFit,
+                TableColumnSettings = TableColumnsTriplets.Clone(),
                 Place = _place
             };
             result.DecorationSet = DecorationController.HpDDecorationSet;

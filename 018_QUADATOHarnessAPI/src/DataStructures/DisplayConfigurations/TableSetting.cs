@@ -323,6 +323,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
                 UseTitle = _useTitle,
                 HeaderOnBottom = _headerOnBottom,
                 AutoFit = _autoFit,
+                TableColumnSettings = TableColumnsTriplets.Clone(),
             };
 
             result.DecorationSet = DecorationController.HpDDecorationSet;
@@ -331,7 +332,7 @@ namespace QUADATO.Harness.API.DataStructures.DisplayConfigurations
 
         /// <summary>
         /// Only name and visibility go to the project table columns; the sort order kept in Value2
-        /// is not carried over here.
+        /// is carried over by ToHpd, which copies the column settings themselves.
         /// </summary>
         internal TableColumns GetTableColumnsForHpD()
         {
