@@ -82,5 +82,35 @@ namespace QUADATO.Harness.API.Tests
                 project.Close();
             }
         }
+
+        [Fact]
+        public void PinsOfAPlacedSpecialComponentAreWrappedOnceAndGivenAsTheSameObjectsOnEveryEnumeration()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string path = api.CreateProject("Harness3", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var w = FlexProject.CurrentProject.CreateWorkspace("W1", FlexProject.CurrentProject.GetVariants().Single());
+                var ws = new Workspace(w.ID);
+                var worker = new ExternalApplicationApiWorker();
+                worker.OpenDocument(w, false);
+                var cmd = new CmdD3DPlaceRPResistor(w, (QUADATO.Harness.Core.DataStructures.RPResistorDefinition)new RapidResistorDefinition().GetHpdDefinition());
+                cmd.SetPosRot(new Vector3(0, 0, 0), new Vector3(0, 0, 0), null, null);
+                w.CommandInvoker.ExecuteCommand(cmd);
+                var resistor = Assert.IsType<OccWsRapidResistor>(ws.OccFactory.GetApiOccurrence(cmd.CreatedOccurrence));
+
+                var pins = resistor.Pins;
+
+                Assert.NotEmpty(pins);
+                Assert.Same(pins.First(), pins.First()); // mapped inside the access scope, not again on each enumeration
+                worker.SaveDocument(w);
+                worker.CloseDocument(ws, w);
+                project.Save();
+                project.Close();
+            }
+        }
     }
 }

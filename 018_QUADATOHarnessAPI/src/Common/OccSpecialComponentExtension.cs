@@ -445,9 +445,8 @@ namespace QUADATO.Harness.API.Common
             {
                 BaseOccurrence apiOccurrence = occ as BaseOccurrence;
                 var hpdOccurrence = apiOccurrence.HpdAccessBegin(common.ApiDataReaderRequest.Common) as hpdd.OccSpecialComponentBase;
-                // This is a LINQ query expression, so the mapping runs when the caller enumerates
-                // the result, not here.
-                pins = from p in hpdOccurrence.Pins select apiOccurrence._occFactory.GetApiOccurrence(p as hpd.BaseOccurrence) as IPinBase;
+                // The pins are wrapped and materialised here, before HpdAccessEnd runs.
+                pins = (from p in hpdOccurrence.Pins select apiOccurrence._occFactory.GetApiOccurrence(p as hpd.BaseOccurrence) as IPinBase).ToList();
                 apiOccurrence.HpdAccessEnd(hpdOccurrence);
             }
             catch (Exception ex)
