@@ -112,5 +112,46 @@ namespace QUADATO.Harness.API.Tests
                 project.Close();
             }
         }
+
+        [Fact]
+        public void AWireEndingOnASpecialComponentIsGivenAsItsConnectedWireWrappedOnce()
+        {
+            HpdApi api = HpdApiInitTests.ProgramApi();
+            string path = api.CreateProject("Harness3", HpdApiInitTests.NewDirectory());
+            using (var app = new StudioApp(null, null))
+            {
+                app.Show();
+                Application.DoEvents();
+                var project = api.OpenProject(path);
+                var w = FlexProject.CurrentProject.CreateWorkspace("W1", FlexProject.CurrentProject.GetVariants().Single());
+                var ws = new Workspace(w.ID);
+                var worker = new ExternalApplicationApiWorker();
+                worker.OpenDocument(w, false);
+                var cmd = new CmdD3DPlaceRPResistor(w, (QUADATO.Harness.Core.DataStructures.RPResistorDefinition)new RapidResistorDefinition().GetHpdDefinition());
+                cmd.SetPosRot(new Vector3(0, 0, 0), new Vector3(0, 0, 0), null, null);
+                w.CommandInvoker.ExecuteCommand(cmd);
+                var placeX = new CmdD3DPlaceRPConnectorR(w, new RapidConnectorDefinition().GetHpDDefinition())
+                {
+                    PreparedInputs = new List<Input> { new SnappedPositionInput(Matrix4.FromTransform(new Vector3(0.2f, 0, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1))) }
+                };
+                w.CommandInvoker.ExecuteCommand(placeX);
+                var r = (OccSpecialComponentBase)cmd.CreatedOccurrence;
+                var pin = ((OccConnector)placeX.CreatedOccurrence).GetPins().First();
+                // as PlaceRapidPrototypeWire does for a special component given as the pin
+                var placeWire = new CmdD3DPlaceWireWithCPsDynamic(w, (Wire)w.FlexLibraryPool.GetEntityRPWire(new RapidWireDefinition().GetHpDDefinition()),
+                    r, pin, r, new[] { new Point3(0.1f, 0.1f, 0) }, pin.SuperPin, LinkType.Mandatory);
+                w.CommandInvoker.ExecuteCommand(placeWire);
+                var resistor = (OccWsRapidResistor)ws.OccFactory.GetApiOccurrence(r);
+
+                var wires = resistor.GetConnectedWires();
+
+                Assert.Equal(placeWire.CreatedOccurrence.ID, Assert.IsType<OccWsRapidWire>(wires.Single()).ID);
+                Assert.Same(wires.First(), wires.First()); // wrapped inside the access scope, not again on each enumeration
+                worker.SaveDocument(w);
+                worker.CloseDocument(ws, w);
+                project.Save();
+                project.Close();
+            }
+        }
     }
 }

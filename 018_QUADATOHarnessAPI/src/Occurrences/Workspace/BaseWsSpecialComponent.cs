@@ -744,9 +744,10 @@ namespace QUADATO.Harness.API.Occurrences.Workspace
 
                 // The cast assumes the parent organizer is a FlexDesigner; any other organizer
                 // yields null and a NullReferenceException that the catch converts. The list holds
-                // wires not yet connected to this occurrence.
+                // the wires that end on this occurrence and on none of its pins; they are wrapped
+                // here, before HpdAccessEnd runs.
                 var retList = (occ.ParentOrganizer as FlexDesigner).GetNotConnectedWireList(occ)
-                                                                   .Select(w => _occFactory.GetApiOccurrence(w as BaseOccurrence) as IReconnectable);
+                                                                   .Select(w => _occFactory.GetApiOccurrence(w as BaseOccurrence) as IReconnectable).ToList();
 
                 this.HpdAccessEnd(occ);
 
