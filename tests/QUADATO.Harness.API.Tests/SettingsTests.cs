@@ -1,4 +1,7 @@
 using QUADATO.Harness.API.ApiProperties;
+using QUADATO.Harness.API.Common.Enums;
+using QUADATO.Harness.API.Settings.Common;
+using QUADATO.Harness.Core.DataStructures;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -21,6 +24,19 @@ namespace QUADATO.Harness.API.Tests
         public void LanguagesAreListed()
         {
             Assert.NotNull(HpdApiInitTests.ProgramApi().StudioSettings.General.Languages.Items);
+        }
+
+        // The 3D graphics wrapper is written back to the program from its change handler.
+        [Fact]
+        public void AHandlerOfAPresetChangeReadsThePresetsValues()
+        {
+            var settings = new ApiGraphicsSettings3D(new GraphicsSettings3D());
+            var seen = ApiAntialiasingType.None;
+            settings.PropertyChanged += (s, e) => seen = settings.Antialiasing;
+
+            settings.Preset = ApiGraphicsPreset.BestQuality;
+
+            Assert.Equal(ApiAntialiasingType.AA8, seen);
         }
     }
 }

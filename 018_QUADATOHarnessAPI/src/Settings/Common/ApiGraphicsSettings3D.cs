@@ -242,9 +242,6 @@ namespace QUADATO.Harness.API.Settings.Common
                 // The preset is assigned without an equality check, so setting the same value
                 // still raises a notification and reapplies the preset values.
                 _preset = value;
-                // The notification fires before the preset values are written, so handlers that
-                // run synchronously see the old settings.
-                OnPropertyChanged();
                 switch (_preset)
                 {
                     // Preset values go to the backing fields directly: the public setters would
@@ -281,6 +278,9 @@ namespace QUADATO.Harness.API.Settings.Common
                     default:
                         break;
                 }
+                // The notification fires after the preset values are written, so handlers see the
+                // new settings.
+                OnPropertyChanged();
             }
         }
 
