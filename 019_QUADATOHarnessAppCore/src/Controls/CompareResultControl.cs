@@ -440,16 +440,16 @@ namespace QUADATO.Harness.AppCore.Controls
                     else if (row.Change == ChangeTypeEnum.Replaced) img = this.imlOccs.Images[29];
                     break;
                 case ChangeCategoryEnum.P8IdChanged:
-                    img = this.imlOccs.Images[24];
+                    img = this.imlOccs.Images[23];
                     break;
                 case ChangeCategoryEnum.PropertiesChanged:
-                    img = this.imlOccs.Images[25];
+                    img = this.imlOccs.Images[24];
                     break;
                 case ChangeCategoryEnum.RoutingChanged:
-                    img = this.imlOccs.Images[22];
+                    img = this.imlOccs.Images[25];
                     break;
                 case ChangeCategoryEnum.ConnectionChanged:
-                    img = this.imlOccs.Images[23];
+                    img = this.imlOccs.Images[22];
                     break;
                 case ChangeCategoryEnum.CustomPropertiesChanged:
                     img = this.imlOccs.Images[26];
