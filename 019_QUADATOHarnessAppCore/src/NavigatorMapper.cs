@@ -48,7 +48,8 @@ namespace QUADATO.Harness.AppCore
 
                _doc = doc;
                // Events are attached only when the document changes, so mapping the same document
-               // again does not subscribe twice; UnMap detaches them from the previous document.
+               // again does not subscribe twice; UnMap detaches them from the previous document and
+               // forgets it, so a Map after UnMap attaches them again.
                _doc.ControlSelected += doc_ControlSelected;
                _doc.SideIDSelected += doc_SideIDSelected;
             }
@@ -182,6 +183,7 @@ namespace QUADATO.Harness.AppCore
           {
              _doc.ControlSelected -= doc_ControlSelected;
              _doc.SideIDSelected -= doc_SideIDSelected;
+             _doc = null;
           }
        }
 
