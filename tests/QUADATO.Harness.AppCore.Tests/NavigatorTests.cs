@@ -41,6 +41,15 @@ namespace QUADATO.Harness.AppCore.Tests
             }
         }
 
+        private class Entity : ICommonDocProps
+        {
+            public FlexDocType Type => default(FlexDocType);
+            public string Name { get; set; }
+            public string Path => "";
+            public CommonDocProps CommonProps { get; } = new CommonDocProps();
+            public string MsgPrefix => "";
+        }
+
         [Fact]
         public void AfterUnMapAndMapOfTheSameDocumentTheSideBarFollowsItsSelectedSide()
         {
@@ -55,5 +64,24 @@ namespace QUADATO.Harness.AppCore.Tests
             Assert.True(doc.Items[1].Selected);
         }
 
+        [Fact]
+        public void ReloadingUneditedPropertiesReportsNoChange()
+        {
+            var entity = new Entity();
+            entity.CommonProps.CustomProps.Add(new Property(new PropDef(UNIT_CLASS.STRING, "Code", PROP_TYPE.USER | PROP_TYPE.STRING), new ValueHolder("A")));
+
+            using (var form = new Form())
+            using (var panel = new NvgProperties(entity))
+            {
+                form.Controls.Add(panel);
+                form.Show();
+                bool changed = false;
+                panel.ContentChanged += (s, e) => changed = true;
+
+                panel.ReloadControlsByEntity();
+
+                Assert.False(changed);
+            }
+        }
     }
 }

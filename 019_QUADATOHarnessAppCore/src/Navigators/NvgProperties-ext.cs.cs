@@ -11,6 +11,7 @@ using QUADATO.Harness.Common;
 using QUADATO.Harness.AppCore.Controls;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace QUADATO.Harness.AppCore.Navigators
@@ -102,13 +103,13 @@ namespace QUADATO.Harness.AppCore.Navigators
         {
             // This is compared before SetControlsFromEntity overwrites both controls. After that
             // call, the comparison would be against the freshly loaded values.
-            bool changed = this.cpropEntity.PropList != this._commonProps.CommonProps.CustomProps
+            bool changed = !this.cpropEntity.PropList.SequenceEqual(this._commonProps.CommonProps.CustomProps)
                 || this.imvPreview.Preview != this._commonProps.CommonProps.Preview;
 
             this.SetControlsFromEntity();
 
-            // ContentChanged fires only if the grid list or the preview differed from the entity
-            // before the reload.
+            // ContentChanged fires only if the grid list's properties or the preview differed from
+            // the entity before the reload.
             if (changed)
                 this.OnContentChanged();
 
