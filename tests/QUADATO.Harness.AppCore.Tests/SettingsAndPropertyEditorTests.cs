@@ -6,10 +6,13 @@ using QUADATO.Harness.AppCore.Controls.Plugins;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.AppCore.PropGrid.PropEditors;
 using QUADATO.Harness.AppCore.Settings;
+using QUADATO.Harness.AppCore.StudioCommon.Binders;
 using QUADATO.Harness.Common;
 using QUADATO.Harness.Core.Attributes;
+using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.Events;
+using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.Core.Settings;
 using QUADATO.Harness.Primitives.Grids;
@@ -124,6 +127,28 @@ namespace QUADATO.Harness.AppCore.Tests
 
                 Assert.Equal("50 %", editor.SelectedItem);
                 Assert.Equal(0.5, ((ValueHolder)editor.PrepareValueForSetToObj(new ValueHolder((Double)0.25))).NumVal, 3);
+            }
+        }
+
+        [Fact]
+        public void UserViewListHasACheckCellThatTogglesTheView()
+        {
+            var view = new CamBool("View 1", null, false);
+            using (var form = new Form())
+            using (var binder = new FlexBinderUserView())
+            {
+                var grid = new FlexFlexGrid();
+                form.Controls.Add(grid);
+                form.Show();
+                binder.DataSource = new RankableFlexList<CamBool> { view };
+                binder.Grid = grid;
+
+                // The user ticks the view's check cell.
+                grid.StartEditing(grid.Rows.Fixed, grid.Cols["Checked"].Index);
+                grid.Editor.Text = "True";
+                grid.FinishEditing();
+
+                Assert.True(view.Enabled);
             }
         }
     }

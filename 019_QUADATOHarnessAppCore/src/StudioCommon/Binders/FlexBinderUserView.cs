@@ -4,7 +4,7 @@ namespace QUADATO.Harness.AppCore.StudioCommon.Binders
     using QUADATO.Harness.Core.Common;
     using QUADATO.Harness.Core.Graphicals;
     
-    public class FlexBinderUserView : FlexBinderRankable<CamBool>
+    public class FlexBinderUserView : FlexBinderRankableBool<CamBool>
     {
         protected override void SetColumns()
         {
