@@ -71,7 +71,7 @@ namespace QUADATO.Harness.AppCore.PropGrid.PropEditors
             this.peWidth.Size = new System.Drawing.Size(94, 20);
             this.peWidth.TabIndex = 0;
             this.peWidth.Tag = "@nolrs";
-            this.peWidth.Type = QUADATO.Harness.Common.UNIT_CLASS.AREA;
+            this.peWidth.Type = QUADATO.Harness.Common.UNIT_CLASS.LENGTH;
             this.peWidth.ValueChanged += new System.EventHandler(this.peBorderWidth_ValueChanged);
             // cmbStyle
             this.cmbStyle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
