@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Common.Persistence;
 using QUADATO.Harness.Core.EPIS;
 using QUADATO.Harness.Core.Graphicals;
@@ -71,6 +72,18 @@ namespace QUADATO.Harness.Core.Tests
             LibrarySettings.Instance.LoadSingleton();
 
             Assert.Equal(expected, LibrarySettings.Instance.InvertMouseZoom);
+        }
+
+        /// <summary>After another language was saved, a reset to the startup language writes it back and applies it.</summary>
+        [Fact]
+        public void ResetToTheStartupLanguageAfterSavingAnotherAppliesTheStartupLanguage()
+        {
+            var start = Lrs.Lrs.GetApplicationLanguage();
+            Lrs.Lrs.WriteAppLangFile(start == Language.German ? Language.English : Language.German);
+
+            Lrs.Lrs.ResetLanguageToDefault(start);
+
+            Assert.Equal(start, Lrs.Lrs.GetApplicationLanguage());
         }
 
         /// <summary>Project settings are written as XML and read back; a grid size saved under its older name is read into the grid size.</summary>

@@ -110,9 +110,9 @@ namespace QUADATO.Harness.Core.Lrs
 
         protected static void SaveAppLang(Language language)
         {
-            // Writes only when the language differs from the cached one or the file is still
+            // Writes only when the language differs from the one in the file or the file is still
             // missing, so an unchanged choice does not rewrite the file on every save.
-            if (language != GetApplicationLanguage() || !File.Exists(BuildLrs2DatPath()))
+            if (language != GetAppLanguageFromFile(BuildLrs2DatPath()) || !File.Exists(BuildLrs2DatPath()))
             {
                 try
                 {
