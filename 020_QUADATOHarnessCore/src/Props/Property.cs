@@ -100,8 +100,8 @@ namespace QUADATO.Harness.Core.Props
 		{
 			_propdef = pd;
             _value = new ValueHolder();
-            _value.UNIT = u.ID;
             InitValHolder();
+            _value.UNIT = u.ID;
 		}
         
         /// <summary>
@@ -146,7 +146,7 @@ namespace QUADATO.Harness.Core.Props
                     return;
                 pg.Reset(_value);
             }
-            // The unit always becomes the class default, replacing any UNIT assigned just before
+            // The unit always becomes the class default; a constructor given a unit sets it after
             // this call.
             _value.UNIT = Settings.Settings.GetUnits().GetDefaultUnit(_propdef.Unit_Class);                
         }
