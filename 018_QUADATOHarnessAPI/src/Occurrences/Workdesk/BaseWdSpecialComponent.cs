@@ -54,12 +54,11 @@ namespace QUADATO.Harness.API.Occurrences.Workdesk
                 // which all ask for Common.
                 var hpdObject = this.HpdAccessBegin(ApiDataReaderRequest.Full);
 
-                // The Select is evaluated lazily, so the factory conversion runs only when the
-                // caller enumerates the result. That is after HpdAccessEnd and outside this try
-                // block, so exceptions raised during enumeration are not passed through
+                // The wires are wrapped into a list here, before HpdAccessEnd and inside this try
+                // block, so exceptions raised by the conversion are passed through
                 // ExceptionResolver.
                 var connectedWire = ((ProjectCore.FlexDesigner)hpdObject.ParentOrganizer).GetNotConnectedWireList(hpdObject, true, true)
-                    .Select(w => (IReconnectable)this._occFactory.GetApiOccurrence(w as ProjectCore.Occurrences.BaseOccurrence));
+                    .Select(w => (IReconnectable)this._occFactory.GetApiOccurrence(w as ProjectCore.Occurrences.BaseOccurrence)).ToList();
 
                 // HpdAccessEnd is reached only on success. If an exception is thrown before this
                 // line, the stored ID is left as it was.
