@@ -320,5 +320,12 @@ namespace QUADATO.Harness.Core.Tests
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((System.Drawing.Color)replayed.Color).ToArgb());
             Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), ((System.Drawing.Color)replayed.ColorPin).ToArgb());
         }
+
+        /// <summary>A recorded distance converts back to its float value.</summary>
+        [Fact]
+        public void RecordedDistanceConvertsBackToItsValue()
+        {
+            Assert.Equal(0.5f, new DistanceInput(0.5f).ToDistance());
+        }
     }
 }

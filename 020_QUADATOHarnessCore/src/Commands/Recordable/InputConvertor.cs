@@ -185,7 +185,7 @@ namespace QUADATO.Harness.Core.Commands.Recordable
                             { typeof(SymbolDerivationSettingsInput), sdsi => ((SymbolDerivationSettingsInput)sdsi).ToSymbolDerivationSettings() },
                             { typeof(SymbolDerivationFormInput), sdfi => ((SymbolDerivationFormInput)sdfi).ToSymbolDerivationData() },
                             { typeof(DummyInput), di => new DummyData() },
-                            { typeof(DistanceInput), distanceInput => ToObject(distanceInput) },
+                            { typeof(DistanceInput), distanceInput => ((DistanceInput)distanceInput).distance },
                         };
         }
 
