@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using QUADATO.Harness.Core.Serialization;
 using QUADATO.Harness.Core.Serialization.Writers;
+using QUADATO.Harness.MathLib.Attributes;
 using Xunit;
 
 namespace QUADATO.Harness.Core.Tests
@@ -58,6 +60,18 @@ namespace QUADATO.Harness.Core.Tests
 
             Assert.True(ini.WriteToFile(file));
             Assert.Equal("[General]" + Environment.NewLine + "\tName = Harness" + Environment.NewLine + Environment.NewLine, File.ReadAllText(file));
+        }
+
+        [BinSer(9061)]
+        public class BytesHolder { public byte[] Data; }
+
+        /// <summary>A null byte array is written as an empty one and reads back empty.</summary>
+        [Fact]
+        public void BinSerWritesANullByteArrayAsEmpty()
+        {
+            var back = (BytesHolder)BinDeser.DoBinDeser(BinSer.DoBinser(new BytesHolder()));
+
+            Assert.Empty(back.Data);
         }
     }
 }

@@ -74,7 +74,8 @@ namespace QUADATO.Harness.Core.Serialization {
         }
         // byte arrays have to be written specially
         if( fi.FieldType == typeof( byte[] ) ) {
-          var data = (byte[]) fi.GetValue( o );
+          // A null array is written the same as an empty one, so both read back as empty.
+          var data = (byte[]) fi.GetValue( o ) ?? new byte[0];
           // The length is written as a four byte int before the raw bytes, so the reader knows how
           // many to take.
           _bw.Write( data.Length );
