@@ -84,37 +84,7 @@ namespace QUADATO.Harness.API.Tests
         }
 
         [Fact]
-        public void PinsOfAPlacedSpecialComponentAreWrappedOnceAndGivenAsTheSameObjectsOnEveryEnumeration()
-        {
-            HpdApi api = HpdApiInitTests.ProgramApi();
-            string path = api.CreateProject("Harness3", HpdApiInitTests.NewDirectory());
-            using (var app = new StudioApp(null, null))
-            {
-                app.Show();
-                Application.DoEvents();
-                var project = api.OpenProject(path);
-                var w = FlexProject.CurrentProject.CreateWorkspace("W1", FlexProject.CurrentProject.GetVariants().Single());
-                var ws = new Workspace(w.ID);
-                var worker = new ExternalApplicationApiWorker();
-                worker.OpenDocument(w, false);
-                var cmd = new CmdD3DPlaceRPResistor(w, (QUADATO.Harness.Core.DataStructures.RPResistorDefinition)new RapidResistorDefinition().GetHpdDefinition());
-                cmd.SetPosRot(new Vector3(0, 0, 0), new Vector3(0, 0, 0), null, null);
-                w.CommandInvoker.ExecuteCommand(cmd);
-                var resistor = Assert.IsType<OccWsRapidResistor>(ws.OccFactory.GetApiOccurrence(cmd.CreatedOccurrence));
-
-                var pins = resistor.Pins;
-
-                Assert.NotEmpty(pins);
-                Assert.Same(pins.First(), pins.First()); // mapped inside the access scope, not again on each enumeration
-                worker.SaveDocument(w);
-                worker.CloseDocument(ws, w);
-                project.Save();
-                project.Close();
-            }
-        }
-
-        [Fact]
-        public void AWireEndingOnASpecialComponentIsGivenAsItsConnectedWireWrappedOnce()
+        public void PinsAndAWireEndingOnASpecialComponentAreWrappedOnceAndGivenAsTheSameObjectsOnEveryEnumeration()
         {
             HpdApi api = HpdApiInitTests.ProgramApi();
             string path = api.CreateProject("Harness3", HpdApiInitTests.NewDirectory());
@@ -143,7 +113,11 @@ namespace QUADATO.Harness.API.Tests
                 w.CommandInvoker.ExecuteCommand(placeWire);
                 var resistor = (OccWsRapidResistor)ws.OccFactory.GetApiOccurrence(r);
 
+                var pins = resistor.Pins;
                 var wires = resistor.GetConnectedWires();
+
+                Assert.NotEmpty(pins);
+                Assert.Same(pins.First(), pins.First()); // mapped inside the access scope, not again on each enumeration
 
                 Assert.Equal(placeWire.CreatedOccurrence.ID, Assert.IsType<OccWsRapidWire>(wires.Single()).ID);
                 Assert.Same(wires.First(), wires.First()); // wrapped inside the access scope, not again on each enumeration
