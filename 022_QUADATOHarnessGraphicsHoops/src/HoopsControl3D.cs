@@ -42,7 +42,7 @@ namespace QUADATO.Harness.Graphics.Hoops
         /// Render modes that draw edges on top of faces; _SetRenderMode uses this to keep edges on
         /// for them.
         /// </summary>
-        private static readonly RenderMode[] wiredFaces = new RenderMode[] { RenderMode.FlatWithEdges, RenderMode.PhongWithEdges, RenderMode.GouraudWithEdges };
+        private static readonly RenderMode[] wiredFaces = new RenderMode[] { RenderMode.FlatWithEdges, RenderMode.PhongWithEdges, RenderMode.GouraudWithEdges, RenderMode.GoochWithEdges };
         /// <summary>
         /// Saved visibility of rotate, translate, scale and simple-fold manipulators, in that index
         /// order, filled by PushManipulatorsVisibility and read by PopManipulatorsVisibility.

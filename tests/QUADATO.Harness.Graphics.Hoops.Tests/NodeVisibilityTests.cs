@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.Geometrics;
@@ -36,6 +37,26 @@ namespace QUADATO.Harness.Graphics.Hoops.Tests
                 node.IsVisible = true;
                 ctrl.UpdateScene(false);
                 Assert.Equal("lines=on", segment.Visibility);
+            }
+        }
+
+        [Fact]
+        public void NodeShowsItsEdgesOverItsFacesInTheIllustrativeWiredFacesMode()
+        {
+            using (var form = new Form())
+            {
+                var ctrl = (GraphicsControl_New)new GraphicCtrlLoader().GetNewControl(form, GRAPHIC_CONTROL_TYPE.GRAPHICS_CONTROL_3D_GENERIC, DriverType.OpenGL, AntialiasingType.None);
+                form.Show();
+                var node = SceneNode.CreateNewNode(ctrl.LoadingContext);
+                node.Geometries.Add(new Line3DGeometry(Point3.Zero, new Point3(1, 2, 3)));
+                ctrl.SceneNode.SubNodes.Add(node);
+                ctrl.UpdateScene(true);
+
+                ctrl.RenderMode = RenderMode.GoochWithEdges;
+
+                Assert.Equal(RenderMode.GoochWithEdges, ctrl.RenderMode);
+                var style = new Segment(node.InternalId).Styles.Single().StyleSegment;
+                Assert.Equal("off, faces=on, edges=( interior silhouettes, perimeters), lights=on", style.Visibility);
             }
         }
     }
