@@ -571,13 +571,13 @@ namespace QUADATO.Harness.Graphics.Hoops
 			switch (t.Wrap)
 			{
 				case TextureWrap.REPEAT:
-					stringBuilder.Append(", tiling=clamp");
+					stringBuilder.Append(", tiling=repeat");
 					break;
 				case TextureWrap.MIRRORED_REPEAT:
 					stringBuilder.Append(", tiling=mirror");
 					break;
 				default:
-					stringBuilder.Append(", tiling=repeat");
+					stringBuilder.Append(", tiling=clamp");
 					break;
 			}
 			return stringBuilder.ToString();

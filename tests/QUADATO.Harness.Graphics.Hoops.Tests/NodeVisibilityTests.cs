@@ -1,12 +1,16 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using QUADATO.Harness.Core.Graphicals;
 using QUADATO.Harness.Graphics.Geometrics;
 using QUADATO.Harness.Graphics.Geometrics.Geometries.Volumetric;
 using QUADATO.Harness.Graphics.GraphicsControls;
+using QUADATO.Harness.Graphics.Textures;
 using QUADATO.Harness.Hoops;
 using QUADATO.Harness.MathLib;
 using Xunit;
+using Texture = QUADATO.Harness.Graphics.Utils.Texture; // the kernel stand-in also holds a Texture; the scene's texture is meant
 
 namespace QUADATO.Harness.Graphics.Hoops.Tests
 {
@@ -58,6 +62,21 @@ namespace QUADATO.Harness.Graphics.Hoops.Tests
                 var style = new Segment(node.InternalId).Styles.Single().StyleSegment;
                 Assert.Equal("off, faces=on, edges=( interior silhouettes, perimeters), lights=on", style.Visibility);
             }
+        }
+
+        /// <summary>
+        /// The stand-in kernel keeps a texture's definition where no public member reads it, so the node handler's
+        /// option string for the texture is read as it hands it to the kernel.
+        /// </summary>
+        [Fact]
+        public void TextureIsTiledAsItsWrapModeSays()
+        {
+            var handlerType = typeof(HoopsControl3D).Assembly.GetType("QUADATO.Harness.Graphics.Hoops.NodeHandler");
+            var handler = Activator.CreateInstance(handlerType, true);
+            var options = handlerType.GetMethod("GetTextureOptions", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            Assert.EndsWith(", tiling=repeat", (string)options.Invoke(handler, new object[] { new Texture { Wrap = TextureWrap.REPEAT }, "image" }));
+            Assert.EndsWith(", tiling=clamp", (string)options.Invoke(handler, new object[] { new Texture { Wrap = TextureWrap.CLAMP }, "image" }));
         }
     }
 }
