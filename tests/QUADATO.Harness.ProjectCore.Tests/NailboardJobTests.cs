@@ -68,5 +68,16 @@ namespace QUADATO.Harness.ProjectCore.Tests
             Assert.Equal(string.Empty, DHItem.GetDataSourceOffLineStorage(DHItem.DATA_SOUURCE_ALL_ID, null).ReportedObjectName);
             Assert.Null(DHItem.GetDataSourceOffLineStorage("DS1", null));
         }
+
+        [Fact]
+        public void PointRelationWithoutSharedPointIsValid()
+        {
+            // As AnalyzePointRelations records a neighbour: no shared point, drawn to the point itself.
+            var relation = new PointRelation("CP2", "PATH1", 0f, 0.1f);
+
+            Assert.Equal("CP2", relation.RdrPointId);
+            Assert.True(relation.IsValid());
+            Assert.False(PointRelation.Invalid.IsValid());
+        }
     }
 }

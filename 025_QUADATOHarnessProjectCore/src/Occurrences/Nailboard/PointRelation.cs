@@ -55,12 +55,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
     }
 
     /// <summary>
-    /// A relation built by the constructor is never valid until ShrPointId is assigned, because
-    /// ShrPointId must be non-null here.
+    /// ShrPointId is optional (RdrPointId falls back to PointId), so it is not required here.
     /// </summary>
     public bool IsValid()
     {
-      var res = ( PointId != null && CPathId != null && Obesity >= 0 && Distance >= 0 && ShrPointId != null );
+      var res = ( PointId != null && CPathId != null && Obesity >= 0 && Distance >= 0 );
       return res;
     }
 
