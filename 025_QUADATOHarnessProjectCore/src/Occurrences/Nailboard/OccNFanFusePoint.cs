@@ -85,10 +85,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		public override void ArrangeRelationPoints(string senderPointId, float senderAngle, PreferedPlane prefPlane, MathLib.Point3 myPosition, string inCPathId, ArrangeType arrangeType)
 		{
-			// The base arrangement runs here first, and the base method is then also passed to the
-			// helper as a delegate.
-			base.ArrangeRelationPoints(senderPointId, senderAngle, prefPlane, myPosition, inCPathId, arrangeType);
-
+			// The helper runs the base arrangement through the delegate, then arranges the fan.
 			UtilitiesFanSpecialComponent.ArrangeRelationPoints(this, new UtilitiesFanSpecialComponent.BaseArrangeRelationPoints(base.ArrangeRelationPoints), senderPointId, senderAngle, prefPlane, myPosition, inCPathId, arrangeType);
 		}
 
@@ -108,10 +105,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Nailboard
 
 		public override void AfterFullLoaded(bool graphicsLoaded)
 		{
-			// The base load step runs here before the helper is called, and the lambda below
-			// passes the same base step to the helper again.
-			base.AfterFullLoaded(graphicsLoaded);
-
+			// The helper runs the base load step through the lambda, then the fan settings.
 			UtilitiesFanSpecialComponent.AfterFullLoaded(this, new UtilitiesFanSpecialComponent.BaseAfterFullLoad(() => { base.AfterFullLoaded(graphicsLoaded); }));
 		}
 
