@@ -4,11 +4,16 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore.Shared;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.IoC;
+using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Utils;
 using QUADATO.Harness.Project;
 using QUADATO.Harness.Project.Controls;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.ProjectCore.Reports;
 using QUADATO.Harness.ProjectCore.Tests;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Studio.Forms;
@@ -171,6 +176,51 @@ namespace QUADATO.Harness.Studio.Tests
                     Click("NB2", "btnDelete");
                     Assert.Empty(FlexProject.CurrentProject.GetNailboards(FlexProject.CurrentProject.GetVariants().Single()));
                     Assert.DoesNotContain(Enumerable.Range(1, grid.Rows.Count - 1), i => grid.Rows[i][0] as string == "NB2");
+                    Answer<SaveMultipleDocumentsForm>(f => ((Button)f.AcceptButton).PerformClick());
+                    app.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The designer's "new report" action with a second variant whose own designer holds a harness: the user picks
+        /// that variant in the wizard and its harness. The report is made in the chosen variant, and its row shows
+        /// under that variant's Reports.
+        /// </summary>
+        [Fact]
+        public void ReportAddedFromTheDesignerGoesToTheVariantPickedInTheWizard()
+        {
+            SimpleIoCContainer.TryRegisterType(typeof(ReportColumnService));
+            using (var h = new DesignedHarness())
+            {
+                var other = h.Project.CreateWorkspace("WS2", h.Project.CreateVariant("V2"));
+                other.CurrentView = new QUADATO.Harness.Graphics.GraphicsControls.EmptyGraphicsControl();
+                other.Read(DataReaderRequest.Full);
+                other.IsOpened = true;
+                other.AddOccurrence(new OccHarness(other) { Name = "H2" });
+                Assert.True(other.Write());
+                using (var app = OpenSaved(h))
+                {
+                    var doc = app.OpenedDocuments.OfType<DocProject>().Single();
+                    var grid = (FlexFlexGridTreeSupport)doc.Controls.Find("flxStructure", true).Single();
+                    var v2 = FlexProject.CurrentProject.GetVariants().Single(v => v.Name == "V2");
+                    Answer<WizNewReport>(w =>
+                    {
+                        var table = w.Controls.OfType<TableLayoutPanel>().Single();
+                        var variants = table.Controls.OfType<ComboBox>().Single(c => c.Items.Contains("V2"));
+                        variants.SelectedIndex = variants.Items.IndexOf("V2");
+                        var harnesses = table.Controls.OfType<CheckedListBox>().Single();
+                        harnesses.SetItemChecked(0, true);
+                        table.Controls.OfType<CheckBox>().Single().Checked = false;
+                        ((Button)w.AcceptButton).PerformClick();
+                    });
+                    var designer = FlexProject.CurrentProject.GetAllDocuments<FlexWorkspace>().Single(d => d.Name == "WS");
+                    Singleton<EventProvider>.Instance.Invoke(NamedEvents.Report_Add_Request, designer, designer);
+                    Application.DoEvents();
+
+                    var report = FlexProject.CurrentProject.GetReports(v2).Single();
+                    var row = grid.Rows[Enumerable.Range(1, grid.Rows.Count - 1).Single(i => grid.Rows[i].UserData == report)];
+                    Assert.Same(v2, row.Node.GetNode(C1.Win.C1FlexGrid.NodeTypeEnum.Parent).GetNode(C1.Win.C1FlexGrid.NodeTypeEnum.Parent).Row.UserData);
                     Answer<SaveMultipleDocumentsForm>(f => ((Button)f.AcceptButton).PerformClick());
                     app.Close();
                 }

@@ -102,11 +102,8 @@ namespace QUADATO.Harness.Project.Controls
             // With no variants, the report is not added and no wizard is shown.
             if (variants != null && variants.Count > 0)
             {
-                // find rootRow
-                Row row = FindSubRootRow(variants[0], FlexDocType._Reports);
-                // The row is the Reports group of the first variant. The variant is chosen later
-                // in the wizard.
-                AddReport(row, null, designer);
+                // The variant, and so its Reports row, is chosen later in the wizard.
+                AddReport(null, null, designer);
             }
         }
 
@@ -115,13 +112,13 @@ namespace QUADATO.Harness.Project.Controls
             FlexReport report = null;
             string name = FlexIOBase.GetUniqueName(_flexPrj.Location, Singleton<LRS>.Instance["Report", "Report"], "hxr");
             WizNewReport wizReport = new WizNewReport(name, _flexPrj, variant, designer);
-            // When called from a designer, the variant comes from the wizard, because there is no
-            // row to take it from.
-            if (variant == null)
-                variant = wizReport.Variant;
-
             if (wizReport.ShowDialog(this) == DialogResult.OK)
             {
+                // When called from a designer, the variant comes from the wizard, because there is no
+                // row to take it from; it is read once the user has picked it.
+                if (variant == null)
+                    variant = wizReport.Variant;
+
                 // The final name comes from the wizard, so the duplicate check covers any rename.
                 name = wizReport.ReportName;
 

@@ -16,7 +16,7 @@ namespace QUADATO.Harness.Project.Controls
     /// built like 021's WizNewDesigner family). It asks for the report's name, the variant, the reporter (the exposed
     /// reporter types), the harnesses reported, an optional template and whether to open the report. The variant is
     /// the one handed in, else the first variant of the designer it is opened from, else the project's first; Variant
-    /// holds it from the start, since the caller reads it before the dialog. Opened from a designer, that designer's
+    /// holds it from the start, and the caller reads it once the dialog is confirmed. Opened from a designer, that designer's
     /// harnesses are chosen at first; else all of them. OK is refused while the name is empty or nothing is chosen.
     /// </summary>
     public class WizNewReport : FlexForm
