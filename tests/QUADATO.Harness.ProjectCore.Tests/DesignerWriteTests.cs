@@ -47,5 +47,17 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Contains(h.X1, changes);
             }
         }
+
+        [Fact]
+        public void FlatPointOnNoFlatCableHasNoCableUnitRepresentative()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var point = new OccFlatPoint(h.Designer);
+
+                // As the cable-unit commands ask each selected occurrence; they drop a null one.
+                Assert.Null(point.GetCableUnitRepresentative());
+            }
+        }
     }
 }

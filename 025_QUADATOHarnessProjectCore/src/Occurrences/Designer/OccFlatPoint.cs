@@ -473,7 +473,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
 		public override BaseOccurrence GetCableUnitRepresentative()
 		{
-			return FlatCable.GetCableUnitRepresentative();
+			return FlatCable?.GetCableUnitRepresentative();
 		}
 
 		public void SetFoldAndOrientations(int foldCount, Vector3Pair orientationIn, Vector3Pair orientationOut, bool foldUp)
