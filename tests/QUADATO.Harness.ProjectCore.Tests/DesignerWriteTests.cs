@@ -59,5 +59,28 @@ namespace QUADATO.Harness.ProjectCore.Tests
                 Assert.Null(point.GetCableUnitRepresentative());
             }
         }
+
+        [Fact]
+        public void LengthOfAnAccessoryMadeWithoutALengthIsReadAsZeroAndSetMarkingTheDesignerChanged()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var changes = new List<object>();
+                h.Designer.DataModified += (sender, e) => changes.Add(e.ChangedObject);
+                var wire = new OccWireEC(h.Designer);
+                var tubing = new OccFlexTubingEC(h.Designer);
+                var cable = new OccCableForkedEC(h.Designer);
+                var flatCable = new OccFlatCableEC(h.Designer);
+
+                Assert.Equal(new[] { 0d, 0d, 0d, 0d }, new[] { wire.Length, tubing.Length, cable.Length, flatCable.Length });
+                wire.Length = 0.3;
+                tubing.Length = 0.3;
+                cable.Length = 0.3;
+                flatCable.Length = 0.3;
+
+                Assert.Equal(new[] { 0.3, 0.3, 0.3, 0.3 }, new[] { wire.Length, tubing.Length, cable.Length, flatCable.Length });
+                Assert.Subset(new HashSet<object>(changes), new HashSet<object> { wire, tubing, cable, flatCable });
+            }
+        }
     }
 }

@@ -255,14 +255,18 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                // This reads through Length_VH, so it needs a length to have been assigned.
-                return this.Length_VH.NumVal;
+                // This reads through Length_VH; with no length assigned it reads 0.
+                return this.Length_VH?.NumVal ?? 0;
             }
 
             set
             {
-                // This writes into the existing holder instead of replacing it. It does not call
-                // SetDocumentDirty, unlike the Length_VH setter, and it needs _vh to be non-null.
+                // This writes into the existing holder instead of replacing it; while there is
+                // none, one is made in the default length unit, as the factory does. The document
+                // is marked dirty as by the Length_VH setter.
+                SetDocumentDirty();
+                if (_vh == null)
+                    _vh = new ValueHolder(0, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 _vh.NumVal = value;
             }
         }

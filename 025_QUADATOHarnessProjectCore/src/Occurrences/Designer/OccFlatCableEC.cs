@@ -242,13 +242,17 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         {
             get
             {
-                return this.Length_VH.NumVal;
+                return this.Length_VH?.NumVal ?? 0;
             }
 
             set
             {
-                // This writes into the existing holder without marking the document dirty, and it
-                // needs _vh to be non-null.
+                // This writes into the existing holder; while there is none, one is made in the
+                // default length unit, as the factory does. The document is marked dirty as by the
+                // Length_VH setter.
+                SetDocumentDirty();
+                if (_vh == null)
+                    _vh = new ValueHolder(0, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
                 _vh.NumVal = value;
             }
         }

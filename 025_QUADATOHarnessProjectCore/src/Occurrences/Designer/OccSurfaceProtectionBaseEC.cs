@@ -50,7 +50,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
             : base(organizer, libID, libVersion)
         {
             // The given length is cloned so the caller's holder is not shared; with null the
-            // length stays null until Length_VHRW is set.
+            // length stays null until Length_VHRW or Length is set.
             if (length != null)
                 _length = length.Clone();
         }
@@ -136,9 +136,16 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         /// </value>
         public virtual double Length
         {
-            get { return Length_VHRW.NumVal; }
-            // Writes into the existing holder, so it fails while _length is still null.
-            set { _length.NumVal = value; }
+            get { return Length_VHRW?.NumVal ?? 0; }
+            // Writes into the existing holder; while there is none, one is made in the default
+            // length unit, as the factory does. The document is marked dirty as by Length_VHRW.
+            set
+            {
+                SetDocumentDirty();
+                if (_length == null)
+                    _length = new ValueHolder(0, QUADATO.Harness.Core.Settings.Settings.GetUnits().GetDefaultUnit(UNIT_CLASS.LENGTH));
+                _length.NumVal = value;
+            }
         }
 
         #endregion

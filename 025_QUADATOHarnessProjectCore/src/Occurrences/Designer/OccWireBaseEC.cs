@@ -20,7 +20,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
 
         /// <summary>
         /// Holds the wire length with its unit; it stays null when no length is passed to the
-        /// constructor.
+        /// constructor, until Length is set.
         /// </summary>
         [Serialized("vh")]
         protected ValueHolder _vh = null;
@@ -170,12 +170,19 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.Designer
         protected Wire LibEntity => GetLibEntity() as Wire;
 
         /// <summary>
-        /// Reads and writes go straight to the holder, so both fail while it is null.
+        /// Reads 0 while there is no holder; a write makes one in the default length unit, as the
+        /// factory does, and marks the document dirty as the Length_VH setter does.
         /// </summary>
         public virtual double Length
         {
-            get => Length_VH.NumVal;
-            set { this._vh.NumVal = value; }
+            get => Length_VH?.NumVal ?? 0;
+            set
+            {
+                SetDocumentDirty();
+                if (this._vh == null)
+                    this._vh = new ValueHolder(0, Settings.GetUnits().GetDefaultUnit(Common.UNIT_CLASS.LENGTH));
+                this._vh.NumVal = value;
+            }
         }
 
         #endregion
