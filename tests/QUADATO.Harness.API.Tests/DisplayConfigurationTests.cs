@@ -6,6 +6,16 @@ using QUADATO.Harness.API.DataStructures.DisplayConfigurations;
 using QUADATO.Harness.Graphics.Renderables.Lib2D;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingItems;
 using QUADATO.Harness.ProjectCore.Tests;
+using System.Windows.Forms;
+using QUADATO.Harness.AppCore.PropGrid;
+using QUADATO.Harness.Common;
+using QUADATO.Harness.Core.Commands;
+using QUADATO.Harness.Core.DataStructures;
+using QUADATO.Harness.Core.LibEntities.Entities;
+using QUADATO.Harness.Core.Props;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
+using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -41,6 +51,44 @@ namespace QUADATO.Harness.API.Tests
                 var hpd = (TableDisplayConfigurationSettings)table.ToHpd();
 
                 Assert.Equal(SortedOrder.Ascending, hpd.TableColumnSettings.SortOrder);
+            }
+        }
+
+        // The property grid shows a cable drawing fuse's response time as a time, as its library part holds it.
+        [Fact]
+        public void FuseResponseTimeIsShownAsATime()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cu = new OccCableUnit(h.Designer) { Name = "CU1" };
+                h.Designer.AddOccurrence(cu);
+                cu.AddOccurrence(h.X1);
+                cu.AddOccurrence(h.X2);
+                cu.AddOccurrence(h.Wire);
+                var inputs = new Flex2DDrawingInputs("CD", h.Project, h.Variant);
+                var unit = inputs.CableUnits[cu.ID];
+                unit.Use = true;
+                inputs.CableUnits[cu.ID] = unit;
+                var cd = h.Project.CreateCableDrawing(inputs, h.Variant);
+                Assert.True(cd.Read(DataReaderRequest.Full));
+                var part = (Fuse)h.Project.LibraryPool.GetEntityRPSpecialEntity(new RPFuseDefinition());
+                part.TimeToRespond.ValueHolder = new ValueHolder(0.25, UNIT.SECOND);
+                var fuse = new OccCFuse(cd) { Name = "F1", LibID = part.GuidVer.GUID, LibVersion = part.GuidVer.Version };
+                cd.AddOccurrence(fuse);
+
+                using (var view = new Graphics.GraphicsControls.EmptyGraphicsControl())
+                using (var form = new Form { Width = 400, Height = 600 })
+                using (var grid = new PropGrid { Width = 380 })
+                {
+                    form.Controls.Add(grid);
+                    form.Show();
+                    grid.Init(new CommandInvoker(), view);
+                    grid.SelectedObjects = new object[] { fuse };
+                    Application.DoEvents();
+
+                    var editor = grid.Controls.Cast<Control>().Single(c => c.Name == nameof(OccCFuse.TimeToRespond));
+                    Assert.Equal(new Property(UNIT_CLASS.TIME, fuse.TimeToRespond).GetDisplayValue(), editor.Controls.OfType<PITextBox>().Single().Text);
+                }
             }
         }
     }

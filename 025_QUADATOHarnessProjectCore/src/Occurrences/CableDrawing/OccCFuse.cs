@@ -96,7 +96,7 @@ namespace QUADATO.Harness.ProjectCore.Occurrences.CableDrawing
 		/// Gets the time to respond value. 
 		/// </summary>
 		[ApiProperty(ApiName = "TimeToRespond", DocumentationFile = "../../Documentation/docsOccProperties.xml", DocumentationPath = "docs/members[@name='Properties']/TimeToRespond/*", PropertyType = "TimeProperty", IsReadOnly = true, DataRequest = ApiDataReaderRequest.ReadOnly)]
-		[Editable("pgnResponseTime", "pgdResponseTime", "pgcGeneral", UNIT_CLASS.VELOCITY)]
+		[Editable("pgnResponseTime", "pgdResponseTime", "pgcGeneral", UNIT_CLASS.TIME)]
 		public ValueHolder TimeToRespond => FuseEntity?.TimeToRespond?.ValueHolder;
 		#endregion
 		public override SpecialComponentTypeOcc SpecialComponentType => SpecialComponentTypeOcc.Fuse;
