@@ -103,6 +103,23 @@ namespace QUADATO.Harness.ProjectCore.Tests
             }
         }
 
+        // A coated wire end whose wire is not found yet (as while the drawing loads) keeps its display length on update.
+        [Fact]
+        public void CoatingOfANodeWithoutItsWireKeepsItsLengthOnUpdate()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cd = CreateCableDrawing(h);
+                Assert.True(cd.Read(DataReaderRequest.Full));
+                var node = new OccCNodeStart(cd) { Coating = true };
+                cd.AddOccurrence(node);
+                var length = node.TrulyDisplayedLength;
+                node.Update();
+                Assert.True(length > 0);
+                Assert.Equal(length, node.TrulyDisplayedLength);
+            }
+        }
+
         [Fact]
         public void PointNotYetInTheDrawingHasNoControlPaths()
         {

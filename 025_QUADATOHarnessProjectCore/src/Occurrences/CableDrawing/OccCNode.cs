@@ -474,13 +474,13 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			float lenght = 0;
 			float angle = 0;
 
-			// While loading, or with no wire or segment, the result has a length of 0 and is still
-			// marked valid. Callers that check MaxLength.IsValid then see 0 as a usable length.
+			// While loading, or with no wire or segment, the result has a length of 0 and is marked
+			// invalid, so callers leave the display length as it is.
 			if (!(this.ConnectedWire is OccCControlPath) || point == null || GetSegmentForPoint(point) == null)
 			{
 				//special component is not ready (we are probably loading bundled) or connected wire not found
 				//do not set length in this case
-				return new GeometryInfo() {MaxLength = lenght, AngleToHorizontal = angle};
+				return new GeometryInfo() {IsValid = false, MaxLength = lenght, AngleToHorizontal = angle};
 			}
 
 			OccCControlPath cPath = this.ConnectedWire as OccCControlPath;

@@ -47,8 +47,8 @@ using static QUADATO.Harness.ProjectCore.Extensions;
 			public float MaxLength { get; set; }
 			public float AngleToHorizontal { get; set; }
 			/// <summary>
-			/// Results are valid by default; only a missing control path segment marks them
-			/// invalid, and then callers leave the display length as it is.
+			/// Results are valid by default; a missing wire, point, segment or control path segment
+			/// marks them invalid, and then callers leave the display length as it is.
 			/// </summary>
 			public bool IsValid { get; set; } = true;
 		}
