@@ -14,6 +14,7 @@ using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using Xunit;
@@ -51,6 +52,20 @@ namespace QUADATO.Harness.API.Tests
                 var hpd = (TableDisplayConfigurationSettings)table.ToHpd();
 
                 Assert.Equal(SortedOrder.Ascending, hpd.TableColumnSettings.SortOrder);
+            }
+        }
+
+        // The wire span edited in a copy of a nailboard display configuration leaves the span of the original as it was.
+        [Fact]
+        public void FanPointSpanOfACopyIsItsOwn()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var original = (ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration)h.Project.NailboardDisplayConfigurationSet.DefaultDisplayConfiguration;
+                double span = original.FanPoint.Span.NumVal;
+                var copy = (ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration)original.Clone();
+                copy.FanPoint.Span.NumVal = span / 2;
+                Assert.Equal(span, original.FanPoint.Span.NumVal);
             }
         }
 

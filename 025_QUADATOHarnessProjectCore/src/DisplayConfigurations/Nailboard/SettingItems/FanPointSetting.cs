@@ -114,9 +114,9 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard.SettingIte
 			newItem._noteType = _noteType;
 			newItem._innerNoteType = _innerNoteType;
 			newItem._innerNotePrefix = _innerNotePrefix;
-			// Span is assigned by reference, unlike size and offset, which are cloned, so editing
-			// the clone's Span value object also changes the source.
-			newItem._span = _span;
+			// Span is cloned like size and offset, so editing the clone's value objects leaves the
+			// source unchanged.
+			newItem._span = _span.Clone();
 			newItem._pinNotes = _pinNotes;
 			newItem._innerPinNotes = _innerPinNotes;
 			newItem.VAlignOffset = _valignOffset.Clone();
