@@ -9,14 +9,17 @@ using QUADATO.Harness.ProjectCore.Tests;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.PropGrid;
 using QUADATO.Harness.Common;
+using QUADATO.Harness.Common.Uvp;
 using QUADATO.Harness.Core.Commands;
 using QUADATO.Harness.Core.DataStructures;
 using QUADATO.Harness.Core.LibEntities.Entities;
 using QUADATO.Harness.Core.Props;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations;
 using QUADATO.Harness.ProjectCore.DisplayConfigurations.Nailboard;
 using QUADATO.Harness.ProjectCore.Occurrences.CableDrawing;
 using QUADATO.Harness.ProjectCore.Occurrences.Designer;
+using QUADATO.Harness.Studio.Forms;
 using Xunit;
 
 namespace QUADATO.Harness.API.Tests
@@ -52,6 +55,20 @@ namespace QUADATO.Harness.API.Tests
                 var hpd = (TableDisplayConfigurationSettings)table.ToHpd();
 
                 Assert.Equal(SortedOrder.Ascending, hpd.TableColumnSettings.SortOrder);
+            }
+        }
+
+        // A decoration added to the fuse symbols of the editor's copy of the nailboard display configurations opens its
+        // formula dialog for the nailboard's properties.
+        [Fact]
+        public void FuseDecorationEditorOffersTheNailboardProperties()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var set = (NailboardDisplayConfigurationSet)h.Project.NailboardDisplayConfigurationSet.Clone();
+                var decorations = ((ProjectCore.DisplayConfigurations.Nailboard.NailboardDisplayConfiguration)set.DefaultDisplayConfiguration).Fuse.DecorationSet;
+                using (var editor = new DecorationEditorForm(new Decoration("D1", decorations), decorations.GetUvpContext(), decorations, false))
+                    Assert.Equal(UVPEnvironment.Nailboard, editor.UvpEnvironment);
             }
         }
 

@@ -19,7 +19,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
         [Serialized( "decorators" )]
         protected DecorationList _decorations;
         [NonSerialized]
-        protected DecorableSettingsItem _parentItem;
+        protected DisplayConfigurationSettingsItem _parentItem;
         /// <summary>
         /// Constructor
         /// </summary>
@@ -62,7 +62,7 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.Decorations
         {
             get { return _decorations; }
         }
-        public DecorableSettingsItem ParentItem
+        public DisplayConfigurationSettingsItem ParentItem
         {
             get { return _parentItem; }
             set { _parentItem = value; }

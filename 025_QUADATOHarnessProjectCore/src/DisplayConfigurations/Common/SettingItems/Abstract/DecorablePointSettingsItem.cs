@@ -76,9 +76,10 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         {
             // The base Init sets the line pattern and width. The decoration set is rebuilt for
             // DecorationContextType, which each subclass must be able to return during
-            // construction.
+            // construction, and linked back to this item.
             base.Init();
             _decorationSet = new DecorationSet(this.DecorationContextType);
+            _decorationSet.ParentItem = this;
         }
 
         /// <summary>
@@ -89,11 +90,19 @@ namespace QUADATO.Harness.ProjectCore.DisplayConfigurations.Common.SettingItems.
         public override DisplayConfigurationSettingsItem CloneMe(DisplayConfigurationSettingsItem item)
         {
             // The target must derive from this class. The decoration set is cloned, not shared,
-            // and the line style is then copied by the base.
+            // and linked to the clone; the line style is then copied by the base.
             var clone = (item as DecorablePointSettingsItem);
             clone.Place = _place;
             clone.DecorationSet = (DecorationSet)_decorationSet.Clone();
+            clone.DecorationSet.ParentItem = clone;
             return base.CloneMe(item);
+        }
+
+        public override void AfterDeserialize()
+        {
+            base.AfterDeserialize();
+            // The loaded decoration set comes with no parent, so it is relinked here.
+            DecorationSet.ParentItem = this;
         }
 
         #endregion
