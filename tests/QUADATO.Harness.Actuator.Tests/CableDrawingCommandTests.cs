@@ -206,5 +206,27 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.False(connector.Symbol.Visible);
             }
         }
+
+        /// <summary>
+        /// A bundle drawn from the point of one connector to the other's: the control paths of the connector's
+        /// point hold the bundle, which ends there, beside the wire on its pins.
+        /// </summary>
+        [Fact]
+        public void BundleEndingAtAConnectorsPointIsAmongThePointsControlPaths()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var connectors = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().ToList();
+                var bundle = new OccCBundle(cableDrawing) { Name = "B1" };
+                cableDrawing.AddOccurrence(bundle);
+                Assert.True(bundle.AppendControlPoint(connectors[0].Point));
+                Assert.True(bundle.AppendControlPoint(connectors[1].Point));
+
+                var paths = QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableDrawingUtilities.CpointGetAllControlPaths(connectors[0].Point);
+
+                Assert.Equal(new[] { "B1", h.Wire.Name }, paths.Select(p => p.Name).OrderBy(n => n));
+            }
+        }
     }
 }

@@ -377,8 +377,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
             var idComparer = new OccurrenceIDComparer();
             // The ID comparer makes the union below treat occurrences with equal IDs as one path.
             HashSet<OccCControlPath> associatedCpaths = CpointGetControlPaths(cpoint).EmptyIfNull().ToHashSet(idComparer);
-            // For a point with a connectable object, the result is built only from wire paths on
-            // the object's pins. The relation-based set gathered above is not part of it.
+            // For a point with a connectable object, the wire paths on the object's pins are
+            // added to the relation-based set gathered above.
             if (cpoint.HasConnectableObject)
             {
                 List<OccCControlPath> supplementaryCpaths = new List<OccCControlPath>();
@@ -395,7 +395,8 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
                         supplementaryCpaths = GetControlPathsForControlPointOfAssemblySymbol(cpoint);
                 }
 
-                return supplementaryCpaths;
+                associatedCpaths.UnionWith(supplementaryCpaths);
+                return associatedCpaths;
             }
 
             // Special components add the wires of their pins to the relation-based paths, with
