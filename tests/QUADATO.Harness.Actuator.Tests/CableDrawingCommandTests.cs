@@ -228,5 +228,27 @@ namespace QUADATO.Harness.Actuator.Tests
                 Assert.Equal(new[] { "B1", h.Wire.Name }, paths.Select(p => p.Name).OrderBy(n => n));
             }
         }
+
+        /// <summary>
+        /// A segment related to a connector's point as its first point and to the other connector's as its last
+        /// (as the layout relates a leading part's segment): the two relations carry the first and the next index.
+        /// </summary>
+        [Fact]
+        public void SegmentRelatedToItsFirstAndLastPointKeepsThemApart()
+        {
+            using (var h = new DesignedHarness())
+            {
+                var cableDrawing = OpenCableDrawing(h, CableUnit(h, h.X1, h.X2, h.Wire));
+                var connectors = cableDrawing.GetOrganizerOccurrences().OfType<OccCConnectableObject>().ToList();
+                var segment = new OccCSegment(cableDrawing, 0f);
+                cableDrawing.AddOccurrence(segment);
+
+                Assert.True(QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableDrawingUtilities.SegmentCreateRelationToPoint(segment, connectors[0].Point, true));
+                Assert.True(QUADATO.Harness.ProjectCore.Tools.CableDrawing.CableDrawingUtilities.SegmentCreateRelationToPoint(segment, connectors[1].Point, false));
+
+                Assert.Equal(OccCControlPath.FirstControlPointIndex, cableDrawing.GetRelation(segment, connectors[0].Point).Order);
+                Assert.Equal(OccCControlPath.FirstControlPointIndex + 1, cableDrawing.GetRelation(segment, connectors[1].Point).Order);
+            }
+        }
     }
 }

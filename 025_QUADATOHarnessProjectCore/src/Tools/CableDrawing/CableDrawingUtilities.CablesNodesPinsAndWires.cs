@@ -473,9 +473,9 @@ namespace QUADATO.Harness.ProjectCore.Tools.CableDrawing
 
                 List<RelationAction> _RelationActions = adapter.GetRelationActions(RelationType.SegmentToPoint);
 
-                // The relation index is always OccCControlPath.FirstControlPointIndex, whatever
-                // the value of firstPoint.
-                segment.ParentOrganizer.AddOccOccRelation(segment, cPoint, RelationType.SegmentToPoint, OccCControlPath.FirstControlPointIndex, _RelationActions);
+                // The first point takes OccCControlPath.FirstControlPointIndex and the last point
+                // the index after it, as OccCSegment.SetControlPoints numbers them.
+                segment.ParentOrganizer.AddOccOccRelation(segment, cPoint, RelationType.SegmentToPoint, firstPoint ? OccCControlPath.FirstControlPointIndex : OccCControlPath.FirstControlPointIndex + 1, _RelationActions);
 
                 return true;
             }
