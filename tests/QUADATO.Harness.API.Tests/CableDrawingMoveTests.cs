@@ -25,6 +25,7 @@ namespace QUADATO.Harness.API.Tests
         [Fact]
         public void EndSymbolMovedThroughTheApiTakesItsPointAndPinsAndUndoPutsThemBack()
         {
+            QUADATO.Harness.Core.Utils.AppInitialization.InitializeCommon("HStudio");
             using (var h = new DesignedHarness())
             {
                 // A cable drawing of a cable unit with the harness, opened into its 2D view (as CableDrawingCommandTests).

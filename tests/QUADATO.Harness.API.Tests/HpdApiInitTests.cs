@@ -70,6 +70,7 @@ public static class ExternalProgram
         [Fact]
         public void ApiStartedByTheProgramCreatesAProject()
         {
+            AppInitialization.InitializeCommon("HStudio");
             var api = StartedByTheProgram((HpdApi)Activator.CreateInstance(typeof(HpdApi), true));
             string dir = NewDirectory();
 

@@ -62,6 +62,8 @@ namespace TestPlugins
         [Fact]
         public void PluginRunIsRefusedWithoutApiLicence()
         {
+            // The program names itself before its settings are first read: they are the program's set (HStudio).
+            AppInitialization.InitializeCommon("HStudio");
             foreach (Type t in typeof(PluginLoader).Assembly.GetTypes().Concat(typeof(PluginExecuter).Assembly.GetTypes()))
                 SimpleIoCContainer.TryRegisterType(t);
             string path = BuildPlugin();

@@ -36,6 +36,7 @@ namespace QUADATO.Harness.API.Tests
         public void LoadedPluginHasAButtonInTheProgramsPluginsMenuDisabledWithoutTheApiLicence()
         {
             // The start after the licence step (026 Program.Main), the plug-in registered in the settings it loads.
+            AppInitialization.InitializeCommon("HStudio");
             Assert.Equal(LAMPA_STATES.NotOk, Lamparna.Instance.ZapalApp());
             AppInitialization.InitializeReflection();
             AppInitialization.InitializeSettings();
